@@ -1,0 +1,5 @@
+internal enum SourceLocationKind
+{
+	SampleLocation,
+	FileLocation
+}

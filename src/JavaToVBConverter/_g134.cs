@@ -1,0 +1,8 @@
+internal enum BracketType
+{
+	Round,
+	Square,
+	Curly,
+	Angle,
+	None
+}

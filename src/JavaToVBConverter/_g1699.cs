@@ -1,0 +1,11 @@
+internal enum DocCommentTag
+{
+	DocNone,
+	DocSummary,
+	DocParameter,
+	DocException,
+	DocThrows,
+	DocReturns,
+	DocSeeAlso,
+	DocDeprecated
+}

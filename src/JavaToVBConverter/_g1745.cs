@@ -1,0 +1,12 @@
+internal enum ConversionPass
+{
+	None_JavaToCSharp,
+	FieldInitializers_JavaToCSharp,
+	None_JavaToPython,
+	FieldInitializers_JavaToPython,
+	TypesAndStaticMembers,
+	BaseClasses,
+	Members,
+	BaseInterfaceMembers,
+	BaseClassMembers
+}

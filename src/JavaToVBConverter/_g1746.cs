@@ -1,0 +1,14 @@
+internal enum JavaStatementKind
+{
+	Other,
+	AbstractMethodHeader,
+	APIDeclaration,
+	MethodHeader,
+	ClassHeader,
+	InterfaceHeader,
+	EnumHeader,
+	AnnotationType,
+	FieldDeclaration,
+	ImportStatement,
+	PackageStatement
+}

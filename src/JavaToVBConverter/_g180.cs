@@ -1,0 +1,6 @@
+internal enum CodeOrigin
+{
+	UserCode,
+	CustomAssemblyCode,
+	SystemAssemblyCode
+}

@@ -1,0 +1,6 @@
+internal enum VariableScope
+{
+	Local,
+	ClassLevel,
+	Global
+}

@@ -1,0 +1,9 @@
+internal enum TypeKind
+{
+	ClassType,
+	DotNetStructType,
+	InterfaceType,
+	EnumType,
+	DelegateType,
+	None
+}

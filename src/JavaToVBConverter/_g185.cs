@@ -1,0 +1,8 @@
+internal enum MemberKind
+{
+	PrivateField,
+	NonPrivateField,
+	Method,
+	Local,
+	None
+}

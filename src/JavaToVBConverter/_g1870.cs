@@ -1,0 +1,6 @@
+internal enum PropertyKind
+{
+	InterfaceProperty,
+	AbstractProperty,
+	NormalProperty
+}

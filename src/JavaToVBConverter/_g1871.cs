@@ -1,0 +1,7 @@
+internal enum PropertyAccessorPrefix
+{
+	None,
+	Get,
+	Set,
+	Is
+}

@@ -1,0 +1,11 @@
+internal enum KnownJavaInterface
+{
+	None,
+	Iterable,
+	Comparator,
+	Comparable,
+	Map,
+	List,
+	Collection,
+	Closeable
+}

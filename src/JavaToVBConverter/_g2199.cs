@@ -1,0 +1,7 @@
+// Holds single line task list tags.
+internal enum TaskListTag
+{
+	Note,
+	Warning,
+	ToDo
+}

@@ -1,0 +1,14 @@
+internal enum OperatorPrecedence
+{
+	UnaryOps,
+	MultiplicativeOrHigher,
+	VBIntegerDivisionOrHigher,
+	VBModulusOrHigher,
+	AdditiveOrHigher,
+	BitShiftsOrHigher,
+	RelationalOrHigher,
+	EqualityOrHigher,
+	BitwiseOrHigher,
+	LogicalOrHigher,
+	None
+}

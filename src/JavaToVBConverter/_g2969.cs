@@ -1,0 +1,7 @@
+internal enum IndexerTargetType
+{
+	ArrayObjectType,
+	ParameterizedCollection,
+	NonGenericTypeWithIndexer,
+	None
+}

@@ -1,0 +1,5 @@
+internal enum SourceCodeVersion
+{
+	OriginalCode,
+	ConvertedCode
+}

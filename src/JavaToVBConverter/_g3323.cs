@@ -1,0 +1,11 @@
+internal interface ISourceMessage
+{
+	int LineNumber
+	{
+		get;
+	}
+	string MessageText
+	{
+		get;
+	}
+}

@@ -1,0 +1,5 @@
+internal enum BlockParseState
+{
+	HeaderState,
+	WaitingForClosingBrace
+}

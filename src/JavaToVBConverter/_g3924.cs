@@ -1,0 +1,11 @@
+internal enum NameConflictKind
+{
+	None,
+	SameNameAsType,
+	FieldSameNameAsOtherClassMember,
+	SameNameAsEnclosingMethod,
+	SameNameOtherLocal,
+	LocalSameNameAsClassMember,
+	SameNameLocalAsMethodGenericTypeParameter,
+	SameNameFieldAsClassGenericTypeParameter
+}

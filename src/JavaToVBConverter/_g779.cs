@@ -1,0 +1,8 @@
+internal enum NamingConvention
+{
+	LowerCamelCase,
+	UpperCamelCase,
+	SnakeCase,
+	AllCaps,
+	None
+}

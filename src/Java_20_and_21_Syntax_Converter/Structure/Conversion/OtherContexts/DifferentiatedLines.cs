@@ -1,0 +1,246 @@
+using System.Collections.Generic;
+using System.Text;
+
+internal static class OtherContextMisc
+{
+    private static PendingBlockEnd _PendingBlockEnd;
+
+    private static string GetBlockEndStatement( CodeBlockType p_BlockType )
+    {
+        switch (p_BlockType)
+        {
+            case CodeBlockType.IfBlock:
+            case CodeBlockType.ElseIfBlock:
+            case CodeBlockType.ElseBlock:
+                return BlockEnds.EndIf;
+            case CodeBlockType.SwitchBlock:
+                return BlockEnds.EndSelect;
+            case CodeBlockType.ForBlock:
+                return BlockEnds.Next;
+            case CodeBlockType.WhileBlock:
+                return BlockEnds.EndWhile;
+            case CodeBlockType.SubBlock:
+                return BlockEnds.EndSub;
+            case CodeBlockType.FunctionBlock:
+                return BlockEnds.EndFunction;
+            case CodeBlockType.TryBlock:
+            case CodeBlockType.CatchBlock:
+            case CodeBlockType.FinallyBlock:
+                return BlockEnds.EndTry;
+            case CodeBlockType.UsingBlock:
+            case CodeBlockType.TryWithResourceManagementBlock:
+                return BlockEnds.EndUsing;
+            case CodeBlockType.ClassBlock:
+                return BlockEnds.EndClass;
+            case CodeBlockType.EnumBlock:
+                return BlockEnds.EndEnum;
+            case CodeBlockType.InterfaceBlock:
+                return BlockEnds.EndInterface;
+            case CodeBlockType.FunctionLambdaBlock:
+                return BlockEnds.EndFunction;
+            case CodeBlockType.SubLambdaBlock:
+                return BlockEnds.EndSub;
+            case CodeBlockType.LockBlock:
+                return BlockEnds.EndSyncLock;
+            default:
+                return "";
+        }
+    }
+
+    public static CodeBlock GetInnermostLoopBlock( Stack<CodeBlock> p_CodeBlockStack )
+    {
+        if ( p_CodeBlockStack != null && p_CodeBlockStack.Count > 0 )
+        {
+            CodeBlock[] CodeBlocks = p_CodeBlockStack.ToArray();
+            for ( int i = 0 ; i < CodeBlocks.Length ; i++ )
+            {
+                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Topmost;
+
+                if ( CodeBlockTopmost == CodeBlockType.ForBlock ||
+                     CodeBlockTopmost == CodeBlockType.WhileBlock ||
+                     CodeBlockTopmost == CodeBlockType.DoWhileBlock )
+                {
+                    return CodeBlocks[i];
+                }
+            }
+        }
+
+        return null;
+    }
+
+    public static CodeBlock GetInnermostBreakableBlock( Stack<CodeBlock> p_CodeBlockStack )
+    {
+        if ( p_CodeBlockStack != null && p_CodeBlockStack.Count > 0 )
+        {
+            CodeBlock[] CodeBlocks = p_CodeBlockStack.ToArray();
+            for ( int i = 0 ; i < CodeBlocks.Length ; i++ )
+            {
+                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Topmost;
+
+                if ( CodeBlockTopmost == CodeBlockType.SwitchBlock ||
+                     CodeBlockTopmost == CodeBlockType.ForBlock ||
+                     CodeBlockTopmost == CodeBlockType.WhileBlock ||
+                     CodeBlockTopmost == CodeBlockType.DoWhileBlock )
+                {
+                    return CodeBlocks[i];
+                }
+            }
+        }
+
+        return null;
+    }
+
+    public static void AppendPendingBlockEnd(List<string> p_Lines, int p_LineCount, StringBuilder p_DifferentiatedLines, ref string p_NewBlockLead)
+    {
+        _PendingBlockEnd.AppendTo( p_DifferentiatedLines );
+
+        if ( p_NewBlockLead.Length > 0 )
+        {
+            p_DifferentiatedLines.Append( " " + Markers.BlockLead + p_NewBlockLead );
+            p_NewBlockLead = "";
+        }
+    }
+
+    public static void CloseBlock(Differentiator.State p_DifferentiatorState, List<string> p_Lines, int p_LineCount, bool p_ClosingBraceEncountered, out bool p_RemovedClassBlock, out bool p_RemovedMethod, out bool p_RemovedInterfaceBlock, out bool p_RemovedEnumBlock)
+    {
+        p_RemovedClassBlock = false;
+        p_RemovedMethod = false;
+        p_RemovedInterfaceBlock = false;
+        p_RemovedEnumBlock = false;
+
+        if ( p_DifferentiatorState.CodeBlocks.Count == 0 )
+        {
+            return;
+        }
+
+        CodeBlock NextCodeBlock = p_DifferentiatorState.CodeBlocks.Pop();
+
+        bool EmitBlockEnd = true;
+        if ( p_ClosingBraceEncountered == false || NextCodeBlock.EnumCategory == EnumCategory.WaitingForClosingBrace )
+        {
+            switch (NextCodeBlock.Topmost)
+            {
+                case CodeBlockType.UnknownBlock:
+                    if (p_ClosingBraceEncountered)
+                        EmitBlockEnd = false;
+                    break;
+                case CodeBlockType.IfBlock:
+                case CodeBlockType.ElseIfBlock:
+                {
+                    int BlockIndex = LineHelper.NextCodeLineIndex(p_Lines, p_LineCount + 1);
+
+                    if (BlockIndex > -1 && ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Else, true, false, true))
+                        EmitBlockEnd = false;
+                    break;
+                }
+                case CodeBlockType.DoWhileBlock:
+                    EmitBlockEnd = false;
+                    break;
+                case CodeBlockType.TryBlock:
+                case CodeBlockType.CatchBlock:
+                {
+                    int BlockIndex = LineHelper.NextCodeLineIndex(p_Lines, p_LineCount + 1);
+
+                    if (BlockIndex > -1)
+                    {
+                        if (ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Catch, true, false, true) ||
+                            ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Finally, true, false, true))
+                            EmitBlockEnd = false;
+                    }
+                    break;
+                }
+                case CodeBlockType.SubBlock:
+                case CodeBlockType.FunctionBlock:
+                {
+                    p_RemovedMethod = true;
+                    break;
+                }
+                case CodeBlockType.EnumBlock:
+                {
+                    p_DifferentiatorState.InEnum = false;
+                    p_RemovedEnumBlock = true;
+                    break;
+                }
+                case CodeBlockType.InterfaceBlock:
+                {
+                    p_RemovedInterfaceBlock = true;
+                    break;
+                }
+                case CodeBlockType.ClassBlock:
+                {
+                    p_RemovedClassBlock = true;
+                    break;
+                }
+                default:
+                {
+                    break;
+                }
+            }
+
+            _PendingBlockEnd = new PendingBlockEnd(EmitBlockEnd, NextCodeBlock);
+        }
+    }
+
+    private class PendingBlockEnd
+    {
+        private readonly CodeBlockType Topmost;
+        private readonly string LoopUpdateCode;
+        private readonly bool EmitBlockEnd;
+        private readonly string EndText;
+        private readonly string Label;
+
+        public PendingBlockEnd( bool p_EmitBlockEnd , CodeBlock p_CodeBlock )
+        {
+            Topmost = p_CodeBlock.Topmost;
+            LoopUpdateCode = p_CodeBlock.LoopUpdateCode;
+            EmitBlockEnd = p_EmitBlockEnd;
+            Label = p_CodeBlock.Label;
+
+            if ( EmitBlockEnd )
+            {
+                string EndStatement;
+
+                if (p_CodeBlock.EndStatement.Length > 0)
+                    EndStatement = p_CodeBlock.EndStatement;
+                else
+                    EndStatement = GetBlockEndStatement(p_CodeBlock.Topmost);
+
+                if (EndStatement.Length > 0)
+                    EndText = p_CodeBlock.Indentation + EndStatement;
+                else
+                    EndText = "";
+            }
+            else
+            {
+                EndText = "";
+            }
+        }
+
+        public void AppendTo( StringBuilder p_DifferentiatedLines )
+        {
+            if (LoopUpdateCode.Length > 0)
+                p_DifferentiatedLines.Append(LoopUpdateCode);
+
+            if (IsLoop(Topmost) && Label.Length > 0)
+                p_DifferentiatedLines.Append("\r\n" + LineMarkers.LabelLead + Label + LabelSuffixes.Continue + ":");
+
+            if (EmitBlockEnd && EndText.Length > 0)
+            {
+                if (Options.Formatting.BlankLineBeforeBlockEnd)
+                    p_DifferentiatedLines.Append("\r\n");
+
+                p_DifferentiatedLines.Append("\r\n" + EndText);
+            }
+
+            if (Label.Length > 0)
+                p_DifferentiatedLines.Append("\r\n" + Label + LabelSuffixes.Break + ":");
+        }
+
+        private static bool IsLoop( CodeBlockType p_BlockType )
+        {
+            return p_BlockType == CodeBlockType.ForBlock ||
+                   p_BlockType == CodeBlockType.WhileBlock ||
+                   p_BlockType == CodeBlockType.DoWhileBlock;
+        }
+    }
+}

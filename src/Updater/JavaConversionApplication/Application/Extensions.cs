@@ -1,0 +1,11 @@
+public enum SnippetColorItem
+{
+    KeywordItems,
+    TypeItems,
+    CommentItems,
+    PreprocessorTermItems,
+    StringLiteralItems,
+    IncludeFilesOrModuleNames
+}
+
+internal enum LineLocations { SampleLocation, FileLocation };

@@ -1,0 +1,5 @@
+internal interface INumberedNode
+{
+    int NodeNumber { get; }
+    string StringNodeNumber { get; }
+}

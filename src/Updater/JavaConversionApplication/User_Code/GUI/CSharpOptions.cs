@@ -1,0 +1,9 @@
+public enum CodeLanguage
+{
+    VBCode,
+    CPlusCode,
+    JavaCode,
+    CSharpCode,
+    PythonCode,
+    FooCode
+}

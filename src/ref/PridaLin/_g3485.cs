@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+
+public class FolderConverter
+{
+    public event Action<string> StartingPass;
+    public event Action<string> UpdateProgress;
+    public event Action<int> UpdateProgressBarMinValue;
+    public event Action<int> UpdateProgressBarValue;
+
+    private readonly List<string> _files;
+    private readonly string _sourceFolder;
+    private readonly string _targetFolder;
+
+    public int LineCount { get; private set; }
+
+    public FolderConverter(List<string> files, string sourceFolder, string targetFolder)
+    {
+        this._sourceFolder = sourceFolder;
+        this._targetFolder = targetFolder;
+        this._files = files;
+    }
+
+    public int FileCount => _files.Count;
+
+    private void LoadFiles(Dictionary<string, _g497> files)
+    {
+        for (var i = 0; i < _files.Count; i++)
+        {
+            _g902._g912(_files[i], out var text, out var encoding);
+            var targetPath = _g2525._g2567(_files[i], _sourceFolder, _targetFolder, false, true, true);
+            if (_g2525._g2550(targetPath, -1, App._g103, false, false, false))
+                targetPath = targetPath.Substring(0, targetPath.Length - App._g103.Length) + App._g104;
+            files[targetPath] = new _g497(text, encoding, _files[i], targetPath);
+        }
+    }
+
+    public void Convert()
+    {
+        var files = new Dictionary<string, _g497>();
+        LoadFiles(files);
+
+        StartingPass("First pass");
+        var index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g124._g125 = _g124.Copyright_LorriVik_g126;
+            files[key]._g503(_g1669.Copyright_LorriVik_g1676(files[key]._g502, out var lineCount, false, false, files[key]._g500, false));
+            _g124._g125 = _g124._g127;
+            LineCount += lineCount;
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Second pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.TypesAndStaticMembers, false, files[key]._g500, "");
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Third pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseClasses, false, files[key]._g500, "");
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Fourth pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.Members, false, files[key]._g500, "");
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Fifth pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseInterfaceMembers, false, files[key]._g500, "");
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Sixth pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseClassMembers, false, files[key]._g500, "");
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Seventh pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            files[key]._g503(Copyright_LorriVik_g3651._g3669(files[key]._g502, false, false, false, files[key]._g500));
+            if (App._g69)
+                return;
+        }
+
+        StartingPass("Eighth pass");
+        index = -1;
+        foreach (var key in files.Keys)
+        {
+            index++;
+            UpdateProgress(files[key]._g499);
+            UpdateProgressBarValue(index + 1);
+            files[key]._g503(Copyright_LorriVik_g3651._g3670(files[key]._g502, files[key]._g500, false).TrimStart('\n', '\r'));
+            if (App._g69)
+                return;
+        }
+
+        foreach (var key in files.Keys)
+            _g902._g913(files[key].Copyright_LorriVik_g501, files[key]._g502.TrimStart('\n', '\r'), files[key]._g498);
+
+        _g3617._g3629(_targetFolder);
+    }
+}

@@ -1,0 +1,747 @@
+/// <summary>
+/// This class is used to convert calls to some miscellaneous Java library methods.
+/// </summary>
+internal static partial class MiscLibraryConversion
+{
+    /// <summary>
+    /// Converts references to the <c>System.arraycopy</c>, <c>java.lang.reflect.Array</c> and <c>java.util.Arrays</c> methods from the Java source code.
+    /// </summary>
+    private static void ConvertArrays(ref string code)
+    {
+        if (code.IndexOf('.') == -1)
+            return;
+        
+        // System.arraycopy
+        code = _g2525._g2568(code, "System.arraycopy", "System.Array.Copy", true, true);
+        
+        // Array.newInstance
+        code = _g2525._g2568(code, "java.lang.reflect.Array.newInstance", "System.Array.CreateInstance", true, true);
+        code = _g2525._g2568(code, "Array.newInstance", "System.Array.CreateInstance", true, true);
+        
+        // Array.set
+        code = _g2525._g2568(code, "java.lang.reflect.Array.set", "Array.set", true, true);
+        int setIndex = -1;
+        while ((setIndex = _g2525._g2572(code, "Array.set(", setIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            int openParen = code.IndexOf('(', setIndex);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            
+            if (closeParen > -1)
+            {
+                string arguments = _g153._g159(code, openParen, closeParen);
+                if (arguments.Length > 0)
+                {
+                    string[] argumentList = _g2525._g2570(arguments, ',', false);
+                    if (argumentList.Length == 3)
+                    {
+                        string array = argumentList[0].Trim();
+                        string index = argumentList[1].Trim();
+                        string value = argumentList[2].Trim();
+                        
+                        code = _g2525.Copyright_LorriVik_g2566(code, setIndex, 1 + closeParen - setIndex, "((System.Array)" + array + ").SetValue(" + value + ", " + index + ")");
+                    }
+                }
+            }
+        }
+        
+        bool needsArrayHelper = false;
+        
+        // Arrays.toString
+        if (Copyright_LorriVik_g2951._g3052("Arrays", "java.util.Arrays"))
+            code = _g2525._g2568(code, "Arrays", "java.util.Arrays", true, true);
+        int toStringIndex = -1;
+        while ((toStringIndex = _g2525._g2572(code, "java.util.Arrays.toString(", toStringIndex + 1, true)) > -1)
+        {
+            int openParen = code.IndexOf('(', toStringIndex);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            if (closeParen > -1)
+            {
+                string argument = _g153._g159(code, openParen, closeParen);
+                string variableName, variableModifiers, variableType;
+                if (argument.Length > 0 && _g2525._g2570(argument, ',', false).Length == 1 && Copyright_LorriVik_g2951._g2638(argument, out variableName, out variableModifiers, out variableType, false, false) && variableType.Length > 0 && _g2493._g2502(variableType, "[[") == -1)
+                {
+                    string stringKeyword = App._g13 ? "string" : "String";
+
+                    code = _g2525.Copyright_LorriVik_g2566(code, toStringIndex, 1 + closeParen - toStringIndex, "\"[\" + " + stringKeyword + ".Join(\", \", " + argument + ") + \"]\"");
+                }
+            }
+        }
+        
+        // Arrays.fill
+        if (_g2525._g2572(code, "java.util.Arrays.fill", 0, true) > -1)
+        {
+            code = _g2525._g2568(code, "java.util.Arrays.fill", JavaToVBHelperClasses.ArrayHelperClassName + ".Fill", true, true);
+            needsArrayHelper = true;
+        }
+        
+        // Arrays.sort
+        code = _g2525._g2568(code, "java.util.Arrays.sort", "System.Array.Sort", true, true);
+        
+        // Arrays.binarySearch
+        code = _g2525._g2568(code, "java.util.Arrays.binarySearch", "System.Array.BinarySearch", true, true);
+        
+        // Arrays.equals
+        int equalsIndex = -1;
+        while ((equalsIndex = _g2525._g2572(code, "java.util.Arrays.equals(", equalsIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            int openParen = code.IndexOf('(', equalsIndex);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            
+            if (closeParen > -1)
+            {
+                string arguments = _g153._g159(code, openParen, closeParen);
+                if (arguments.Length > 0)
+                {
+                    string[] argumentList = _g2525._g2570(arguments, ',', false);
+                    if (argumentList.Length == 2)
+                    {
+                        _g504._g514();
+                        code = _g2525.Copyright_LorriVik_g2566(code, equalsIndex, 1 + closeParen - equalsIndex, argumentList[0].Trim() + ".SequenceEqual(" + argumentList[1].Trim() + ")");
+                    }
+                }
+            }
+        }
+        
+        // Arrays.copyOf
+        if (_g2525._g2572(code, "java.util.Arrays.copyOf", 0, true) > -1)
+        {
+            code = _g2525._g2568(code, "java.util.Arrays.copyOf", JavaToVBHelperClasses.ArrayHelperClassName + ".CopyOf", true, true);
+            needsArrayHelper = true;
+        }
+        
+        // Arrays.copyOfRange
+        if (_g2525._g2572(code, "java.util.Arrays.copyOfRange", 0, true) > -1)
+        {
+            code = _g2525._g2568(code, "java.util.Arrays.copyOfRange", JavaToVBHelperClasses.ArrayHelperClassName + ".CopyOfRange", true, true);
+            needsArrayHelper = true;
+        }
+        
+        if (needsArrayHelper)
+            _g3617._g3625(Copyright_LorriVik_g3616.ArrayHelper);
+    }
+    
+    /// <summary>
+    /// Wraps a comparator lambda in a call to <c>Comparer.Create</c>.
+    /// </summary>
+    public static bool ConvertComparatorLambda(ref string code, string GenericKeyword, string Suffix)
+    {
+        if (App._g13)
+        {
+            if (_g2493._g2495(code, '('))
+            {
+                int closeParen = _g153.Copyright_LorriVik_g161(code, 0);
+                if (closeParen > -1 && closeParen + 1 < code.Length && _g2525._g2549(code, closeParen + 1, "->", true, true, true))
+                {
+                    code = "System.Collections.Generic.Comparer" + Suffix + ".Create(" + code + ")";
+                    return true;
+                }
+            }
+        }
+        else
+        {
+            if (App._g15 && _g2493._g2497(code, "Function("))
+            {
+                code = "System.Collections.Generic.Comparer" + Suffix + ".Create(" + code + ")";
+                return true;
+            }
+        }
+        return false;
+    }
+    
+    /// <summary>
+    /// Converts calls to miscellaneous Java library methods in the given code.
+    /// </summary>
+    /// <param name="code">The code to convert.</param>
+    /// <param name="staticImports">The static imports in effect.</param>
+    /// <param name="flag">A value passed on to the first conversion step.</param>
+    public static void ConvertMiscellaneousCalls(ref string code, _g892 staticImports, bool flag)
+    {
+        _g1960(ref code, flag);
+        
+        // String.format(...) --> String.Format(...)
+        ConvertStringFormat(ref code);
+        _g1959(ref code);
+        _g1945(ref code, staticImports);
+        Copyright_LorriVik_g1961(ref code);
+        _g1957(ref code);
+        
+        // console input and output
+        ConvertSystemIn(ref code, staticImports);
+        ConvertSystemOut(ref code, staticImports);
+        
+        // current time
+        ConvertCurrentTimeMillis(ref code);
+        
+        // memory related
+        Copyright_LorriVik_g2246._g2260(ref code, "java.lang.Runtime.getRuntime().exit", "System.Environment.Exit", 1);
+        Copyright_LorriVik_g2246._g2260(ref code, "Runtime.getRuntime().exit", "System.Environment.Exit", 1);
+        code = _g2525._g2568(code, "System.gc()", "System.GC.Collect()", true, true);
+        code = _g2525._g2568(code, "System.runFinalization()", "System.GC.WaitForPendingFinalizers()", true, true);
+        
+        // line separator
+        code = _g2525._g2568(code, "System.lineSeparator()", "System.Environment.NewLine", true, true);
+        
+        // environment variables
+        Copyright_LorriVik_g2246._g2260(ref code, "System.getenv", "System.Environment.GetEnvironmentVariable", 1);
+        
+        // program termination
+        Copyright_LorriVik_g2246._g2260(ref code, "System.exit", "System.Environment.Exit", 1);
+        if (App._g15)
+        {
+            Copyright_LorriVik_g2246._g2260(ref code, "System.@exit", "System.Environment.Exit", 1);
+            Copyright_LorriVik_g2246._g2260(ref code, "Runtime.getRuntime().@exit", "System.Environment.Exit", 1);
+        }
+        
+        Copyright_LorriVik_g1951(ref code, staticImports);
+        Copyright_LorriVik_g1946(ref code);
+        
+        // Optional
+        ConvertOptional(ref code);
+        
+        _g1952(ref code);
+        _g1953(ref code);
+        _g1955(ref code);
+        _g1954(ref code);
+        
+        // Date and Calendar placeholders
+        ConvertDateTimePlaceholders(ref code);
+        
+        _g1958(ref code);
+        
+        // Double and Float
+        ConvertDoubleAndFloat(ref code);
+        
+        _g1962(ref code, staticImports);
+        
+        // Arrays
+        ConvertArrays(ref code);
+        
+        // empty collections
+        ConvertEmptyCollections(ref code);
+        
+        // UUID
+        code = _g2525._g2568(code, "java.util.UUID.fromString", "System.Guid.Parse", true, true);
+        
+        if (Copyright_LorriVik_g2951._g3052("UUID", "java.util.UUID"))
+            code = _g2525._g2568(code, "UUID.fromString", "System.Guid.Parse", true, true);
+        
+        // BitSet
+        int offset = -1;
+        while ((offset = _g2525._g2572(code, "java.util.BitSet.valueOf(", offset + 1, true)) > -1)
+        {
+            code = _g2525.Copyright_LorriVik_g2566(code, offset, "java.util.BitSet.valueOf".Length, "new System.Collections.BitArray");
+        }
+        
+        if (Copyright_LorriVik_g2951._g3052("BitSet", "java.util.BitSet"))
+        {
+            offset = -1;
+            while ((offset = _g2525._g2572(code, "BitSet.valueOf(", offset + 1, true)) > -1)
+            {
+                code = _g2525.Copyright_LorriVik_g2566(code, offset, "BitSet.valueOf".Length, "new System.Collections.BitArray");
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Resolves the <c>DateTimeFromDate</c> and <c>DateTimeFromCalendar</c> placeholders created for Java dates and calendars.
+    /// </summary>
+    private static void ConvertDateTimePlaceholders(ref string code)
+    {
+        // DateTimeFromDate
+        int dateIndex = -1;
+        while ((dateIndex = _g2525._g2572(code, _g2082._g2119 + " DateTimeFromDate()", dateIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            if (App._g15)
+                _g2004(ref code, "java.util.@Date", ref dateIndex, dateIndex + _g2082._g2119.Length + 1);
+            else if (App._g13)
+                _g2004(ref code, "java.util.Date", ref dateIndex, dateIndex + _g2082._g2119.Length + 1);
+        }
+        
+        // DateTimeFromCalendar
+        int calendarIndex = -1;
+        while ((calendarIndex = _g2525._g2572(code, _g2082._g2119 + " DateTimeFromCalendar()", calendarIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            _g2004(ref code, "java.util.Calendar", ref calendarIndex, calendarIndex + _g2082._g2119.Length + 1);
+        }
+        
+        // remove the remaining "DateTimeFromDate" placeholders
+        code = _g2525._g2568(code, _g2082._g2119 + " DateTimeFromDate()", _g2082._g2119 + " DateTime()", true, true);
+        
+        // remove the remaining "DateTimeFromCalendar" placeholders
+        code = _g2525._g2568(code, _g2082._g2119 + " DateTimeFromCalendar()", _g2082._g2119 + " DateTime()", true, true);
+    }
+    
+    /// <summary>
+    /// Converts calls to methods of the <c>Optional</c> class from the Java source code.
+    /// </summary>
+    private static void ConvertOptional(ref string code)
+    {
+        // Optional.of
+        if (App._g15)
+            code = _g2525._g2568(code, "java.util.@Optional.@of", "Optional.of", true, true);
+        else if (App._g13)
+            code = _g2525._g2568(code, "java.util.Optional.of", "Optional.of", true, true);
+        
+        // Optional.empty
+        if (App._g15)
+        {
+            code = _g2525._g2568(code, "java.util.@Optional.empty()", _g2082._g2125, true, true);
+            code = _g2525._g2568(code, "@Optional.empty()", _g2082._g2125, true, true);
+        }
+        else if (App._g13)
+        {
+            code = _g2525._g2568(code, "java.util.Optional.empty()", _g2082._g2125, true, true);
+            code = _g2525._g2568(code, "Optional.empty()", _g2082._g2125, true, true);
+        }
+
+        // Optional.of(...)
+        int offset = -1;
+        while ((offset = _g2525._g2572(code, "Optional.of(", offset + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            int openParen = code.IndexOf('(', offset);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            if (closeParen == -1)
+                break;
+            string argument = _g153._g159(code, openParen, closeParen);
+            if (argument.Length > 0 && _g2525._g2570(argument, ',', false).Length == 1)
+            {
+                if (_g2525._g2589(code, offset - 1) != '=' && _g2695._g2770(argument))
+                    code = _g2525.Copyright_LorriVik_g2566(code, offset, 1 + closeParen - offset, "(" + argument + ")");
+                else
+                    code = _g2525.Copyright_LorriVik_g2566(code, offset, 1 + closeParen - offset, argument);
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Converts the empty collection methods of the <c>Collections</c> class from the Java source code
+    /// into calls to <c>Enumerable.Empty</c>.
+    /// </summary>
+    private static void ConvertEmptyCollections(ref string code)
+    {
+        if (code.IndexOf('.') == -1 || code.IndexOf('(') == -1)
+            return;
+        
+        foreach (string methodName in _g1968)
+        {
+            code = _g2525._g2568(code, "Collections." + methodName, "java.util.Collections." + methodName, true, true);
+            
+            int offset = -1;
+            if (App._g15)
+            {
+                while ((offset = _g2525._g2572(code, "java.util.Collections." + methodName + "(Of ", offset + 1, true)) > -1)
+                {
+                    if (App._g69)
+                        return;
+                    
+                    int nameEnd = offset + "java.util.Collections.".Length + methodName.Length;
+                    code = _g2525.Copyright_LorriVik_g2566(code, offset, nameEnd - offset, "System.Linq.Enumerable.Empty");
+                }
+            }
+            else if (App._g13)
+            {
+                while ((offset = _g2525._g2572(code, "java.util.Collections." + methodName + "<", offset + 1, true)) > -1)
+                {
+                    if (App._g69)
+                        return;
+                    
+                    int nameEnd = offset + "java.util.Collections.".Length + methodName.Length;
+                    code = _g2525.Copyright_LorriVik_g2566(code, offset, nameEnd - offset, "System.Linq.Enumerable.Empty");
+                }
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Convert the Java methods that generate random numbers.
+    /// </summary>
+    /// <param name="code">The result of the last conversion process.</param>
+    /// <param name="startIndex">The position at which to look for the method call.</param>
+    public static void ConvertRandomMethods(ref string code, int startIndex)
+    {
+        if (startIndex < code.Length)
+        {
+            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 0))
+                return;
+            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 1))
+                return;
+            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextDouble", "NextDouble", 0))
+                return;
+            Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextBytes", "NextBytes", 1);
+        }
+    }
+
+    /// <summary>
+    /// Converts usages of <c>System.currentTimeMillis</c> from the Java source code.
+    /// </summary>
+    private static void ConvertCurrentTimeMillis(ref string code)
+    {
+        // currentTimeMillis
+        int offset = -1;
+        while ((offset = _g2525._g2572(code, "System.currentTimeMillis()", offset + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            if (offset <= 0 || !_g2525._g2550(code, offset - 1, ".setTimeInMillis(", false, true, true))
+            {
+                _g3617._g3625(Copyright_LorriVik_g3616.DateTimeHelper);
+
+                code = _g2525.Copyright_LorriVik_g2566(code, offset, "System.currentTimeMillis".Length, JavaToVBHelperClasses.DateTimeHelperClassName + "." + JavaToVBHelperClasses.CurrentUnixTimeMillisMethodName);
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Converts calls to methods of the <c>Double</c> and <c>Float</c> classes of the Java source code
+    /// to calls to analogous methods in .NET.
+    /// </summary>
+    private static void ConvertDoubleAndFloat(ref string code)
+    {
+        // Double.doubleToLongBits
+        code = _g2525._g2568(code, "java.lang.Double.doubleToLongBits", "System.BitConverter.DoubleToInt64Bits", true, true);
+        code = _g2525._g2568(code, "Double.doubleToLongBits", "System.BitConverter.DoubleToInt64Bits", true, true);
+        
+        // Double.compare(...)
+        int doubleIndex = -1;
+        while ((doubleIndex = _g2525._g2572(code, "Double.compare(", doubleIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+
+            int openParen = code.IndexOf('(', doubleIndex);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            if (closeParen > -1)
+            {
+                string[] strings = _g2525._g2570(_g153._g159(code, openParen, closeParen), ',', false);
+                if (strings.Length == 2)
+                {
+                    code = _g2525.Copyright_LorriVik_g2566(code, doubleIndex, 1 + closeParen - doubleIndex, strings[0].Trim() + ".CompareTo(" + strings[1].Trim() + ")");
+                }
+            }
+        }
+        
+        // Float.compare(...)
+        int floatIndex = -1;
+        while ((floatIndex = _g2525._g2572(code, "Float.compare(", floatIndex + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+
+            int openParen = code.IndexOf('(', floatIndex);
+            int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+            if (closeParen > -1)
+            {
+                string[] strings = _g2525._g2570(_g153._g159(code, openParen, closeParen), ',', false);
+                if (strings.Length == 2)
+                {
+                    code = _g2525.Copyright_LorriVik_g2566(code, floatIndex, 1 + closeParen - floatIndex, strings[0].Trim() + ".CompareTo(" + strings[1].Trim() + ")");
+                }
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Converts usages of <c>System.out</c> and <c>System.err</c>.
+    /// </summary>
+    private static void ConvertSystemOut(ref string code, _g892 staticImports)
+    {
+        if (staticImports._g893 || staticImports._g895)
+        {
+            code = _g2525._g2568(code, "out.format", "System.out.format", false, true);
+            code = _g2525._g2568(code, "out.print", "System.out.print", false, true);
+            code = _g2525._g2568(code, "out.println", "System.out.println", false, true);
+            code = _g2525._g2568(code, "@out.format", "System.out.format", false, true);
+            code = _g2525._g2568(code, "@out.print", "System.out.print", false, true);
+            code = _g2525._g2568(code, "@out.println", "System.out.println", false, true);
+        }
+        
+        if (staticImports._g893 || staticImports.Copyright_LorriVik_g896)
+        {
+            code = _g2525._g2568(code, "err.print", "System.err.print", false, true);
+            code = _g2525._g2568(code, "err.println", "System.err.println", false, true);
+        }
+        
+        if (_g2525._g2572(code, "System.out.print", 0, true) > -1)
+            code = _g2525._g2568(code, "System.out.print", "System.Console.Write", true, true);
+        
+        if (_g2525._g2572(code, "System.err.print", 0, true) > -1)
+            code = _g2525._g2568(code, "System.err.print", "System.Console.Error.Write", true, true);
+        
+        if (_g2525._g2572(code, "System.out.println", 0, true) > -1)
+            code = _g2525._g2568(code, "System.out.println", "System.Console.WriteLine", true, true);
+        
+        if (_g2525._g2572(code, "System.err.println", 0, true) > -1)
+            code = _g2525._g2568(code, "System.err.println", "System.Console.Error.WriteLine", true, true);
+        
+        // System.out.format
+        ConvertPrintf(ref code, staticImports);
+    }
+    
+    /// <summary>
+    /// Converts usages of <c>System.in</c>.
+    /// </summary>
+    private static void ConvertSystemIn(ref string code, _g892 staticImports)
+    {
+        if (staticImports._g893 || staticImports._g894)
+        {
+            code = _g2525._g2568(code, "in.read", "System.in.read", false, true);
+            code = _g2525._g2568(code, "@in.read", "System.in.read", false, true);
+        }
+        
+        if (_g2525._g2572(code, "System.in.read", 0, true) > -1)
+            code = _g2525._g2568(code, "System.in.read", "System.Console.Read", true, true);
+    }
+    
+    /// <summary>
+    /// Converts <code>out.printf</code>/<code>System.out.printf</code>/<code>System.out.format</code> to <code>Console.Write</code>.
+    /// </summary>
+    /// <param name="resultString">The result of the conversion process.</param>
+    /// <returns><code>true</code> if the call was converted; otherwise <code>false</code>.</returns>
+    private static bool ConvertPrintf(ref string resultString, _g892 staticImports)
+    {
+        // Replace any variation of System.out.format with System.out.printf so the below logic only has to be concerned with one method name.
+        resultString = _g2525._g2568(resultString, "System.out.format", "System.out.printf", false, true);
+        if (staticImports._g893 || staticImports._g895)
+        {
+            resultString = _g2525._g2568(resultString, "out.printf", "System.out.printf", false, true);
+            resultString = _g2525._g2568(resultString, "@out.printf", "System.out.printf", false, true);
+        }
+        
+        int offset = _g2525._g2572(resultString, "System.out.printf", 0, true);
+        if (offset > -1)
+        {
+            bool isStatementStart = _g2525._g2549(resultString, 0, "System.out.printf", true, false, true);
+            bool isAssignment = false;
+            
+            if (!isStatementStart && _g2525._g2589(resultString, offset - 1) == '=')
+            {
+                int index = _g2493._g2504(resultString, "=", offset);
+                
+                if (Copyright_LorriVik_g1656.Copyright_LorriVik_g1661(resultString.Substring(0, index).Trim()) || _g2695._g2765(resultString))
+                    isAssignment = true;
+            }
+            
+            if ((isStatementStart || isAssignment) && _g2525._g2587(resultString, offset + "System.out.printf".Length) == '(')
+            {
+                int openParen = resultString.IndexOf('(', offset);
+                int closeParen = _g153.Copyright_LorriVik_g161(resultString, openParen);
+                if (closeParen == -1)
+                    return false;
+                string arguments = _g153._g159(resultString, openParen, closeParen);
+                if (arguments.Length == 0)
+                    return false;
+                string[] strings = _g2525._g2570(arguments, ',', false);
+                
+                if (strings.Length == 1)
+                {
+                    resultString = _g2525.Copyright_LorriVik_g2566(resultString, offset, "System.out.printf".Length, "System.Console.Write");
+                    if (isAssignment)
+                        resultString = _g2525._g2543(resultString) + resultString.Substring(offset);
+                    return true;
+                }
+                else
+                {
+                    string formatStr = strings[0].Trim();
+                    if (formatStr.Length == 0)
+                        return false;
+                    
+                    if (!_g2493._g2497(formatStr, "\""))
+                        return false;
+
+                    string formatStr2 = ConvertFormatString(formatStr);
+
+                    resultString = _g2525._g2567(resultString, formatStr, formatStr2, false, false, true);
+
+                    resultString = _g2525.Copyright_LorriVik_g2566(resultString, offset, "System.out.printf".Length, "System.Console.Write");
+                    if (isAssignment)
+                        resultString = _g2525._g2543(resultString) + resultString.Substring(offset);
+                    return true;
+                }
+            }
+            
+            return false;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Converts calls to the <c>String.format</c> method from the Java source code.
+    /// </summary>
+    private static void ConvertStringFormat(ref string code)
+    {
+        int offset = -1;
+        while ((offset = _g2525._g2572(code, "String.format", offset + 1, true)) > -1)
+        {
+            if (App._g69)
+                return;
+            
+            if (_g2525._g2587(code, offset + "String.format".Length) == '(')
+            {
+                int openParen = code.IndexOf('(', offset);
+                int closeParen = _g153.Copyright_LorriVik_g161(code, openParen);
+                if (closeParen == -1)
+                    return;
+                string arguments = _g153._g159(code, openParen, closeParen);
+                if (arguments.Length == 0)
+                    continue;
+                string[] strings = _g2525._g2570(arguments, ',', false);
+                if (strings.Length == 1)
+                {
+                    if (App._g15)
+                        code = _g2525.Copyright_LorriVik_g2566(code, offset, "String.format".Length, "String.Format");
+                    else
+                        code = _g2525.Copyright_LorriVik_g2566(code, offset, "String.format".Length, "string.Format");
+                }
+                else
+                {
+                    string formatStr = strings[0].Trim();
+                    if (formatStr.Length == 0)
+                        continue;
+
+                    if (!_g2493._g2497(formatStr, "\""))
+                        continue;
+
+                    string formatStr2 = ConvertFormatString(formatStr);
+
+                    code = _g2525._g2567(code, formatStr, formatStr2, false, false, true);
+
+                    if (App._g15)
+                        code = _g2525.Copyright_LorriVik_g2566(code, offset, "String.format".Length, "String.Format");
+                    else
+                        code = _g2525.Copyright_LorriVik_g2566(code, offset, "String.format".Length, "string.Format");
+                }
+            }
+        }
+    }
+    
+    private static string ConvertFormatString(string formatStr)
+    {
+        string newFormatStr = formatStr;
+        newFormatStr = newFormatStr.Replace("{", "{{");
+        newFormatStr = newFormatStr.Replace("}", "}}");
+        
+        int paramIndex = 1;
+        int offset = -1;
+        while ((offset = newFormatStr.IndexOf('%', offset + 1)) > -1)
+        {
+            if (App._g69)
+                return "";
+
+            if (offset + 1 < newFormatStr.Length)
+            {
+                if (newFormatStr[offset + 1] == '%')
+                    newFormatStr = newFormatStr.Remove(offset + 1, 1);
+                else
+                {
+                    string resultString = newFormatStr;
+
+                    int specifierEnd;
+                    bool leftJustify;
+                    int argumentIndex;
+                    string width, precision;
+                    bool zeroPadded;
+                    char conversion;
+                    _g1720.Copyright_LorriVik_g1776(ref newFormatStr, offset, paramIndex, out specifierEnd, out leftJustify, out argumentIndex, out width, out precision, out zeroPadded, out conversion);
+
+                    char dotNetSpecifier;
+                    bool isStringSpecifier = false;
+                    switch (conversion)
+                    {
+                        case '\0':
+                            dotNetSpecifier = '\0';
+                            break;
+                        case 'd':
+                            dotNetSpecifier = 'D';
+                            break;
+                        case 'f':
+                            dotNetSpecifier = 'F';
+                            break;
+                        case 's':
+                            dotNetSpecifier = '\0';
+                            isStringSpecifier = true;
+                            break;
+                        case 'c':
+                            dotNetSpecifier = '\0';
+                            break;
+                        case 'e':
+                        case 'E':
+                        case 'g':
+                        case 'G':
+                        case 'x':
+                        case 'X':
+                            dotNetSpecifier = conversion;
+                            break;
+                        default:
+                            _g2190._g2213(Copyright_LorriVik_g346.JavaFormatSpecifierCannotBeConverted);
+                            return resultString;
+                    }
+                    
+                    // {index,width:specifierprecision}
+                    
+                    string newFormatSpecifier = "{" + (argumentIndex - 1).ToString();
+                    
+                    if (width.Length > 0 && !zeroPadded)
+                    {
+                        newFormatSpecifier += ",";
+                        if (leftJustify)
+                            newFormatSpecifier += "-";
+                        newFormatSpecifier += width;
+                    }
+                    
+                    if (dotNetSpecifier != '\0')
+                        newFormatSpecifier += ":" + dotNetSpecifier;
+                    
+                    if (precision.Length > 0)
+                    {
+                        if (isStringSpecifier)
+                            _g2190._g2213(Copyright_LorriVik_g346.DotNetDoesNotAllowSettingFormatSpecifierMaximumStringWidth);
+                        else
+                        {
+                            if (dotNetSpecifier == '\0')
+                                newFormatSpecifier += ":";
+                            newFormatSpecifier += precision;
+                        }
+                    }
+                    
+                    if (width.Length > 0 && zeroPadded)
+                    {
+                        if (leftJustify)
+                            newFormatSpecifier += "-";
+                        newFormatSpecifier += width;
+                    }
+                    
+                    newFormatSpecifier += "}";
+                    
+                    newFormatStr = _g2525.Copyright_LorriVik_g2566(newFormatStr, offset, 1 + specifierEnd - offset, newFormatSpecifier);
+                    
+                    paramIndex++;
+                }
+            }
+        }
+        return newFormatStr;
+    }
+
+    /// <summary>
+    /// Converts calls to <c>newInstance</c> into calls to <c>Invoke</c>.
+    /// </summary>
+    public static void ConvertNewInstance(ref string code, int start, int offset)
+    {
+        Copyright_LorriVik_g2246._g2250(ref code, offset, "newInstance(", "Invoke(");
+    }
+}

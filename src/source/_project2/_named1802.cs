@@ -1,0 +1,260 @@
+internal static class DocCommentConverter
+{
+	public static void ConvertDocCommentLine(ref string line, bool isLastCommentLine, ref _g1668 currentTag, System.Collections.Generic.List<string> lines, ref int lineIndex, ref bool summaryStarted, ref bool keepTagOpen, ref string deprecatedMessage, string indent, ref bool paragraphOpen)
+	{
+		int paraStart = _g2525.Copyright_LorriVik_g2571(line, "<p>", 0, false, true);
+		if (paraStart > -1)
+		{
+			CloseParagraph(lines, ref lineIndex, ref paragraphOpen, indent);
+			paragraphOpen = true;
+			line = _g2525.Copyright_LorriVik_g2566(line, paraStart, "<p>".Length, "<para>");
+		}
+		if (paragraphOpen)
+		{
+			int paraEnd = _g2525.Copyright_LorriVik_g2571(line, "</p>", 0, false, true);
+			if (paraEnd > -1)
+			{
+				paragraphOpen = false;
+				line = _g2525.Copyright_LorriVik_g2566(line, paraEnd, "</p>".Length, "</para>");
+			}
+		}
+		line = _g2525._g2567(line, "{@linkplain ", "{@link ", true, true, true);
+		for (var linkStart = -1; (linkStart = _g2525.Copyright_LorriVik_g2571(line, "{@link ", linkStart + 1, true, true)) > -1;)
+		{
+			if (App._g69)
+				return;
+			var linkEnd = _g153.Copyright_LorriVik_g161(line, linkStart);
+			if (linkEnd > -1)
+			{
+				line = _g2525.Copyright_LorriVik_g2566(line, linkEnd, 1, "\"/>");
+				var targetStart = linkStart + "{@link ".Length;
+				string target = line.Substring(targetStart);
+				_g3587._g3607(ref target, false);
+				line = line.Substring(0, targetStart) + target;
+				if (_g2525._g2587(line, targetStart) == '#')
+				{
+					int leadingHash = line.IndexOf('#', targetStart);
+					line = line.Remove(leadingHash, 1);
+				}
+				{
+					int hashPos = targetStart;
+					while ((hashPos = _g2525.Copyright_LorriVik_g2571(line, '#', hashPos + 1)) > -1)
+					{
+						line = _g2525.Copyright_LorriVik_g2566(line, hashPos, 1, ".");
+					}
+				}
+				line = _g2525.Copyright_LorriVik_g2566(line, linkStart, targetStart - linkStart, "<seealso cref=\"");
+			}
+		}
+		for (var atPos = -1; (atPos = _g2525.Copyright_LorriVik_g2571(line, "@", atPos + 1, true, true)) > -1;)
+		{
+			if (App._g69)
+				return;
+			_g1668 tag;
+			string rest = line.Substring(atPos);
+			if (_g2493._g2497(rest, "@param "))
+			{
+				tag = _g1668.DocParameter;
+			}
+			else if (_g2493._g2497(rest, "@return "))
+			{
+				tag = _g1668.DocReturns;
+			}
+			else if (_g2493._g2497(rest, "@exception "))
+			{
+				tag = _g1668.DocException;
+			}
+			else if (_g2493._g2497(rest, "@throws "))
+			{
+				tag = _g1668.DocThrows;
+			}
+			else if (_g2493._g2497(rest, "@see "))
+			{
+				tag = _g1668.DocSeeAlso;
+			}
+			else if (_g2493._g2497(rest, "@deprecated "))
+			{
+				tag = _g1668.DocDeprecated;
+				deprecatedMessage = line.Substring(atPos + "@deprecated ".Length).TrimEnd();
+				deprecatedMessage = deprecatedMessage.Replace("\"", "\\\"");
+			}
+			else
+				continue;
+			{
+				bool closedParagraph = CloseParagraph(lines, ref lineIndex, ref paragraphOpen, indent);
+				if (currentTag != _g1668.DocNone)
+				{
+					string closingTag = GetClosingTag(currentTag);
+					if (closedParagraph)
+					{
+						if (App._g25)
+						{
+							lines.Insert(lineIndex, indent + "//'' " + closingTag);
+						}
+						else
+						{
+							lines.Insert(lineIndex, indent + "/// " + closingTag);
+						}
+						lineIndex++;
+					}
+					else if (closingTag == "/>")
+					{
+						lines[lineIndex - 1] = lines[lineIndex - 1].TrimEnd() + closingTag;
+					}
+					else
+					{
+						lines[lineIndex - 1] = lines[lineIndex - 1].TrimEnd() + " " + closingTag;
+					}
+				}
+				currentTag = tag;
+				switch (currentTag)
+				{
+					case _g1668.DocParameter:
+					{
+						var nameStart = atPos + "@param ".Length;
+						string paramName = Copyright_LorriVik_g1656.Copyright_LorriVik_g1666(line.Substring(nameStart), 0);
+						if (paramName.Length > 0)
+						{
+							var nameEnd = _g2525.Copyright_LorriVik_g2571(line, paramName, nameStart, true, true) + paramName.Length;
+							line = _g2525.Copyright_LorriVik_g2566(line, atPos, nameEnd - atPos, "<param name=\"" + paramName + "\">");
+						}
+						break;
+					}
+					case _g1668.DocException:
+					case _g1668.DocThrows:
+					{
+						int typeStart;
+						if (currentTag == _g1668.DocException)
+						{
+							typeStart = atPos + "@exception ".Length;
+						}
+						else
+						{
+							typeStart = atPos + "@throws ".Length;
+						}
+						string exceptionType = Copyright_LorriVik_g1656.Copyright_LorriVik_g1666(line.Substring(typeStart), 0);
+						if (exceptionType.Length > 0)
+						{
+							var typeEnd = _g2525.Copyright_LorriVik_g2571(line, exceptionType, typeStart, true, true) + exceptionType.Length;
+							line = _g2525.Copyright_LorriVik_g2566(line, atPos, typeEnd - atPos, "<exception cref=\"" + exceptionType + "\">");
+						}
+						break;
+					}
+					case _g1668.DocReturns:
+						line = _g2525._g2567(line, "@return", "<returns>", false, false, true);
+						break;
+					case _g1668.DocSeeAlso:
+					{
+						var seePos = _g2493._g2502(line, "@see");
+						if (seePos > -1)
+						{
+							string seeTarget = line.Substring(seePos + "@see".Length).TrimStart();
+							seeTarget = seeTarget.Replace('#', '.');
+							line = line.Substring(0, seePos) + "<seealso cref=\"" + seeTarget + "\"";
+						}
+						break;
+					}
+				}
+			}
+		}
+		if ((!summaryStarted) && currentTag == _g1668.DocNone)
+		{
+			string prefix;
+			if (App._g25)
+				prefix = "//''";
+			else
+				prefix = "///";
+			var prefixPos = _g2493._g2502(line, prefix);
+			char nextChar = _g2525._g2587(line, prefixPos + prefix.Length);
+			if (nextChar != 0)
+			{
+				currentTag = _g1668.DocSummary;
+				line.IndexOf(nextChar, prefixPos + prefix.Length);
+				lines.Insert(lineIndex, indent + prefix + " <summary>");
+				lineIndex++;
+				summaryStarted = true;
+			}
+		}
+		else if ((!keepTagOpen) && currentTag != _g1668.DocNone)
+		{
+			string closingTag = GetClosingTag(currentTag);
+			if (currentTag == _g1668.DocSummary)
+			{
+				if (App._g25)
+				{
+					lines.Insert(lineIndex + 1, indent + "//'' " + closingTag);
+				}
+				else
+				{
+					lines.Insert(lineIndex + 1, indent + "/// " + closingTag);
+				}
+				CloseParagraph(lines, ref lineIndex, ref paragraphOpen, indent);
+			}
+			else if (closingTag == "/>")
+			{
+				lines[lineIndex - 1] += closingTag;
+			}
+			else
+			{
+				lines[lineIndex - 1] += " " + closingTag;
+			}
+			currentTag = _g1668.DocNone;
+		}
+		if (isLastCommentLine)
+		{
+			keepTagOpen = false;
+			if (currentTag != _g1668.DocNone)
+			{
+				string closingTag = GetClosingTag(currentTag);
+				if (closingTag == "/>")
+				{
+					line = line.TrimEnd() + closingTag;
+				}
+				else
+				{
+					line = line.TrimEnd() + " " + closingTag;
+				}
+				currentTag = _g1668.DocNone;
+			}
+		}
+	}
+
+	private static bool CloseParagraph(System.Collections.Generic.List<string> lines, ref int lineIndex, ref bool paragraphOpen, string indent)
+	{
+		if (paragraphOpen)
+		{
+			if (App._g25)
+			{
+				lines.Insert(lineIndex, indent + "//'' </para>");
+			}
+			else
+			{
+				lines.Insert(lineIndex, indent + "/// </para>");
+			}
+			lineIndex++;
+			paragraphOpen = false;
+			return true;
+		}
+		return false;
+	}
+
+	private static string GetClosingTag(_g1668 tag)
+	{
+		switch (tag)
+		{
+			case _g1668.DocSummary:
+				return "</summary>";
+			case _g1668.DocParameter:
+				return "</param>";
+			case _g1668.DocReturns:
+				return "</returns>";
+			case _g1668.DocException:
+			case _g1668.DocThrows:
+				return "</exception>";
+			case _g1668.DocSeeAlso:
+				return "/>";
+			default:
+				return "";
+		}
+	}
+}
