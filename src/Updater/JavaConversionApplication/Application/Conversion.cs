@@ -102,13 +102,6 @@ internal enum NameConflict
     SameNameFieldAsClassGenericTypeParameter
 }
 
-internal enum PropertyKind
-{
-    InterfaceProperty,
-    AbstractProperty,
-    NormalProperty
-}
-
 internal enum AccessorPrefix
 {
     None,

@@ -18,22 +18,6 @@ public enum Sample
     EOF
 }
 
-internal enum BracketType
-{
-    Round,
-    Square,
-    Curly,
-    Angle,
-    None
-}
-
-internal enum ScopeRelation
-{
-    SameScope,
-    SecondIsOutsideOfFirst,
-    SecondIsNestedWithinFirst
-}
-
 internal enum BlockType
 {
     UnknownBlock,
@@ -71,21 +55,6 @@ internal enum EnclosingBlockType
     OtherBlock
 }
 
-internal enum OperatorPrecedence
-{
-    UnaryOps,
-    MultiplicativeOrHigher,
-    VBIntegerDivisionOrHigher,
-    VBModulusOrHigher,
-    AdditiveOrHigher,
-    BitShiftsOrHigher,
-    RelationalOrHigher,
-    EqualityOrHigher,
-    BitwiseOrHigher,
-    LogicalOrHigher,
-    None
-}
-
 internal enum HeaderParseState
 {
     HeaderState,
@@ -108,14 +77,3 @@ internal enum LineType
     PackageStatement
 }
 
-internal enum DocCommentTag
-{
-    DocNone,
-    DocSummary,
-    DocParameter,
-    DocException,
-    DocThrows,
-    DocReturns,
-    DocSeeAlso,
-    DocDeprecated
-}

@@ -1,54 +1,3 @@
-enum FunctionalInterfaceType {
-  None,
-  Consumer,
-  BiConsumer,
-  IntConsumer,
-  DoubleConsumer,
-  LongConsumer,
-  ObjIntConsumer,
-  ObjDoubleConsumer,
-  ObjLongConsumer,
-  Predicate,
-  BiPredicate,
-  IntPredicate,
-  DoublePredicate,
-  LongPredicate,
-  Supplier,
-  LongSupplier,
-  DoubleSupplier,
-  BooleanSupplier,
-  IntSupplier,
-  BinaryOperator,
-  UnaryOperator,
-  DoubleBinaryOperator,
-  DoubleUnaryOperator,
-  IntBinaryOperator,
-  IntUnaryOperator,
-  LongBinaryOperator,
-  LongUnaryOperator,
-  Function,
-  BiFunction,
-  IntFunction,
-  DoubleFunction,
-  LongFunction,
-  DoubleToIntFunction,
-  DoubleToLongFunction,
-  IntToDoubleFunction,
-  IntToLongFunction,
-  LongToDoubleFunction,
-  LongToIntFunction,
-  ToDoubleBiFunction,
-  ToDoubleFunction,
-  ToIntBiFunction,
-  ToIntFunction,
-  ToLongBiFunction,
-  ToLongFunction,
-}
-enum PropertyKind {
-  InterfaceProperty,
-  AbstractProperty,
-  NormalProperty,
-}
 enum KnownInterfaceType {
   None,
   Iterable,
@@ -64,38 +13,14 @@ enum CommentType {
   Warning,
   ToDo,
 }
-enum EnclosingBlockType {
-  NoBlock,
-  IfBlock,
-  ElseIfBlock,
-  ForBlock,
-  WhileBlock,
-  DoWhileBlock,
-  SwitchBlock,
-  OtherBlock,
-}
 enum IndexerType {
   ArrayObjectType,
   GenericTypeWithIndexer,
   NonGenericTypeWithIndexer,
   None,
 }
-enum CodeVersion {
-  OriginalCode,
-  ConvertedCode,
-}
 interface INumberedItem { int Number { get; } string Text { get; } }
 namespace JavaToVBConverter {
-  enum HelperClassType {
-    None,
-    ArrayHelper,
-    DateTimeHelper,
-    HashMapHelper,
-    CollectionHelper,
-    StringHelper,
-    MathHelper,
-    OtherHelper,
-  }
   enum BlockType {
     UnknownBlock,
     LockBlock,

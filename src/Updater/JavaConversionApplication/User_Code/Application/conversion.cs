@@ -1,10 +1,3 @@
-internal enum VariableScope
-{
-    Local,
-    ClassLevel,
-    Global
-}
-
 internal enum LookupCategory
 {
     TypesAndStaticMembers,
@@ -21,42 +14,12 @@ internal enum CollectionKind
     ArrayType
 }
 
-internal enum CodeOrigin
-{
-    UserCode,
-    CustomAssemblyCode,
-    SystemAssemblyCode
-}
-
 internal enum MemberCategory
 {
     None,
     Fields,
     Methods,
     Properties
-}
-
-public enum PrimitiveType
-{
-    None,
-    Int,
-    Long,
-    Short,
-    Byte,
-    SByte,
-    Double,
-    Float,
-    Decimal,
-    Char,
-    String,
-    Boolean,
-    UnsignedInt,
-    UnsignedLong,
-    UnsignedShort,
-    IntPtr,
-    UIntPtr,
-    Date,
-    Object
 }
 
 public enum DeclaredTypeKind

@@ -1,0 +1,73 @@
+#region using
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+#endregion
+
+namespace JavaToVBConverter
+{
+	// The main window: the Java source pane and the converted VB pane.
+	internal class Form1 : Form
+	{
+		public static Form1 CodeEditor { get; private set; }
+		public static bool ConvertSynchronously { get; set; }
+
+		private readonly TextBox _sourceBox;
+		private readonly TextBox _convertedBox;
+		private readonly ContextMenuStrip _sourceMenu = new ContextMenuStrip();
+
+		public Form1()
+		{
+			Text = "Java to VB Converter";
+			ClientSize = new Size(1000, 640);
+
+			_sourceBox = CreateCodeBox(false);
+			_sourceBox.ContextMenuStrip = _sourceMenu;
+			_convertedBox = CreateCodeBox(true);
+
+			var panes = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 490 };
+			panes.Panel1.Controls.Add(_sourceBox);
+			panes.Panel2.Controls.Add(_convertedBox);
+			Controls.Add(panes);
+
+			CodeEditor = this;
+		}
+
+		private static TextBox CreateCodeBox(bool readOnly)
+		{
+			return new TextBox
+			{
+				Dock = DockStyle.Fill,
+				Multiline = true,
+				ReadOnly = readOnly,
+				ScrollBars = ScrollBars.Both,
+				WordWrap = false,
+				AcceptsTab = true,
+				Font = new Font(FontFamily.GenericMonospace, 9.75f)
+			};
+		}
+
+		public string SourceText
+		{
+			get { return _sourceBox.Text; }
+			set { _sourceBox.Text = value; }
+		}
+
+		public string ConvertedText
+		{
+			get { return _convertedBox.Text; }
+		}
+
+		public void SetText(string text)
+		{
+			_convertedBox.Text = text;
+		}
+
+		public void AddToContextMenu(string caption, string tag)
+		{
+			_sourceMenu.Items.Add(new ToolStripMenuItem(caption) { Tag = tag });
+		}
+	} // Form1
+} // namespace
