@@ -34,12 +34,12 @@ namespace CSharp
         private static void DoConversion(object sender, DoWorkEventArgs e)
         {
             ConversionArgs args = e.Argument as ConversionArgs;
-            App.Copyright_LorriVik_g1 = App._g7;
+            App.Copyright_LorriVik_g1 = App.Copyright_LorriVik_g7;
 
             int numLinesConverted;
             string sourceText = _g1680._g1687(args.SourceCode, out numLinesConverted, true, args.Setting, args.Context);
 
-            App.Copyright_LorriVik_g1 = App._g8;
+            App.Copyright_LorriVik_g1 = App.Copyright_LorriVik_g8;
 
             if (App._g84)
                 return;
@@ -90,7 +90,7 @@ namespace CSharp
         }
         public static string Convert(string sourceCode, bool setting, string context)
         {
-            App._g79 = true;
+            App.Copyright_LorriVik_g79 = true;
 
             try
             {
@@ -112,7 +112,7 @@ namespace CSharp
             }
             finally
             {
-                App._g79 = false;
+                App.Copyright_LorriVik_g79 = false;
             }
         }
     }

@@ -552,14 +552,14 @@ static partial class _g1873
 	if (App._g20)
 	{
 		expression = _g2548._g2590(expression, "java.util.@Optional.@of", "Optional.of", true, true);
-		expression = _g2548._g2590(expression, "java.util.@Optional.empty()", App.Copyright_LorriVik_g66, true, true);
-		expression = _g2548._g2590(expression, "@Optional.empty()", App.Copyright_LorriVik_g66, true, true);
+		expression = _g2548._g2590(expression, "java.util.@Optional.empty()", App.NullKeyword, true, true);
+		expression = _g2548._g2590(expression, "@Optional.empty()", App.NullKeyword, true, true);
 	}
 	else if (App._g18)
 	{
 		expression = _g2548._g2590(expression, "java.util.Optional.of", "Optional.of", true, true);
-		expression = _g2548._g2590(expression, "java.util.Optional.empty()", App.Copyright_LorriVik_g66, true, true);
-		expression = _g2548._g2590(expression, "Optional.empty()", App.Copyright_LorriVik_g66, true, true);
+		expression = _g2548._g2590(expression, "java.util.Optional.empty()", App.NullKeyword, true, true);
+		expression = _g2548._g2590(expression, "Optional.empty()", App.NullKeyword, true, true);
 	}
 
 	int indexOfOptionalOf = -1;

@@ -1,0 +1,7 @@
+internal enum LanguageIDs
+{
+    C_Sharp,
+    Visual_Basic,
+    Java,
+    CPlusPlus
+}
