@@ -1,3 +1,5 @@
+global using _g2788 = StyledForm;
+
 using System;
 using System.Drawing;
 using System.Windows.Forms;

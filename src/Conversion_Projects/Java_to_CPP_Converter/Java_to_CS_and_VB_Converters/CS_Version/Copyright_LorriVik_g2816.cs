@@ -1,3 +1,6 @@
+global using BaseForm = GradientForm;
+global using FormBase = GradientForm;
+
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

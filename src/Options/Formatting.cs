@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Text;
+
+namespace Options
+{
+	// The names the conversion code reads VBTargetOptions (_g3571.cs) and the other output options by; one key per option.
+	internal static class Formatting
+	{
+		public static bool UseImplicitLineContinuation => VBTargetOptions.ImplicitLineContinuations;
+		public static bool KeepBlankLines => VBTargetOptions.UseGenerousLineSpacing;
+		public static bool BlankLineBeforeBlockEnd => VBTargetOptions.UseGenerousLineSpacing;
+		public static bool RemoveRedundantParentheses => VBTargetOptions.OmitParenthesesOnDefaultConstructorCalls;
+		public static bool JoinContinuedLines => VBTargetOptions.SingleLineIfStatements;
+		public static bool LoopVariableAfterNext => VBTargetOptions.IncludeNextTags;
+		public static string FileHeader => Custom.Header;
+
+		public static void HandleBlankLines(string line, List<string> lines, int index, ref int insertIndex, StringBuilder output) => VBTargetOptions.AddGenerousLineSpacing(line, lines, index, ref insertIndex, output);
+		public static void Apply(ref string line, List<string> lines, int index) => Custom.ApplyReplacements(ref line, lines, index);
+	}
+
+	internal static class Output
+	{
+		public static bool ImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
+		public static bool LineTracking => Formatting.KeepBlankLines;
+		public static bool ExpandCompoundAssignments => Formatting.RemoveRedundantParentheses;
+		public static bool MergeAttributeLines => Formatting.JoinContinuedLines;
+
+		// the blank line before a block; the one after it goes to the converted text, which this caller does not pass
+		public static void TrackLine(string line, List<string> lines, int index, ref int insertIndex) => Formatting.HandleBlankLines(line, lines, index, ref insertIndex, new StringBuilder());
+	}
+
+	internal static class Custom
+	{
+		private const string HeaderKey = "file_header";
+		public static string Header => TorbeLio.GetStringSetting(HeaderKey, "");
+
+		public static void ApplyReplacements(ref string line, List<string> lines, int index) => TorbeLio.ApplyCustomReplacements(ref line);
+	}
+
+	internal static class Vb
+	{
+		public static bool ArraySuffixOnType => VBTargetOptions.ArraySpecifierAfterType;
+		public static bool OmitByVal => VBTargetOptions.OmitByVal;
+	}
+
+	internal static class VB
+	{
+		public static bool UseImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
+	}
+
+	internal static class VBOptions
+	{
+		public static bool ImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
+	}
+
+	internal static class Current
+	{
+		public static bool ConvertMapGetToGetValueOrNull => DotNetTargetOptions.ConvertHashMapGetToStrictEquivalent;
+		public static bool ConvertIsMethodsToProperties => DotNetTargetOptions.MethodsToPropertiesIncludeIs;
+		public static bool ConvertGetSetMethodsToProperties => DotNetTargetOptions.MethodsToProperties;
+		public static bool ConvertFunctionalInterfaces => DotNetTargetOptions.FunctionalInterfacesToDelegates;
+		public static bool NullableBigInteger => DotNetTargetOptions.UseNullableBigInteger;
+		public static bool NullableDateTime => DotNetTargetOptions.UseNullableDateTime;
+		public static bool NullableDates => DotNetTargetOptions.UseNullableDateTime;
+		public static bool NullableDecimal => DotNetTargetOptions.UseNullableDecimal;
+		public static bool NullableGuid => DotNetTargetOptions.UseNullableGuid;
+		public static bool NullableValueTypes => DotNetTargetOptions.EnumTypesToNullableTypes;
+		public static bool ConvertWrappersToNullable => DotNetTargetOptions.EnumTypesToNullableTypes;
+		public static bool UseAsNewSyntax => VBTargetOptions.UseAsNew;
+		public static bool CompactDeclarations => VBTargetOptions.UseImplicitArrayCreation;
+		public static bool BlankLineAfterLoops => VBTargetOptions.UseGenerousLineSpacing;
+
+		private const string KeepArraySizeDeclarationsKey = "keep_array_size_declarations";
+		public static bool KeepArraySizeDeclarations => TorbeLio.GetBooleanSetting(KeepArraySizeDeclarationsKey, false);
+
+		private const string IndentSizeKey = "indent_size";
+		public static int IndentSize => TorbeLio.Copyright_LorriVik_g2871(IndentSizeKey, 4);
+	}
+}
