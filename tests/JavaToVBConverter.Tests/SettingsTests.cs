@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 public class SettingsTests : IDisposable
@@ -94,5 +95,37 @@ public class SettingsTests : IDisposable
 		string[] entries = TorbeLio.GetStringSetting("folder_conversion_history", "").Split('\n');
 		Assert.Equal(2, entries.Length);
 		Assert.EndsWith("\tsrc2\ttgt2\t1\t2\t3", entries[1]);
+	}
+
+	[Fact]
+	public void AMessageTheUserChoseNeverToSeeAgainIsNotShownAgain()
+	{
+		int shown = 0;
+		using (Timer timer = new Timer { Interval = 50 })
+		{
+			timer.Tick += (sender, e) =>
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form is MessagePromptWithNeverShowOption prompt)
+					{
+						shown++;
+						foreach (Control control in prompt.Controls)
+						{
+							if (control is CheckBox neverShow)
+								neverShow.Checked = true;
+						}
+						((Button)prompt.AcceptButton).PerformClick();
+						return;
+					}
+				}
+			};
+			timer.Start();
+
+			MessagePromptWithNeverShowOption.Show(null, "The term 'x y' does not have identifier format.");
+			MessagePromptWithNeverShowOption.Show(null, "The term 'x y' does not have identifier format.");
+		}
+
+		Assert.Equal(1, shown);
 	}
 }
