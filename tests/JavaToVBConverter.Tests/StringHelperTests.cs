@@ -1,0 +1,41 @@
+using Xunit;
+
+public class StringHelperTests
+{
+	[Fact]
+	public void WordMatchesRespectIdentifierBoundaries()
+	{
+		Assert.Equal("x = Final + finalize(final2)", LineText.ReplaceWord("x = final + finalize(final2)", "final", "Final", false, true));
+		Assert.Equal(10, LineText.IndexOfWord("format(); for (;;)", "for", 0, true));
+		Assert.Equal("a.GetEnumerator(); b", LineText.ReplaceText("a.iterator(); b", ".iterator()", ".GetEnumerator()", true, false, true));
+		Assert.True(LineText.StartsWithAt("  class A", 0, "class", true, true, true));
+		Assert.False(LineText.StartsWithAt("classic()", 0, "class", true, false, true));
+		Assert.True(LineText.EndsWithAt("x = @Deprecated  ", -1, "@Deprecated", true, true, true));
+		// a qualified replacement does not match the tail of a longer qualified name
+		Assert.Equal("System.Func s; java.util.function.Supplier t", LineText.ReplaceWord("Supplier s; java.util.function.Supplier t", "Supplier", "System.Func", true, true));
+	}
+
+	[Fact]
+	public void StringAndCharLiteralsAreSkipped()
+	{
+		Assert.Equal("s = \"final \\\" final\" + 'f'; Final", LineText.ReplaceWord("s = \"final \\\" final\" + 'f'; final", "final", "Final", false, true));
+		Assert.Equal(14, LineText.IndexOf("f(\"a,b\", ',') , x", ',', 8));
+		Assert.Equal(new[] { "f(a, b)", " \"c, d\"", " ','", " m<K, V>" }, LineText.SplitOutsideBrackets("f(a, b), \"c, d\", ',', m<K, V>", ',', false));
+		Assert.True(LineText.IsInsideString("x = \"a+b\" + c", 6));
+		Assert.False(LineText.IsInsideString("x = \"a+b\" + c", 11));
+		string line = "\ta  =  \"x  y\"  +  b";
+		LineText.NormalizeSpaces(ref line);
+		Assert.Equal("\ta = \"x  y\" + b", line);
+	}
+
+	[Fact]
+	public void CaseSensitiveAndIgnoreCaseVariants()
+	{
+		Assert.Equal("Property P : End Property", LineText.ReplaceWord("property P : End Property", "PROPERTY", "Property", false, false));
+		Assert.Equal("property P", LineText.ReplaceWord("property P", "PROPERTY", "Property", false, true));
+		Assert.Equal(4, LineText.IndexOf("x = 0X1F", "0x", 0, true, false));
+		Assert.Equal(-1, LineText.IndexOf("x = 0X1F", "0x", 0, true, true));
+		Assert.True(StringUtil.StartsWithText("Imports System", "Imports"));
+		Assert.False(StringUtil.StartsWithText("imports System", "Imports"));
+	}
+}
