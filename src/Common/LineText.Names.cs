@@ -84,12 +84,12 @@ internal static partial class LineText
 	public static string RemoveLast(string s, char c) => TrimLastChar(s, c);
 
 	// splitting
-	public static string[] SplitTopLevel(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
-	public static string[] SplitCode(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
-	public static string[] SplitAtTopLevel(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
-	public static string[] SplitOnOutsideCharWhileIgnoringCharInQuotesAndParens(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
-	public static string[] Split(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
-	public static string[] split(string s, char separator, bool keepEmpty) => SplitOutsideBrackets(s, separator, keepEmpty);
+	public static string[] SplitTopLevel(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
+	public static string[] SplitCode(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
+	public static string[] SplitAtTopLevel(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
+	public static string[] SplitOnOutsideCharWhileIgnoringCharInQuotesAndParens(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
+	public static string[] Split(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
+	public static string[] split(string s, char separator, bool trimParts) => SplitOutsideBrackets(s, separator, trimParts);
 
 	// characters around an index
 	public static char CharAt(string s, int index) => NextNonSpaceChar(s, index);

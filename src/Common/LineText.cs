@@ -226,8 +226,8 @@ internal static partial class LineText
 
 	// splitting
 
-	/// <summary>Splits at separator outside literals and outside (), [], {} and generic &lt;&gt;; empty parts are dropped unless keepEmpty.</summary>
-	public static string[] SplitOutsideBrackets(string s, char separator, bool keepEmpty)
+	/// <summary>Splits at separator outside literals and outside (), [], {} and generic &lt;&gt;; "" gives one empty part.</summary>
+	public static string[] SplitOutsideBrackets(string s, char separator, bool trimParts)
 	{
 		List<string> parts = new List<string>();
 		int depth = 0;
@@ -257,8 +257,8 @@ internal static partial class LineText
 			}
 		}
 		parts.Add(s.Substring(partStart));
-		if (!keepEmpty)
-			parts.RemoveAll(part => part.Trim().Length == 0);
+		if (trimParts)
+			parts = parts.ConvertAll(part => part.Trim());
 		return parts.ToArray();
 	}
 

@@ -15,7 +15,7 @@ internal static class _g2525
 	public static int Copyright_LorriVik_g2576(string s, string word, int start, bool caseSensitive) => LineText.LastIndexOfWord(s, word, start, caseSensitive);
 	public static int Copyright_LorriVik_g2571(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
 	public static int Copyright_LorriVik_g2571(string s, char c, int start) => LineText.IndexOf(s, c, start);
-	public static string[] _g2570(string s, char separator, bool keepEmpty) => LineText.SplitOutsideBrackets(s, separator, keepEmpty);
+	public static string[] _g2570(string s, char separator, bool trimParts) => LineText.SplitOutsideBrackets(s, separator, trimParts);
 	public static string[] _g2545(string text) => LineText.SplitLines(text);
 	public static string _g2543(string line) => LineText.GetIndentation(line);
 	public static void _g2574(ref string line) => LineText.NormalizeSpaces(ref line);
@@ -33,7 +33,7 @@ internal static class _g2538
 {
 	public static string _g2578(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);
 	public static string _g2580(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-	public static string[] _g2582(string s, char separator, bool keepEmpty) => LineText.SplitOutsideBrackets(s, separator, keepEmpty);
+	public static string[] _g2582(string s, char separator, bool trimParts) => LineText.SplitOutsideBrackets(s, separator, trimParts);
 	public static int _g2584(string s, string text, int start, bool caseSensitive) => LineText.IndexOf(s, text, start, caseSensitive);
 	public static int _g2583(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
 	public static bool Copyright_LorriVik_g2561(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
@@ -52,7 +52,7 @@ internal static class _g2548
 	public static int _g2594(string s, string word, int start, bool caseSensitive) => LineText.IndexOfWord(s, word, start, caseSensitive);
 	public static int _g2593(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
 	public static int _g2593(string s, char c, int start) => LineText.IndexOf(s, c, start);
-	public static string[] _g2592(string s, char separator, bool keepEmpty) => LineText.SplitOutsideBrackets(s, separator, keepEmpty);
+	public static string[] _g2592(string s, char separator, bool trimParts) => LineText.SplitOutsideBrackets(s, separator, trimParts);
 	public static char _g2609(string s, int index) => LineText.NextNonSpaceChar(s, index);
 	public static char Copyright_LorriVik_g2611(string s, int index) => LineText.PreviousNonSpaceChar(s, index);
 }
