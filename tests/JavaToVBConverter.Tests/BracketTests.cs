@@ -1,0 +1,49 @@
+using Xunit;
+
+public class BracketTests
+{
+	[Fact]
+	public void MatchingSkipsNestedPairsAndLiterals()
+	{
+		string text = "f(a, g(\")\"), ')', \"\\\"(\", h[1]) + x";
+		int close = text.LastIndexOf(')');
+		Assert.Equal(close, Brackets.FindClosing(text, 1));
+		Assert.Equal(1, Brackets.FindOpening(text, close));
+		Assert.Equal(-1, Brackets.FindClosing("f(a, \")\"", 1));
+	}
+
+	[Fact]
+	public void AnglesPairOnlyAroundTypeArguments()
+	{
+		string generic = "Map<String, List<Integer>> m";
+		Assert.Equal(generic.IndexOf(" m") - 1, Brackets.FindClosingAngle(generic, 3));
+		Assert.Equal(3, Brackets.FindOpeningAngle(generic, generic.IndexOf(" m") - 1));
+		Assert.Equal(-1, Brackets.FindClosingAngle("a < b && c > d", 2));
+	}
+
+	[Fact]
+	public void InsideMeansOpenedBeforeAndClosedAfter()
+	{
+		string text = "f(a, \"(\", b) + c(Of )";
+		Assert.True(Brackets.IsInside(text, text.IndexOf('b'), BracketType.Round));
+		Assert.False(Brackets.IsInside(text, text.IndexOf('c'), BracketType.Round));
+		Assert.False(Brackets.IsInside(text, text.IndexOf("(Of"), BracketType.Round));
+		Assert.False(Brackets.IsInside(text, text.IndexOf('b'), BracketType.Square));
+	}
+
+	[Fact]
+	public void SplitsOnlyOutsideBracketsAndQuotes()
+	{
+		string[] parts = Brackets.SplitOutside("a, f(b, c), \"d, e\", Map<K, V> m, ',', x[1, 2]", ',', false);
+		Assert.Equal(new[] { "a", " f(b, c)", " \"d, e\"", " Map<K, V> m", " ','", " x[1, 2]" }, parts);
+	}
+
+	[Fact]
+	public void ArrayBracketRunsAreTakenWhole()
+	{
+		Assert.Equal(5, Brackets.IndexOfCloseBracket("[2][3] = x", 0));
+		Assert.Equal(3, Brackets.IndexOfBracketGroupStart("int[][]", 6));
+		Assert.Equal(6, Brackets.FindIndexEnd("a[i][j][k]", 1, 2, out int rank));
+		Assert.Equal(2, rank);
+	}
+}
