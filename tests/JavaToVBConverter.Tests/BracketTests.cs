@@ -46,4 +46,16 @@ public class BracketTests
 		Assert.Equal(6, Brackets.FindIndexEnd("a[i][j][k]", 1, 2, out int rank));
 		Assert.Equal(2, rank);
 	}
+
+	[Fact]
+	public void IdentifiersAreReadAcrossSpacesAndDots()
+	{
+		Assert.Equal("name", Identifiers.IdentifierAt("int  name = 1", 3));
+		Assert.Equal("foo", Identifiers.IdentifierBefore("x.foo (", 5));
+		Assert.Equal("java.util.List", Identifiers.LastQualifiedName("import java.util.List", -1));
+		Assert.Equal("java.util.List", NameParser.getTypeName("java.util.List<String>", 0));
+		Assert.True(Identifiers.IsStandalone("a + size", 4, "size", false));
+		Assert.False(Identifiers.IsStandalone("a.size", 2, "size", false));
+		Assert.False(Identifiers.IsStandalone("sizes", 0, "size", true));
+	}
 }

@@ -789,7 +789,7 @@ internal static class AnonymousInnerClasses
 				return -1;
 			}
 
-			if (text[position] == ')' && openBrackets.Peek() == BracketType.Parenthesis)
+			if (text[position] == ')' && openBrackets.Peek() == BracketType.Round)
 			{
 				openBrackets.Pop();
 
