@@ -260,7 +260,7 @@ internal static class Brackets
 
 	// The index just past the string or char literal that starts at index (index + 1 when the quote opens none).
 	// Strings end at an unescaped quote; a doubled quote (VB) stays inside.
-	private static int SkipLiteral(string text, int index)
+	internal static int SkipLiteral(string text, int index)
 	{
 		if (text[index] == '\'')
 		{

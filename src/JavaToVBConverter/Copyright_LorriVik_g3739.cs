@@ -2342,7 +2342,7 @@ internal static class ConversionPasses
 
 					if (missingMethod.ReturnType == null)
 					{
-						missingMethodReturnTypeName = JavaKeywords.Object;
+						missingMethodReturnTypeName = "Object";
 					}
 					else
 					{

@@ -58,4 +58,15 @@ public class BracketTests
 		Assert.False(Identifiers.IsStandalone("a.size", 2, "size", false));
 		Assert.False(Identifiers.IsStandalone("sizes", 0, "size", true));
 	}
+
+	[Fact]
+	public void KeywordLookupFollowsEachLanguagesCase()
+	{
+		Assert.True(Keywords.IsVBKeyword("nothing"));
+		Assert.True(Keywords.IsKeyword("instanceof"));
+		Assert.False(Keywords.IsKeyword("String"));
+		Assert.False(Keywords.IsCSharpKeyword("This"));
+		Assert.True(Keywords.EndsWithKeyword("x = a; return"));
+		Assert.False(Keywords.EndsWithKeyword("call(a) + count"));
+	}
 }

@@ -389,7 +389,7 @@ internal class MethodElement : MemberElement
 
         if (IsProperty)
         {
-            if (StringUtil.StartsWithWord(name, JavaKeywords.GetPrefix))
+            if (StringUtil.StartsWithWord(name, JavaKeywords.Get))
             {
                 PropertyAccessConverter.ConvertGetter(ref code, position, references);
             }
@@ -397,7 +397,7 @@ internal class MethodElement : MemberElement
             {
                 PropertyAccessConverter.ConvertIsGetter(ref code, position, references);
             }
-            else if (StringUtil.StartsWithWord(name, JavaKeywords.SetPrefix))
+            else if (StringUtil.StartsWithWord(name, JavaKeywords.Set))
             {
                 PropertyAccessConverter.ConvertSetter(ref code, position, qualifier);
             }
