@@ -201,8 +201,8 @@ internal static class Brackets
 		return end;
 	}
 
-	// Splits at each delimiter that stands outside brackets, generic type arguments and literals.
-	public static string[] SplitOutside(string text, char delimiter, bool trim)
+	// Splits at each delimiter that stands outside brackets, generic type arguments and literals; blank parts are dropped unless keepEmpty.
+	public static string[] SplitOutside(string text, char delimiter, bool keepEmpty)
 	{
 		var parts = new List<string>();
 		int start = 0;
@@ -225,9 +225,8 @@ internal static class Brackets
 				i = FindClosingAngle(text, i);
 		}
 		parts.Add(text.Substring(start));
-		if (trim)
-			for (int i = 0; i < parts.Count; i++)
-				parts[i] = parts[i].Trim();
+		if (!keepEmpty)
+			parts.RemoveAll(part => part.Trim().Length == 0);
 		return parts.ToArray();
 	}
 

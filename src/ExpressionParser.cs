@@ -1,0 +1,229 @@
+global using ExpressionOptions = OperandOptions;
+global using ExpressionBoundary = OperandOptions;
+global using _g2693 = OperandOptions;
+using System;
+using System.Linq;
+
+internal enum OperandOptions
+{
+	None,
+	// reading backwards, take a unary operator before the operand too
+	UnaryOps
+}
+
+// Operands and operators around a position in a line. "Before index" ends at index - 1, "after index" starts at index + 1.
+internal static class ExpressionParser
+{
+	private static readonly string[] WordOperators = { "AndAlso", "OrElse", "And", "Or", "Xor", "Mod", "IsNot", "Is", "Like", "instanceof" };
+
+	public static bool IsNullOrNothing(string text) => text.Trim() == "null" || string.Equals(text.Trim(), "Nothing", StringComparison.OrdinalIgnoreCase);
+
+	public static string GetOperandBefore(string text, int index, OperandOptions options)
+	{
+		int end = SkipSpacesBack(text, index - 1);
+		int start = end + 1;
+		for (int i = end; i >= 0; )
+		{
+			char c = text[i];
+			int pieceStart;
+			if (c == ')' || c == ']')
+				pieceStart = Brackets.FindOpening(text, i);
+			else if (c == '"' || c == '\'')
+				pieceStart = LiteralStart(text, i);
+			else if (Identifiers.IsIdentifierChar(c) || c == '.')
+				pieceStart = i;
+			else
+				break;
+			if (pieceStart == -1)
+				break;
+			start = pieceStart;
+			// white space joins pieces only around a dot and after "new"
+			int previous = SkipSpacesBack(text, pieceStart - 1);
+			if (previous < pieceStart - 1 && c != '.' && (previous < 0 || text[previous] != '.') && Identifiers.IdentifierBefore(text, previous) != KeywordText.New
+				&& !((c == ')' || c == ']') && IsNameEnd(text, previous)))
+				break;
+			i = previous;
+		}
+		if (options == OperandOptions.UnaryOps)
+		{
+			int previous = SkipSpacesBack(text, start - 1);
+			if (previous >= 0 && "!-~".IndexOf(text[previous]) > -1)
+			{
+				int before = SkipSpacesBack(text, previous - 1);
+				if (before < 0 || !(Identifiers.IsIdentifierChar(text[before]) || ")]\"'".IndexOf(text[before]) > -1))
+					start = previous;
+			}
+		}
+		return start > end ? "" : text.Substring(start, end + 1 - start);
+	}
+
+	public static string GetOperandAfter(string text, int index, OperandOptions options)
+	{
+		int start = SkipSpaces(text, index + 1);
+		int i = start;
+		while (i < text.Length && "!-~+".IndexOf(text[i]) > -1)
+			i++;
+		int end = i;
+		while (i < text.Length)
+		{
+			char c = text[i];
+			int pieceEnd;
+			if (c == '(' || c == '[' || c == '{')
+				pieceEnd = Brackets.FindClosing(text, i) + 1;
+			else if (c == '"' || c == '\'')
+				pieceEnd = Brackets.SkipLiteral(text, i) > i + 1 ? Brackets.SkipLiteral(text, i) : 0;
+			else if (Identifiers.IsIdentifierChar(c) || c == '.')
+				pieceEnd = i + 1;
+			else
+				break;
+			if (pieceEnd == 0)
+				break;
+			end = pieceEnd;
+			int following = SkipSpaces(text, pieceEnd);
+			if (following > pieceEnd && c != '.' && (following >= text.Length || text[following] != '.') && text.Substring(start, pieceEnd - start) != KeywordText.New
+				&& !(following < text.Length && (text[following] == '(' || text[following] == '[') && IsNameEnd(text, pieceEnd - 1)))
+				break;
+			i = following;
+		}
+		return text.Substring(start, end - start);
+	}
+
+	public static string GetPrecedingExpression(string text, int index, OperandOptions options) => GetOperandBefore(text, index, options);
+
+	// The qualifier in front of the member that starts at memberStart ("a.b" for "a.b.c"), or "".
+	public static string GetQualifier(string text, int memberStart)
+	{
+		int dot = memberStart - 1;
+		while (dot >= 0 && char.IsWhiteSpace(text[dot]))
+			dot--;
+		return dot >= 0 && text[dot] == '.' ? GetOperandBefore(text, dot, OperandOptions.None).Trim() : "";
+	}
+
+	public static string GetFollowingOperator(string text, int index, out bool isAssignment)
+	{
+		int i = index;
+		while (i < text.Length && char.IsWhiteSpace(text[i]))
+			i++;
+		int start = i;
+		while (i < text.Length && i - start < 3 && "=!<>+-*/%&|^".IndexOf(text[i]) > -1)
+			i++;
+		string op = text.Substring(start, i - start);
+		if (op.Length == 0)
+			op = WordOperators.FirstOrDefault(word => Identifiers.IsStandalone(text, start, word, true)) ?? "";
+		isAssignment = op.EndsWith("=") && op != "==" && op != "!=" && op != "<=" && op != ">=";
+		return op;
+	}
+
+	public static string GetPrecedingOperator(string text, int index)
+	{
+		int i = index - 1;
+		while (i >= 0 && char.IsWhiteSpace(text[i]))
+			i--;
+		int end = i;
+		while (i >= 0 && end - i < 3 && "=!<>+-*/%&|^".IndexOf(text[i]) > -1)
+			i--;
+		if (i < end)
+			return text.Substring(i + 1, end - i);
+		string word = Identifiers.IdentifierBefore(text, end);
+		return WordOperators.Contains(word) ? word : "";
+	}
+
+	// Splits "c ? a : b" at its own '?' and ':' (not those of nested conditionals, brackets or literals).
+	public static bool TrySplitTernary(string text, out int truePartIndex, out string truePart, out int falsePartIndex, out string falsePart)
+	{
+		truePartIndex = falsePartIndex = -1;
+		truePart = falsePart = "";
+		int question = -1;
+		int nested = 0;
+		for (int i = 0; i < text.Length; i++)
+		{
+			char c = text[i];
+			if (c == '"' || c == '\'')
+				i = Brackets.SkipLiteral(text, i) - 1;
+			else if (c == '(' || c == '[' || c == '{')
+			{
+				int close = Brackets.FindClosing(text, i);
+				if (close == -1)
+					return false;
+				i = close;
+			}
+			else if (c == '?' && (i + 1 >= text.Length || (text[i + 1] != '.' && text[i + 1] != '?')) && (i == 0 || text[i - 1] != '<'))
+			{
+				if (question == -1)
+					question = i;
+				else
+					nested++;
+			}
+			else if (c == ':' && question > -1 && (i + 1 >= text.Length || text[i + 1] != ':') && (i == 0 || text[i - 1] != ':'))
+			{
+				if (nested > 0)
+				{
+					nested--;
+					continue;
+				}
+				truePartIndex = question + 1;
+				truePart = text.Substring(truePartIndex, i - truePartIndex);
+				falsePartIndex = i + 1;
+				falsePart = text.Substring(falsePartIndex);
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// Whether the text is more than one operand, so that a member access needs it in parentheses.
+	public static bool NeedsParentheses(string text) => GetOperandAfter(text, -1, OperandOptions.None) != text.Trim();
+
+	// "java.util.Map<K, V>" -> "java.util.Map"
+	public static string WithoutGenerics(string typeName)
+	{
+		for (int open = typeName.IndexOf('<'); open > -1; open = typeName.IndexOf('<'))
+		{
+			int close = Brackets.FindClosingAngle(typeName, open);
+			if (close == -1)
+				break;
+			typeName = typeName.Remove(open, close + 1 - open);
+		}
+		return typeName.Trim();
+	}
+
+	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
+	private static bool IsNameEnd(string text, int index)
+	{
+		string name = Identifiers.IdentifierBefore(text, index);
+		return index >= 0 && Identifiers.IsIdentifierChar(text[index]) && name.Length > 0 && !Keywords.IsKeyword(name) && !Keywords.IsVBKeyword(name);
+	}
+
+	// The opening quote of the literal that closes at index, or -1.
+	private static int LiteralStart(string text, int index)
+	{
+		for (int i = index - 1; i >= 0; i--)
+			if (text[i] == text[index] && (i == 0 || text[i - 1] != '\\'))
+				return i;
+		return -1;
+	}
+
+	private static int SkipSpaces(string text, int index)
+	{
+		while (index < text.Length && char.IsWhiteSpace(text[index]))
+			index++;
+		return index;
+	}
+
+	private static int SkipSpacesBack(string text, int index)
+	{
+		while (index >= 0 && char.IsWhiteSpace(text[index]))
+			index--;
+		return index;
+	}
+}
+
+// The obfuscated build's copy of ExpressionParser.
+internal static class _g2695
+{
+	public static string _g2744(string typeName) => ExpressionParser.WithoutGenerics(typeName);
+	public static string _g2760(string text, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(text, index, options);
+	public static string Copyright_LorriVik_g2761(string text, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(text, index, options);
+	public static bool _g2770(string text) => ExpressionParser.NeedsParentheses(text);
+	public static string _g2785(string text, int memberStart) => ExpressionParser.GetQualifier(text, memberStart);
+}
