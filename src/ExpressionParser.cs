@@ -188,6 +188,42 @@ internal static class ExpressionParser
 	}
 
 	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
+	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB type arguments "(Of K, V)" likewise).
+	public static void SplitType(string text, out string typeName, out string typeArguments, out string arraySuffix)
+	{
+		typeName = text.Trim();
+		typeArguments = arraySuffix = "";
+		if (typeName.EndsWith("]") && Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1) > 0)
+		{
+			int start = Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1);
+			arraySuffix = typeName.Substring(start);
+			typeName = typeName.Substring(0, start).TrimEnd();
+		}
+		int open = typeName.IndexOf('<');
+		if (open == -1 && typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase) > -1)
+			open = typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase);
+		int close = Brackets.FindClosing(typeName, open);
+		if (close > -1)
+		{
+			typeArguments = typeName.Substring(open, close + 1 - open);
+			typeName = typeName.Substring(0, open).TrimEnd();
+		}
+	}
+
+	// The '(' of the argument list after the member name at index, with the text inside it; -1 if no call follows.
+	public static int FindArgumentList(string text, int index, string memberName, out string arguments)
+	{
+		arguments = "";
+		int name = text.IndexOf(memberName, Math.Max(index, 0), StringComparison.Ordinal);
+		if (name == -1)
+			return -1;
+		int open = SkipSpaces(text, name + memberName.Length);
+		if (open >= text.Length || text[open] != '(')
+			return -1;
+		arguments = Brackets.GetTextBetween(text, open);
+		return open;
+	}
+
 	private static bool IsNameEnd(string text, int index)
 	{
 		string name = Identifiers.IdentifierBefore(text, index);
@@ -222,6 +258,8 @@ internal static class ExpressionParser
 internal static class _g2695
 {
 	public static string _g2744(string typeName) => ExpressionParser.WithoutGenerics(typeName);
+	public static int _g2734(string text, int index, string memberName, out string arguments) => ExpressionParser.FindArgumentList(text, index, memberName, out arguments);
+	public static void Copyright_LorriVik_g2736(string text, out string typeName, out string typeArguments, out string arraySuffix) => ExpressionParser.SplitType(text, out typeName, out typeArguments, out arraySuffix);
 	public static string _g2760(string text, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(text, index, options);
 	public static string Copyright_LorriVik_g2761(string text, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(text, index, options);
 	public static bool _g2770(string text) => ExpressionParser.NeedsParentheses(text);

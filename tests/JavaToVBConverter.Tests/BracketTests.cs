@@ -45,6 +45,8 @@ public class BracketTests
 		Assert.Equal(3, Brackets.IndexOfBracketGroupStart("int[][]", 6));
 		Assert.Equal(6, Brackets.FindIndexEnd("a[i][j][k]", 1, 2, out int rank));
 		Assert.Equal(2, rank);
+		ExpressionParser.SplitType("Map<K, List<V>> [][]", out string type, out string typeArguments, out string arraySuffix);
+		Assert.Equal("Map|<K, List<V>>|[][]", type + "|" + typeArguments + "|" + arraySuffix);
 	}
 
 	[Fact]
