@@ -30,6 +30,8 @@ internal static class ExpressionParser
 				pieceStart = Brackets.FindOpening(text, i);
 			else if (c == '"' || c == '\'')
 				pieceStart = LiteralStart(text, i);
+			else if (c == '>' && Brackets.FindOpeningAngle(text, i) > 0 && Identifiers.IsIdentifierChar(text[Brackets.FindOpeningAngle(text, i) - 1]))
+				pieceStart = Brackets.FindOpeningAngle(text, i);
 			else if (Identifiers.IsIdentifierChar(c) || c == '.')
 				pieceStart = i;
 			else
@@ -72,6 +74,8 @@ internal static class ExpressionParser
 				pieceEnd = Brackets.FindClosing(text, i) + 1;
 			else if (c == '"' || c == '\'')
 				pieceEnd = Brackets.SkipLiteral(text, i) > i + 1 ? Brackets.SkipLiteral(text, i) : 0;
+			else if (c == '<' && i > start && (Identifiers.IsIdentifierChar(text[i - 1]) || text[i - 1] == '.'))
+				pieceEnd = Brackets.FindClosingAngle(text, i) + 1;
 			else if (Identifiers.IsIdentifierChar(c) || c == '.')
 				pieceEnd = i + 1;
 			else

@@ -78,7 +78,8 @@ public class BracketTests
 		string line = "return new Foo(1, \")\") + a.b (c)[0] * x";
 		Assert.Equal("new Foo(1, \")\")", ExpressionParser.GetOperandBefore(line, line.IndexOf('+'), OperandOptions.None));
 		Assert.Equal("a.b (c)[0]", ExpressionParser.GetOperandAfter(line, line.IndexOf('+'), OperandOptions.None));
-		Assert.Equal("-count", ExpressionParser.GetOperandAfter("x += -count ", 3, OperandOptions.None));
+		Assert.Equal("-count", ExpressionParser.GetOperandAfter("x += -count < max", 3, OperandOptions.None));
+		Assert.Equal("Base<T>", ExpressionParser.GetOperandAfter("Base<T>", -1, OperandOptions.None));
 		Assert.Equal("this.list", ExpressionParser.GetQualifier("this.list.add(x)", 10));
 		Assert.True(ExpressionParser.TrySplitTernary("a ? (b ? c : d) : e", out _, out string truePart, out _, out string falsePart));
 		Assert.Equal(" (b ? c : d) | e", truePart + "|" + falsePart);

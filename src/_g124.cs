@@ -1,0 +1,33 @@
+using System;
+
+// The comment marker of the current conversion: "//" while the Java-to-C# step runs, "'" for VB.
+internal static class _g124
+{
+	public static string Copyright_LorriVik_g126 => App.JavaToCSharpConversion;
+	public static string _g127 => App.JavaToVBConversion;
+
+	// App names a conversion by the comment marker of the code it writes.
+	public static string _g125
+	{
+		get => App.CurrentConversion;
+		set => App.CurrentConversion = value;
+	}
+
+	public static int _g128(string line) => CommentIndex(line, _g127);
+	public static int _g129(string line) => CommentIndex(line, Copyright_LorriVik_g126);
+	public static void Copyright_LorriVik_g131(ref string line, out string comment) => LineParsing.SplitTrailingComment(ref line, out comment);
+	public static string _g133(string line) => LineParsing.CommentOutLine(line);
+
+	// The index of the comment marker outside string and char literals, or -1.
+	private static int CommentIndex(string line, string marker)
+	{
+		for (int i = 0; i < line.Length; i++)
+		{
+			if (string.CompareOrdinal(line, i, marker, 0, marker.Length) == 0)
+				return i;
+			if (line[i] == '"' || line[i] == '\'')
+				i = Brackets.SkipLiteral(line, i) - 1;
+		}
+		return -1;
+	}
+}
