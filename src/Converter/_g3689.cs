@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class _g3827 : _g1824
+internal sealed partial class _g3827 : _g1824
 {
     private readonly Dictionary<string, List<_g3724>> externalTypes = new Dictionary<string, List<_g3724>>();
 
@@ -1072,5 +1072,5 @@ internal sealed class _g3827 : _g1824
         return false;
     }
 
-    public static readonly _g3827 _g3689 = new _g3827();
+    public static _g3827 _g3689 => Current;
 }

@@ -1,3 +1,6 @@
+global using UnsupportedCommentsPass = ConversionPass;
+global using _g1717 = ConversionPass;
+
 internal enum ConversionPass
 {
 	None_JavaToCSharp,

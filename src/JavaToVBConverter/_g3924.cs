@@ -1,3 +1,6 @@
+global using RenameKind = NameConflictKind;
+global using Copyright_LorriVik_g3826 = NameConflictKind;
+
 internal enum NameConflictKind
 {
 	None,

@@ -1,0 +1,267 @@
+global using SymbolTable = _g3827;
+global using Symbols = _g3827;
+global using SymbolTables = _g3827;
+global using TypeResolver = _g3827;
+global using MemberRegistry = _g3827;
+
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+// The user types and their members, filled by the symbol passes (extraPartExtraction) and asked by stage 2.
+internal sealed partial class _g3827
+{
+    public static _g3827 Current { get; } = new _g3827();
+
+    public static _g3827 Instance
+    {
+        get { return Current; }
+    }
+
+    private readonly Dictionary<string, List<TypeSymbol>> userTypes = new Dictionary<string, List<TypeSymbol>>();
+
+    // the type whose header stage 2 is converting (set by RegisterType)
+    public TypeSymbol CurrentTypeInfo { get; private set; }
+
+    public TypeSymbol DeclareType(string name, string fullName, int arity, TypeKind kind, bool isAbstract, bool isInnerClass, string sourceFile)
+    {
+        if (!userTypes.TryGetValue(fullName, out List<TypeSymbol> sameName))
+        {
+            sameName = new List<TypeSymbol>();
+            userTypes.Add(fullName, sameName);
+        }
+
+        sameName.RemoveAll(type => type.Arity == arity);
+        TypeSymbol declared = new TypeSymbol(name, fullName, arity, kind, isAbstract, isInnerClass, sourceFile);
+        sameName.Add(declared);
+        return declared;
+    }
+
+    // By full name, by the end of a full name ("Outer.Inner" finds "pkg.Outer.Inner"), or by simple name.
+    public TypeSymbol FindType(string name, int arity = -1)
+    {
+        if (userTypes.TryGetValue(name, out List<TypeSymbol> exact))
+        {
+            foreach (TypeSymbol type in exact)
+            {
+                if (arity < 0 || type.Arity == arity)
+                    return type;
+            }
+        }
+
+        foreach (List<TypeSymbol> sameName in userTypes.Values)
+        {
+            foreach (TypeSymbol type in sameName)
+            {
+                if ((arity < 0 || type.Arity == arity) && type.FullName.EndsWith("." + name, StringComparison.Ordinal))
+                    return type;
+            }
+        }
+
+        return null;
+    }
+
+    public bool IsKnownType(string name)
+    {
+        return FindType(name) != null;
+    }
+
+    public bool HasInterface(string name, int arity)
+    {
+        TypeSymbol type = FindType(name, arity);
+        return type != null && type.Kind == TypeKind.InterfaceType;
+    }
+
+    // A name written in the code of 'context' (a type's full name): its nested types and enclosing scopes first.
+    public string ResolveTypeName(string name, string context)
+    {
+        string scope = context;
+        while (scope.Length > 0)
+        {
+            if (userTypes.ContainsKey(scope + "." + name))
+                return scope + "." + name;
+            int lastDot = scope.LastIndexOf('.');
+            scope = lastDot > -1 ? scope.Substring(0, lastDot) : "";
+        }
+
+        TypeSymbol type = FindType(name);
+        return type != null ? type.FullName : name;
+    }
+
+    // Stage 2 at a class header: makes the type current and adds its base class and interfaces to baseTypes.
+    public void RegisterType(string fullName, int arity, HashSet<BaseTypeReference> baseTypes)
+    {
+        TypeSymbol type = FindType(fullName, arity);
+        if (type == null)
+        {
+            int lastDot = fullName.LastIndexOf('.');
+            type = DeclareType(fullName.Substring(lastDot + 1), fullName, arity, TypeKind.ClassType, false, false, "");
+        }
+
+        CurrentTypeInfo = type;
+
+        if (type.BaseType != null)
+            baseTypes.Add(type.BaseType);
+        foreach (BaseTypeReference implemented in type.Interfaces)
+            baseTypes.Add(implemented);
+    }
+
+    public BaseTypeReference FindBaseType(string fullName, int arity)
+    {
+        TypeSymbol type = FindType(fullName, arity);
+        return type == null ? null : type.BaseType;
+    }
+
+    public List<MemberSymbol> GetMembers(string typeName)
+    {
+        TypeSymbol type = FindType(typeName);
+        return type == null ? null : type.Members;
+    }
+
+    public void AddMember(string typeFullName, MemberSymbol member)
+    {
+        TypeSymbol type = FindType(typeFullName);
+        if (type != null)
+            type.Members.Add(member);
+    }
+
+    // A member of the current type: its declared type and kind.
+    public bool TryGetMember(string name, out string memberType, out MemberKind memberKind)
+    {
+        if (CurrentTypeInfo != null)
+        {
+            foreach (MemberSymbol member in CurrentTypeInfo.Members)
+            {
+                if (member.Name == name)
+                {
+                    memberType = member.ReturnType == null ? "" : member.ReturnType.TypeName;
+                    memberKind = member.Kind;
+                    return true;
+                }
+            }
+        }
+
+        memberType = "";
+        memberKind = MemberKind.None;
+        return false;
+    }
+
+    // Whether the base type or one of its own bases declares the method (for Overloads).
+    public bool BaseTypeHasMethod(string baseTypeName, string methodName)
+    {
+        TypeSymbol type = FindType(baseTypeName);
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        while (type != null && visited.Add(type))
+        {
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == methodName))
+                return true;
+            type = type.BaseType == null ? null : FindType(type.BaseType.FullName);
+        }
+        return false;
+    }
+
+    // BaseInterfaceMembers pass: the members of the type's interfaces and of the interfaces they extend.
+    public void AddInterfaceMembers(string fullName)
+    {
+        TypeSymbol type = FindType(fullName);
+        if (type == null)
+            return;
+
+        type.InterfaceMembers.Clear();
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol> { type };
+        Queue<BaseTypeReference> pending = new Queue<BaseTypeReference>(type.Interfaces);
+        while (pending.Count > 0)
+        {
+            TypeSymbol implemented = FindType(pending.Dequeue().FullName);
+            if (implemented == null || !visited.Add(implemented))
+                continue;
+
+            type.InterfaceMembers.AddRange(implemented.Members);
+            foreach (BaseTypeReference extended in implemented.Interfaces)
+                pending.Enqueue(extended);
+        }
+    }
+
+    // BaseClassMembers pass: the members the type inherits from its base classes, nearest first.
+    public void AddInheritedMembers(string fullName)
+    {
+        TypeSymbol type = FindType(fullName);
+        if (type == null)
+            return;
+
+        type.BaseClassMembers.Clear();
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol> { type };
+        TypeSymbol baseType = type.BaseType == null ? null : FindType(type.BaseType.FullName);
+        while (baseType != null && visited.Add(baseType))
+        {
+            foreach (MemberSymbol member in baseType.Members)
+            {
+                if (!member.IsConstructor)
+                    type.BaseClassMembers.Add(member);
+            }
+            baseType = baseType.BaseType == null ? null : FindType(baseType.BaseType.FullName);
+        }
+    }
+
+    // Interface methods that the current (abstract) class neither declares nor inherits: VB needs them declared MustOverride.
+    public List<MemberSymbol> GetUnimplementedAbstractMembers()
+    {
+        List<MemberSymbol> missing = new List<MemberSymbol>();
+        if (CurrentTypeInfo == null)
+            return missing;
+
+        foreach (MemberSymbol required in CurrentTypeInfo.InterfaceMembers)
+        {
+            if (required.Kind != MemberKind.Method || !required.IsAbstract)
+                continue;
+            if (CurrentTypeInfo.Members.Exists(required.HasSameSignature) || CurrentTypeInfo.BaseClassMembers.Exists(required.HasSameSignature) || missing.Exists(required.HasSameSignature))
+                continue;
+            missing.Add(required);
+        }
+        return missing;
+    }
+
+    // Whether the type or one of its bases implements java.io.Serializable.
+    public bool NeedsSerializable(string fullName, int arity)
+    {
+        return IsSerializable(FindType(fullName, arity), new HashSet<TypeSymbol>());
+    }
+
+    private bool IsSerializable(TypeSymbol type, HashSet<TypeSymbol> visited)
+    {
+        if (type == null || !visited.Add(type))
+            return false;
+
+        List<BaseTypeReference> bases = new List<BaseTypeReference>(type.Interfaces);
+        if (type.BaseType != null)
+            bases.Add(type.BaseType);
+
+        foreach (BaseTypeReference baseType in bases)
+        {
+            if (baseType.FullName == "Serializable" || baseType.FullName == "java.io.Serializable" || IsSerializable(FindType(baseType.FullName), visited))
+                return true;
+        }
+        return false;
+    }
+
+    // aliases maps a name as written in the code to the name it stands for (import aliases); RestoreAliases undoes it.
+    public void ApplyAliases(ref string line, Dictionary<string, string> aliases)
+    {
+        foreach (KeyValuePair<string, string> alias in aliases)
+            line = ReplaceName(line, alias.Key, alias.Value);
+    }
+
+    public void RestoreAliases(ref string line, Dictionary<string, string> aliases)
+    {
+        foreach (KeyValuePair<string, string> alias in aliases)
+            line = ReplaceName(line, alias.Value, alias.Key);
+    }
+
+    private static string ReplaceName(string line, string name, string replacement)
+    {
+        if (name.Length == 0 || line.IndexOf(name, StringComparison.Ordinal) == -1)
+            return line;
+
+        return Regex.Replace(line, @"(?<![\w.])" + Regex.Escape(name) + @"(?!\w)", replacement.Replace("$", "$$"));
+    }
+}

@@ -1,0 +1,646 @@
+global using _g1720 = extraPartExtraction;
+
+using System.Collections.Generic;
+using System.Text;
+
+// The symbol passes between stage 1 and stage 2: read-only scans of the Java-shaped code that fill SymbolTable.Current.
+// A folder conversion runs each pass over every file before the next pass.
+internal static class extraPartExtraction
+{
+	private enum DeclarationKind
+	{
+		Type,
+		Method,
+		Field,
+		Initializer,
+		EnumConstants,
+		Statement
+	}
+
+	private sealed class Declaration
+	{
+		public DeclarationKind Kind;
+		public string Text;
+		public string Owner = "";
+		public TypeKind OwnerKind = TypeKind.None;
+		public string Package = "";
+	}
+
+	private sealed class Frame
+	{
+		public string TypeName;
+		public TypeKind Kind = TypeKind.None;
+		// a block inside a field declaration or a method body: it does not end the declaration
+		public bool ContinuesStatement;
+		public bool ExpectConstants;
+	}
+
+	private static readonly HashSet<string> modifiers = new HashSet<string> { "public", "protected", "private", "static", "final", "abstract", "native", "synchronized", "transient", "volatile", "strictfp", "default", "sealed", "non-sealed" };
+	private static readonly HashSet<string> statementKeywords = new HashSet<string> { "if", "else", "for", "while", "do", "switch", "case", "try", "catch", "finally", "return", "throw", "new", "assert", "yield", "break", "continue", "package", "import" };
+
+	// True when the code is bare statements with no type or member declaration: MainPass then converts it as a method body.
+	public static bool IsClassFile(string code)
+	{
+		foreach (Declaration declaration in Scan(code))
+		{
+			if (declaration.Kind != DeclarationKind.Statement)
+				return false;
+		}
+		return true;
+	}
+
+	// The last argument is always "" at the call sites and has no use here.
+	public static void HandleUnsupportedComments(string code, UnsupportedCommentsPass pass, bool isClassFile, string fileName, string unused)
+	{
+		if (isClassFile)
+			return;
+
+		SymbolTable table = SymbolTable.Current;
+		foreach (Declaration declaration in Scan(code))
+		{
+			switch (pass)
+			{
+				case UnsupportedCommentsPass.TypesAndStaticMembers:
+					if (declaration.Kind == DeclarationKind.Type)
+						DeclareType(table, declaration, fileName);
+					else
+						AddMembers(table, declaration, true);
+					break;
+				case UnsupportedCommentsPass.BaseClasses:
+					if (declaration.Kind == DeclarationKind.Type)
+						SetBaseTypes(table, declaration);
+					break;
+				case UnsupportedCommentsPass.Members:
+					if (declaration.Kind == DeclarationKind.Initializer)
+					{
+						TypeSymbol owner = table.FindType(declaration.Owner);
+						if (owner != null && declaration.Text != "static")
+							owner.HasInstanceInitializers = true;
+					}
+					else
+						AddMembers(table, declaration, false);
+					break;
+				case UnsupportedCommentsPass.BaseInterfaceMembers:
+					if (declaration.Kind == DeclarationKind.Type)
+						table.AddInterfaceMembers(TypeFullName(declaration));
+					break;
+				case UnsupportedCommentsPass.BaseClassMembers:
+					if (declaration.Kind == DeclarationKind.Type)
+						table.AddInheritedMembers(TypeFullName(declaration));
+					break;
+			}
+		}
+	}
+
+	public static bool _g1725(string code) => IsClassFile(code);
+
+	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
+
+	private static void DeclareType(SymbolTable table, Declaration declaration, string fileName)
+	{
+		ParseTypeHeader(declaration.Text, out TypeKind kind, out string name, out int arity, out List<string> headerModifiers, out _, out _);
+		bool isInnerClass = declaration.Owner.Length > 0 && kind == TypeKind.ClassType && !headerModifiers.Contains("static") && declaration.OwnerKind != TypeKind.InterfaceType;
+		bool isAbstract = headerModifiers.Contains("abstract") || kind == TypeKind.InterfaceType;
+		table.DeclareType(name, TypeFullName(declaration), arity, kind, isAbstract, isInnerClass, fileName);
+	}
+
+	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
+	{
+		ParseTypeHeader(declaration.Text, out TypeKind kind, out _, out _, out _, out List<string> extended, out List<string> implemented);
+		string fullName = TypeFullName(declaration);
+		TypeSymbol type = table.FindType(fullName);
+		if (type == null)
+			return;
+
+		// an interface's "extends" list names interfaces
+		if (kind == TypeKind.InterfaceType)
+		{
+			implemented.AddRange(extended);
+			extended.Clear();
+		}
+
+		type.BaseType = extended.Count > 0 ? BaseReference(table, extended[0], fullName) : null;
+		type.Interfaces.Clear();
+		foreach (string written in implemented)
+			type.Interfaces.Add(BaseReference(table, written, fullName));
+	}
+
+	private static BaseTypeReference BaseReference(SymbolTable table, string written, string context)
+	{
+		SplitType(written, out string name, out string genericSuffix, out _);
+		return new BaseTypeReference(name.Substring(name.LastIndexOf('.') + 1), written, table.ResolveTypeName(name, context), genericSuffix);
+	}
+
+	// Static members in the first pass, the others in the Members pass.
+	private static void AddMembers(SymbolTable table, Declaration declaration, bool staticMembers)
+	{
+		if (declaration.Owner.Length == 0)
+			return;
+
+		bool inInterface = declaration.OwnerKind == TypeKind.InterfaceType;
+		if (declaration.Kind == DeclarationKind.EnumConstants)
+		{
+			if (staticMembers)
+			{
+				foreach (string constant in SplitTopLevel(declaration.Text, ','))
+				{
+					string name = LeadingIdentifier(constant);
+					if (name.Length > 0)
+						table.AddMember(declaration.Owner, new MemberSymbol(name, MemberKind.NonPrivateField, declaration.Owner, false, true, false, false, new ArgumentInfo("", declaration.Owner, "", "", false), new List<ArgumentInfo>()));
+				}
+			}
+		}
+		else if (declaration.Kind == DeclarationKind.Method)
+		{
+			MemberSymbol method = ParseMethod(declaration.Text, declaration.Owner, inInterface);
+			if (method != null && method.IsStatic == staticMembers)
+				table.AddMember(declaration.Owner, method);
+		}
+		else if (declaration.Kind == DeclarationKind.Field)
+		{
+			// interface fields are constants
+			List<string> fieldModifiers = StripModifiers(declaration.Text, out _);
+			bool isStatic = inInterface || fieldModifiers.Contains("static");
+			if (isStatic != staticMembers)
+				return;
+
+			MemberKind kind = fieldModifiers.Contains("private") ? MemberKind.PrivateField : MemberKind.NonPrivateField;
+			foreach (ArgumentInfo field in ParseFieldDeclarators(declaration.Text))
+				table.AddMember(declaration.Owner, new MemberSymbol(field.Name, kind, declaration.Owner, false, isStatic, false, false, new ArgumentInfo("", field.TypeName, field.GenericArguments, field.ArraySuffix, false), new List<ArgumentInfo>()));
+		}
+	}
+
+	private static string TypeFullName(Declaration declaration)
+	{
+		ParseTypeHeader(declaration.Text, out _, out string name, out _, out _, out _, out _);
+		if (declaration.Owner.Length > 0)
+			return declaration.Owner + "." + name;
+		return declaration.Package.Length > 0 ? declaration.Package + "." + name : name;
+	}
+
+	// The code split into declarations: braces, semicolons and parentheses outside comments and literals.
+	private static List<Declaration> Scan(string code)
+	{
+		string text = NormalizeGenerics(BlankCommentsAndLiterals(code));
+		List<Declaration> result = new List<Declaration>();
+		Stack<Frame> frames = new Stack<Frame>();
+		string package = "";
+		int start = 0;
+		int parens = 0;
+
+		for (int i = 0; i < text.Length; i++)
+		{
+			char c = text[i];
+			if (c == '(')
+				parens++;
+			else if (c == ')')
+				parens--;
+			if (parens > 0 || c != '{' && c != '}' && c != ';')
+				continue;
+
+			Frame top = frames.Count > 0 ? frames.Peek() : null;
+			bool atTypeLevel = top == null || top.TypeName != null;
+			string statement = StripAnnotations(text.Substring(start, i - start));
+			string owner = top == null ? "" : top.TypeName;
+			TypeKind ownerKind = top == null ? TypeKind.None : top.Kind;
+
+			if (c == '{')
+			{
+				if (!atTypeLevel || top != null && top.ExpectConstants)
+				{
+					frames.Push(new Frame { ContinuesStatement = true });
+				}
+				else if (IsTypeHeader(statement))
+				{
+					Declaration type = new Declaration { Kind = DeclarationKind.Type, Text = statement, Owner = owner, OwnerKind = ownerKind, Package = package };
+					result.Add(type);
+					ParseTypeHeader(statement, out TypeKind kind, out _, out _, out _, out _, out _);
+					frames.Push(new Frame { TypeName = TypeFullName(type), Kind = kind, ExpectConstants = kind == TypeKind.EnumType });
+					start = i + 1;
+				}
+				else if (IsMethodHeader(statement, owner))
+				{
+					result.Add(new Declaration { Kind = DeclarationKind.Method, Text = statement, Owner = owner, OwnerKind = ownerKind });
+					frames.Push(new Frame());
+					start = i + 1;
+				}
+				else if (statement.Length == 0 || statement == "static")
+				{
+					result.Add(new Declaration { Kind = owner.Length > 0 ? DeclarationKind.Initializer : DeclarationKind.Statement, Text = statement, Owner = owner });
+					frames.Push(new Frame());
+					start = i + 1;
+				}
+				else if (owner.Length > 0 || IndexOfTopLevel(statement, '=') > -1)
+				{
+					// an array initializer, lambda or anonymous class inside a field declaration
+					frames.Push(new Frame { ContinuesStatement = true });
+				}
+				else
+				{
+					result.Add(new Declaration { Kind = DeclarationKind.Statement, Text = statement });
+					frames.Push(new Frame());
+					start = i + 1;
+				}
+			}
+			else if (c == '}')
+			{
+				if (frames.Count == 0)
+				{
+					start = i + 1;
+					continue;
+				}
+
+				Frame closed = frames.Pop();
+				if (closed.ExpectConstants && statement.Length > 0)
+					result.Add(new Declaration { Kind = DeclarationKind.EnumConstants, Text = statement, Owner = closed.TypeName, OwnerKind = closed.Kind });
+				if (!closed.ContinuesStatement)
+					start = i + 1;
+			}
+			else if (atTypeLevel)
+			{
+				if (top != null && top.ExpectConstants)
+				{
+					result.Add(new Declaration { Kind = DeclarationKind.EnumConstants, Text = statement, Owner = owner, OwnerKind = ownerKind });
+					top.ExpectConstants = false;
+				}
+				else if (statement.StartsWith("package "))
+					package = statement.Substring("package ".Length).Replace(" ", "");
+				else if (statement.Length > 0 && !statement.StartsWith("import "))
+				{
+					DeclarationKind kind = DeclarationKind.Statement;
+					if (IsMethodHeader(statement, owner))
+						kind = DeclarationKind.Method;
+					else if (owner.Length > 0)
+						kind = DeclarationKind.Field;
+					result.Add(new Declaration { Kind = kind, Text = statement, Owner = owner, OwnerKind = ownerKind });
+				}
+				start = i + 1;
+			}
+		}
+
+		return result;
+	}
+
+	private static bool IsTypeHeader(string header)
+	{
+		return ParseTypeHeader(header, out _, out string name, out _, out _, out _, out _) && name.Length > 0;
+	}
+
+	private static bool ParseTypeHeader(string header, out TypeKind kind, out string name, out int arity, out List<string> headerModifiers, out List<string> extended, out List<string> implemented)
+	{
+		kind = TypeKind.None;
+		name = "";
+		arity = 0;
+		extended = new List<string>();
+		implemented = new List<string>();
+		headerModifiers = StripModifiers(header, out string rest);
+
+		string keyword = LeadingIdentifier(rest.TrimStart('@'));
+		if (keyword == "class" || keyword == "record")
+			kind = TypeKind.ClassType;
+		else if (keyword == "interface")
+			kind = TypeKind.InterfaceType;
+		else if (keyword == "enum")
+			kind = TypeKind.EnumType;
+		else
+			return false;
+
+		rest = rest.TrimStart('@').Substring(keyword.Length).TrimStart();
+		name = LeadingIdentifier(rest);
+		rest = rest.Substring(name.Length).TrimStart();
+		if (rest.StartsWith("<"))
+		{
+			int close = MatchingClose(rest, 0);
+			arity = SplitTopLevel(rest.Substring(1, close - 1), ',').Count;
+			rest = rest.Substring(close + 1).TrimStart();
+		}
+		if (rest.StartsWith("("))
+			rest = rest.Substring(MatchingClose(rest, 0) + 1).TrimStart();
+
+		List<string> current = null;
+		foreach (string part in SplitWords(rest))
+		{
+			if (part == "extends")
+				current = extended;
+			else if (part == "implements")
+				current = implemented;
+			else if (part == "permits")
+				current = null;
+			else if (current != null)
+				current.AddRange(SplitTopLevel(part, ','));
+		}
+		extended.RemoveAll(written => written.Length == 0);
+		implemented.RemoveAll(written => written.Length == 0);
+		return true;
+	}
+
+	// "[modifiers] [<T>] ReturnType name(...)" or a constructor "[modifiers] TypeName(...)".
+	private static bool IsMethodHeader(string header, string owner)
+	{
+		int open = IndexOfTopLevel(header, '(');
+		if (open < 0)
+			return false;
+
+		string prefix = header.Substring(0, open);
+		if (IndexOfTopLevel(prefix, '=') > -1 || prefix.Contains("->"))
+			return false;
+
+		StripModifiers(prefix, out string rest);
+		List<string> words = SplitWords(rest);
+		if (words.Count > 0 && words[0].StartsWith("<"))
+			words.RemoveAt(0);
+
+		string simpleOwner = owner.Substring(owner.LastIndexOf('.') + 1);
+		if (words.Count == 1)
+			return owner.Length > 0 && words[0] == simpleOwner;
+		return words.Count == 2 && IsIdentifier(words[1]) && !statementKeywords.Contains(words[0]) && !statementKeywords.Contains(words[1]);
+	}
+
+	private static MemberSymbol ParseMethod(string header, string owner, bool inInterface)
+	{
+		int open = IndexOfTopLevel(header, '(');
+		List<string> methodModifiers = StripModifiers(header.Substring(0, open), out string rest);
+		List<string> words = SplitWords(rest);
+		if (words.Count > 0 && words[0].StartsWith("<"))
+			words.RemoveAt(0);
+
+		bool isConstructor = words.Count == 1;
+		string name = words[words.Count - 1];
+		ArgumentInfo returnType = null;
+		if (!isConstructor && words[0] != "void")
+		{
+			SplitType(words[0], out string typeName, out string genericSuffix, out string arraySuffix);
+			returnType = new ArgumentInfo("", typeName, StripBrackets(genericSuffix), arraySuffix, false);
+		}
+
+		List<ArgumentInfo> parameters = new List<ArgumentInfo>();
+		int close = MatchingClose(header, open);
+		foreach (string parameter in SplitTopLevel(header.Substring(open + 1, close - open - 1), ','))
+		{
+			StripModifiers(parameter, out string declaration);
+			List<string> parts = SplitWords(declaration.Replace("...", "[] "));
+			if (parts.Count < 2)
+				continue;
+			SplitType(parts[0], out string typeName, out string genericSuffix, out string arraySuffix);
+			parameters.Add(new ArgumentInfo(parts[parts.Count - 1], typeName, StripBrackets(genericSuffix), arraySuffix, declaration.Contains("...")));
+		}
+
+		bool isStatic = methodModifiers.Contains("static");
+		bool isPrivate = methodModifiers.Contains("private");
+		bool isAbstract = methodModifiers.Contains("abstract") || inInterface && !isStatic && !isPrivate && !methodModifiers.Contains("default");
+		return new MemberSymbol(name, MemberKind.Method, owner, isConstructor, isStatic, isPrivate, isAbstract, returnType, parameters);
+	}
+
+	// "int a = 1, b[]" gives a and b with their types.
+	private static List<ArgumentInfo> ParseFieldDeclarators(string statement)
+	{
+		List<ArgumentInfo> fields = new List<ArgumentInfo>();
+		StripModifiers(statement, out string rest);
+		int equals = IndexOfTopLevel(rest, '=');
+		string declared = equals > -1 ? rest.Substring(0, equals) : rest;
+		List<string> words = SplitWords(declared);
+		if (words.Count < 2)
+			return fields;
+
+		SplitType(words[0], out string typeName, out string genericSuffix, out string arraySuffix);
+		string names = string.Join(" ", words.GetRange(1, words.Count - 1)) + (equals > -1 ? rest.Substring(equals) : "");
+		foreach (string declarator in SplitTopLevel(names, ','))
+		{
+			string name = LeadingIdentifier(declarator.Trim());
+			string nameSuffix = declarator.Trim().Substring(name.Length).TrimStart().StartsWith("[") ? "[]" : "";
+			if (name.Length > 0)
+				fields.Add(new ArgumentInfo(name, typeName, StripBrackets(genericSuffix), arraySuffix + nameSuffix, false));
+		}
+		return fields;
+	}
+
+	// "List<String>[]" gives "List", "<String>", "[]".
+	private static void SplitType(string written, out string name, out string genericSuffix, out string arraySuffix)
+	{
+		string text = written.Replace(" ", "");
+		int angle = text.IndexOf('<');
+		int bracket = text.IndexOf('[', angle > -1 ? MatchingClose(text, angle) : 0);
+		arraySuffix = bracket > -1 ? text.Substring(bracket) : "";
+		text = bracket > -1 ? text.Substring(0, bracket) : text;
+		name = angle > -1 ? text.Substring(0, angle) : text;
+		genericSuffix = angle > -1 ? text.Substring(angle) : "";
+	}
+
+	private static string StripBrackets(string genericSuffix)
+	{
+		return genericSuffix.Length > 2 ? genericSuffix.Substring(1, genericSuffix.Length - 2) : "";
+	}
+
+	private static List<string> StripModifiers(string text, out string rest)
+	{
+		List<string> found = new List<string>();
+		rest = text.Trim();
+		string word;
+		while ((word = LeadingIdentifier(rest)).Length > 0 && (modifiers.Contains(word) || word == "non" && rest.StartsWith("non-sealed")))
+		{
+			if (word == "non")
+				word = "non-sealed";
+			found.Add(word);
+			rest = rest.Substring(word.Length).TrimStart();
+		}
+		return found;
+	}
+
+	private static string StripAnnotations(string text)
+	{
+		string rest = text.Trim();
+		while (rest.StartsWith("@") && !rest.StartsWith("@interface"))
+		{
+			int end = 1 + LeadingIdentifier(rest.Substring(1)).Length;
+			while (end < rest.Length && rest[end] == '.')
+				end += 1 + LeadingIdentifier(rest.Substring(end + 1)).Length;
+			string after = rest.Substring(end).TrimStart();
+			rest = after.StartsWith("(") ? after.Substring(MatchingClose(after, 0) + 1).TrimStart() : after;
+		}
+		return rest;
+	}
+
+	// Words separated by white space; a generic argument list stays with its word ("Map<K, V> m" gives "Map<K,V>", "m").
+	private static List<string> SplitWords(string text)
+	{
+		List<string> words = new List<string>();
+		StringBuilder word = new StringBuilder();
+		int depth = 0;
+		foreach (char c in text)
+		{
+			if (c == '<')
+				depth++;
+			else if (c == '>')
+				depth--;
+
+			if (char.IsWhiteSpace(c) && depth == 0)
+			{
+				if (word.Length > 0)
+					words.Add(word.ToString());
+				word.Clear();
+			}
+			else if (!char.IsWhiteSpace(c))
+			{
+				if (depth == 0 && c == '[' && word.Length == 0 && words.Count > 0)
+				{
+					// "int []" belongs to the type
+					word.Append(words[words.Count - 1]);
+					words.RemoveAt(words.Count - 1);
+				}
+				word.Append(c);
+			}
+		}
+		if (word.Length > 0)
+			words.Add(word.ToString());
+		return words;
+	}
+
+	// Splits at separators outside (), [], {} and <>.
+	internal static List<string> SplitTopLevel(string text, char separator)
+	{
+		List<string> parts = new List<string>();
+		int depth = 0;
+		int start = 0;
+		for (int i = 0; i < text.Length; i++)
+		{
+			char c = text[i];
+			if (c == '(' || c == '[' || c == '{' || c == '<')
+				depth++;
+			else if (c == ')' || c == ']' || c == '}' || c == '>' && (i == 0 || text[i - 1] != '-'))
+				depth--;
+			else if (c == separator && depth == 0)
+			{
+				parts.Add(text.Substring(start, i - start).Trim());
+				start = i + 1;
+			}
+		}
+		if (text.Trim().Length > 0)
+			parts.Add(text.Substring(start).Trim());
+		return parts;
+	}
+
+	private static int IndexOfTopLevel(string text, char wanted)
+	{
+		int depth = 0;
+		for (int i = 0; i < text.Length; i++)
+		{
+			char c = text[i];
+			if (c == wanted && depth == 0)
+				return i;
+			if (c == '(' || c == '[' || c == '{' || c == '<')
+				depth++;
+			else if (c == ')' || c == ']' || c == '}' || c == '>' && i > 0 && text[i - 1] != '-')
+				depth--;
+		}
+		return -1;
+	}
+
+	private static int MatchingClose(string text, int open)
+	{
+		char opening = text[open];
+		char closing = opening == '<' ? '>' : opening == '[' ? ']' : opening == '{' ? '}' : ')';
+		int depth = 0;
+		for (int i = open; i < text.Length; i++)
+		{
+			if (text[i] == opening)
+				depth++;
+			else if (text[i] == closing && --depth == 0)
+				return i;
+		}
+		return text.Length - 1;
+	}
+
+	private static string LeadingIdentifier(string text)
+	{
+		int end = 0;
+		while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '$'))
+			end++;
+		return end > 0 && !char.IsDigit(text[0]) ? text.Substring(0, end) : "";
+	}
+
+	private static bool IsIdentifier(string word)
+	{
+		return word.Length > 0 && LeadingIdentifier(word) == word;
+	}
+
+	// Stage 1 may already have written generic arguments as "(Of T)": read them as "<T>".
+	private static string NormalizeGenerics(string text)
+	{
+		if (text.IndexOf("(Of ") == -1)
+			return text;
+
+		StringBuilder result = new StringBuilder(text);
+		Stack<bool> opened = new Stack<bool>();
+		for (int i = 0; i < result.Length; i++)
+		{
+			if (result[i] == '(')
+			{
+				bool isGeneric = i + 4 <= result.Length && result.ToString(i, 4) == "(Of ";
+				opened.Push(isGeneric);
+				if (isGeneric)
+				{
+					result[i] = '<';
+					result.Remove(i + 1, 3);
+				}
+			}
+			else if (result[i] == ')' && opened.Count > 0 && opened.Pop())
+				result[i] = '>';
+		}
+		return result.ToString();
+	}
+
+	// Comments become spaces and literals keep only their quotes, so that their braces and semicolons are not read.
+	private static string BlankCommentsAndLiterals(string code)
+	{
+		StringBuilder result = new StringBuilder(code.Length);
+		int i = 0;
+		while (i < code.Length)
+		{
+			char c = code[i];
+			if (c == '/' && i + 1 < code.Length && code[i + 1] == '/')
+			{
+				while (i < code.Length && code[i] != '\n')
+				{
+					result.Append(' ');
+					i++;
+				}
+			}
+			else if (c == '/' && i + 1 < code.Length && code[i + 1] == '*')
+			{
+				int end = code.IndexOf("*/", i + 2);
+				end = end == -1 ? code.Length : end + 2;
+				for (; i < end; i++)
+					result.Append(code[i] == '\n' ? '\n' : ' ');
+			}
+			else if (c == '"' || c == '\'')
+			{
+				result.Append(c);
+				i++;
+				while (i < code.Length && code[i] != c && code[i] != '\n')
+				{
+					if (code[i] == '\\')
+					{
+						result.Append(' ');
+						i++;
+					}
+					if (i < code.Length)
+					{
+						result.Append(' ');
+						i++;
+					}
+				}
+				if (i < code.Length)
+				{
+					result.Append(code[i]);
+					i++;
+				}
+			}
+			else
+			{
+				result.Append(c);
+				i++;
+			}
+		}
+		return result.ToString();
+	}
+}

@@ -1,0 +1,110 @@
+using SymbolTable = _g3827;
+using UnsupportedCommentsPass = ConversionPass;
+using System.Collections.Generic;
+using Xunit;
+
+public class SymbolTests
+{
+	private const string Source = @"package shapes;
+
+import java.util.List;
+
+interface Named extends Comparable<Named> {
+	String getName(); // a comment with { and ;
+	int size(int scale);
+	default String describe() { return ""{"" + getName(); }
+}
+
+class Base {
+	protected int count;
+	public void draw(int x) { count++; }
+	private void hidden() { }
+}
+
+abstract class Shape extends Base implements Named, java.io.Serializable {
+	private static final String LABEL = ""shape;"";
+	private int[] sides = { 3, 4 }, corners;
+	protected List<String> tags;
+	{ count = 1; }
+
+	public Shape() { }
+
+	public String getName() { return LABEL; }
+
+	public void draw(int x, int y) {
+		Runnable r = () -> { draw(x); };
+	}
+
+	static class Part { }
+	class Edge { }
+}
+";
+
+	private static void RunPasses(string code, string fileName)
+	{
+		bool isClassFile = extraPartExtraction.IsClassFile(code);
+		foreach (UnsupportedCommentsPass pass in new[] { UnsupportedCommentsPass.TypesAndStaticMembers, UnsupportedCommentsPass.BaseClasses, UnsupportedCommentsPass.Members, UnsupportedCommentsPass.BaseInterfaceMembers, UnsupportedCommentsPass.BaseClassMembers })
+			extraPartExtraction.HandleUnsupportedComments(code, pass, isClassFile, fileName, "");
+	}
+
+	[Fact]
+	public void PassesFillTheTableWithTypesMembersAndBases()
+	{
+		RunPasses(Source, "Shape.java");
+		SymbolTable table = SymbolTable.Current;
+
+		Assert.True(table.IsKnownType("shapes.Shape"));
+		Assert.True(table.IsKnownType("Named"));
+		Assert.False(table.IsKnownType("shapes.Circle"));
+		Assert.True(table.FindType("shapes.Shape.Edge").IsInnerClass);
+		Assert.False(table.FindType("shapes.Shape.Part").IsInnerClass);
+
+		var baseTypes = new HashSet<BaseTypeReference>();
+		table.RegisterType("shapes.Shape", 0, baseTypes);
+		Assert.Equal("shapes.Base", table.FindBaseType("shapes.Shape", 0).FullName);
+		Assert.Contains(baseTypes, reference => reference.FullName == "shapes.Named");
+		Assert.True(table.CurrentTypeInfo.HasDefaultConstructor);
+		Assert.True(table.CurrentTypeInfo.HasInstanceInitializers);
+		Assert.True(table.NeedsSerializable("shapes.Shape", 0));
+		Assert.False(table.NeedsSerializable("shapes.Base", 0));
+
+		Assert.True(table.TryGetMember("sides", out string sidesType, out MemberKind sidesKind));
+		Assert.Equal(MemberKind.PrivateField, sidesKind);
+		Assert.Equal("int", sidesType);
+		Assert.True(table.TryGetMember("corners", out _, out _));
+		Assert.True(table.TryGetMember("LABEL", out _, out _));
+		Assert.True(table.TryGetMember("getName", out string returnType, out MemberKind methodKind));
+		Assert.Equal(MemberKind.Method, methodKind);
+		Assert.Equal("String", returnType);
+		Assert.False(table.TryGetMember("r", out _, out _));
+
+		List<MemberSymbol> missing = table.GetUnimplementedAbstractMembers();
+		Assert.Equal(new[] { "size" }, missing.ConvertAll(member => member.Name));
+		Assert.Equal("scale", missing[0].Parameters[0].Name);
+
+		Assert.True(table.BaseTypeHasMethod("shapes.Base", "draw"));
+		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
+		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");
+		Assert.Equal(1, inherited.ParameterCount);
+		Assert.True(table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "hidden").IsPrivate);
+	}
+
+	[Fact]
+	public void IsClassFileIsTrueOnlyForBareStatements()
+	{
+		Assert.True(extraPartExtraction.IsClassFile("int total = 0;\nfor (int i = 0; i < 3; i++) {\n\ttotal += i;\n}\nSystem.out.println(total);"));
+		Assert.False(extraPartExtraction.IsClassFile("public class A {\n\tint x;\n}"));
+		Assert.False(extraPartExtraction.IsClassFile("void run() {\n\tSystem.out.println(1);\n}"));
+	}
+
+	[Fact]
+	public void AliasesAreAppliedAndRestored()
+	{
+		var aliases = new Dictionary<string, string> { { "Map", "java.util.Map" } };
+		string line = "Map<String, MapEntry> m = other.Map;";
+		SymbolTable.Current.ApplyAliases(ref line, aliases);
+		Assert.Equal("java.util.Map<String, MapEntry> m = other.Map;", line);
+		SymbolTable.Current.RestoreAliases(ref line, aliases);
+		Assert.Equal("Map<String, MapEntry> m = other.Map;", line);
+	}
+}
