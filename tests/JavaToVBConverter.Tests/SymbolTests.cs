@@ -98,6 +98,21 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 	}
 
 	[Fact]
+	public void DeclarationPartsAndEnumsAreRead()
+	{
+		RunPasses("enum Color { RED(1) { int shade() { return 2; } }, GREEN; Color(int v) { } }", "Color.java");
+
+		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color.GREEN"));
+		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color"));
+		Assert.False(extraPartExtraction.Copyright_LorriVik_g1731("Color.shade"));
+		Assert.Equal("public static", extraPartExtraction.Copyright_LorriVik_g1751("@Override public static <T> Map<K, V> find(int a) {"));
+		Assert.Equal("Map<K, V>", extraPartExtraction._g1733("@Override public static <T> Map<K, V> find(int a) {", out string rest));
+		Assert.Equal("find(int a) {", rest);
+		Assert.Equal("n - (m + 1)", extraPartExtraction._g1728("m + 1", "n", out bool numeric));
+		Assert.False(numeric);
+	}
+
+	[Fact]
 	public void AliasesAreAppliedAndRestored()
 	{
 		var aliases = new Dictionary<string, string> { { "Map", "java.util.Map" } };

@@ -96,6 +96,54 @@ internal static class extraPartExtraction
 
 	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
 
+	// The modifiers that start a declaration line ("public static").
+	public static string Copyright_LorriVik_g1751(string line)
+	{
+		return string.Join(" ", StripModifiers(StripAnnotations(line), out _));
+	}
+
+	// The result type written in a method header ("List<String>"), "" for a constructor; rest is what follows it.
+	public static string _g1733(string line, out string rest)
+	{
+		StripModifiers(StripAnnotations(line), out rest);
+		List<string> words = SplitWords(rest.Substring(0, IndexOfTopLevel(rest + "(", '(')));
+		if (words.Count > 0 && words[0].StartsWith("<"))
+		{
+			rest = rest.Substring(MatchingClose(rest, 0) + 1).TrimStart();
+			words.RemoveAt(0);
+		}
+		if (words.Count < 2)
+			return "";
+
+		// the written type may hold spaces ("Map<K, V>"): it ends where the name starts
+		int nameStart = rest.LastIndexOf(words[words.Count - 1], IndexOfTopLevel(rest + "(", '('));
+		string returnType = rest.Substring(0, nameStart).Trim();
+		rest = rest.Substring(nameStart);
+		return returnType;
+	}
+
+	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
+	public static bool Copyright_LorriVik_g1731(string name)
+	{
+		TypeSymbol type = SymbolTable.Current.FindType(name);
+		if (type != null)
+			return type.Kind == TypeKind.EnumType;
+
+		int lastDot = name.LastIndexOf('.');
+		TypeSymbol owner = lastDot > -1 ? SymbolTable.Current.FindType(name.Substring(0, lastDot)) : SymbolTable.Current.CurrentTypeInfo;
+		string constant = name.Substring(lastDot + 1);
+		return owner != null && owner.Kind == TypeKind.EnumType && owner.Members.Exists(member => member.IsStatic && member.Name == constant && member.ReturnType != null && member.ReturnType.TypeName == owner.FullName);
+	}
+
+	// The element count of a range from..to as an expression ("to - from"), computed when both are integer literals.
+	public static string _g1728(string from, string to, out bool numeric)
+	{
+		numeric = int.TryParse(from, out int first) & int.TryParse(to, out int last);
+		if (numeric)
+			return (last - first).ToString();
+		return to + " - " + (IsIdentifier(from) ? from : "(" + from + ")");
+	}
+
 	private static void DeclareType(SymbolTable table, Declaration declaration, string fileName)
 	{
 		ParseTypeHeader(declaration.Text, out TypeKind kind, out string name, out int arity, out List<string> headerModifiers, out _, out _);
