@@ -203,6 +203,23 @@ internal sealed partial class _g3827
         }
     }
 
+    // Whether a header's parameters have the types of a declared member's (package qualifiers and type arguments aside).
+    public bool ParametersMatch(List<ArgumentInfo> arguments, List<ArgumentInfo> parameters)
+    {
+        int argumentCount = arguments == null ? 0 : arguments.Count;
+        if (argumentCount != parameters.Count)
+            return false;
+
+        for (int i = 0; i < argumentCount; i++)
+        {
+            string argumentType = arguments[i].TypeName.Substring(arguments[i].TypeName.LastIndexOf('.') + 1);
+            string parameterType = parameters[i].TypeName.Substring(parameters[i].TypeName.LastIndexOf('.') + 1);
+            if (argumentType != parameterType || arguments[i].ArraySuffix != parameters[i].ArraySuffix)
+                return false;
+        }
+        return true;
+    }
+
     // Interface methods that the current (abstract) class neither declares nor inherits: VB needs them declared MustOverride.
     public List<MemberSymbol> GetUnimplementedAbstractMembers()
     {
@@ -250,6 +267,8 @@ internal sealed partial class _g3827
         foreach (KeyValuePair<string, string> alias in aliases)
             line = ReplaceName(line, alias.Key, alias.Value);
     }
+
+    public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
 
     public void RestoreAliases(ref string line, Dictionary<string, string> aliases)
     {

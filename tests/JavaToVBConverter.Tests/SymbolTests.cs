@@ -86,6 +86,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");
 		Assert.Equal(1, inherited.ParameterCount);
+		Assert.True(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "int", "", "", false) }, inherited.Parameters));
+		Assert.False(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "long", "", "", false) }, inherited.Parameters));
 		Assert.True(table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "hidden").IsPrivate);
 	}
 
