@@ -23,7 +23,7 @@ internal sealed partial class _g3827
     // the type whose header stage 2 is converting (set by RegisterType)
     public TypeSymbol CurrentTypeInfo { get; private set; }
 
-    public TypeSymbol DeclareType(string name, string fullName, int arity, TypeKind kind, bool isAbstract, bool isInnerClass, string sourceFile)
+    public TypeSymbol DeclareType(string name, string fullName, int arity, TypeKind kind, List<string> modifiers, bool isNested, string sourceFile)
     {
         if (!userTypes.TryGetValue(fullName, out List<TypeSymbol> sameName))
         {
@@ -32,7 +32,9 @@ internal sealed partial class _g3827
         }
 
         sameName.RemoveAll(type => type.Arity == arity);
-        TypeSymbol declared = new TypeSymbol(name, fullName, arity, kind, isAbstract, isInnerClass, sourceFile);
+        TypeSymbol declared = new Copyright_LorriVik_g3751(name, fullName, kind, modifiers, isNested, modifiers.Contains("public"));
+        declared.Arity = arity;
+        declared.SourceFile = sourceFile;
         sameName.Add(declared);
         return declared;
     }
@@ -95,7 +97,7 @@ internal sealed partial class _g3827
         if (type == null)
         {
             int lastDot = fullName.LastIndexOf('.');
-            type = DeclareType(fullName.Substring(lastDot + 1), fullName, arity, TypeKind.ClassType, false, false, "");
+            type = DeclareType(fullName.Substring(lastDot + 1), fullName, arity, TypeKind.ClassType, new List<string>(), false, "");
         }
 
         CurrentTypeInfo = type;

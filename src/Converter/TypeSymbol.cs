@@ -1,16 +1,19 @@
+global using _g2460 = TypeSymbol;
+global using _g203 = TypeKind;
+
 using System.Collections.Generic;
 
-// A user type found by the symbol passes, with what stage 2 asks about it.
-internal sealed class TypeSymbol
+// A user type found by the symbol passes, with what stage 2 asks about it (base of the type record Copyright_LorriVik_g3751).
+internal class TypeSymbol
 {
     public string Name { get; }
     public string FullName { get; }
-    public int Arity { get; }
     public TypeKind Kind { get; }
-    public bool IsAbstract { get; }
-    // a nested class that is not static: its instances need the enclosing instance
-    public bool IsInnerClass { get; }
-    public string SourceFile { get; }
+    public List<string> Modifiers { get; }
+    public bool IsNested { get; }
+    public bool IsPublic { get; }
+    public int Arity { get; set; }
+    public string SourceFile { get; set; } = "";
     public BaseTypeReference BaseType { get; set; }
     public List<BaseTypeReference> Interfaces { get; } = new List<BaseTypeReference>();
     public List<MemberSymbol> Members { get; } = new List<MemberSymbol>();
@@ -20,15 +23,30 @@ internal sealed class TypeSymbol
     public List<MemberSymbol> BaseClassMembers { get; } = new List<MemberSymbol>();
     public bool HasInstanceInitializers { get; set; }
 
-    public TypeSymbol(string name, string fullName, int arity, TypeKind kind, bool isAbstract, bool isInnerClass, string sourceFile)
+    public TypeSymbol(string name, string fullName, TypeKind kind, List<string> modifiers, bool isNested, bool isPublic)
     {
         Name = name;
         FullName = fullName;
-        Arity = arity;
         Kind = kind;
-        IsAbstract = isAbstract;
-        IsInnerClass = isInnerClass;
-        SourceFile = sourceFile;
+        Modifiers = modifiers;
+        IsNested = isNested;
+        IsPublic = isPublic;
+    }
+
+    public TypeKind _g2374
+    {
+        get { return Kind; }
+    }
+
+    public bool IsAbstract
+    {
+        get { return Kind == TypeKind.InterfaceType || Modifiers.Contains("abstract"); }
+    }
+
+    // a nested class that is not static: its instances need the enclosing instance
+    public bool IsInnerClass
+    {
+        get { return IsNested && Kind == TypeKind.ClassType && !Modifiers.Contains("static"); }
     }
 
     // an explicitly declared constructor without parameters

@@ -147,9 +147,10 @@ internal static class extraPartExtraction
 	private static void DeclareType(SymbolTable table, Declaration declaration, string fileName)
 	{
 		ParseTypeHeader(declaration.Text, out TypeKind kind, out string name, out int arity, out List<string> headerModifiers, out _, out _);
-		bool isInnerClass = declaration.Owner.Length > 0 && kind == TypeKind.ClassType && !headerModifiers.Contains("static") && declaration.OwnerKind != TypeKind.InterfaceType;
-		bool isAbstract = headerModifiers.Contains("abstract") || kind == TypeKind.InterfaceType;
-		table.DeclareType(name, TypeFullName(declaration), arity, kind, isAbstract, isInnerClass, fileName);
+		// types nested in an interface are static
+		if (declaration.OwnerKind == TypeKind.InterfaceType && !headerModifiers.Contains("static"))
+			headerModifiers.Add("static");
+		table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
