@@ -68,6 +68,28 @@ internal sealed partial class _g3827
         return FindType(name) != null;
     }
 
+    public bool IsEnumType(string name)
+    {
+        TypeSymbol type = FindType(name);
+        return type != null && type.Kind == TypeKind.EnumType;
+    }
+
+    public bool _g2635(string name) => IsEnumType(name);
+
+    // Whether a user type declares a member of that name ("clone" stays a user call then).
+    public bool _g2658(string name)
+    {
+        foreach (List<TypeSymbol> sameName in userTypes.Values)
+        {
+            foreach (TypeSymbol type in sameName)
+            {
+                if (type.Members.Exists(member => member.Name == name))
+                    return true;
+            }
+        }
+        return false;
+    }
+
     public bool HasInterface(string name, int arity)
     {
         TypeSymbol type = FindType(name, arity);

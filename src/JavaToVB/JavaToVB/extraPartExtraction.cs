@@ -125,9 +125,8 @@ internal static class extraPartExtraction
 	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
 	public static bool Copyright_LorriVik_g1731(string name)
 	{
-		TypeSymbol type = SymbolTable.Current.FindType(name);
-		if (type != null)
-			return type.Kind == TypeKind.EnumType;
+		if (SymbolTable.Current.FindType(name) != null)
+			return SymbolTable.Current.IsEnumType(name);
 
 		int lastDot = name.LastIndexOf('.');
 		TypeSymbol owner = lastDot > -1 ? SymbolTable.Current.FindType(name.Substring(0, lastDot)) : SymbolTable.Current.CurrentTypeInfo;
