@@ -100,7 +100,7 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 	}
 
 	[Fact]
-	public void DeclarationPartsAndEnumsAreRead()
+	public void DeclarationPartsEnumsAndFormatsAreRead()
 	{
 		RunPasses("enum Color { RED(1) { int shade() { return 2; } }, GREEN; Color(int v) { } }", "Color.java");
 
@@ -110,6 +110,9 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.Equal("public static", extraPartExtraction.Copyright_LorriVik_g1751("@Override public static <T> Map<K, V> find(int a) {"));
 		Assert.Equal("Map<K, V>", extraPartExtraction._g1733("@Override public static <T> Map<K, V> find(int a) {", out string rest));
 		Assert.Equal("find(int a) {", rest);
+		string format = "x=%2$-08.3f!";
+		extraPartExtraction.Copyright_LorriVik_g1776(ref format, 2, 1, out int end, out bool left, out int index, out string width, out string precision, out bool zeros, out char conversion);
+		Assert.Equal((10, true, 2, "8", "3", true, 'f'), (end, left, index, width, precision, zeros, conversion));
 		Assert.Equal("n - (m + 1)", extraPartExtraction._g1728("m + 1", "n", out bool numeric));
 		Assert.False(numeric);
 	}

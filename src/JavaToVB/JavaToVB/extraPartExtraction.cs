@@ -143,6 +143,53 @@ internal static class extraPartExtraction
 		return to + " - " + (IsIdentifier(from) ? from : "(" + from + ")");
 	}
 
+	// Reads the Java format specifier "%[index$][flags][width][.precision]conversion" that starts at offset;
+	// argumentIndex is 1-based and is paramIndex when the specifier gives none; conversion is '\0' when the text ends first.
+	public static void Copyright_LorriVik_g1776(ref string format, int offset, int paramIndex, out int specifierEnd, out bool leftJustify, out int argumentIndex, out string width, out string precision, out bool zeroPadded, out char conversion)
+	{
+		leftJustify = false;
+		zeroPadded = false;
+		argumentIndex = paramIndex;
+		precision = "";
+		conversion = '\0';
+
+		int position = offset + 1;
+		int digitsEnd = position;
+		while (digitsEnd < format.Length && char.IsDigit(format[digitsEnd]))
+			digitsEnd++;
+		if (digitsEnd > position && digitsEnd < format.Length && format[digitsEnd] == '$')
+		{
+			argumentIndex = int.Parse(format.Substring(position, digitsEnd - position));
+			position = digitsEnd + 1;
+		}
+
+		while (position < format.Length && "-0+ ,(#".IndexOf(format[position]) > -1)
+		{
+			leftJustify |= format[position] == '-';
+			zeroPadded |= format[position] == '0';
+			position++;
+		}
+
+		int widthStart = position;
+		while (position < format.Length && char.IsDigit(format[position]))
+			position++;
+		width = format.Substring(widthStart, position - widthStart);
+
+		if (position < format.Length && format[position] == '.')
+		{
+			int precisionStart = ++position;
+			while (position < format.Length && char.IsDigit(format[position]))
+				position++;
+			precision = format.Substring(precisionStart, position - precisionStart);
+		}
+
+		if (position < format.Length)
+			conversion = format[position];
+		else
+			position--;
+		specifierEnd = position;
+	}
+
 	private static void DeclareType(SymbolTable table, Declaration declaration, string fileName)
 	{
 		ParseTypeHeader(declaration.Text, out TypeKind kind, out string name, out int arity, out List<string> headerModifiers, out _, out _);
