@@ -113,6 +113,9 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		string format = "x=%2$-08.3f!";
 		extraPartExtraction.Copyright_LorriVik_g1776(ref format, 2, 1, out int end, out bool left, out int index, out string width, out string precision, out bool zeros, out char conversion);
 		Assert.Equal((10, true, 2, "8", "3", true, 'f'), (end, left, index, width, precision, zeros, conversion));
+		var lines = new List<string> { "x();", "try (Reader r = open())", "{", "\tread(r); // }", "}", "catch (IOException e)", "{", "}", "finally { close(); }", "next();" };
+		extraPartExtraction.GetTryBlockPositions(lines, 1, out int open, out int close, out int last, out bool hasCatch, out bool hasFinally);
+		Assert.Equal((2, 4, 8, true, true), (open, close, last, hasCatch, hasFinally));
 		Assert.Equal("n - (m + 1)", extraPartExtraction._g1728("m + 1", "n", out bool numeric));
 		Assert.False(numeric);
 	}

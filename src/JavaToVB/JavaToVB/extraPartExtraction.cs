@@ -1,4 +1,5 @@
 global using _g1720 = extraPartExtraction;
+global using SourceInfo = extraPartExtraction;
 
 using System.Collections.Generic;
 using System.Text;
@@ -188,6 +189,52 @@ internal static class extraPartExtraction
 		else
 			position--;
 		specifierEnd = position;
+	}
+
+	// The try statement whose header is at line start: the lines of its block's braces, the line of its last brace
+	// (after the catch and finally blocks), and whether catch or finally follows.
+	public static void GetTryBlockPositions(List<string> lines, int start, out int openLine, out int closeLine, out int endLine, out bool hasCatch, out bool hasFinally)
+	{
+		string text = BlankCommentsAndLiterals(string.Join("\n", lines.GetRange(start, lines.Count - start)));
+		openLine = -1;
+		closeLine = -1;
+		endLine = -1;
+		hasCatch = false;
+		hasFinally = false;
+
+		int position = 0;
+		while ((position = text.IndexOf('{', position)) > -1)
+		{
+			int close = MatchingClose(text, position);
+			if (openLine == -1)
+			{
+				openLine = start + LineCount(text, position);
+				closeLine = start + LineCount(text, close);
+			}
+			endLine = start + LineCount(text, close);
+
+			string next = LeadingIdentifier(text.Substring(close + 1).TrimStart());
+			if (next == "catch")
+				hasCatch = true;
+			else if (next == "finally")
+				hasFinally = true;
+			else
+				break;
+			position = close + 1;
+		}
+	}
+
+	public static void _g1764(List<string> lines, int start, out int openLine, out int closeLine, out int endLine, out bool hasCatch, out bool hasFinally) => GetTryBlockPositions(lines, start, out openLine, out closeLine, out endLine, out hasCatch, out hasFinally);
+
+	private static int LineCount(string text, int end)
+	{
+		int count = 0;
+		for (int i = 0; i < end; i++)
+		{
+			if (text[i] == '\n')
+				count++;
+		}
+		return count;
 	}
 
 	private static void DeclareType(SymbolTable table, Declaration declaration, string fileName)
