@@ -8,7 +8,7 @@ using System.Text;
 namespace LorriVik_VB
 {
 #endif
-internal static partial class FilesIOConverter
+internal static partial class _g1854
 {
 	public static void ConvertIO(ref string text)
 	{

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal class Variable : Namespace
+internal partial class Variable : Namespace
 {
 	private readonly StandardTypeNode _standardTypeNode;
 	private readonly List<MemberReplacementInfo> _memberReplacements;

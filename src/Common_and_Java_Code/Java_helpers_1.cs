@@ -422,7 +422,7 @@ internal static partial class _g1854 {
         }
     }
 
-    private class _g1909 {
+    internal class _g1909 {
         private readonly string searchText;
         private readonly string context;
         private readonly string targetName;

@@ -482,7 +482,7 @@ namespace Java_to_CSharp
 
 			foreach (KnownMethod node in _g1917)
 			{
-				node.Apply(ref s, jlong, addImports);
+				node.Copyright_LorriVik_g1916(ref s, jlong, addImports);
 			}
 		}
 

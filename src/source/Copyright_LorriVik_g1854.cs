@@ -1,7 +1,7 @@
 /// <summary>
 /// This class is used to convert calls to some miscellaneous Java library methods.
 /// </summary>
-internal static partial class MiscLibraryConversion
+internal static partial class _g1854
 {
     /// <summary>
     /// Converts references to the <c>System.arraycopy</c>, <c>java.lang.reflect.Array</c> and <c>java.util.Arrays</c> methods from the Java source code.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 
-static partial class CoreClassMethodConverter
+static partial class _g1854
 {
 	public static void ConvertSortedSetMethods(ref string matching_text, string variable_name, ref int variable_index, ref int index)
 	{

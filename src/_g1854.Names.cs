@@ -1,0 +1,50 @@
+global using MiscLibraryConversion = _g1854;
+global using FilesIOConverter = _g1854;
+global using CoreClassMethodConverter = _g1854;
+global using KnownClasses = _g1854;
+global using KnownMethod = _g1854._g1909;
+global using _g1668 = DocCommentTag;
+global using _g1852 = PropertyAccessorPrefix;
+global using PropertyModifier = PropertyAccessorPrefix;
+global using _g1853 = KnownJavaInterface;
+global using _g202 = PrimitiveType;
+using System.Collections.Generic;
+
+// The Java-to-.NET library layer is one class over several files; these are the names that its
+// obfuscated members call for tables and methods that its readable slices hold.
+internal static partial class _g1854
+{
+	// the tables (Language/KnownClasses.cs)
+	internal static Dictionary<string, string> Copyright_LorriVik_g1926 => objectMethods;
+	internal static Dictionary<string, string> _g1927 => stringMethods;
+	private static List<string> _g1933 => numericWrapperTypes;
+	private static List<string> Copyright_LorriVik_g1936 => threadWaitMethods;
+	private static Dictionary<string, string> _g1944 => unicodeCategories;
+	private static Dictionary<string, string> _g1878 => characterMethods;
+	private static Dictionary<string, string> _g1877 => mathMethods;
+	private static List<string> Copyright_LorriVik_g1956 => hexStringMethods;
+	private static List<string> Copyright_LorriVik_g2011 => streamSources;
+	private static HashSet<string> _g2012 => streamMethods;
+	internal const string _g1867 = JavaToDotNetTempPropertyGet, _g1868 = JavaToDotNetTempPropertySet;
+	internal const string _g1869 = JavaToDotNetTempAbstractPropertyGet, _g1870 = JavaToDotNetTempAbstractPropertySet;
+	internal const string Copyright_LorriVik_g1871 = JavaToDotNetTempInterfacePropertyGet, _g1872 = JavaToDotNetTempInterfacePropertySet;
+
+	// Java primitives that "new" may wrap (they become System.Nullable).
+	private static readonly string[] _g1932 = { "boolean", "byte", "char", "short", "int", "long", "float", "double" };
+	// the namespaces of the file, longest first (AddLongestFirst)
+	private static readonly List<string> _g1873 = new List<string>();
+	// the indentation of the open block comment
+	private static string _g2024 = "";
+
+	// the readable slices
+	public static bool _g1899(ref string code, int index) => Java_to_CSharp.JavaLanguage.ConvertGetterCall(ref code, index);
+	public static bool _g1900(ref string code, int index) => Java_to_CSharp.JavaLanguage.ConvertIsCall(ref code, index);
+	public static bool Copyright_LorriVik_g1901(ref string code, int index, string parameterList) => Java_to_CSharp.JavaLanguage.ConvertSetterCall(ref code, index, parameterList);
+	public static bool _g1922(string parameterList, string name, out _g1852 kind) => Java_to_CSharp.JavaLanguage.IsPropertyMethod(parameterList, name, out kind);
+	public static string _g1925(string name, _g1852 kind) => Java_to_CSharp.JavaLanguage.GetPropertyName(name, kind);
+	public static bool _g1930(string name) => Java_to_CSharp.JavaLanguage.IsExcludedMethod(name);
+	private static string _g1948(string encoding) => ConvertEncodingArg(encoding);
+	private static void Copyright_LorriVik_g1951(ref string code, _g892 staticImports) => ConvertMath(ref code, staticImports);
+	private static void _g1952(ref string code) => ConvertBigInteger(ref code);
+	private static bool _g1999(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => ConvertToArrayWithArrayArgument(ref code, variableName, ref variableIndex, ref variableEndIndex);
+}
