@@ -1,0 +1,16 @@
+// Java-construct helpers of the library layer.
+internal static class _g1687
+{
+    // Does the text start with a member call, ".name(" ?
+    public static bool _g1702(string text)
+    {
+        if (text.Length < 2 || text[0] != '.')
+            return false;
+        int end = 1;
+        while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '@'))
+            end++;
+        return end > 1 && text.Substring(end).TrimStart().StartsWith("(");
+    }
+
+    public static bool _g1705(System.Collections.Generic.List<string> lines, int openParenLine, int closeParenLine, out string lambdaParameters) => AnonymousTypes.TryGetLambdaParameters(lines, openParenLine, closeParenLine, out lambdaParameters);
+}
