@@ -32,7 +32,7 @@ internal static partial class _g1854
 	// Java primitives that "new" may wrap (they become System.Nullable).
 	private static readonly string[] _g1932 = { "boolean", "byte", "char", "short", "int", "long", "float", "double" };
 	// the namespaces of the file, longest first (Search.InsertNameIntoSortedStringList fills it)
-	private static readonly List<string> _g1873 = new List<string>();
+	internal static readonly List<string> _g1873 = new List<string>();
 	// the indentation of the open block comment
 	private static string _g2024 = "";
 
