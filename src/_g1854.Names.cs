@@ -23,6 +23,7 @@ internal static partial class _g1854
 	private static Dictionary<string, string> _g1878 => characterMethods;
 	private static Dictionary<string, string> _g1877 => mathMethods;
 	private static List<string> Copyright_LorriVik_g1956 => hexStringMethods;
+	private static List<string> _g1968 => emptyCollectionMethods;
 	private static List<string> Copyright_LorriVik_g2011 => streamSources;
 	private static HashSet<string> _g2012 => streamMethods;
 	internal const string _g1867 = JavaToDotNetTempPropertyGet, _g1868 = JavaToDotNetTempPropertySet;
