@@ -1,5 +1,6 @@
 global using Copyright_LorriVik_g2246 = MethodCallConverter;
 global using MemberCallConverter = MethodCallConverter;
+global using SetterConverter = MethodCallConverter;
 
 // Rewrites Java member calls on a known variable or expression into their .NET forms.
 // "index" is the position just after the variable name, where the ".member" follows.
@@ -11,6 +12,7 @@ internal static class MethodCallConverter
 	public static bool Copyright_LorriVik_g2261(ref string text, string method, string staticMethod) => ConvertInstanceToStaticCall(ref text, method, staticMethod);
 	public static bool _g2263(ref string text, string variableName, int variableIndex, string getter) => ConvertGetterToIndexer(ref text, variableName, variableIndex, getter);
 	public static bool _g2265(ref string text, string variableName, string setter) => ConvertSetterToIndexer(ref text, variableName, setter);
+	public static bool TryConvertSetter(ref string text, string qualifier, string setter, string property) => ConvertSetterToProperty(ref text, qualifier, setter, property);
 
 	// ".member" at index becomes ".replacement"; a member ending in a letter must end there.
 	public static bool ReplaceMemberCall(ref string text, int index, string member, string replacement)
@@ -80,20 +82,18 @@ internal static class MethodCallConverter
 	// The statement "name.setter(i, value);" becomes "name[i] = value;" (VB: "name(i) = value").
 	public static bool ConvertSetterToIndexer(ref string text, string variableName, string setter)
 	{
-		if (!SetterStatement(text, variableName, setter, 2, out int open, out int close, out string[] arguments))
+		if (!SetterStatement(text, variableName, setter, 2, out int start, out int close, out string[] arguments))
 			return false;
-		int start = open - variableName.Length - setter.Length - 1;
 		text = text.Substring(0, start) + variableName + Indexer(arguments[0].Trim()) + " = " + arguments[1].Trim() + text.Substring(close + 1);
 		return true;
 	}
 
-	// The statement "name.setter(value);" becomes "name.property = value;".
+	// The statement "name.setter(value);" (or "setter(value);" with no name) becomes "name.property = value;".
 	public static bool ConvertSetterToProperty(ref string text, string variableName, string setter, string property)
 	{
-		if (!SetterStatement(text, variableName, setter, 1, out int open, out int close, out string[] arguments))
+		if (!SetterStatement(text, variableName, setter, 1, out int start, out int close, out string[] arguments))
 			return false;
-		int start = open - variableName.Length - setter.Length - 1;
-		text = text.Substring(0, start) + variableName + "." + property + " = " + arguments[0].Trim() + text.Substring(close + 1);
+		text = text.Substring(0, start) + Qualified(variableName, property) + " = " + arguments[0].Trim() + text.Substring(close + 1);
 		return true;
 	}
 
@@ -114,20 +114,20 @@ internal static class MethodCallConverter
 		}
 	}
 
-	private static bool SetterStatement(string text, string variableName, string setter, int argumentCount, out int open, out int close, out string[] arguments)
+	private static bool SetterStatement(string text, string variableName, string setter, int argumentCount, out int start, out int close, out string[] arguments)
 	{
-		open = close = -1;
+		close = -1;
 		arguments = null;
-		string call = variableName + "." + setter + "(";
+		string call = Qualified(variableName, setter) + "(";
 		string trimmed = text.TrimStart();
-		if (!trimmed.StartsWith(call))
+		start = text.Length - trimmed.Length;
+		if (!trimmed.StartsWith(call) || ArgumentCount(text, start + call.Length - 1, out close) != argumentCount || text.Substring(close + 1).Trim().TrimEnd(';').Trim().Length > 0)
 			return false;
-		open = text.Length - trimmed.Length + call.Length - 1;
-		if (ArgumentCount(text, open, out close) != argumentCount || text.Substring(close + 1).Trim().TrimEnd(';').Trim().Length > 0)
-			return false;
-		arguments = _g2525._g2570(_g153._g159(text, open, close), ',', false);
+		arguments = _g2525._g2570(_g153._g159(text, start + call.Length - 1, close), ',', false);
 		return true;
 	}
+
+	private static string Qualified(string qualifier, string member) => qualifier.Length > 0 ? qualifier + "." + member : member;
 
 	private static string Indexer(string argument) => App._g15 ? "(" + argument + ")" : "[" + argument + "]";
 

@@ -1,3 +1,4 @@
+global using PropertyType = PropertyKind;
 using System.Collections.Generic;
 
 namespace Java_to_CSharp

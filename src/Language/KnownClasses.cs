@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 // This class defines known classes.
-internal static partial class _g1854
+internal static partial class KnownClasses
 {
 	public const string StreamWriter_FileWriter = "StreamWriter_FileWriter";
 	public const string StreamWriter_OutputStreamWriter = "StreamWriter_OutputStreamWriter";
