@@ -27,10 +27,11 @@ namespace JavaToVBConverter
 			_sourceBox.ContextMenuStrip = _sourceMenu;
 			_convertedBox = CreateCodeBox(true);
 
-			var panes = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 490 };
+			var panes = new SplitContainer { Dock = DockStyle.Fill };
 			panes.Panel1.Controls.Add(_sourceBox);
 			panes.Panel2.Controls.Add(_convertedBox);
 			Controls.Add(panes);
+			panes.SplitterDistance = ClientSize.Width / 2;
 
 			CodeEditor = this;
 		}
