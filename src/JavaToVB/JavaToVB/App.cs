@@ -191,7 +191,7 @@ internal static class App
 	public static string NullKeyword => WritingVB ? "Nothing" : "null";
 
 	// Stage 1 qualifies the inherited methods of classes that extend Java collections with this.
-	public const string HelperClassName = "this";
+	public static string HelperClassName => Keywords.SelfReference;
 
 	#endregion
 
@@ -223,13 +223,15 @@ internal static class App
 	public static bool _modifying;
 	public static bool Copyright_LorriVik_g79 { get => _modifying; set => _modifying = value; }
 
-	// The code being converted is a snippet or a sample, not a folder of files: used types are recorded and
-	// imports are assumed.
+	// The code being converted is a snippet or a sample, not a folder of files: used types are recorded (for the
+	// imports they need) and imports are assumed.
 	public static bool IsSnippet;
 	public static bool _updating { get => IsSnippet; set => IsSnippet = value; }
 	public static bool _g3 { get => IsSnippet; set => IsSnippet = value; }
 	public static bool _g4 { get => IsSnippet; set => IsSnippet = value; }
 	public static bool RecordingTypes { get => IsSnippet; set => IsSnippet = value; }
+	public static bool _AutoAddImports { get => IsSnippet; set => IsSnippet = value; }
+	public static bool TrackUsings { get => IsSnippet; set => IsSnippet = value; }
 
 	public static string CurrentFileName = "";
 	public static string _g2 { get => CurrentFileName; set => CurrentFileName = value; }
