@@ -7,6 +7,7 @@ global using StringParser = LineText;
 global using StringSupport = LineText;
 global using StringUtilities = LineText;
 global using extStr = LineText;
+global using CodeSearch = LineText;
 
 using System;
 using System.Collections.Generic;
@@ -57,6 +58,7 @@ internal static partial class LineText
 	public static int IndexOfWordInCodeLine(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int FindWord(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int FindMethodGroup(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
+	public static int IndexOfMemberAccess(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int IndexOfUnqualifiedIdentifier(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int FindWordBefore(string s, string word, int start, bool caseSensitive) => LastIndexOfWord(s, word, start, caseSensitive);
 

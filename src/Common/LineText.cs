@@ -177,10 +177,15 @@ internal static partial class LineText
 		return count;
 	}
 
+	/// <summary>True if text starts at index; skipWhitespace ignores whitespace at index and at the start of text.</summary>
 	public static bool StartsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
 	{
-		while (skipWhitespace && index < s.Length && char.IsWhiteSpace(s[index]))
-			index++;
+		if (skipWhitespace)
+		{
+			text = text.TrimStart();
+			while (index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
+				index++;
+		}
 		return TextAt(s, index, text, caseSensitive)
 			&& (!wholeWord || WordStartsAt(s, index, text, false) && WordEndsAt(s, index + text.Length, text));
 	}
@@ -190,13 +195,18 @@ internal static partial class LineText
 		return StartsWithAt(s, index, c.ToString(), false, skipWhitespace, true);
 	}
 
-	/// <summary>True if text ends at index (a negative index counts from the end of s).</summary>
+	/// <summary>True if text ends at index (a negative index counts from the end of s); skipWhitespace ignores
+	/// whitespace at index and at the end of text.</summary>
 	public static bool EndsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
 	{
 		if (index < 0)
 			index += s.Length;
-		while (skipWhitespace && index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
-			index--;
+		if (skipWhitespace)
+		{
+			text = text.TrimEnd();
+			while (index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
+				index--;
+		}
 		int start = index + 1 - text.Length;
 		return start >= 0 && index < s.Length && TextAt(s, start, text, caseSensitive)
 			&& (!wholeWord || WordStartsAt(s, start, text, false) && WordEndsAt(s, index + 1, text));

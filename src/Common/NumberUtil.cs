@@ -1,5 +1,6 @@
 global using NumberHelper = NumberUtil;
 
+using System;
 using System.Globalization;
 
 internal static class NumberUtil
@@ -76,6 +77,89 @@ internal static class NumberUtil
 	public static long ParseLong(string literal)
 	{
 		return long.Parse(literal.TrimEnd('L', 'l').Replace("_", ""), CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The type of a hex literal ("0x" and digits) under C#'s rules; overflow if it does not fit 64 bits.</summary>
+	public static PrimitiveType GetHexLiteralType(string literal, out bool overflow)
+	{
+		overflow = !ulong.TryParse(literal.Substring(2).TrimEnd('L', 'l', 'U', 'u').Replace("_", ""), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out ulong value);
+		if (overflow)
+			return PrimitiveType.None;
+		if (value <= int.MaxValue)
+			return PrimitiveType.Int;
+		if (value <= uint.MaxValue)
+			return PrimitiveType.UnsignedInt;
+		return value <= long.MaxValue ? PrimitiveType.Long : PrimitiveType.UnsignedLong;
+	}
+
+	/// <summary>True if text is one numeric literal; type is its type from the suffix and value.</summary>
+	public static bool IsNumericLiteral(string text, out PrimitiveType type)
+	{
+		type = PrimitiveType.None;
+		string digits = text.Replace("_", "");
+		string suffix = "";
+		while (digits.Length > 1 && "lLuUfFdDmM".IndexOf(digits[digits.Length - 1]) > -1 && !IsHexLiteral(digits))
+		{
+			suffix = char.ToUpperInvariant(digits[digits.Length - 1]) + suffix;
+			digits = digits.Substring(0, digits.Length - 1);
+		}
+		if (IsHexLiteral(digits))
+		{
+			type = GetHexLiteralType(digits, out bool overflow);
+			if (overflow)
+				return false;
+		}
+		else if (long.TryParse(digits, NumberStyles.None, CultureInfo.InvariantCulture, out long value))
+			type = value <= int.MaxValue ? PrimitiveType.Int : PrimitiveType.Long;
+		else if (double.TryParse(digits, NumberStyles.AllowDecimalPoint | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, out _))
+			type = PrimitiveType.Double;
+		else
+			return false;
+		switch (suffix)
+		{
+			case "": return true;
+			case "L": type = PrimitiveType.Long; return true;
+			case "U": type = PrimitiveType.UnsignedInt; return true;
+			case "UL": case "LU": type = PrimitiveType.UnsignedLong; return true;
+			case "F": type = PrimitiveType.Float; return true;
+			case "D": type = PrimitiveType.Double; return true;
+			case "M": type = PrimitiveType.Decimal; return true;
+			default: return false;
+		}
+	}
+
+	/// <summary>Rewrites Java numeric literals that mean something else in VB: octal 017 becomes &amp;O17 and the
+	/// double suffix d becomes R.</summary>
+	public static void FixNumericLiterals(ref string line)
+	{
+		for (int i = 0; i < line.Length; i++)
+		{
+			if (line[i] == '"' || line[i] == '\'')
+			{
+				int end = line[i] == '"' ? LineText.FindStringLiteralEnd(line, i) : LineText.FindCharLiteralEnd(line, i);
+				if (end == -1 && line[i] == '"')
+					return;
+				i = Math.Max(end, i);
+				continue;
+			}
+			if (!char.IsDigit(line[i]) || i > 0 && (LineText.IsIdentifierChar(line[i - 1]) || line[i - 1] == '&'))
+				continue;
+			int start = i;
+			while (i < line.Length && (LineText.IsIdentifierChar(line[i]) || line[i] == '.' && i + 1 < line.Length && char.IsDigit(line[i + 1])))
+				i++;
+			string literal = line.Substring(start, i - start);
+			string fixedLiteral = literal;
+			if (IsOctalLiteral(literal) && literal.Length > 1)
+				fixedLiteral = "&O" + literal.Substring(1);
+			else if (!IsHexLiteral(literal) && !IsBinaryLiteral(literal) && (literal.EndsWith("d") || literal.EndsWith("D")))
+				fixedLiteral = literal.Substring(0, literal.Length - 1) + "R";
+			if (fixedLiteral != literal)
+			{
+				line = LineText.ReplaceAt(line, start, literal.Length, fixedLiteral);
+				i += fixedLiteral.Length - literal.Length;
+			}
+			i--;
+		}
 	}
 
 	/// <summary>The expression one less than size (a VB array upper bound).</summary>

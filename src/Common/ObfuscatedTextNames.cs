@@ -68,6 +68,25 @@ internal static class _g2493
 	public static string _g2494(string s) => StringUtil.RemoveWhitespace(s);
 }
 
+internal static class Copyright_LorriVik_g2516
+{
+	public static string _g2517(string s) => StringUtil.RemoveWhitespace(s);
+	public static bool _g2518(string s, char c) => StringUtil.StartsWith(s, c);
+	public static bool _g2519(string s, char c) => StringUtil.EndsWith(s, c);
+	public static bool _g2520(string s, string text) => StringUtil.StartsWith(s, text);
+	public static bool _g2522(string s, string text) => StringUtil.EndsWith(s, text);
+	public static int _g2525(string s, string text, int start = 0) => StringUtil.IndexOf(s, text, start);
+	public static int _g2527(string s, string text, int start) => StringUtil.LastIndexOf(s, text, start);
+}
+
+internal static class Copyright_LorriVik_g2506
+{
+	public static bool _g2510(string s, string text) => StringUtil.StartsWith(s, text);
+	public static bool _g2512(string s, string text) => StringUtil.EndsWith(s, text);
+	public static int _g2515(string s, string text, int start = 0) => StringUtil.IndexOf(s, text, start);
+	public static int _g2517(string s, string text, int start) => StringUtil.LastIndexOf(s, text, start);
+}
+
 namespace Java_to_VB_CSharp_Solutions_Free_Ver
 {
 	internal static class Character_Functions
@@ -95,4 +114,11 @@ namespace Java_to_VB_CSharp_Solutions_Free_Ver
 			return true;
 		}
 	}
+}
+
+internal static class _g2270
+{
+	public static bool _g2274(string text) => NumberUtil.IsInteger(text);
+	public static bool _g2274(string text, out PrimitiveType type) => NumberUtil.IsNumericLiteral(text, out type);
+	public static int _g2297(string text) => NumberUtil.ToInteger(text);
 }

@@ -24,6 +24,9 @@ public class StringHelperTests
 		Assert.Single(LineText.SplitOutsideBrackets("", ',', false));
 		Assert.True(LineText.IsInsideString("x = \"a+b\" + c", 6));
 		Assert.False(LineText.IsInsideString("x = \"a+b\" + c", 11));
+		string literals = "x = 017 + 1.5d + \"017 1.5d\" + x1d";
+		NumberUtil.FixNumericLiterals(ref literals);
+		Assert.Equal("x = &O17 + 1.5R + \"017 1.5d\" + x1d", literals);
 		string line = "\ta  =  \"x  y\"  +  b";
 		LineText.NormalizeSpaces(ref line);
 		Assert.Equal("\ta = \"x  y\" + b", line);
