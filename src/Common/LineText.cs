@@ -241,12 +241,11 @@ internal static partial class LineText
 	{
 		List<string> parts = new List<string>();
 		int depth = 0;
-		int angleDepth = 0;
 		int partStart = 0;
 		for (int i = 0; i < s.Length; i++)
 		{
 			char c = s[i];
-			int end = LiteralEnd(s, i);
+			int end = c == '<' ? GenericEnd(s, i) : LiteralEnd(s, i);
 			if (end > -1)
 			{
 				i = end;
@@ -256,11 +255,7 @@ internal static partial class LineText
 				depth++;
 			else if (c == ')' || c == ']' || c == '}')
 				depth--;
-			else if (c == '<' && i > 0 && IsIdentifierChar(s[i - 1]) && i + 1 < s.Length && (IsIdentifierChar(s[i + 1]) || s[i + 1] == '?' || s[i + 1] == '>'))
-				angleDepth++;
-			else if (c == '>' && angleDepth > 0 && s[i - 1] != '-')
-				angleDepth--;
-			else if (c == separator && depth == 0 && angleDepth == 0)
+			else if (c == separator && depth == 0)
 			{
 				parts.Add(s.Substring(partStart, i - partStart));
 				partStart = i + 1;
@@ -270,6 +265,28 @@ internal static partial class LineText
 		if (trimParts)
 			parts = parts.ConvertAll(part => part.Trim());
 		return parts.ToArray();
+	}
+
+	/// <summary>The '>' closing type arguments opened at index (as in Map&lt;K, List&lt;V&gt;&gt;), or -1 if no type arguments start there.</summary>
+	private static int GenericEnd(string s, int index)
+	{
+		if (index == 0 || !IsIdentifierChar(s[index - 1]))
+			return -1;
+		int depth = 0;
+		for (int i = index; i < s.Length; i++)
+		{
+			char c = s[i];
+			if (c == '<')
+				depth++;
+			else if (c == '>')
+			{
+				if (--depth == 0)
+					return i;
+			}
+			else if (!IsIdentifierChar(c) && " .,?[]".IndexOf(c) == -1)
+				return -1;
+		}
+		return -1;
 	}
 
 	public static string[] SplitLines(string text)
