@@ -11,50 +11,31 @@ internal static partial class LineText
 {
 	public static string CurrentIndentation { get; set; } = "";
 
-	public static bool IsIdentifierChar(char c)
-	{
-		return char.IsLetterOrDigit(c) || c == '_';
-	}
+	public static bool IsIdentifierChar(char c) => Identifiers.IsIdentifierChar(c);
 
 	// literals
 
 	/// <summary>Index of the quote closing the string literal opened at quoteIndex, or -1.</summary>
 	public static int FindStringLiteralEnd(string s, int quoteIndex)
 	{
-		for (int i = quoteIndex + 1; i < s.Length; i++)
-		{
-			if (s[i] == '\\')
-				i++;
-			else if (s[i] == '"')
-				return i;
-		}
-		return -1;
+		int next = Brackets.SkipLiteral(s, quoteIndex);
+		return next - 1 > quoteIndex && s[next - 1] == '"' ? next - 1 : -1;
 	}
 
 	/// <summary>Index of the quote closing the char literal opened at quoteIndex, or -1 if no char literal starts there.</summary>
 	public static int FindCharLiteralEnd(string s, int quoteIndex)
 	{
-		if (quoteIndex + 2 < s.Length && s[quoteIndex + 1] != '\\' && s[quoteIndex + 1] != '\'' && s[quoteIndex + 2] == '\'')
-			return quoteIndex + 2;
-		if (quoteIndex + 3 < s.Length && s[quoteIndex + 1] == '\\')
-		{
-			// '\n', '\'', '\123', '\u0041'
-			int end = s.IndexOf('\'', quoteIndex + 3);
-			if (end > -1 && end - quoteIndex <= 7)
-				return end;
-		}
-		return -1;
+		int next = Brackets.SkipLiteral(s, quoteIndex);
+		return next - 1 > quoteIndex ? next - 1 : -1;
 	}
 
-	/// <summary>End of the literal opened at index (the closing quote), or -1 if no literal starts there.</summary>
+	/// <summary>End of the literal opened at index (its last character), or -1 if no literal starts there.</summary>
 	private static int LiteralEnd(string s, int index)
 	{
-		if (s[index] == '"')
-		{
-			int end = FindStringLiteralEnd(s, index);
-			return end == -1 ? s.Length - 1 : end;
-		}
-		return s[index] == '\'' ? FindCharLiteralEnd(s, index) : -1;
+		if (s[index] != '"' && s[index] != '\'')
+			return -1;
+		int end = Brackets.SkipLiteral(s, index) - 1;
+		return end > index ? end : -1;
 	}
 
 	/// <summary>True if index lies inside a string or char literal (the opening quote is outside, the closing quote inside).</summary>
@@ -236,57 +217,11 @@ internal static partial class LineText
 
 	// splitting
 
-	/// <summary>Splits at separator outside literals and outside (), [], {} and generic &lt;&gt;; "" gives one empty part.</summary>
+	/// <summary>Splits at separator outside literals, brackets and type arguments; "" gives one empty part.</summary>
 	public static string[] SplitOutsideBrackets(string s, char separator, bool trimParts)
 	{
-		List<string> parts = new List<string>();
-		int depth = 0;
-		int partStart = 0;
-		for (int i = 0; i < s.Length; i++)
-		{
-			char c = s[i];
-			int end = c == '<' ? GenericEnd(s, i) : LiteralEnd(s, i);
-			if (end > -1)
-			{
-				i = end;
-				continue;
-			}
-			if (c == '(' || c == '[' || c == '{')
-				depth++;
-			else if (c == ')' || c == ']' || c == '}')
-				depth--;
-			else if (c == separator && depth == 0)
-			{
-				parts.Add(s.Substring(partStart, i - partStart));
-				partStart = i + 1;
-			}
-		}
-		parts.Add(s.Substring(partStart));
-		if (trimParts)
-			parts = parts.ConvertAll(part => part.Trim());
-		return parts.ToArray();
-	}
-
-	/// <summary>The '>' closing type arguments opened at index (as in Map&lt;K, List&lt;V&gt;&gt;), or -1 if no type arguments start there.</summary>
-	private static int GenericEnd(string s, int index)
-	{
-		if (index == 0 || !IsIdentifierChar(s[index - 1]))
-			return -1;
-		int depth = 0;
-		for (int i = index; i < s.Length; i++)
-		{
-			char c = s[i];
-			if (c == '<')
-				depth++;
-			else if (c == '>')
-			{
-				if (--depth == 0)
-					return i;
-			}
-			else if (!IsIdentifierChar(c) && " .,?[]".IndexOf(c) == -1)
-				return -1;
-		}
-		return -1;
+		string[] parts = Brackets.SplitOutside(s, separator, true);
+		return trimParts ? Array.ConvertAll(parts, part => part.Trim()) : parts;
 	}
 
 	public static string[] SplitLines(string text)
@@ -399,21 +334,9 @@ internal static partial class LineText
 	/// <summary>Index of the last c at or before start that is outside brackets and literals, or -1.</summary>
 	public static int LastIndexOfOutsideBrackets(string s, char c, int start)
 	{
-		int found = -1;
-		int depth = 0;
-		for (int i = 0; i < s.Length && i <= start; i++)
-		{
-			int end = LiteralEnd(s, i);
-			if (end > -1)
-				i = end;
-			else if (s[i] == c && depth == 0)
-				found = i;
-			else if (s[i] == '(' || s[i] == '[' || s[i] == '{')
-				depth++;
-			else if (s[i] == ')' || s[i] == ']' || s[i] == '}')
-				depth--;
-		}
-		return found;
+		int length = Math.Min(start + 1, s.Length);
+		string[] parts = Brackets.SplitOutside(s.Substring(0, length), c, true);
+		return parts.Length == 1 ? -1 : length - parts[parts.Length - 1].Length - 1;
 	}
 
 	public static string pascalCase(string name)

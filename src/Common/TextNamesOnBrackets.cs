@@ -1,5 +1,4 @@
-// The string-helper names whose work is bracket matching, identifier reading or indentation: they forward to
-// Brackets, Identifiers and Indentation.
+// The string-helper names whose work is bracket matching or identifier reading: they forward to Brackets and Identifiers.
 
 internal static partial class StringUtil
 {
@@ -16,7 +15,6 @@ internal static partial class StringUtil
 
 internal static partial class LineText
 {
-	public static string LineIndent => global::Indentation.Unit;
 	public static string GetSubString_FromIndexToFirstNonWordChar(string s, int index) => Identifiers.ReadIdentifier(s, index);
 	public static string GetTextToTheLeftOfIndex(string s, int index) => Identifiers.ReadIdentifierBackward(s, index);
 }

@@ -1,0 +1,4 @@
+internal static partial class LineText
+{
+	public static string LineIndent => Indentation.Unit;
+}
