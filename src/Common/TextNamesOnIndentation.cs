@@ -1,4 +1,4 @@
 internal static partial class LineText
 {
-	public static string LineIndent => Indentation.Unit;
+	public static string LineIndent => global::Indentation.Unit;
 }
