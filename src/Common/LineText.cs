@@ -29,12 +29,16 @@ internal static partial class LineText
 		return next - 1 > quoteIndex ? next - 1 : -1;
 	}
 
-	/// <summary>End of the literal opened at index (its last character), or -1 if no literal starts there.</summary>
+	/// <summary>End of the literal opened at index (its last character), or -1 if no literal starts there.
+	/// A literal left open ends with its line, so a stray quote in a comment does not hide the lines below.</summary>
 	private static int LiteralEnd(string s, int index)
 	{
 		if (s[index] != '"' && s[index] != '\'')
 			return -1;
 		int end = Brackets.SkipLiteral(s, index) - 1;
+		int lineEnd = s.IndexOf('\n', index);
+		if (lineEnd > -1 && lineEnd < end)
+			end = lineEnd - 1;
 		return end > index ? end : -1;
 	}
 
@@ -124,12 +128,12 @@ internal static partial class LineText
 		return Find(s, word, start, true, true, false, caseSensitive);
 	}
 
-	/// <summary>Last match starting at or before start, outside literals.</summary>
+	/// <summary>Last match outside literals that ends at or before start (as string.LastIndexOf).</summary>
 	private static int FindLast(string s, string text, int start, bool wholeWord, bool caseSensitive)
 	{
 		int found = -1;
 		int index = -1;
-		while ((index = Find(s, text, index + 1, wholeWord, wholeWord, false, caseSensitive)) > -1 && index <= start)
+		while ((index = Find(s, text, index + 1, wholeWord, wholeWord, false, caseSensitive)) > -1 && index + text.Length - 1 <= start)
 			found = index;
 		return found;
 	}

@@ -20,6 +20,7 @@ public class StringHelperTests
 	{
 		Assert.Equal("s = \"final \\\" final\" + 'f'; Final", LineText.ReplaceWord("s = \"final \\\" final\" + 'f'; final", "final", "Final", false, true));
 		Assert.Equal(14, LineText.IndexOf("f(\"a,b\", ',') , x", ',', 8));
+		Assert.Equal("// a \"quote\nFinal x;", LineText.ReplaceWord("// a \"quote\nfinal x;", "final", "Final", false, true));
 		Assert.Equal(new[] { "f(a, b)", " \"c, d\"", " ','", " Map<K, List<V>> m" }, LineText.SplitOutsideBrackets("f(a, b), \"c, d\", ',', Map<K, List<V>> m", ',', false));
 		Assert.Equal(3, LineText.SplitOutsideBrackets("int i = 0; i<n; i++", ';', false).Length);
 		Assert.Single(LineText.SplitOutsideBrackets("", ',', false));
