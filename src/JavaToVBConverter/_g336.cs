@@ -1,5 +1,5 @@
 internal enum BlockParseState
 {
-	HeaderState,
+	WaitingForOpenBrace,
 	WaitingForClosingBrace
 }

@@ -60,7 +60,7 @@ internal static class VariableDeclarationParser
                 }
                 else if (HasNoEquivalent(qualifier))
                 {
-                    ConversionNotes.AddNote(NoteKind.ToDo, "There is no VB equivalent to '" + qualifier + "':");
+                    ConversionNotes.AddNote(OutputKind.ToDo, "There is no VB equivalent to '" + qualifier + "':");
                     ConversionNotes.EndNote();
 
                     declaration = declaration.Substring(qualifier.Length + 1);
@@ -94,7 +94,7 @@ internal static class VariableDeclarationParser
                 }
                 else if (HasNoEquivalent(qualifier))
                 {
-                    ConversionNotes.AddNote(NoteKind.ToDo, "There is no VB equivalent to '" + qualifier + "':");
+                    ConversionNotes.AddNote(OutputKind.ToDo, "There is no VB equivalent to '" + qualifier + "':");
                     ConversionNotes.EndNote();
 
                     declaration = declaration.Substring(qualifier.Length + 1);

@@ -2,53 +2,56 @@ using System;
 
 internal class CodeBlock
 {
-    public CodeBlockType Topmost { get; private set; }
-    public bool AppendedInnerEnumValue { get; private set; }
-    public EnumCategory EnumCategory { get; private set; }
+    public CodeBlockType Kind { get; private set; }
+    public bool SwitchOnInnerEnum { get; private set; }
+    public EnumCategory Status { get; private set; }
 
     public readonly string Indentation = "";
     public string Label { get; private set; } = "";
     public string EndStatement { get; private set; } = "";
     public string LoopUpdateCode { get; private set; } = "";
-    public string EnumCastType { get; private set; } = "";
+    public string SwitchEnumType { get; private set; } = "";
+    public string TrailingComment { get; set; } = "";
 
-    public CodeBlock(CodeBlockType p_BlockType, string p_Indentation, Differentiator.State p_State)
+    public CodeBlock(CodeBlockType p_BlockType, string p_Indentation, JavaToVBConverter.ConversionPasses.ConversionState p_State)
     {
-        Topmost = p_BlockType;
-        EnumCategory = EnumCategory.HeaderState;
+        Kind = p_BlockType;
+        Status = EnumCategory.WaitingForOpenBrace;
         Indentation = p_Indentation;
         TakeDanglingLabel(p_State);
     }
 
-    public CodeBlock(CodeBlockType p_BlockType, EnumCategory p_EnumCategory, string p_Indentation, Differentiator.State p_State)
+    public CodeBlock(CodeBlockType p_BlockType, EnumCategory p_EnumCategory, string p_Indentation, JavaToVBConverter.ConversionPasses.ConversionState p_State)
     {
-        Topmost = p_BlockType;
-        EnumCategory = p_EnumCategory;
+        Kind = p_BlockType;
+        Status = p_EnumCategory;
         Indentation = p_Indentation;
         TakeDanglingLabel(p_State);
     }
 
-    public void WaitForClosingBrace()
+    public void EndHeader() => OpenBody();
+
+    public void OpenBody()
     {
-        EnumCategory = EnumCategory.WaitingForClosingBrace;
+        Status = EnumCategory.WaitingForClosingBrace;
     }
 
     public void ConvertElseIfToElse()
     {
-           if (Topmost == CodeBlockType.ElseIfBlock)
-            Topmost = CodeBlockType.ElseBlock;
+           if (Kind == CodeBlockType.ElseIfBlock)
+            Kind = CodeBlockType.ElseBlock;
     }
 
-    private void TakeDanglingLabel(Differentiator.State p_State)
+    private void TakeDanglingLabel(JavaToVBConverter.ConversionPasses.ConversionState p_State)
     {
-        if ( Topmost != CodeBlockType.ClassBlock && Topmost != CodeBlockType.EnumBlock && Topmost != CodeBlockType.InterfaceBlock && Topmost != CodeBlockType.FunctionBlock && Topmost != CodeBlockType.SubBlock && p_State != null && p_State.DanglingLabel.Length > 0 )
+        if ( Kind != CodeBlockType.ClassBlock && Kind != CodeBlockType.EnumBlock && Kind != CodeBlockType.InterfaceBlock && Kind != CodeBlockType.FunctionBlock && Kind != CodeBlockType.SubBlock && p_State != null && p_State.LastLabel.Length > 0 )
         {
-            Label = p_State.DanglingLabel;
-            p_State.DanglingLabel = "";
+            Label = p_State.LastLabel;
+            p_State.LastLabel = "";
         }
     }
 
-    public void AdjustEnumCast( ref string p_Text )
+    public void SetSwitchExpression( ref string p_Text )
     {
         // Find the first open parenthesis.
         int firstOpenParenthesis = p_Text.IndexOf('(');
@@ -66,28 +69,28 @@ internal class CodeBlock
                     string InParenthesisWithoutPrefix = StringHelper.TrimStartFrom(inParenthesis, 0).Substring("Of ".Length).Trim();
 
                     if (KnownTypes.Enums.Contains(InParenthesisWithoutPrefix))
-                        EnumCastType = InParenthesisWithoutPrefix;
+                        SwitchEnumType = InParenthesisWithoutPrefix;
 
                 }
                 else if( KnownTypes.Enums.Contains(before) )
                 {
-                    EnumCastType = before;
+                    SwitchEnumType = before;
                 }
 
-                if (EnumCastType.Length > 0 && Options.Enums.UseInnerEnumValue && KnownTypes.Enums.HasInnerEnumValue(EnumCastType))
+                if (SwitchEnumType.Length > 0 && Options.Enums.UseInnerEnumValue && KnownTypes.Enums.HasInnerEnumValue(SwitchEnumType))
                 {
-                    AppendedInnerEnumValue = true;
+                    SwitchOnInnerEnum = true;
                     p_Text = p_Text.Substring(0, (p_Text.Length - 1) ) + ".innerEnumValue)";
                 }
             }
         }
     }
 
-    public void SetLoopInfo( string p_LoopVariable, string p_OtherLoopVariable, string p_LoopUpdateCode )
+    public void SetLoopParts( string p_LoopVariable, string p_OtherLoopVariable, string p_LoopUpdateCode )
     {
         LoopUpdateCode = p_LoopUpdateCode;
 
-        if ( Topmost == CodeBlockType.ForBlock)
+        if ( Kind == CodeBlockType.ForBlock)
         {
             if (Options.Formatting.LoopVariableAfterNext)
             {

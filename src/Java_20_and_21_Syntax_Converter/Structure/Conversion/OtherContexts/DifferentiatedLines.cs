@@ -54,7 +54,7 @@ internal static class OtherContextMisc
             CodeBlock[] CodeBlocks = p_CodeBlockStack.ToArray();
             for ( int i = 0 ; i < CodeBlocks.Length ; i++ )
             {
-                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Topmost;
+                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Kind;
 
                 if ( CodeBlockTopmost == CodeBlockType.ForBlock ||
                      CodeBlockTopmost == CodeBlockType.WhileBlock ||
@@ -75,7 +75,7 @@ internal static class OtherContextMisc
             CodeBlock[] CodeBlocks = p_CodeBlockStack.ToArray();
             for ( int i = 0 ; i < CodeBlocks.Length ; i++ )
             {
-                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Topmost;
+                CodeBlockType CodeBlockTopmost = CodeBlocks[i].Kind;
 
                 if ( CodeBlockTopmost == CodeBlockType.SwitchBlock ||
                      CodeBlockTopmost == CodeBlockType.ForBlock ||
@@ -96,29 +96,29 @@ internal static class OtherContextMisc
 
         if ( p_NewBlockLead.Length > 0 )
         {
-            p_DifferentiatedLines.Append( " " + Markers.BlockLead + p_NewBlockLead );
+            p_DifferentiatedLines.Append( " " + App.CommentPrefix + p_NewBlockLead );
             p_NewBlockLead = "";
         }
     }
 
-    public static void CloseBlock(Differentiator.State p_DifferentiatorState, List<string> p_Lines, int p_LineCount, bool p_ClosingBraceEncountered, out bool p_RemovedClassBlock, out bool p_RemovedMethod, out bool p_RemovedInterfaceBlock, out bool p_RemovedEnumBlock)
+    public static void CloseBlock(JavaToVBConverter.ConversionPasses.ConversionState p_DifferentiatorState, List<string> p_Lines, int p_LineCount, bool p_ClosingBraceEncountered, out bool p_RemovedClassBlock, out bool p_RemovedMethod, out bool p_RemovedInterfaceBlock, out bool p_RemovedEnumBlock)
     {
         p_RemovedClassBlock = false;
         p_RemovedMethod = false;
         p_RemovedInterfaceBlock = false;
         p_RemovedEnumBlock = false;
 
-        if ( p_DifferentiatorState.CodeBlocks.Count == 0 )
+        if ( p_DifferentiatorState.Blocks.Count == 0 )
         {
             return;
         }
 
-        CodeBlock NextCodeBlock = p_DifferentiatorState.CodeBlocks.Pop();
+        CodeBlock NextCodeBlock = p_DifferentiatorState.Blocks.Pop();
 
         bool EmitBlockEnd = true;
-        if ( p_ClosingBraceEncountered == false || NextCodeBlock.EnumCategory == EnumCategory.WaitingForClosingBrace )
+        if ( p_ClosingBraceEncountered == false || NextCodeBlock.Status == EnumCategory.WaitingForClosingBrace )
         {
-            switch (NextCodeBlock.Topmost)
+            switch (NextCodeBlock.Kind)
             {
                 case CodeBlockType.UnknownBlock:
                     if (p_ClosingBraceEncountered)
@@ -127,9 +127,9 @@ internal static class OtherContextMisc
                 case CodeBlockType.IfBlock:
                 case CodeBlockType.ElseIfBlock:
                 {
-                    int BlockIndex = LineHelper.NextCodeLineIndex(p_Lines, p_LineCount + 1);
+                    int BlockIndex = LineParsing.NextNonEmptyLine(p_Lines, p_LineCount + 1);
 
-                    if (BlockIndex > -1 && ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Else, true, false, true))
+                    if (BlockIndex > -1 && LineText.StartsWithAt(p_Lines[BlockIndex], 0, Keywords.Else, true, false, true))
                         EmitBlockEnd = false;
                     break;
                 }
@@ -139,12 +139,12 @@ internal static class OtherContextMisc
                 case CodeBlockType.TryBlock:
                 case CodeBlockType.CatchBlock:
                 {
-                    int BlockIndex = LineHelper.NextCodeLineIndex(p_Lines, p_LineCount + 1);
+                    int BlockIndex = LineParsing.NextNonEmptyLine(p_Lines, p_LineCount + 1);
 
                     if (BlockIndex > -1)
                     {
-                        if (ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Catch, true, false, true) ||
-                            ConversionUtilities.IsKeywordAt(p_Lines[BlockIndex], 0, Keywords.Finally, true, false, true))
+                        if (LineText.StartsWithAt(p_Lines[BlockIndex], 0, Keywords.Catch, true, false, true) ||
+                            LineText.StartsWithAt(p_Lines[BlockIndex], 0, Keywords.Finally, true, false, true))
                             EmitBlockEnd = false;
                     }
                     break;
@@ -157,7 +157,7 @@ internal static class OtherContextMisc
                 }
                 case CodeBlockType.EnumBlock:
                 {
-                    p_DifferentiatorState.InEnum = false;
+                    p_DifferentiatorState.InsideEnum = false;
                     p_RemovedEnumBlock = true;
                     break;
                 }
@@ -183,7 +183,7 @@ internal static class OtherContextMisc
 
     private class PendingBlockEnd
     {
-        private readonly CodeBlockType Topmost;
+        private readonly CodeBlockType Kind;
         private readonly string LoopUpdateCode;
         private readonly bool EmitBlockEnd;
         private readonly string EndText;
@@ -191,7 +191,7 @@ internal static class OtherContextMisc
 
         public PendingBlockEnd( bool p_EmitBlockEnd , CodeBlock p_CodeBlock )
         {
-            Topmost = p_CodeBlock.Topmost;
+            Kind = p_CodeBlock.Kind;
             LoopUpdateCode = p_CodeBlock.LoopUpdateCode;
             EmitBlockEnd = p_EmitBlockEnd;
             Label = p_CodeBlock.Label;
@@ -203,7 +203,7 @@ internal static class OtherContextMisc
                 if (p_CodeBlock.EndStatement.Length > 0)
                     EndStatement = p_CodeBlock.EndStatement;
                 else
-                    EndStatement = GetBlockEndStatement(p_CodeBlock.Topmost);
+                    EndStatement = GetBlockEndStatement(p_CodeBlock.Kind);
 
                 if (EndStatement.Length > 0)
                     EndText = p_CodeBlock.Indentation + EndStatement;
@@ -221,8 +221,8 @@ internal static class OtherContextMisc
             if (LoopUpdateCode.Length > 0)
                 p_DifferentiatedLines.Append(LoopUpdateCode);
 
-            if (IsLoop(Topmost) && Label.Length > 0)
-                p_DifferentiatedLines.Append("\r\n" + LineMarkers.LabelLead + Label + LabelSuffixes.Continue + ":");
+            if (IsLoop(Kind) && Label.Length > 0)
+                p_DifferentiatedLines.Append("\r\n" + LineMarkers.LabelLead + Label + LineAnalysis.ContinueLabelSuffix + ":");
 
             if (EmitBlockEnd && EndText.Length > 0)
             {
@@ -233,7 +233,7 @@ internal static class OtherContextMisc
             }
 
             if (Label.Length > 0)
-                p_DifferentiatedLines.Append("\r\n" + Label + LabelSuffixes.Break + ":");
+                p_DifferentiatedLines.Append("\r\n" + Label + LineAnalysis.BreakLabelSuffix + ":");
         }
 
         private static bool IsLoop( CodeBlockType p_BlockType )

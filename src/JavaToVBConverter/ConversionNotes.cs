@@ -1,0 +1,273 @@
+global using NoteKind = ConversionWarning;
+global using NoteType = ConversionWarning;
+global using Copyright_LorriVik_g346 = ConversionStatus;
+global using WarningKind = ConversionStatus;
+global using ProblemType = ConversionStatus;
+global using _g347 = StatusMessageInfo;
+global using OutputBlock = StatusMessageInfo;
+global using ProblemDescription = StatusMessageInfo;
+global using _g2189 = StatusType;
+global using OutputKind = StatusType;
+global using ProblemSeverity = StatusType;
+global using WarningType = StatusType;
+global using _g2190 = ConversionNotes;
+global using Warnings = ConversionNotes;
+global using ConversionWarnings = ConversionNotes;
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>The kinds of ConversionWarning without their target suffix, as the message tables name them.</summary>
+internal enum ConversionStatus
+{
+	InvalidSyntax,
+	AssignmentsWithinExpressions,
+	ExtractedAssignmentWithinExpression,
+	PossibleIntegerDivision,
+	UnderscoreIdentifier,
+	MethodReferenceConstructorSyntax,
+	MethodReferenceArbitraryObjectSyntax,
+	WildcardGenericsInConstructorParametersSimplified,
+	RectangularArrayInitialization,
+	IteratorContext,
+	JavaFormatSpecifierCannotBeConverted,
+	DotNetDoesNotAllowSettingFormatSpecifierMaximumStringWidth,
+	MostJavaAnnotationsWillNotHaveDirectEquivalents,
+	WildcardGenerics,
+	MultiCatch,
+	NonOrdinalEnumValueConstruction,
+	EnumField,
+	EnumMethod,
+	WildcardGenericsInConstructorParameters,
+	CannotDetermineWhichOverloadOfRemoveMethodIsUsed,
+	JavaStreamCollectors,
+	ListEqualsNotIdenticalToSequenceEqual,
+	TypeFullNameNotEquivalentToJavaClassName,
+	TypeFullNameNotEquivalentToJavaClassCanonicalName,
+	EnumeratorsInDotNetDontAllowAlteringCollection,
+	StackIndexing,
+	NoDoNetStringBuilderReverse,
+	NoDoNetLinkedListRemoveMethod,
+	NoDoNetLinkedListTwoParameterAddMethod,
+	NoDoNetDictionaryContainsValueMethod,
+	MethodThrowsClause,
+	IteratorRemove,
+	ThisUsedInAnonymousInnerClass,
+	Strictfp,
+	AnonymousInnerClassCouldNotBeConverted,
+	OriginalVariableMarkedFinal,
+	TypesWithinEnumsAreNotConverted,
+	GenericSuperConstraint,
+	StaticInitializerButNoClass,
+	FinalCatchParameter,
+	EnumMemberValueSpecificClassBody,
+	EnumMemberLambdaInConstructorCall,
+	FinalParameter,
+	SwitchExpressionNotConverted,
+	NoEquivalentToInterfaceDefaultMethods,
+	NoEquivalentToInterfacePrivateMethods,
+	NoEquivalentToInterfaceStaticMethods,
+	AnnotationDefinitions,
+	InterfacesCannotContainFields,
+	FallThroughFromNonEmptyCase,
+	ConstructorDeclaredOutsideOfClass,
+	ReplaceUnknownWithDllName,
+	ImportStaticStatementCannotBeConverted,
+	LocalClasses,
+	LibraryIsSpecifiedInDllImportAttribute,
+	InstanceOfOperatorPatternVariable,
+	CasePatternVariable,
+	SealedInterface,
+	NonSealedClass,
+	RecordsNotConverted
+}
+
+internal enum StatusType
+{
+	ToDo,
+	Warning,
+	Note
+}
+
+internal class StatusMessageInfo
+{
+	public string Text { get; }
+	public StatusType Type { get; }
+	/// <summary>The original Java line is written after the message (the converted line no longer shows what the message is about).</summary>
+	public bool ShowOriginalLine { get; }
+
+	public StatusMessageInfo(string text, StatusType type, bool showOriginalLine)
+	{
+		Text = text;
+		Type = type;
+		ShowOriginalLine = showOriginalLine;
+	}
+}
+
+/// <summary>
+/// The to-do, warning and note comments of a conversion: queued while a line is converted, written before it as comment lines.
+/// </summary>
+internal static class ConversionNotes
+{
+	private static Dictionary<ConversionStatus, StatusMessageInfo> messages;
+	private static readonly List<StatusMessageInfo> pending = new();
+	private static string openNoteText = "";
+	private static StatusType openNoteType;
+
+	public static int ToDoCount { get; private set; }
+	public static int WarningCount { get; private set; }
+	public static int NoteCount { get; private set; }
+
+	private static Dictionary<ConversionStatus, StatusMessageInfo> Messages
+	{
+		get
+		{
+			if (messages == null)
+			{
+				var table = new Dictionary<ConversionStatus, StatusMessageInfo>();
+				OtherContextMethods.AddMessages(table);
+				var suffixedTable = new Dictionary<ConversionWarning, StatusMessageInfo>();
+				JavaToDotNetWarnings.AddWarnings(suffixedTable);
+				foreach (var entry in suffixedTable)
+					table[ToStatus(entry.Key)] = entry.Value;
+				messages = table;
+			}
+			return messages;
+		}
+	}
+
+	private static ConversionStatus ToStatus(ConversionWarning kind)
+	{
+		var name = kind.ToString();
+		var suffixIndex = name.LastIndexOf('_');
+		return (ConversionStatus)Enum.Parse(typeof(ConversionStatus), suffixIndex > 0 ? name.Substring(0, suffixIndex) : name);
+	}
+
+	/// <summary>Once per conversion.</summary>
+	public static void Reset()
+	{
+		pending.Clear();
+		openNoteText = "";
+		ToDoCount = 0;
+		WarningCount = 0;
+		NoteCount = 0;
+	}
+
+	public static void BeginLine() => ClearPending();
+
+	public static void ClearPending()
+	{
+		pending.Clear();
+		openNoteText = "";
+	}
+
+	public static void Add(ConversionWarning kind) => Add(ToStatus(kind));
+
+	public static void Add(ConversionStatus kind)
+	{
+		if (Messages.TryGetValue(kind, out var message) && !pending.Contains(message))
+			pending.Add(message);
+	}
+
+	public static void Add(StatusType type, string text) => pending.Add(new StatusMessageInfo(text, type, false));
+
+	/// <summary>Starts or continues a note with its own text; EndNote queues it.</summary>
+	public static void AddNote(StatusType type, string text)
+	{
+		openNoteType = type;
+		openNoteText += text;
+	}
+
+	public static void EndNote()
+	{
+		if (openNoteText.Length > 0)
+			pending.Add(new StatusMessageInfo(openNoteText, openNoteType, false));
+		openNoteText = "";
+	}
+
+	/// <summary>Writes the queued notes of the current line as comment lines.</summary>
+	public static void Flush(StringBuilder output)
+	{
+		EndNote();
+		if (pending.Count == 0)
+			return;
+		var indentation = LineText.GetIndentation(App.OriginalLine ?? "");
+		var originalLineWritten = false;
+		foreach (var message in pending)
+		{
+			AppendLine(output, indentation + App.CommentPrefix + Prefix(message.Type) + message.Text);
+			Count(message.Type);
+			if (message.ShowOriginalLine && !originalLineWritten && (App.OriginalLine ?? "").Trim().Length > 0)
+			{
+				AppendLine(output, indentation + App.CommentPrefix + "ORIGINAL LINE: " + App.OriginalLine.Trim());
+				originalLineWritten = true;
+			}
+		}
+		pending.Clear();
+	}
+
+	/// <summary>Writes the messages of the given kind now, not waiting for the end of the line.</summary>
+	public static void Write(StringBuilder output, ConversionWarning kind)
+	{
+		if (Messages.TryGetValue(ToStatus(kind), out var message))
+		{
+			AppendLine(output, LineText.GetIndentation(App.OriginalLine ?? "") + App.CommentPrefix + Prefix(message.Type) + message.Text);
+			Count(message.Type);
+		}
+	}
+
+	public static void HandleException(StringBuilder output, bool isNestedPass, Exception exception)
+	{
+		ClearPending();
+		pending.Add(new StatusMessageInfo("The following line could not be converted (" + exception.Message + "):", StatusType.ToDo, true));
+		Flush(output);
+	}
+
+	public static void HandleFinalPassException(StringBuilder output)
+	{
+		ClearPending();
+		AppendLine(output, App.CommentPrefix + Prefix(StatusType.ToDo) + "The following line could not be converted:");
+		AppendLine(output, App.CommentPrefix + (App.CurrentLine ?? "").Trim());
+		Count(StatusType.ToDo);
+	}
+
+	public static void GetCounts(out int toDoCount, out int warningCount, out int noteCount)
+	{
+		toDoCount = ToDoCount;
+		warningCount = WarningCount;
+		noteCount = NoteCount;
+	}
+
+	public static string Summary => ToDoCount + " to-do tasks, " + WarningCount + " warnings, " + NoteCount + " notes";
+
+	private static string Prefix(StatusType type) => type switch
+	{
+		StatusType.ToDo => "TODO TASK: ",
+		StatusType.Warning => "WARNING: ",
+		_ => "NOTE: "
+	};
+
+	private static void Count(StatusType type)
+	{
+		if (type == StatusType.ToDo)
+			ToDoCount++;
+		else if (type == StatusType.Warning)
+			WarningCount++;
+		else
+			NoteCount++;
+	}
+
+	private static void AppendLine(StringBuilder output, string line)
+	{
+		if (output.Length > 0)
+			output.Append("\r\n");
+		output.Append(line);
+	}
+
+	// names of the obfuscated copy
+	public static void _g2204() => Reset();
+	public static void _g2213(ConversionStatus kind) => Add(kind);
+	public static void _g2213(StatusType type, string text) => Add(type, text);
+	public static void Copyright_LorriVik_g2201(out int toDoCount, out int warningCount, out int noteCount) => GetCounts(out toDoCount, out warningCount, out noteCount);
+	public static string Copyright_LorriVik_g2221 => Summary;
+}

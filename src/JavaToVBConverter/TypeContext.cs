@@ -1,0 +1,276 @@
+global using ClassType = TypeKind;
+global using ProgramContext = TypeContext;
+global using _g3688 = TypeContext;
+using System.Collections.Generic;
+
+internal enum CollectionInterface
+{
+	Collection,
+	List,
+	Map,
+	Iterable,
+	Comparator,
+	Comparable,
+	Closeable
+}
+
+internal class BaseTypeReference
+{
+	public string Name { get; }
+	public string QualifiedName { get; }
+	public string DeclaredName { get; }
+	public string GenericSuffix { get; }
+
+	public BaseTypeReference(string name, string qualifiedName, string declaredName, string genericSuffix)
+	{
+		Name = name;
+		QualifiedName = qualifiedName;
+		DeclaredName = declaredName;
+		GenericSuffix = genericSuffix ?? "";
+	}
+
+	public List<string> GenericArguments => GenericParameters.ParseArguments(GenericSuffix);
+
+	public override bool Equals(object obj) => obj is BaseTypeReference other && other.QualifiedName == QualifiedName && other.GenericSuffix == GenericSuffix;
+
+	public override int GetHashCode() => (QualifiedName + GenericSuffix).GetHashCode();
+}
+
+/// <summary>
+/// The stack of type frames (classes, interfaces, enums) the converter is inside, innermost last.
+/// </summary>
+internal class TypeContext
+{
+	public static TypeContext Current { get; } = new();
+	public static TypeContext _g3689 => Current;
+
+	private class Frame
+	{
+		public string Name;
+		public ClassType Kind;
+		public List<string> TypeParameters;
+		public Dictionary<string, List<string>> Constraints;
+		public bool IsAbstract;
+		public bool IsStatic;
+		public bool IsAnonymous;
+		public List<string> InterfaceNames = new();
+		public List<BaseTypeReference> Interfaces = new();
+		public HashSet<BaseTypeReference> ExtendedTypes;
+		public string BaseTypeName = "";
+		public string BaseGenericSuffix = "";
+		public List<string> BaseTypeArguments = new();
+		public HashSet<CollectionInterface> ImplementedCollections = new();
+		public HashSet<CollectionInterface> ExplicitCollections = new();
+		public Dictionary<CollectionInterface, string> CollectionTypeArguments = new();
+	}
+
+	private static readonly Dictionary<string, CollectionInterface[]> CollectionInterfaceNames = new()
+	{
+		{"Collection", new[] {CollectionInterface.Collection, CollectionInterface.Iterable}},
+		{"ICollection", new[] {CollectionInterface.Collection, CollectionInterface.Iterable}},
+		{"List", new[] {CollectionInterface.List, CollectionInterface.Collection, CollectionInterface.Iterable}},
+		{"IList", new[] {CollectionInterface.List, CollectionInterface.Collection, CollectionInterface.Iterable}},
+		{"Map", new[] {CollectionInterface.Map}},
+		{"IDictionary", new[] {CollectionInterface.Map}},
+		{"Iterable", new[] {CollectionInterface.Iterable}},
+		{"IEnumerable", new[] {CollectionInterface.Iterable}},
+		{"Comparator", new[] {CollectionInterface.Comparator}},
+		{"IComparer", new[] {CollectionInterface.Comparator}},
+		{"Comparable", new[] {CollectionInterface.Comparable}},
+		{"IComparable", new[] {CollectionInterface.Comparable}},
+		{"Closeable", new[] {CollectionInterface.Closeable}},
+		{"AutoCloseable", new[] {CollectionInterface.Closeable}},
+		{"IDisposable", new[] {CollectionInterface.Closeable}}
+	};
+
+	// base classes whose collection interfaces a subclass inherits (it overrides, it does not implement them explicitly)
+	private static readonly Dictionary<string, string> CollectionBaseClasses = new()
+	{
+		{"AbstractCollection", "Collection"}, {"AbstractList", "List"}, {"ArrayList", "List"}, {"LinkedList", "List"}, {"Vector", "List"},
+		{"AbstractSet", "Collection"}, {"HashSet", "Collection"}, {"TreeSet", "Collection"},
+		{"AbstractMap", "Map"}, {"HashMap", "Map"}, {"TreeMap", "Map"}, {"LinkedHashMap", "Map"}, {"Hashtable", "Map"}
+	};
+
+	private readonly List<Frame> frames = new();
+	private readonly List<string> methodTypeParameters = new();
+	private string namespaceName = "";
+	private string leadingComments = "";
+
+	private Frame Top => frames.Count == 0 ? null : frames[frames.Count - 1];
+
+	public void Reset()
+	{
+		frames.Clear();
+		methodTypeParameters.Clear();
+		namespaceName = "";
+		leadingComments = "";
+		PendingRename = "";
+	}
+
+	public void Begin(string name, List<string> typeParameters, Dictionary<string, List<string>> constraints, ClassType kind, bool isAbstract, bool isStatic,
+	                  bool isAnonymous, List<string> interfaces, HashSet<BaseTypeReference> extendedTypes)
+	{
+		var frame = new Frame
+		{
+			Name = name, Kind = kind, TypeParameters = typeParameters ?? new List<string>(), Constraints = constraints ?? new Dictionary<string, List<string>>(),
+			IsAbstract = isAbstract, IsStatic = isStatic, IsAnonymous = isAnonymous, ExtendedTypes = extendedTypes ?? new HashSet<BaseTypeReference>()
+		};
+		frames.Add(frame);
+		SetInterfaces(interfaces);
+	}
+
+	public void End()
+	{
+		if (frames.Count > 0)
+			frames.RemoveAt(frames.Count - 1);
+		methodTypeParameters.Clear();
+	}
+
+	public void SetNamespace(string name) => namespaceName = name;
+
+	public string Namespace => namespaceName;
+
+	public void SetBaseType(string name, string genericSuffix)
+	{
+		if (Top == null)
+			return;
+		Top.BaseTypeName = name ?? "";
+		Top.BaseGenericSuffix = genericSuffix ?? "";
+		if (Top.BaseTypeName.Length > 0 && CollectionBaseClasses.TryGetValue(LastName(Top.BaseTypeName), out var interfaceName))
+			AddCollectionInterfaces(interfaceName, Top.BaseGenericSuffix, false);
+	}
+
+	public void SetBaseTypeArguments(string name, List<string> arguments)
+	{
+		if (Top != null && Top.BaseTypeName == name)
+			Top.BaseTypeArguments = arguments ?? new List<string>();
+	}
+
+	public void SetInterfaces(List<string> interfaces)
+	{
+		if (Top == null || interfaces == null)
+			return;
+		Top.InterfaceNames = new List<string>(interfaces);
+		Top.Interfaces.Clear();
+		foreach (var text in interfaces)
+		{
+			LineParsing.SplitGenericType(text.Trim(), out var name, out var genericSuffix);
+			Top.Interfaces.Add(new BaseTypeReference(LastName(name), name, text.Trim(), genericSuffix));
+			AddCollectionInterfaces(LastName(name), genericSuffix, true);
+		}
+	}
+
+	private void AddCollectionInterfaces(string name, string genericSuffix, bool isExplicit)
+	{
+		if (!CollectionInterfaceNames.TryGetValue(name, out var implied))
+			return;
+		foreach (var collectionInterface in implied)
+		{
+			Top.ImplementedCollections.Add(collectionInterface);
+			if (isExplicit)
+				Top.ExplicitCollections.Add(collectionInterface);
+			if (!Top.CollectionTypeArguments.ContainsKey(collectionInterface) || isExplicit)
+				Top.CollectionTypeArguments[collectionInterface] = collectionInterface == CollectionInterface.Closeable ? "" : genericSuffix;
+		}
+	}
+
+	private static string LastName(string qualifiedName) => qualifiedName.Substring(qualifiedName.LastIndexOf('.') + 1);
+
+	public string GetName() => Top == null ? "" : Top.Name;
+	public string CurrentTypeName() => GetName();
+
+	public ClassType Kind => Top == null ? ClassType.ClassType : Top.Kind;
+
+	/// <summary>Number of open type frames.</summary>
+	public int Depth => frames.Count;
+
+	/// <summary>How deep the current type is nested in other types (0 for a top-level type).</summary>
+	public int NestingLevel => frames.Count > 0 ? frames.Count - 1 : 0;
+
+	/// <summary>Namespace and type names down to the current type, joined with '.'.</summary>
+	public string FullName
+	{
+		get
+		{
+			var parts = new List<string>();
+			if (namespaceName.Length > 0)
+				parts.Add(namespaceName);
+			foreach (var frame in frames)
+				parts.Add(frame.Name);
+			return string.Join(".", parts);
+		}
+	}
+
+	public List<string> EnclosingNames
+	{
+		get
+		{
+			var names = new List<string>();
+			for (var i = 0; i < frames.Count - 1; i++)
+				names.Add(frames[i].Name);
+			return names;
+		}
+	}
+
+	public int GenericParameterCount => Top == null ? 0 : Top.TypeParameters.Count;
+	public List<string> ClassTypeParameters => Top == null ? new List<string>() : Top.TypeParameters;
+	public List<string> MethodTypeParameters => methodTypeParameters;
+
+	public void AddGenericParameter(string name)
+	{
+		if (!methodTypeParameters.Contains(name))
+			methodTypeParameters.Add(name);
+		if (Top != null && Top.TypeParameters.Contains(name))
+			PendingRename = name + "=" + name + "1";
+	}
+
+	/// <summary>The implemented interface names (with type arguments) of the current type; method headers get their Implements clauses from them.</summary>
+	public List<string> TypeParameterNames => Top == null ? new List<string>() : Top.InterfaceNames;
+
+	public List<BaseTypeReference> Interfaces => Top?.Interfaces;
+	public HashSet<CollectionInterface> ImplementedCollections => Top == null ? new HashSet<CollectionInterface>() : Top.ImplementedCollections;
+	public HashSet<CollectionInterface> ExplicitCollections => Top == null ? new HashSet<CollectionInterface>() : Top.ExplicitCollections;
+	public Dictionary<CollectionInterface, string> CollectionTypeArguments => Top == null ? new Dictionary<CollectionInterface, string>() : Top.CollectionTypeArguments;
+
+	public string BaseTypeName => Top == null ? "" : Top.BaseTypeName;
+	public List<string> BaseTypeArguments => Top == null ? new List<string>() : Top.BaseTypeArguments;
+
+	public List<VariableInfo> KnownFields => BaseTypeName.Length == 0 ? null : SymbolTable.Current.GetFields(BaseTypeName);
+	public List<_g3725> BaseClassMembers => BaseTypeName.Length == 0 ? null : SymbolTable.Current.GetMembers(BaseTypeName);
+
+	public bool IsAnonymousClass => Top != null && Top.IsAnonymous;
+
+	/// <summary>A non-static type nested in another type: its instances need the enclosing instance.</summary>
+	public bool IsInnerClass => frames.Count > 1 && !Top.IsStatic && Top.Kind == ClassType.ClassType && frames[frames.Count - 2].Kind == ClassType.ClassType;
+
+	/// <summary>Java 'final' classes are converted as NotInheritable; anonymous classes are final too.</summary>
+	public bool IsFinalClass => Top != null && (Top.IsAnonymous || Top.IsStatic && frames.Count == 1);
+
+	public string OuterTypeName => frames.Count > 1 ? frames[frames.Count - 2].Name : "";
+
+	public string OuterTypeGenericSuffix => frames.Count > 1 ? GenericParameters.Format(frames[frames.Count - 2].TypeParameters) : "";
+
+	/// <summary>A method type parameter named like a type parameter of its class is renamed in the method ("T" -> "T1"), as "old=new"; "" if none.</summary>
+	public string PendingRename { get; private set; } = "";
+
+	public void SetLeadingComments(string comments) => leadingComments = comments ?? "";
+
+	public string LeadingComments => leadingComments;
+
+	public void ResetMethod()
+	{
+		methodTypeParameters.Clear();
+		PendingRename = "";
+		leadingComments = "";
+	}
+
+	// names of the obfuscated copy (symbol table, instance initializers)
+	public string _g2407 => GetName();
+	public string _g2399 => FullName;
+	public List<string> Copyright_LorriVik_g2406 => EnclosingNames;
+	public string _g2427 => OuterTypeName;
+	public string Copyright_LorriVik_g3706 => BaseTypeName;
+	public List<string> _g3707 => BaseTypeArguments;
+	public List<string> _g2388 => ClassTypeParameters;
+	public List<string> _g2378 => MethodTypeParameters;
+}
