@@ -493,7 +493,7 @@ internal static class Util
 		}
 	}
 
-	private static string ConvertLambdaParameters(string line, int parenIndex, BlockConverter.State state, bool useDepth)
+	private static string ConvertLambdaParameters(string line, int parenIndex, JavaToVBConverter.ConversionPasses.ConversionState state, bool useDepth)
 	{
 		string parameters = Brackets.InnerText(line, parenIndex);
 		int count;
@@ -680,7 +680,7 @@ internal static class Util
 		return currentAccess;
 	}
 
-	public static void ConvertLocalDeclaration(ref string line, BlockConverter.State state, List<string> lines, ref int lineIndex)
+	public static void ConvertLocalDeclaration(ref string line, JavaToVBConverter.ConversionPasses.ConversionState state, List<string> lines, ref int lineIndex)
 	{
 		bool isConstant;
 		string modifiers, vbType, arraySuffix;
@@ -845,7 +845,7 @@ internal static class Util
 				{
 					line = line + ",";
 				}
-				Symbols.Current.AddVariable(names[index], false, vbType, state.Blocks.Count, isConstant, genericSuffix, nameArraySuffix, state.MethodName, state.ReturnType.Length > 0, javaType);
+				Symbols.Current.AddVariable(names[index], false, vbType, state.Blocks.Count, isConstant, genericSuffix, nameArraySuffix, state.MethodName, state.ReturnTypeName.Length > 0, javaType);
 			}
 			if (!hasInitializers && genericSuffix.Length <= 0 && !separateDeclarations)
 			{
@@ -1350,7 +1350,7 @@ internal static class Util
 		{
 			isContinue = true;
 			string replacement = "";
-			Block loop = BlockStack.InnermostLoop(blocks);
+			Block loop = OtherContextMisc.GetInnermostLoopBlock(blocks);
 			if (loop != null)
 			{
 				switch (loop.Kind)
@@ -1396,7 +1396,7 @@ internal static class Util
 		if (statement == JavaKeywords.Break)
 		{
 			string replacement = "";
-			Block target = BlockStack.InnermostBreakTarget(blocks);
+			Block target = OtherContextMisc.GetInnermostBreakableBlock(blocks);
 			if (target != null)
 			{
 				switch (target.Kind)
@@ -1549,7 +1549,7 @@ internal static class Util
 		}
 	}
 
-	public static void ConvertInstanceOf(ref string line, StringBuilder output, List<string> lines, int lineIndex, BlockConverter.State state)
+	public static void ConvertInstanceOf(ref string line, StringBuilder output, List<string> lines, int lineIndex, JavaToVBConverter.ConversionPasses.ConversionState state)
 	{
 		int position = line.Length;
 		while (position > 0 && (position = CodeText.LastIndexOfWord(line, "instanceof", position - 1, true)) > -1)
@@ -1581,17 +1581,17 @@ internal static class Util
 							{
 								LineBlockKind lineBlock = Expressions.BlockKindOf(line);
 								string testVariable = Placeholders.PatternTest;
-								string testDeclaration = BlockConverter.ConvertCode("boolean " + testVariable + " = " + operand.Trim() + " instanceof " + typeText.Trim(), true, state, false);
+								string testDeclaration = JavaToVBConverter.ConversionPasses.MainPass("boolean " + testVariable + " = " + operand.Trim() + " instanceof " + typeText.Trim(), true, false, state, true, "");
 								bool openedBlock = false;
 								Expressions.InsertStatement(ref line, lineBlock, output, testDeclaration, lines, lineIndex, ref openedBlock, "", "");
 								if (openedBlock)
 								{
-									state.Blocks.Peek().EndSingleLine();
-									state.Blocks.Peek().AddNestedBlock();
+									state.Blocks.Peek().EndHeader();
+									state.Blocks.Peek().OpenBody();
 									state.Blocks.Push(new Block(BlockKind.IfBlock, CodeText.Indentation(line), null));
 								}
 								lineBlock = LineBlockKind.NoBlock;
-								string castDeclaration = BlockConverter.ConvertCode(typeText + " " + patternVariable + " = " + testVariable + " ? (" + typeText.Trim() + ")" + trimmedOperand + " : Nothing;", true, state, false);
+								string castDeclaration = JavaToVBConverter.ConversionPasses.MainPass(typeText + " " + patternVariable + " = " + testVariable + " ? (" + typeText.Trim() + ")" + trimmedOperand + " : Nothing;", true, false, state, true, "");
 								Expressions.InsertStatement(ref line, lineBlock, output, castDeclaration, lines, lineIndex, ref openedBlock, "", "");
 								int replaceStart = Ordinal.LastIndexOf(line, operand.Trim(), position);
 								int replaceEnd = Ordinal.IndexOf(line, patternVariable, afterType) + patternVariable.Length;
@@ -1599,7 +1599,7 @@ internal static class Util
 								string javaName, genericPart, arrayPart;
 								Expressions.SplitType(typeText, out javaName, out genericPart, out arrayPart);
 								string vbType = TypeMapping.ToVb(javaName);
-								Symbols.Current.AddVariable(patternVariable, false, vbType, state.Blocks.Count, false, genericPart, arrayPart, state.MethodName, state.ReturnType.Length > 0, javaName);
+								Symbols.Current.AddVariable(patternVariable, false, vbType, state.Blocks.Count, false, genericPart, arrayPart, state.MethodName, state.ReturnTypeName.Length > 0, javaName);
 								continue;
 							}
 						}
@@ -1793,7 +1793,7 @@ internal static class Util
 		line = CodeText.Indentation(line) + forStatement;
 	}
 
-	public static void ConvertForToWhile(ref string line, StringBuilder output, int depth, BlockConverter.State state, out string updateStatements)
+	public static void ConvertForToWhile(ref string line, StringBuilder output, int depth, JavaToVBConverter.ConversionPasses.ConversionState state, out string updateStatements)
 	{
 		string initializer, condition, update;
 		Statements.SplitForHeader(line, out initializer, out condition, out update);
@@ -1859,8 +1859,8 @@ internal static class Util
 					}
 				}
 			}
-			convertedDeclarations = BlockConverter.ConvertCode(declarations, true, null, false);
-			state.Renames.Apply(ref convertedDeclarations);
+			convertedDeclarations = JavaToVBConverter.ConversionPasses.MainPass(declarations, true, false, null, true, "");
+			SymbolTable.Current.ApplyNameFixes(ref convertedDeclarations);
 			output.Append("\r\n" + convertedDeclarations);
 		}
 		updateStatements = "";
@@ -1871,7 +1871,7 @@ internal static class Util
 				string statement = updatePart.Trim() + ";";
 				List<string> extraLines = null;
 				ExpressionRules.ConvertIncrement(ref statement, ref extraLines, false);
-				updateStatements = updateStatements + "\r\n" + indentation + Placeholders.InsertedStatement + BlockConverter.ConvertCode(statement, true, null, false);
+				updateStatements = updateStatements + "\r\n" + indentation + Placeholders.InsertedStatement + JavaToVBConverter.ConversionPasses.MainPass(statement, true, false, null, true, "");
 			}
 		}
 		if (condition.Length == 0)
@@ -2023,7 +2023,7 @@ internal static class Util
 		line = TypeMapping.ConvertSpecialTypes(line);
 	}
 
-	public static bool ConvertLambdaHeader(ref string line, bool isFunction, BlockConverter.State state)
+	public static bool ConvertLambdaHeader(ref string line, bool isFunction, JavaToVBConverter.ConversionPasses.ConversionState state)
 	{
 		if (Ordinal.EndsWith(line, "->"))
 		{
@@ -2056,7 +2056,7 @@ internal static class Util
 		return false;
 	}
 
-	public static void ConvertLambdas(ref string line, BlockConverter.State state)
+	public static void ConvertLambdas(ref string line, JavaToVBConverter.ConversionPasses.ConversionState state)
 	{
 		int arrowIndex = -1;
 		while ((arrowIndex = CodeText.IndexOfWord(line, "->", arrowIndex + 1, true)) > -1)

@@ -1,5 +1,6 @@
 internal enum BlockParseState
 {
-	WaitingForOpenBrace,
+	HeaderState,
+	WaitingForOpenBrace = HeaderState,
 	WaitingForClosingBrace
 }

@@ -22,7 +22,7 @@ internal static class BlockLambdaConverter
     /// Modifies the given line if there is a block lambda, S -> { st1; ...; stn; }, replacing the block with a token
     /// and storing the block lines.
     /// </summary>
-    public static void ConvertBlockLambdas(ref string line, List<string> lines, int lineIndex, ref int indentChange, CodeConverter.ConversionState state, StringBuilder output)
+    public static void ConvertBlockLambdas(ref string line, List<string> lines, int lineIndex, ref int indentChange, JavaToVBConverter.ConversionPasses.ConversionState state, StringBuilder output)
     {
         string s = "->";
         int arrow = -1;
@@ -78,17 +78,17 @@ internal static class BlockLambdaConverter
 
                     if (tempStartedBlockLambda) // block lambda
                     {
-                        if (blockLine.Length > 0 && !CodeText.StartsWithAt(blockLine, 0, Comments.LineCommentStart, true, true, true) && blockLine != "ignore")
+                        if (blockLine.Length > 0 && !CodeText.StartsWithAt(blockLine, 0, App.CommentPrefix, true, true, true) && blockLine != "ignore")
                         {
                             string comment;
-                            Comments.SplitComment(ref blockLine, out comment);
+                            LineParsing.SplitTrailingComment(ref blockLine, out comment);
 
                             if (App.CancelRequested)
                                 return;
 
                             // Substitute identifiers:
-                            SymbolTables.Current.SubstituteIdentifiers(ref blockLine, state.LocalSubstitutions);
-                            SymbolTables.Current.SubstituteIdentifiers(ref blockLine, state.MemberSubstitutions);
+                            SymbolTable.Current.ApplyAliases(ref blockLine, state.TypeAliases);
+                            SymbolTable.Current.ApplyAliases(ref blockLine, state.MemberAliases);
 
                             ConvertBlockLambdas(ref blockLine, lines, index, ref indentChange, state, output);
 
@@ -110,7 +110,7 @@ internal static class BlockLambdaConverter
                                 else
                                     independentLambda = false;
 
-                                LambdaHeaderConverter.ConvertHeader(ref line, independentLambda, state);
+                                Util.ConvertLambdaHeader(ref line, independentLambda, state);
 
                                 int adjustedClosingCurlyPos = closeCurly - oldLength;
                                 if (adjustedClosingCurlyPos + 1 < blockLine.Length)
@@ -125,9 +125,9 @@ internal static class BlockLambdaConverter
                                     {
                                         string nextLine = lines[nextLineIndex].TrimEnd();
                                         string nextLineComment = "";
-                                        if (nextLine.Length > 0 && !CodeText.StartsWithAt(nextLine, 0, Comments.LineCommentStart, true, true, true) && nextLine != "ignore")
+                                        if (nextLine.Length > 0 && !CodeText.StartsWithAt(nextLine, 0, App.CommentPrefix, true, true, true) && nextLine != "ignore")
                                         {
-                                            Comments.SplitComment(ref nextLine, out nextLineComment);
+                                            LineParsing.SplitTrailingComment(ref nextLine, out nextLineComment);
 
                                             if (App.CancelRequested)
                                                 return;
@@ -142,7 +142,7 @@ internal static class BlockLambdaConverter
                                         if (StringUtil.EndsWithChar(nextLine, ';')) // end of statement
                                         {
                                             if (nextLineComment.Length > 0) // preserve the comment, if any
-                                                line += " " + Comments.CommentMarker + nextLineComment;
+                                                line += " " + App.CommentPrefix + nextLineComment;
                                             break;
                                         }
                                     }
@@ -153,7 +153,7 @@ internal static class BlockLambdaConverter
                                     lines.RemoveAt(rmIndex);
 
                                 if (comment.Length > 0)
-                                    blockLines.Add(blockLine.Substring(0, adjustedClosingCurlyPos + 1) + " " + Comments.CommentMarker + comment); // ignore anything after the block lambda on this line and preserve the comment
+                                    blockLines.Add(blockLine.Substring(0, adjustedClosingCurlyPos + 1) + " " + App.CommentPrefix + comment); // ignore anything after the block lambda on this line and preserve the comment
                                 else
                                     blockLines.Add(blockLine.Substring(0, adjustedClosingCurlyPos + 1));
 
@@ -163,7 +163,7 @@ internal static class BlockLambdaConverter
                             else // block lambda not complete
                             {
                                 if (comment.Length > 0)
-                                    blockLines.Add(blockLine + " " + Comments.CommentMarker + comment);
+                                    blockLines.Add(blockLine + " " + App.CommentPrefix + comment);
                                 else
                                     blockLines.Add(blockLine);
 
@@ -190,7 +190,7 @@ internal static class BlockLambdaConverter
     /// Passed the given string, replace any section of text that was stored with the generated token.
     /// If unable to complete because the token hasn't been stored yet, return false.
     /// </summary>
-    public static bool RestoreBlockLambdas(ref string line, StringBuilder output, CodeConverter.ConversionState state)
+    public static bool RestoreBlockLambdas(ref string line, StringBuilder output, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         Stack<List<string>> blockLines = null;
 
@@ -232,11 +232,11 @@ internal static class BlockLambdaConverter
                 }
             }
 
-            if (state.InGlobalScope)
+            if (state.InsideMethod)
                 startedInGlobal = false;
             else
             {
-                state.InGlobalScope = true;
+                state.InsideMethod = true;
                 startedInGlobal = true;
             }
 
@@ -246,7 +246,7 @@ internal static class BlockLambdaConverter
                 storedText[storedText.Count - 1] += remaining;
 
             if (startedInGlobal)
-                state.InGlobalScope = false;
+                state.InsideMethod = false;
 
             if (blockLines == null)
                 blockLines = new Stack<List<string>>();
@@ -278,7 +278,7 @@ internal static class BlockLambdaConverter
     /// <summary>
     /// Converts the given stored block lines.
     /// </summary>
-    private static void ConvertBlock(List<string> blockLines, CodeConverter.ConversionState state)
+    private static void ConvertBlock(List<string> blockLines, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         string block = "";
         for (int index = 0; index < blockLines.Count; index++)
@@ -290,7 +290,7 @@ internal static class BlockLambdaConverter
         }
 
         ConversionNotes.ClearPending();
-        block = CodeConverter.Convert(block, state.InGlobalScope, state, true).TrimEnd().TrimStart(new char[] { '\n', '\r' });
+        block = JavaToVBConverter.ConversionPasses.MainPass(block, true, true, state, state.InsideMethod, "").TrimEnd().TrimStart(new char[] { '\n', '\r' });
 
         blockLines.Clear();
         blockLines.AddRange(CodeText.SplitLines(block));

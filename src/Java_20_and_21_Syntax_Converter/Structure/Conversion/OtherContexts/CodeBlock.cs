@@ -11,12 +11,12 @@ internal class CodeBlock
     public string EndStatement { get; private set; } = "";
     public string LoopUpdateCode { get; private set; } = "";
     public string SwitchEnumType { get; private set; } = "";
-    public string TrailingComment { get; set; } = "";
+    public string TrailingComment => LoopUpdateCode;
 
     public CodeBlock(CodeBlockType p_BlockType, string p_Indentation, JavaToVBConverter.ConversionPasses.ConversionState p_State)
     {
         Kind = p_BlockType;
-        Status = EnumCategory.WaitingForOpenBrace;
+        Status = EnumCategory.HeaderState;
         Indentation = p_Indentation;
         TakeDanglingLabel(p_State);
     }
