@@ -13,6 +13,7 @@ internal static class ConverterState
 		JavaToVBConverter._g3705.Copyright_LorriVik_g3716();
 		JavaToVBConverter._g3727.Copyright_LorriVik_g86();
 		JavaToVBConverter._g3739.Copyright_LorriVik_g86();
+		_g2028.Copyright_LorriVik_g76();
 		_g2047.Copyright_LorriVik_g86();
 		_g1700.Copyright_LorriVik_g1706();
 		_g890.Copyright_LorriVik_g86();

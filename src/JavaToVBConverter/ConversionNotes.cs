@@ -169,8 +169,6 @@ internal static class ConversionNotes
 			pending.Add(message);
 	}
 
-	public static void Add(StatusType type, string text) => pending.Add(new StatusMessageInfo(text, type, false));
-
 	/// <summary>Starts or continues a note with its own text; EndNote queues it.</summary>
 	public static void AddNote(StatusType type, string text)
 	{
@@ -267,7 +265,11 @@ internal static class ConversionNotes
 	// names of the obfuscated copy
 	public static void _g2204() => Reset();
 	public static void _g2213(ConversionStatus kind) => Add(kind);
-	public static void _g2213(StatusType type, string text) => Add(type, text);
+	public static void _g2213(StatusType type, string text)
+	{
+		AddNote(type, text);
+		EndNote();
+	}
 	public static void Copyright_LorriVik_g2201(out int toDoCount, out int warningCount, out int noteCount) => GetCounts(out toDoCount, out warningCount, out noteCount);
 	public static string Copyright_LorriVik_g2221 => Summary;
 }

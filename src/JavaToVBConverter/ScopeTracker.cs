@@ -8,12 +8,12 @@ internal static class ScopeTracker
 		ImportResolver.Reset();
 		LineTracker.Reset();
 		SnippetAnalysis.Reset();
-		AnonymousTypes.ResetFile();
 	}
 
 	public static void ResetType() => TypeReplacements.Reset();
 
-	public static void ResetMethod() => AnonymousTypes.ResetMethod();
+	public static void ResetMethod() => TypeContext.Current.ResetMethod();
 
-	public static void BeginLine() => ConversionNotes.ClearPending();
+	/// <summary>A note text left open by the previous line is queued, not continued.</summary>
+	public static void BeginLine() => ConversionNotes.EndNote();
 }

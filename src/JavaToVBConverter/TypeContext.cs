@@ -1,18 +1,8 @@
 global using ClassType = TypeKind;
 global using ProgramContext = TypeContext;
 global using _g3688 = TypeContext;
+global using CollectionInterface = KnownJavaInterface;
 using System.Collections.Generic;
-
-internal enum CollectionInterface
-{
-	Collection,
-	List,
-	Map,
-	Iterable,
-	Comparator,
-	Comparable,
-	Closeable
-}
 
 internal class BaseTypeReference
 {
@@ -50,7 +40,7 @@ internal class TypeContext
 		public ClassType Kind;
 		public List<string> TypeParameters;
 		public Dictionary<string, List<string>> Constraints;
-		public bool IsAbstract;
+		public bool IsFinal;
 		public bool IsStatic;
 		public bool IsAnonymous;
 		public List<string> InterfaceNames = new();
@@ -63,25 +53,6 @@ internal class TypeContext
 		public HashSet<CollectionInterface> ExplicitCollections = new();
 		public Dictionary<CollectionInterface, string> CollectionTypeArguments = new();
 	}
-
-	private static readonly Dictionary<string, CollectionInterface[]> CollectionInterfaceNames = new()
-	{
-		{"Collection", new[] {CollectionInterface.Collection, CollectionInterface.Iterable}},
-		{"ICollection", new[] {CollectionInterface.Collection, CollectionInterface.Iterable}},
-		{"List", new[] {CollectionInterface.List, CollectionInterface.Collection, CollectionInterface.Iterable}},
-		{"IList", new[] {CollectionInterface.List, CollectionInterface.Collection, CollectionInterface.Iterable}},
-		{"Map", new[] {CollectionInterface.Map}},
-		{"IDictionary", new[] {CollectionInterface.Map}},
-		{"Iterable", new[] {CollectionInterface.Iterable}},
-		{"IEnumerable", new[] {CollectionInterface.Iterable}},
-		{"Comparator", new[] {CollectionInterface.Comparator}},
-		{"IComparer", new[] {CollectionInterface.Comparator}},
-		{"Comparable", new[] {CollectionInterface.Comparable}},
-		{"IComparable", new[] {CollectionInterface.Comparable}},
-		{"Closeable", new[] {CollectionInterface.Closeable}},
-		{"AutoCloseable", new[] {CollectionInterface.Closeable}},
-		{"IDisposable", new[] {CollectionInterface.Closeable}}
-	};
 
 	// base classes whose collection interfaces a subclass inherits (it overrides, it does not implement them explicitly)
 	private static readonly Dictionary<string, string> CollectionBaseClasses = new()
@@ -107,13 +78,13 @@ internal class TypeContext
 		PendingRename = "";
 	}
 
-	public void Begin(string name, List<string> typeParameters, Dictionary<string, List<string>> constraints, ClassType kind, bool isAbstract, bool isStatic,
+	public void Begin(string name, List<string> typeParameters, Dictionary<string, List<string>> constraints, ClassType kind, bool isFinal, bool isStatic,
 	                  bool isAnonymous, List<string> interfaces, HashSet<BaseTypeReference> extendedTypes)
 	{
 		var frame = new Frame
 		{
 			Name = name, Kind = kind, TypeParameters = typeParameters ?? new List<string>(), Constraints = constraints ?? new Dictionary<string, List<string>>(),
-			IsAbstract = isAbstract, IsStatic = isStatic, IsAnonymous = isAnonymous, ExtendedTypes = extendedTypes ?? new HashSet<BaseTypeReference>()
+			IsFinal = isFinal, IsStatic = isStatic, IsAnonymous = isAnonymous, ExtendedTypes = extendedTypes ?? new HashSet<BaseTypeReference>()
 		};
 		frames.Add(frame);
 		SetInterfaces(interfaces);
@@ -162,9 +133,7 @@ internal class TypeContext
 
 	private void AddCollectionInterfaces(string name, string genericSuffix, bool isExplicit)
 	{
-		if (!CollectionInterfaceNames.TryGetValue(name, out var implied))
-			return;
-		foreach (var collectionInterface in implied)
+		foreach (var collectionInterface in _g1854._g1939(name))
 		{
 			Top.ImplementedCollections.Add(collectionInterface);
 			if (isExplicit)
@@ -243,8 +212,8 @@ internal class TypeContext
 	/// <summary>A non-static type nested in another type: its instances need the enclosing instance.</summary>
 	public bool IsInnerClass => frames.Count > 1 && !Top.IsStatic && Top.Kind == ClassType.ClassType && frames[frames.Count - 2].Kind == ClassType.ClassType;
 
-	/// <summary>Java 'final' classes are converted as NotInheritable; anonymous classes are final too.</summary>
-	public bool IsFinalClass => Top != null && (Top.IsAnonymous || Top.IsStatic && frames.Count == 1);
+	/// <summary>Java 'final' classes (NotInheritable); anonymous classes are final too.</summary>
+	public bool IsFinalClass => Top != null && (Top.IsFinal || Top.IsAnonymous);
 
 	public string OuterTypeName => frames.Count > 1 ? frames[frames.Count - 2].Name : "";
 

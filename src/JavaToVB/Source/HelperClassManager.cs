@@ -22,7 +22,7 @@ static class HelperClassManager
         helperClasses.Add(HelperClass.DateTimeHelper, new HelperClassInfo(JavaToVBHelperClasses.DateTimeHelperClassName, JavaToVBHelperClasses.DateTimeHelperClassName + App.FileExtension, JavaToVBHelperClasses.DateTimeHelperClassText));
         helperClasses.Add(HelperClass.ArrayHelper, new HelperClassInfo(JavaToVBHelperClasses.ArrayHelperClassName, JavaToVBHelperClasses.ArrayHelperClassName + App.FileExtension, JavaToVBHelperClasses.ArrayHelperClassText));
         helperClasses.Add(HelperClass.MathHelper, new HelperClassInfo(JavaToVBHelperClasses.MathHelperClassName, JavaToVBHelperClasses.MathHelperClassName + App.FileExtension, JavaToVBHelperClasses.MathHelperClassText));
-        helperClasses.Add(HelperClass.ExtraHelper, new HelperClassInfo(ExtraHelperClass.ClassName, ExtraHelperClass.FileName, ""));
+        helperClasses.Add(HelperClass.OtherHelper, new HelperClassInfo(ExtraHelperClass.ClassName, ExtraHelperClass.FileName, ""));
     }
 
     public static void SetRequired(HelperClass helperClass)
@@ -52,10 +52,10 @@ static class HelperClassManager
         {
             if (helperClasses[helperClass].IsRequired)
             {
-                string addition = "\r\n\r\n" + CommentMarker.Prefix + "Helper class added by " + App.ProductName + ":";
-                if (helperClass == HelperClass.ExtraHelper)
+                string addition = "\r\n\r\n" + App.CommentPrefix + "Helper class added by " + App.ProductName + ":";
+                if (helperClass == HelperClass.OtherHelper)
                 {
-                    addition = addition + "\r\n\r\n" + ExtraHelperClass.ClassText;
+                    addition = addition + "\r\n\r\n" + ExtraHelperClass.ClassCode;
                 }
                 else
                 {
@@ -84,9 +84,9 @@ static class HelperClassManager
             {
                 string text;
                 string path = string.Concat(folder, Path.DirectorySeparatorChar.ToString(), helperClasses[helperClass].FileName);
-                if (helperClass == HelperClass.ExtraHelper)
+                if (helperClass == HelperClass.OtherHelper)
                 {
-                    text = ExtraHelperClass.ClassText;
+                    text = ExtraHelperClass.ClassCode;
                 }
                 else
                 {

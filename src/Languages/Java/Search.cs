@@ -322,8 +322,8 @@ static partial class Search
                 }
                 else if (JavaToVBConverter.ModifierRules.HasNoVBEquivalent(modifier))
                 {
-                    ConversionWarnings.Add(WarningType.ToDo, "There is no VB equivalent to '" + modifier + "':");
-                    ConversionWarnings.LogNoConversionWarning();
+                    ConversionWarnings.AddNote(WarningType.ToDo, "There is no VB equivalent to '" + modifier + "':");
+                    ConversionWarnings.EndNote();
                     javaDecl = javaDecl.Substring(modifier.Length + 1);
                 }
                 else if (modifier == "transient")
@@ -360,8 +360,8 @@ static partial class Search
                 }
                 else if (JavaToVBConverter.ModifierRules.HasNoVBEquivalent(modifier))
                 {
-                    ConversionWarnings.Add(WarningType.ToDo, "There is no VB equivalent to '" + modifier + "':");
-                    ConversionWarnings.LogNoConversionWarning();
+                    ConversionWarnings.AddNote(WarningType.ToDo, "There is no VB equivalent to '" + modifier + "':");
+                    ConversionWarnings.EndNote();
                     javaDecl = javaDecl.Substring(modifier.Length + 1);
                 }
                 else
@@ -658,7 +658,7 @@ static partial class Search
             }
         }
 
-        JavaToVBConverter.ModifierConverter.ConvertModifiers(ref header, true);
+        MemberConversion.ConvertModifiers(ref header, true);
 
         if (App.targetIsVB)
             header = JavaSource.ReplaceWordsInLine(header, "interface", "Interface", false, true);
@@ -711,7 +711,7 @@ static partial class Search
 
         isFinal = JavaSource.IndexOfWordInCodeLine(header, JavaKeywords.Final, 0, true) > -1;
 
-        JavaToVBConverter.ModifierConverter.ConvertModifiers(ref header, true);
+        MemberConversion.ConvertModifiers(ref header, true);
 
         header = JavaSource.ReplaceWordsInLine(header, JavaKeywords.Class, TargetKeywords.Class, false, true);
         header = JavaSource.ReplaceWordsInLine(header, JavaKeywords.Abstract, TargetKeywords.Abstract, false, true);

@@ -307,7 +307,7 @@ static class ConversionUtil
             string leftType, leftTypeArguments, leftArraySuffix;
             if (!TypeUtil.TryGetVariableType(left, out leftType, out leftTypeArguments, out leftArraySuffix, false, false))
             {
-                TranslationHelperMethods.ThrowWarning(Warnings.PossibleIntegerDivision);
+                ConversionNotes.Add(WarningKind.PossibleIntegerDivision);
                 continue;
             }
             if (!TypeUtil.IsIntegerType(leftType))
@@ -324,7 +324,7 @@ static class ConversionUtil
             string rightType, rightTypeArguments, rightArraySuffix;
             if (!TypeUtil.TryGetVariableType(right, out rightType, out rightTypeArguments, out rightArraySuffix, false, false))
             {
-                TranslationHelperMethods.ThrowWarning(Warnings.PossibleIntegerDivision);
+                ConversionNotes.Add(WarningKind.PossibleIntegerDivision);
                 continue;
             }
             if (!TypeUtil.IsIntegerType(rightType))
@@ -1309,7 +1309,7 @@ static class ConversionUtil
                             assignment = LineConverter.ConvertStatement(assignment, true, null, false);
                             ExpressionMethods.InsertStatementBefore(ref line, context, output, assignment, lines, lineIndex, ref declarationsAdded, assignment, "");
                             line = MaskedStringUtil.GetIndentation(line) + value + line.Substring(closeIndex + 1);
-                            TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                            ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                             return;
                         }
                     }
@@ -1419,7 +1419,7 @@ static class ConversionUtil
                                 return;
 
                             ExtractAssignmentsWithinExpressions(ref line, output, lines, ref lineIndex, ref declarationsAdded);
-                            TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                            ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                             return;
                         }
                     }
@@ -1436,7 +1436,7 @@ static class ConversionUtil
                     assignment = LineConverter.ConvertStatement(assignment, true, null, false);
                     ExpressionMethods.InsertStatementBefore(ref line, context, output, assignment, lines, lineIndex, ref declarationsAdded, assignment, "");
                     line = MaskedStringUtil.GetIndentation(line) + "Select Case " + selector;
-                    TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                    ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                     return;
                 }
                 assignmentWithinExpression = true;
@@ -1467,7 +1467,7 @@ static class ConversionUtil
                                     LineContext context = ExpressionMethods.CreateLineContext(line);
                                     ExpressionMethods.InsertStatementAfter(ref line, context, lines, lineIndex, assignment, ref added, true);
                                 }
-                                TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                                ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                                 return;
                             }
                         }
@@ -1498,7 +1498,7 @@ static class ConversionUtil
         }
 
         if (assignmentWithinExpression)
-            TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+            ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
     }
 
     public static void ConvertCasts(ref string line, List<string> lines, int lineIndex, bool isCharContext)
@@ -1825,7 +1825,7 @@ static class ConversionUtil
             string beforeOperator = line.Substring(0, operatorIndex).TrimEnd();
             if (beforeOperator.Contains("&&") || beforeOperator.Contains("||"))
             {
-                TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+                ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
                 return;
             }
         }
@@ -1864,7 +1864,7 @@ static class ConversionUtil
                         if (MaskedStringUtil.IndexOfWord(line, variable, 0, true) == variableIndex)
                             extract = true;
                         else
-                            TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+                            ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
                     }
                 }
 
@@ -1875,7 +1875,7 @@ static class ConversionUtil
                     LineContext context = ExpressionMethods.CreateLineContext(line);
                     statement = LineConverter.ConvertStatement(statement, true, null, false);
                     ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref declarationsAdded, statement, "");
-                    TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                    ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                 }
             }
         }
@@ -1888,7 +1888,7 @@ static class ConversionUtil
             string beforeOperator = line.Substring(0, operatorIndex).TrimEnd();
             if (beforeOperator.Contains("&&") || beforeOperator.Contains("||"))
             {
-                TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+                ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
                 return;
             }
         }
@@ -1917,13 +1917,13 @@ static class ConversionUtil
                 if (variableIndex > 0 && StringExt.EndsWithText(StringExt.RemoveWhitespace(trimmedLine), variable + doubledOperator) && MaskedStringUtil.PreviousChar(line, variableIndex - 1) == '=')
                     extract = true;
                 else if (MaskedStringUtil.MatchesAt(trimmedLine, 0, VBKeywords.LoopWhile, false, false, true) || MaskedStringUtil.MatchesAt(trimmedLine, 0, VBKeywords.SelectCase, false, false, true))
-                    TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+                    ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
                 else if (variableIndex > -1)
                 {
                     if (MaskedStringUtil.IndexOfWord(line, variable, variableIndex + variable.Length, true) == -1)
                         extract = true;
                     else
-                        TranslationHelperMethods.ThrowWarning(Warnings.AssignmentsWithinExpressions);
+                        ConversionNotes.Add(WarningKind.AssignmentsWithinExpressions);
                 }
 
                 if (extract)
@@ -1932,7 +1932,7 @@ static class ConversionUtil
                     bool added = false;
                     LineContext context = ExpressionMethods.CreateLineContext(line);
                     ExpressionMethods.InsertStatementAfter(ref line, context, lines, lineIndex, variable + " " + operatorSymbol + "= 1;", ref added, true);
-                    TranslationHelperMethods.ThrowWarning(Warnings.ExtractedAssignmentWithinExpression);
+                    ConversionNotes.Add(WarningKind.ExtractedAssignmentWithinExpression);
                 }
             }
         }
