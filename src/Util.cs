@@ -190,7 +190,7 @@ internal static class Util
 		}
 	}
 
-	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<VariableInfo> baseFields, List<string> typeLines, string propertyOwner, out bool declarationFlag, Dictionary<string, string> firstReplacements, Dictionary<string, string> secondReplacements)
+	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<MemberSymbol> baseFields, List<string> typeLines, string propertyOwner, out bool declarationFlag, Dictionary<string, string> firstReplacements, Dictionary<string, string> secondReplacements)
 	{
 		ConvertAccessModifiers(ref line, true);
 		bool isPublic = CodeText.IndexOfWord(line, VbKeywords.Public + " ", 0, true) > -1;
@@ -264,7 +264,7 @@ internal static class Util
 					bool hidesBaseField = false;
 					if (baseFields != null && !prescan)
 					{
-						foreach (VariableInfo baseField in baseFields)
+						foreach (MemberSymbol baseField in baseFields)
 						{
 							if (!baseField.IsPrivate && baseField.Name == names[index])
 							{

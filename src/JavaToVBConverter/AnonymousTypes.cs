@@ -280,7 +280,7 @@ internal static class AnonymousTypes
 	public static string FormatGenericArguments(IEnumerable<string> baseTypeArguments, string outerTypeName)
 	{
 		var arguments = new List<string>(baseTypeArguments ?? new string[0]);
-		return arguments.Count == 0 ? OuterInstanceName : "CType(" + OuterInstanceName + ", " + outerTypeName + GenericParameters.FormatArguments(arguments) + ")";
+		return arguments.Count == 0 ? OuterInstanceName : "CType(" + OuterInstanceName + ", " + outerTypeName + GenericParameters.FormatArguments(string.Join(", ", arguments)) + ")";
 	}
 
 	/// <summary>A synchronized method: its body is wrapped in a synchronized block on the instance (or the type, for static methods).</summary>

@@ -124,9 +124,6 @@ internal static class GenericParameters
 	/// <summary>"(Of T, U)" for the names; "" for none.</summary>
 	public static string Format(List<string> names) => names == null || names.Count == 0 ? "" : "(Of " + string.Join(", ", names) + ")";
 
-	public static string FormatArguments(IEnumerable<string> arguments)
-	{
-		var list = new List<string>(arguments);
-		return list.Count == 0 ? "" : "(Of " + string.Join(", ", list) + ")";
-	}
+	/// <summary>"String, Integer" -> "(Of String, Integer)"; "" for none.</summary>
+	public static string FormatArguments(string arguments) => arguments.Trim().Length == 0 ? "" : "(Of " + arguments.Trim() + ")";
 }

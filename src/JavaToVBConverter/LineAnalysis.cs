@@ -144,13 +144,17 @@ internal static class LineAnalysis
 
 	public static string GetParameterText(string line) => ConversionPasses.GetParameterText(line);
 
-	public static string FormatParameters(List<Copyright_LorriVik_g3646> parameters)
+	/// <summary>Java parameter text ("String name, int[] values") for the declared parameters.</summary>
+	public static string FormatParameters(List<ArgumentInfo> parameters)
 	{
 		var texts = new List<string>();
 		if (parameters != null)
 		{
 			foreach (var parameter in parameters)
-				texts.Add(parameter.TypeName + " " + parameter.Name);
+			{
+				var typeArguments = parameter.GenericArguments.Length == 0 ? "" : "<" + parameter.GenericArguments + ">";
+				texts.Add(parameter.TypeName + typeArguments + (parameter.IsParamArray ? "..." : parameter.ArraySuffix) + " " + parameter.Name);
+			}
 		}
 		return string.Join(", ", texts);
 	}
@@ -191,7 +195,7 @@ internal static class LineAnalysis
 		var members = SymbolTable.Current.GetMembers(LineParsing.StripGenerics(name));
 		if (members == null)
 			return false;
-		_g3725 single = null;
+		MemberSymbol single = null;
 		foreach (var member in members)
 		{
 			if (member.IsStatic || member.IsPrivate)

@@ -20,7 +20,7 @@ internal static class MemberConversion
 
 	public static void ConvertDelegateModifiers(ref string line, bool addFriend) => Util.ConvertAccessModifiers(ref line, addFriend);
 
-	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<VariableInfo> baseFields, List<string> lines, string fileName, out bool isTransient,
+	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<MemberSymbol> baseFields, List<string> lines, string fileName, out bool isTransient,
 	                                           Dictionary<string, string> typeAliases, Dictionary<string, string> memberAliases) =>
 		Util.ConvertFieldDeclaration(ref line, typeName, prescan, baseFields, lines, fileName, out isTransient, typeAliases, memberAliases);
 

@@ -4,28 +4,6 @@ global using _g3688 = TypeContext;
 global using CollectionInterface = KnownJavaInterface;
 using System.Collections.Generic;
 
-internal class BaseTypeReference
-{
-	public string Name { get; }
-	public string QualifiedName { get; }
-	public string DeclaredName { get; }
-	public string GenericSuffix { get; }
-
-	public BaseTypeReference(string name, string qualifiedName, string declaredName, string genericSuffix)
-	{
-		Name = name;
-		QualifiedName = qualifiedName;
-		DeclaredName = declaredName;
-		GenericSuffix = genericSuffix ?? "";
-	}
-
-	public List<string> GenericArguments => GenericParameters.ParseArguments(GenericSuffix);
-
-	public override bool Equals(object obj) => obj is BaseTypeReference other && other.QualifiedName == QualifiedName && other.GenericSuffix == GenericSuffix;
-
-	public override int GetHashCode() => (QualifiedName + GenericSuffix).GetHashCode();
-}
-
 /// <summary>
 /// The stack of type frames (classes, interfaces, enums) the converter is inside, innermost last.
 /// </summary>
@@ -204,8 +182,29 @@ internal class TypeContext
 	public string BaseTypeName => Top == null ? "" : Top.BaseTypeName;
 	public List<string> BaseTypeArguments => Top == null ? new List<string>() : Top.BaseTypeArguments;
 
-	public List<VariableInfo> KnownFields => BaseTypeName.Length == 0 ? null : SymbolTable.Current.GetFields(BaseTypeName);
-	public List<_g3725> BaseClassMembers => BaseTypeName.Length == 0 ? null : SymbolTable.Current.GetMembers(BaseTypeName);
+	/// <summary>The members of the base classes, nearest first, as the symbol passes found them.</summary>
+	public List<MemberSymbol> BaseClassMembers => SymbolTable.Current.FindType(FullName, GenericParameterCount)?.BaseClassMembers;
+
+	/// <summary>The fields of the base classes (a field of the same name is Shadows).</summary>
+	public List<MemberSymbol> KnownFields => BaseClassMembers?.FindAll(member => member.Kind == MemberKind.PrivateField || member.Kind == MemberKind.NonPrivateField);
+
+	/// <summary>The nearest enclosing type that is private or protected ("" if none): members of types inside it are Friend at most.</summary>
+	public string RestrictedOuterType
+	{
+		get
+		{
+			for (var depth = frames.Count - 1; depth > 0; depth--)
+			{
+				var name = namespaceName;
+				for (var i = 0; i < depth; i++)
+					name = name.Length == 0 ? frames[i].Name : name + "." + frames[i].Name;
+				var type = SymbolTable.Current.FindType(name);
+				if (type != null && (type.Modifiers.Contains("private") || type.Modifiers.Contains("protected")))
+					return frames[depth - 1].Name;
+			}
+			return "";
+		}
+	}
 
 	public bool IsAnonymousClass => Top != null && Top.IsAnonymous;
 
