@@ -195,6 +195,13 @@ internal static class AnonymousTypes
 		line = indentation + "System.Diagnostics.Debug.Assert(" + text + ")";
 	}
 
+	/// <summary>A statement that is an object creation ("New Foo().Run()") is made a valid VB statement.</summary>
+	public static void ReplaceAnonymousCreation(ref string line, StringBuilder output, List<string> lines, int index, out bool startsBlock)
+	{
+		startsBlock = false;
+		ConversionUtil.ConvertStandaloneNew(ref line);
+	}
+
 	/// <summary>Java lambda expressions become VB lambdas (Util.ConvertLambdas).</summary>
 	public static void ProcessLambdas(ref string line) => Util.ConvertLambdas(ref line, null);
 

@@ -104,6 +104,22 @@ internal class StatusMessageInfo
 	}
 }
 
+/// <summary>The message tables OtherContextMethods gathers, under the names it calls them.</summary>
+internal static class GeneralMethods
+{
+	public static void AddGeneralMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages) => Converter_Javaframework_cs.PossibleProblems.AddProblems(messages);
+}
+
+internal static class EnumMethods
+{
+	public static void AddStatusMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages) => ConversionNoteMessages.AddMessages(messages);
+}
+
+internal static class UnknownMethods
+{
+	public static void AddMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages) => Copyright_LorriVik_g2036._g2037(messages);
+}
+
 /// <summary>
 /// The to-do, warning and note comments of a conversion: queued while a line is converted, written before it as comment lines.
 /// </summary>
@@ -126,10 +142,6 @@ internal static class ConversionNotes
 			{
 				var table = new Dictionary<ConversionStatus, StatusMessageInfo>();
 				OtherContextMethods.AddMessages(table);
-				var suffixedTable = new Dictionary<ConversionWarning, StatusMessageInfo>();
-				JavaToDotNetWarnings.AddWarnings(suffixedTable);
-				foreach (var entry in suffixedTable)
-					table[ToStatus(entry.Key)] = entry.Value;
 				messages = table;
 			}
 			return messages;

@@ -136,6 +136,52 @@ static partial class Search
 		line = LineText.ReplaceWord(line, "null", "Nothing", false, true);
 	}
 
+	public static void ConvertTypeNames(ref string line) => TypeConversion.ConvertTypeNames(ref line, false);
+
+	/// <summary>String members named differently in .NET: length() and charAt(i).</summary>
+	public static void ConvertStringMethods(ref string line, bool isDeclaration)
+	{
+		if (line.Contains(".length()"))
+			line = line.Replace(".length()", ".Length");
+		if (line.Contains(".charAt("))
+			line = line.Replace(".charAt(", ".Chars(");
+	}
+
+	/// <summary>new Date() is the current time.</summary>
+	public static void ConvertDateMethods(ref string line)
+	{
+		foreach (var creation in new[] {"new Date()", "New Date()", "new java.util.Date()"})
+		{
+			if (line.Contains(creation))
+				line = line.Replace(creation, "DateTime.Now");
+		}
+	}
+
+	/// <summary>equals/equalsIgnoreCase/compareTo get their .NET names.</summary>
+	public static void ConvertStringComparison(ref string line)
+	{
+		var ignoreCase = LineText.IndexOfOutsideStrings(line, ".equalsIgnoreCase(", 0, false, true);
+		while (ignoreCase > -1)
+		{
+			var open = ignoreCase + ".equalsIgnoreCase".Length;
+			var close = Parentheses.FindClosing(line, open);
+			if (close == -1)
+				break;
+			line = line.Substring(0, ignoreCase) + ".Equals(" + line.Substring(open + 1, close - open - 1) + ", StringComparison.OrdinalIgnoreCase)" + line.Substring(close + 1);
+			ignoreCase = LineText.IndexOfOutsideStrings(line, ".equalsIgnoreCase(", ignoreCase + 1, false, true);
+		}
+		line = LineText.ReplaceWord(line, ".equals(", ".Equals(", false, false);
+		line = LineText.ReplaceWord(line, ".compareTo(", ".CompareTo(", false, false);
+	}
+
+	public static void ConvertCasts(ref string line) => ConversionUtil.ConvertCasts(ref line, null, -1, false);
+
+	public static void ConvertArrays(ref string line) => ConversionUtil.ConvertToStringIndexer(ref line);
+
+	public static void ConvertArrayInitializers(ref string line) => ConvertMultiDimensionalArrayCreation(ref line);
+
+	public static void ConvertOperators(ref string line) => ConversionUtil.ConvertStringMethodConcatenation(ref line);
+
 	public static void ConvertLiterals(ref string line)
 	{
 		ConversionUtil.ConvertCharAndStringLiterals(ref line);

@@ -44,7 +44,17 @@ internal static class VBSyntax
 
 	public static void FinishLiterals(ref string line) => ConversionUtil.ConvertStringLiteralIndexers(ref line);
 
-	public static void ConvertLoops(ref string line) => ConversionUtil.ConvertStandaloneNew(ref line);
+	/// <summary>While loops are written as Do While ... Loop.</summary>
+	public static void ConvertLoops(ref string line)
+	{
+		var text = line.TrimStart();
+		if (text.StartsWith("While "))
+			line = LineText.GetIndentation(line) + "Do " + text;
+		else if (text == "End While" || text.StartsWith("End While "))
+			line = LineText.GetIndentation(line) + "Loop" + text.Substring("End While".Length);
+	}
+
+	public static void FinishCasts(ref string line) => Util.ConvertCastFunctions(ref line);
 
 	public static void RemoveRedundantParentheses(ref string line) => ConversionUtil.RemoveEmptyConstructorParentheses(ref line);
 
