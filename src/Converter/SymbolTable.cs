@@ -184,6 +184,53 @@ internal sealed partial class _g3827
         return false;
     }
 
+    // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
+    public bool TryFindImplementingInterface(string interfaceName, int arity, string methodName, int parameterCount, string signature, string returnSignature, out string declaringType, bool isRecursive)
+    {
+        TypeSymbol type = FindType(interfaceName, arity);
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        Queue<TypeSymbol> pending = new Queue<TypeSymbol>();
+        if (type != null)
+            pending.Enqueue(type);
+
+        while (pending.Count > 0)
+        {
+            type = pending.Dequeue();
+            if (!visited.Add(type))
+                continue;
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && member.Name == methodName && member.ParameterCount == parameterCount))
+            {
+                declaringType = type.FullName;
+                return true;
+            }
+            foreach (BaseTypeReference extended in type.Interfaces)
+            {
+                TypeSymbol extendedType = FindType(extended.FullName);
+                if (extendedType != null)
+                    pending.Enqueue(extendedType);
+            }
+        }
+
+        declaringType = "";
+        return false;
+    }
+
+    // Whether "name(arguments)" calls a void method of the current type or of its base classes.
+    public bool IsVoidMethodCall(string call)
+    {
+        int open = call.IndexOf('(');
+        if (CurrentTypeInfo == null || open < 1 || !call.TrimEnd().EndsWith(")"))
+            return false;
+
+        string name = call.Substring(0, open).Trim();
+        string arguments = call.Substring(open + 1, call.TrimEnd().Length - open - 2);
+        int argumentCount = arguments.Trim().Length == 0 ? 0 : extraPartExtraction.SplitTopLevel(arguments, ',').Count;
+        Predicate<MemberSymbol> isCalled = member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == name && member.ParameterCount == argumentCount;
+
+        MemberSymbol called = CurrentTypeInfo.Members.Find(isCalled) ?? CurrentTypeInfo.BaseClassMembers.Find(isCalled);
+        return called != null && called.ReturnType == null;
+    }
+
     // BaseInterfaceMembers pass: the members of the type's interfaces and of the interfaces they extend.
     public void AddInterfaceMembers(string fullName)
     {
@@ -291,6 +338,8 @@ internal sealed partial class _g3827
         foreach (KeyValuePair<string, string> alias in aliases)
             line = ReplaceName(line, alias.Key, alias.Value);
     }
+
+    public void ApplyReplacements(ref string line, Dictionary<string, string> replacements) => ApplyAliases(ref line, replacements);
 
     public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
 

@@ -82,6 +82,13 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.Equal(new[] { "size" }, missing.ConvertAll(member => member.Name));
 		Assert.Equal("scale", missing[0].Parameters[0].Name);
 
+		Assert.True(table.TryFindImplementingInterface("Named", 0, "getName", 0, "", "", out string declaringType, false));
+		Assert.Equal("shapes.Named", declaringType);
+		Assert.False(table.TryFindImplementingInterface("Named", 0, "getName", 1, "", "", out _, false));
+		Assert.True(table.IsVoidMethodCall("draw(1, 2)"));
+		Assert.True(table.IsVoidMethodCall("draw(count)"));
+		Assert.False(table.IsVoidMethodCall("getName()"));
+
 		Assert.True(table.BaseTypeHasMethod("shapes.Base", "draw"));
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");
