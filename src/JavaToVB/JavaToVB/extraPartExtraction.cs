@@ -6,7 +6,7 @@ using System.Text;
 
 // The symbol passes between stage 1 and stage 2: read-only scans of the Java-shaped code that fill SymbolTable.Current.
 // A folder conversion runs each pass over every file before the next pass.
-internal static class extraPartExtraction
+internal static partial class extraPartExtraction
 {
 	private enum DeclarationKind
 	{
@@ -124,7 +124,7 @@ internal static class extraPartExtraction
 	}
 
 	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
-	public static bool Copyright_LorriVik_g1731(string name)
+	public static bool IsEnumVariableName(string name)
 	{
 		if (SymbolTable.Current.FindType(name) != null)
 			return SymbolTable.Current.IsEnumType(name);
@@ -134,6 +134,8 @@ internal static class extraPartExtraction
 		string constant = name.Substring(lastDot + 1);
 		return owner != null && owner.Kind == TypeKind.EnumType && owner.Members.Exists(member => member.IsStatic && member.Name == constant && member.ReturnType != null && member.ReturnType.TypeName == owner.FullName);
 	}
+
+	public static bool Copyright_LorriVik_g1731(string name) => IsEnumVariableName(name);
 
 	// The element count of a range from..to as an expression ("to - from"), computed when both are integer literals.
 	public static string _g1728(string from, string to, out bool numeric)
