@@ -11,7 +11,7 @@ import java.util.List;
 
 interface Named extends Comparable<Named> {
 	String getName(); // a comment with { and ;
-	int size(int scale);
+	int size(@Deprecated final int scale);
 	default String describe() { return ""{"" + getName(); }
 }
 

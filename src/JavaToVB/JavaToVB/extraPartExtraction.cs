@@ -337,7 +337,7 @@ internal static partial class extraPartExtraction
 			char c = text[i];
 			if (c == '(')
 				parens++;
-			else if (c == ')')
+			else if (c == ')' && parens > 0)
 				parens--;
 			if (parens > 0 || c != '{' && c != '}' && c != ';')
 				continue;
@@ -374,14 +374,16 @@ internal static partial class extraPartExtraction
 					frames.Push(new Frame());
 					start = i + 1;
 				}
-				else if (owner.Length > 0 || IndexOfTopLevel(statement, '=') > -1)
+				else if (IndexOfTopLevel(statement, '=') > -1 || statement.Contains("->"))
 				{
 					// an array initializer, lambda or anonymous class inside a field declaration
 					frames.Push(new Frame { ContinuesStatement = true });
 				}
 				else
 				{
-					result.Add(new Declaration { Kind = DeclarationKind.Statement, Text = statement });
+					// a statement block of a snippet, or a body that declares nothing here (a record's compact constructor)
+					if (owner.Length == 0)
+						result.Add(new Declaration { Kind = DeclarationKind.Statement, Text = statement });
 					frames.Push(new Frame());
 					start = i + 1;
 				}
@@ -521,7 +523,8 @@ internal static partial class extraPartExtraction
 		int close = MatchingClose(header, open);
 		foreach (string parameter in SplitTopLevel(header.Substring(open + 1, close - open - 1), ','))
 		{
-			StripModifiers(parameter, out string declaration);
+			StripModifiers(StripAnnotations(parameter), out string declaration);
+			declaration = StripAnnotations(declaration);
 			List<string> parts = SplitWords(declaration.Replace("...", "[] "));
 			if (parts.Count < 2)
 				continue;
