@@ -274,6 +274,15 @@ internal sealed partial class _g3827
         }
     }
 
+    // The parameters of a method header line; the counts leave out and tell of a trailing parameter array.
+    public void ParseCall(string line, string name, string className, out int parameterCount, out int fixedParameterCount, out bool hasParamArray, out List<ArgumentInfo> parameters)
+    {
+        parameters = extraPartExtraction.ParseParameters(line);
+        parameterCount = parameters.Count;
+        hasParamArray = parameterCount > 0 && parameters[parameterCount - 1].IsParamArray;
+        fixedParameterCount = hasParamArray ? parameterCount - 1 : parameterCount;
+    }
+
     // Whether a header's parameters have the types of a declared member's (package qualifiers and type arguments aside).
     public bool ParametersMatch(List<ArgumentInfo> arguments, List<ArgumentInfo> parameters)
     {

@@ -93,8 +93,12 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");
 		Assert.Equal(1, inherited.ParameterCount);
-		Assert.True(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "int", "", "", false) }, inherited.Parameters));
-		Assert.False(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "long", "", "", false) }, inherited.Parameters));
+		table.ParseCall("public void draw(final int y) {", "draw", "shapes.Shape", out int count, out _, out _, out List<ArgumentInfo> arguments);
+		Assert.True(count == 1 && table.ParametersMatch(arguments, inherited.Parameters));
+		table.ParseCall("public void draw(long y) {", "draw", "shapes.Shape", out _, out _, out _, out arguments);
+		Assert.False(table.ParametersMatch(arguments, inherited.Parameters));
+		table.ParseCall("void log(String format, Map<K, V>[] maps, Object... args)", "log", "shapes.Shape", out count, out int fixedCount, out bool hasParamArray, out arguments);
+		Assert.Equal((3, 2, true, "[]", "K, V"), (count, fixedCount, hasParamArray, arguments[2].ArraySuffix, arguments[1].GenericArguments));
 		Assert.True(table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "hidden").IsPrivate);
 	}
 

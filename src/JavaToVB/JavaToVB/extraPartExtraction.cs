@@ -519,7 +519,23 @@ internal static partial class extraPartExtraction
 			returnType = new ArgumentInfo("", typeName, StripBrackets(genericSuffix), arraySuffix, false);
 		}
 
+		List<ArgumentInfo> parameters = ParseParameters(header);
+
+		bool isStatic = methodModifiers.Contains("static");
+		bool isPrivate = methodModifiers.Contains("private");
+		bool isAbstract = methodModifiers.Contains("abstract") || inInterface && !isStatic && !isPrivate && !methodModifiers.Contains("default");
+		return new MemberSymbol(name, MemberKind.Method, owner, isConstructor, isStatic, isPrivate, isAbstract, returnType, parameters);
+	}
+
+	// The parameters of the first parameter list in a method header.
+	internal static List<ArgumentInfo> ParseParameters(string header)
+	{
 		List<ArgumentInfo> parameters = new List<ArgumentInfo>();
+		header = NormalizeGenerics(header);
+		int open = IndexOfTopLevel(header, '(');
+		if (open < 0)
+			return parameters;
+
 		int close = MatchingClose(header, open);
 		foreach (string parameter in SplitTopLevel(header.Substring(open + 1, close - open - 1), ','))
 		{
@@ -528,14 +544,13 @@ internal static partial class extraPartExtraction
 			List<string> parts = SplitWords(declaration.Replace("...", "[] "));
 			if (parts.Count < 2)
 				continue;
+			string name = LeadingIdentifier(parts[parts.Count - 1]);
 			SplitType(parts[0], out string typeName, out string genericSuffix, out string arraySuffix);
-			parameters.Add(new ArgumentInfo(parts[parts.Count - 1], typeName, StripBrackets(genericSuffix), arraySuffix, declaration.Contains("...")));
+			if (parts[parts.Count - 1].Contains("["))
+				arraySuffix += "[]";
+			parameters.Add(new ArgumentInfo(name, typeName, StripBrackets(genericSuffix), arraySuffix, declaration.Contains("...")));
 		}
-
-		bool isStatic = methodModifiers.Contains("static");
-		bool isPrivate = methodModifiers.Contains("private");
-		bool isAbstract = methodModifiers.Contains("abstract") || inInterface && !isStatic && !isPrivate && !methodModifiers.Contains("default");
-		return new MemberSymbol(name, MemberKind.Method, owner, isConstructor, isStatic, isPrivate, isAbstract, returnType, parameters);
+		return parameters;
 	}
 
 	// "int a = 1, b[]" gives a and b with their types.
@@ -564,7 +579,7 @@ internal static partial class extraPartExtraction
 	// "List<String>[]" gives "List", "<String>", "[]".
 	private static void SplitType(string written, out string name, out string genericSuffix, out string arraySuffix)
 	{
-		string text = written.Replace(" ", "");
+		string text = written.Trim();
 		int angle = text.IndexOf('<');
 		int bracket = text.IndexOf('[', angle > -1 ? MatchingClose(text, angle) : 0);
 		arraySuffix = bracket > -1 ? text.Substring(bracket) : "";
@@ -607,7 +622,7 @@ internal static partial class extraPartExtraction
 		return rest;
 	}
 
-	// Words separated by white space; a generic argument list stays with its word ("Map<K, V> m" gives "Map<K,V>", "m").
+	// Words separated by white space; a generic argument list stays with its word ("Map<K, V> m" gives "Map<K, V>", "m").
 	private static List<string> SplitWords(string text)
 	{
 		List<string> words = new List<string>();
@@ -626,7 +641,7 @@ internal static partial class extraPartExtraction
 					words.Add(word.ToString());
 				word.Clear();
 			}
-			else if (!char.IsWhiteSpace(c))
+			else if (!char.IsWhiteSpace(c) || depth > 0)
 			{
 				if (depth == 0 && c == '[' && word.Length == 0 && words.Count > 0)
 				{
