@@ -3,6 +3,8 @@ global using Symbols = _g3827;
 global using SymbolTables = _g3827;
 global using TypeResolver = _g3827;
 global using MemberRegistry = _g3827;
+// the name of the table in the build of ConversionPasses (its copy there stays out)
+global using _g3925 = _g3827;
 
 using System;
 using System.Collections.Generic;
@@ -14,6 +16,11 @@ internal sealed partial class _g3827
     public static _g3827 Current { get; } = new _g3827();
 
     public static _g3827 Instance
+    {
+        get { return Current; }
+    }
+
+    public static _g3827 Copyright_LorriVik_g3781
     {
         get { return Current; }
     }
@@ -38,6 +45,15 @@ internal sealed partial class _g3827
         sameName.Add(declared);
         return declared;
     }
+
+    // Forgets the types of earlier conversions.
+    public void Reset()
+    {
+        userTypes.Clear();
+        CurrentTypeInfo = null;
+    }
+
+    public void Copyright_LorriVik_g86() => Reset();
 
     // By full name, by the end of a full name ("Outer.Inner" finds "pkg.Outer.Inner"), or by simple name.
     public TypeSymbol FindType(string name, int arity = -1)
@@ -177,7 +193,7 @@ internal sealed partial class _g3827
         HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
         while (type != null && visited.Add(type))
         {
-            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == methodName))
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && !member.IsPrivate && member.Name == methodName))
                 return true;
             type = type.BaseType == null ? null : FindType(type.BaseType.FullName);
         }
