@@ -152,10 +152,11 @@ internal sealed partial class _g3827
         return type == null ? null : type.BaseType;
     }
 
+    // The methods the type declares.
     public List<MemberSymbol> GetMembers(string typeName)
     {
         TypeSymbol type = FindType(typeName);
-        return type == null ? null : type.Members;
+        return type == null ? null : type.Members.FindAll(member => member.Kind == MemberKind.Method);
     }
 
     public void AddMember(string typeFullName, MemberSymbol member)

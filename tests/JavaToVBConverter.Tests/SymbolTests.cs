@@ -78,6 +78,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.Equal("String", returnType);
 		Assert.False(table.TryGetMember("r", out _, out _));
 
+		Assert.Equal(new[] { "getName", "size", "describe" }, table.GetMembers("Named").ConvertAll(member => member.Name));
+		Assert.DoesNotContain(table.GetMembers("shapes.Shape"), member => member.Name == "sides");
 		List<MemberSymbol> missing = table.GetUnimplementedAbstractMembers();
 		Assert.Equal(new[] { "size" }, missing.ConvertAll(member => member.Name));
 		Assert.Equal("scale", missing[0].Parameters[0].Name);
