@@ -110,6 +110,7 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(extraPartExtraction.IsClassFile("int total = 0;\nfor (int i = 0; i < 3; i++) {\n\ttotal += i;\n}\nSystem.out.println(total);"));
 		Assert.False(extraPartExtraction.IsClassFile("public class A {\n\tint x;\n}"));
 		Assert.False(extraPartExtraction.IsClassFile("void run() {\n\tSystem.out.println(1);\n}"));
+		Assert.False(extraPartExtraction.IsClassFile("private static int count = 0;"));
 	}
 
 	[Fact]

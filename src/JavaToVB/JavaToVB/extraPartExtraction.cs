@@ -416,7 +416,7 @@ internal static partial class extraPartExtraction
 					DeclarationKind kind = DeclarationKind.Statement;
 					if (IsMethodHeader(statement, owner))
 						kind = DeclarationKind.Method;
-					else if (owner.Length > 0)
+					else if (owner.Length > 0 || StripModifiers(statement, out _).Exists(word => word != "final"))
 						kind = DeclarationKind.Field;
 					result.Add(new Declaration { Kind = kind, Text = statement, Owner = owner, OwnerKind = ownerKind });
 				}
