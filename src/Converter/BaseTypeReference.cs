@@ -1,32 +1,32 @@
 using System.Collections.Generic;
 
-// A base class or implemented interface as written in a type header ("List<String>": Name "List", GenericSuffix "<String>").
+// A base class or implemented interface of a type header ("List<String>": Name "List", GenericSuffix "<String>").
 internal sealed class BaseTypeReference
 {
     public string Name { get; }
-    public string WrittenName { get; }
-    public string FullName { get; }
+    // the type's full name where the symbol passes know the type, else as written
+    public string QualifiedName { get; }
+    public string DeclaredName { get; }
     public string GenericSuffix { get; }
-    public List<string> GenericArguments { get; }
+    public List<string> GenericArguments { get; } = new List<string>();
 
-    public BaseTypeReference(string name, string writtenName, string fullName, string genericSuffix)
+    public BaseTypeReference(string name, string qualifiedName, string declaredName, string genericSuffix)
     {
         Name = name;
-        WrittenName = writtenName;
-        FullName = fullName;
-        GenericSuffix = genericSuffix;
-        GenericArguments = new List<string>();
-        if (genericSuffix.Length > 2)
-            GenericArguments.AddRange(extraPartExtraction.SplitTopLevel(genericSuffix.Substring(1, genericSuffix.Length - 2), ','));
+        QualifiedName = qualifiedName;
+        DeclaredName = declaredName;
+        GenericSuffix = genericSuffix ?? "";
+        if (GenericSuffix.Length > 2)
+            GenericArguments.AddRange(extraPartExtraction.SplitTopLevel(GenericSuffix.Substring(1, GenericSuffix.Length - 2), ','));
     }
 
     public override bool Equals(object other)
     {
-        return other is BaseTypeReference reference && reference.FullName == FullName && reference.GenericSuffix == GenericSuffix;
+        return other is BaseTypeReference reference && reference.QualifiedName == QualifiedName && reference.GenericSuffix == GenericSuffix;
     }
 
     public override int GetHashCode()
     {
-        return (FullName + GenericSuffix).GetHashCode();
+        return (QualifiedName + GenericSuffix).GetHashCode();
     }
 }

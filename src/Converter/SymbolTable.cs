@@ -190,15 +190,31 @@ internal sealed partial class _g3827
     // Whether the base type or one of its own bases declares the method (for Overloads).
     public bool BaseTypeHasMethod(string baseTypeName, string methodName)
     {
-        TypeSymbol type = FindType(baseTypeName);
-        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
-        while (type != null && visited.Add(type))
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(baseTypeName)))
         {
             if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && !member.IsPrivate && member.Name == methodName))
                 return true;
-            type = type.BaseType == null ? null : FindType(type.BaseType.FullName);
         }
         return false;
+    }
+
+    // The fields of the type and of its base classes, nearest first (a field declared again is Shadows).
+    public List<MemberSymbol> GetFields(string typeName)
+    {
+        List<MemberSymbol> fields = new List<MemberSymbol>();
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(typeName)))
+            fields.AddRange(type.Members.FindAll(member => member.Kind != MemberKind.Method));
+        return fields;
+    }
+
+    private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
+    {
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        while (type != null && visited.Add(type))
+        {
+            yield return type;
+            type = type.BaseType == null ? null : FindType(type.BaseType.QualifiedName);
+        }
     }
 
     // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
@@ -222,7 +238,7 @@ internal sealed partial class _g3827
             }
             foreach (BaseTypeReference extended in type.Interfaces)
             {
-                TypeSymbol extendedType = FindType(extended.FullName);
+                TypeSymbol extendedType = FindType(extended.QualifiedName);
                 if (extendedType != null)
                     pending.Enqueue(extendedType);
             }
@@ -260,7 +276,7 @@ internal sealed partial class _g3827
         Queue<BaseTypeReference> pending = new Queue<BaseTypeReference>(type.Interfaces);
         while (pending.Count > 0)
         {
-            TypeSymbol implemented = FindType(pending.Dequeue().FullName);
+            TypeSymbol implemented = FindType(pending.Dequeue().QualifiedName);
             if (implemented == null || !visited.Add(implemented))
                 continue;
 
@@ -278,16 +294,10 @@ internal sealed partial class _g3827
             return;
 
         type.BaseClassMembers.Clear();
-        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol> { type };
-        TypeSymbol baseType = type.BaseType == null ? null : FindType(type.BaseType.FullName);
-        while (baseType != null && visited.Add(baseType))
+        foreach (TypeSymbol baseType in SelfAndBaseClasses(type))
         {
-            foreach (MemberSymbol member in baseType.Members)
-            {
-                if (!member.IsConstructor)
-                    type.BaseClassMembers.Add(member);
-            }
-            baseType = baseType.BaseType == null ? null : FindType(baseType.BaseType.FullName);
+            if (baseType != type)
+                type.BaseClassMembers.AddRange(baseType.Members.FindAll(member => !member.IsConstructor));
         }
     }
 
@@ -352,7 +362,7 @@ internal sealed partial class _g3827
 
         foreach (BaseTypeReference baseType in bases)
         {
-            if (baseType.FullName == "Serializable" || baseType.FullName == "java.io.Serializable" || IsSerializable(FindType(baseType.FullName), visited))
+            if (baseType.QualifiedName == "Serializable" || baseType.QualifiedName == "java.io.Serializable" || IsSerializable(FindType(baseType.QualifiedName), visited))
                 return true;
         }
         return false;

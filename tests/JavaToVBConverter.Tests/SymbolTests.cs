@@ -61,8 +61,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 
 		var baseTypes = new HashSet<BaseTypeReference>();
 		table.RegisterType("shapes.Shape", 0, baseTypes);
-		Assert.Equal("shapes.Base", table.FindBaseType("shapes.Shape", 0).FullName);
-		Assert.Contains(baseTypes, reference => reference.FullName == "shapes.Named");
+		Assert.Equal("shapes.Base", table.FindBaseType("shapes.Shape", 0).QualifiedName);
+		Assert.Contains(baseTypes, reference => reference.QualifiedName == "shapes.Named");
 		Assert.True(table.CurrentTypeInfo.HasDefaultConstructor);
 		Assert.True(table.CurrentTypeInfo.HasInstanceInitializers);
 		Assert.True(table.NeedsSerializable("shapes.Shape", 0));
@@ -91,6 +91,7 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(table.IsVoidMethodCall("draw(count)"));
 		Assert.False(table.IsVoidMethodCall("getName()"));
 
+		Assert.Equal(new[] { "LABEL", "sides", "corners", "tags", "count" }, table.GetFields("shapes.Shape").ConvertAll(field => field.Name));
 		Assert.True(table.BaseTypeHasMethod("shapes.Base", "draw"));
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");

@@ -272,7 +272,7 @@ internal static partial class extraPartExtraction
 	private static BaseTypeReference BaseReference(SymbolTable table, string written, string context)
 	{
 		SplitType(written, out string name, out string genericSuffix, out _);
-		return new BaseTypeReference(name.Substring(name.LastIndexOf('.') + 1), written, table.ResolveTypeName(name, context), genericSuffix);
+		return new BaseTypeReference(name.Substring(name.LastIndexOf('.') + 1), table.ResolveTypeName(name, context), written, genericSuffix);
 	}
 
 	// Static members in the first pass, the others in the Members pass.
