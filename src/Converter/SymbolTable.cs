@@ -92,9 +92,13 @@ internal sealed partial class _g3827
 
     public bool _g2635(string name) => IsEnumType(name);
 
-    // Whether a user type declares a member of that name ("clone" stays a user call then).
+    // Whether the current type declares a member of that name (an outer member of that name is then hidden;
+    // "clone" stays a user call); before stage 2 has a current type, whether any user type does.
     public bool _g2658(string name)
     {
+        if (CurrentTypeInfo != null)
+            return CurrentTypeInfo.Members.Exists(member => member.Name == name);
+
         foreach (List<TypeSymbol> sameName in userTypes.Values)
         {
             foreach (TypeSymbol type in sameName)
