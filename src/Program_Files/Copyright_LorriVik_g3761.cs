@@ -1,3 +1,4 @@
+global using Copyright_LorriVik_g3761 = ImportedMember;
 using System;
 using System.Collections.Generic;
 
