@@ -344,7 +344,8 @@ internal static partial class extraPartExtraction
 
 			Frame top = frames.Count > 0 ? frames.Peek() : null;
 			bool atTypeLevel = top == null || top.TypeName != null;
-			string statement = StripAnnotations(text.Substring(start, i - start));
+			// inside bodies only the braces matter
+			string statement = atTypeLevel ? StripAnnotations(text.Substring(start, i - start)) : "";
 			string owner = top == null ? "" : top.TypeName;
 			TypeKind ownerKind = top == null ? TypeKind.None : top.Kind;
 
