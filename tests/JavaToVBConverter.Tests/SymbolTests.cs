@@ -127,6 +127,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.Equal("public static", extraPartExtraction.Copyright_LorriVik_g1751("@Override public static <T> Map<K, V> find(int a) {"));
 		Assert.Equal("Map<K, V>", extraPartExtraction._g1733("@Override public static <T> Map<K, V> find(int a) {", out string rest));
 		Assert.Equal("find(int a) {", rest);
+		extraPartExtraction.Copyright_LorriVik_g1761("public List<String>[] names(int a)", out string name, out string returnType, out bool isArray);
+		Assert.Equal(("names", "List<String>", true), (name, returnType, isArray));
 		string format = "x=%2$-08.3f!";
 		extraPartExtraction.Copyright_LorriVik_g1776(ref format, 2, 1, out int end, out bool left, out int index, out string width, out string precision, out bool zeros, out char conversion);
 		Assert.Equal((10, true, 2, "8", "3", true, 'f'), (end, left, index, width, precision, zeros, conversion));

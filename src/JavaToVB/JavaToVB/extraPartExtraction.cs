@@ -123,6 +123,16 @@ internal static partial class extraPartExtraction
 		return returnType;
 	}
 
+	// The name of the method a header declares, its result type without array brackets, and whether the result is an array.
+	public static void Copyright_LorriVik_g1761(string header, out string name, out string returnType, out bool isArray)
+	{
+		string written = _g1733(header, out string rest);
+		name = LeadingIdentifier(rest.TrimStart());
+		SplitType(written, out string typeName, out string genericSuffix, out string arraySuffix);
+		returnType = typeName + genericSuffix;
+		isArray = arraySuffix.Length > 0;
+	}
+
 	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
 	public static bool IsEnumVariableName(string name)
 	{
