@@ -320,7 +320,7 @@ internal static partial class extraPartExtraction
 
 			MemberKind kind = fieldModifiers.Contains("private") ? MemberKind.PrivateField : MemberKind.NonPrivateField;
 			foreach (ArgumentInfo field in ParseFieldDeclarators(declaration.Text))
-				table.AddMember(declaration.Owner, new MemberSymbol(field.Name, kind, declaration.Owner, false, isStatic, false, false, new ArgumentInfo("", field.TypeName, field.GenericArguments, field.ArraySuffix, false), new List<ArgumentInfo>()));
+				table.AddMember(declaration.Owner, new MemberSymbol(field.Name, kind, declaration.Owner, false, isStatic, kind == MemberKind.PrivateField, false, new ArgumentInfo("", field.TypeName, field.GenericArguments, field.ArraySuffix, false), new List<ArgumentInfo>()));
 		}
 	}
 
