@@ -2,7 +2,6 @@ global using SymbolTable = _g3827;
 global using Symbols = _g3827;
 global using SymbolTables = _g3827;
 global using TypeResolver = _g3827;
-global using MemberRegistry = _g3827;
 // the name of the table in the build of ConversionPasses (its copy there stays out)
 global using _g3925 = _g3827;
 
@@ -14,11 +13,6 @@ using System.Text.RegularExpressions;
 internal sealed partial class _g3827
 {
     public static _g3827 Current { get; } = new _g3827();
-
-    public static _g3827 Instance
-    {
-        get { return Current; }
-    }
 
     public static _g3827 Copyright_LorriVik_g3781
     {

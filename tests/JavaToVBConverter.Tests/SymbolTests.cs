@@ -121,11 +121,11 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 	{
 		RunPasses("enum Color { RED(1) { int shade() { return 2; } }, GREEN; Color(int v) { } }", "Color.java");
 
-		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color.GREEN"));
-		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color"));
-		Assert.False(extraPartExtraction.Copyright_LorriVik_g1731("Color.shade"));
+		Assert.True(extraPartExtraction.IsEnumVariableName("Color.GREEN"));
+		Assert.True(extraPartExtraction.IsEnumVariableName("Color"));
+		Assert.False(extraPartExtraction.IsEnumVariableName("Color.shade"));
 		SymbolTable.Current.Reset();
-		Assert.False(extraPartExtraction.Copyright_LorriVik_g1731("Color"));
+		Assert.False(extraPartExtraction.IsEnumVariableName("Color"));
 		Assert.Equal("public static", extraPartExtraction.Copyright_LorriVik_g1751("@Override public static <T> Map<K, V> find(int a) {"));
 		Assert.Equal("Map<K, V>", extraPartExtraction._g1733("@Override public static <T> Map<K, V> find(int a) {", out string rest));
 		Assert.Equal("find(int a) {", rest);

@@ -145,8 +145,6 @@ internal static partial class extraPartExtraction
 		return owner != null && owner.Kind == TypeKind.EnumType && owner.Members.Exists(member => member.IsStatic && member.Name == constant && member.ReturnType != null && member.ReturnType.TypeName == owner.FullName);
 	}
 
-	public static bool Copyright_LorriVik_g1731(string name) => IsEnumVariableName(name);
-
 	// The element count of a range from..to as an expression ("to - from"), computed when both are integer literals.
 	public static string _g1728(string from, string to, out bool numeric)
 	{
@@ -235,8 +233,6 @@ internal static partial class extraPartExtraction
 			position = close + 1;
 		}
 	}
-
-	public static void _g1764(List<string> lines, int start, out int openLine, out int closeLine, out int endLine, out bool hasCatch, out bool hasFinally) => GetTryBlockPositions(lines, start, out openLine, out closeLine, out endLine, out hasCatch, out hasFinally);
 
 	private static int LineCount(string text, int end)
 	{
