@@ -2,11 +2,6 @@ global using MiscLibraryConversion = _g1854;
 global using FilesIOConverter = _g1854;
 global using CoreClassMethodConverter = _g1854;
 global using KnownMethod = _g1854._g1909;
-global using _g1668 = DocCommentTag;
-global using _g1852 = PropertyAccessorPrefix;
-global using PropertyModifier = PropertyAccessorPrefix;
-global using _g1853 = KnownJavaInterface;
-global using _g202 = PrimitiveType;
 using System.Collections.Generic;
 
 // The Java-to-.NET library layer is one class over several files; these are the names that its

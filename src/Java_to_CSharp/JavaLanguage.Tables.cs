@@ -1,4 +1,3 @@
-global using PropertyType = PropertyKind;
 using System.Collections.Generic;
 
 namespace Java_to_CSharp

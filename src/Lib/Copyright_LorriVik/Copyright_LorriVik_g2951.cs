@@ -1,5 +1,3 @@
-global using BasicType = PrimitiveType;
-
 // The obfuscated callers' names for TypeInference (g2981.cs).
 internal static class Copyright_LorriVik_g2951
 {

@@ -1,5 +1,3 @@
-global using IdiomaticNaming = NamingConvention;
-
 // The obfuscated callers' name for JavaConvertServices (a Java namespace in its .NET casing).
 internal static class _g775
 {
