@@ -1,5 +1,5 @@
-// The obfuscated callers' name for Global_Items (Java type name to its .NET name).
+// The obfuscated callers' name for JavaToVBConverter.TypeConverter (a Java type name to its .NET name).
 internal static class _g3857
 {
-    public static string _g3863(string typeName) => Global_Items.GetBaseTypesNotString(typeName);
+    public static string _g3863(string typeName) => JavaToVBConverter.TypeConverter.ConvertTypeName(typeName);
 }
