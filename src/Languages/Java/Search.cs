@@ -885,7 +885,7 @@ static partial class Search
 
                                 convertedArrayExpr += ")";
                                 commentsAndLine = JavaSource.ReplaceAtDesignatedPos(commentsAndLine, searchPos, 1 + closeBracketPos - searchPos, convertedArrayExpr);
-                                RectangularArrays.AddRequiredMethod(strOfrParenExpr, strOfrParenExprArg, initValArray);
+                                RectangularArrays.AddArrayMethod(strOfrParenExpr, strOfrParenExprArg, initValArray);
 
                                 ConversionWarnings.Add(WarningTopic.RectangularArrayInitialization_JavaToDotNet);
                             }

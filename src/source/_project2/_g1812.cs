@@ -1,3 +1,5 @@
+global using RectangularArrays = RectangularArrayHelper;
+
 // The obfuscated callers' names for RectangularArrayHelper (_named1812.cs).
 internal static class _g1812
 {
