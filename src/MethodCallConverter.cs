@@ -57,10 +57,10 @@ internal static class MethodCallConverter
 		int dot = _g2525._g2572(text, "." + method + "()", 0, true);
 		if (dot < 1)
 			return false;
-		string target = _g2695._g2760(text, dot - 1, _g2693.None);
+		string target = _g2695._g2760(text, dot, _g2693.None);
 		if (target.Length == 0)
 			return false;
-		int start = dot - target.Length;
+		int start = text.LastIndexOf(target, dot);
 		text = text.Substring(0, start) + staticMethod + "(" + target + ")" + text.Substring(dot + method.Length + 3);
 		return true;
 	}
