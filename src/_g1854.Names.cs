@@ -42,5 +42,7 @@ internal static partial class _g1854
 	private static string _g1948(string encoding) => ConvertEncodingArg(encoding);
 	private static void Copyright_LorriVik_g1951(ref string code, _g892 staticImports) => ConvertMath(ref code, staticImports);
 	private static void _g1952(ref string code) => ConvertBigInteger(ref code);
+	private static bool ConvertCommonCollectionMethods(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => _g2003(ref code, variableName, ref variableIndex, ref variableEndIndex);
+	private static bool ConvertCommonListMethods(ref string code, string variableName, string typeArgument, ref int variableIndex, ref int variableEndIndex) => _g2002(ref code, variableName, typeArgument, ref variableIndex, ref variableEndIndex);
 	private static bool _g1999(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => ConvertToArrayWithArrayArgument(ref code, variableName, ref variableIndex, ref variableEndIndex);
 }
