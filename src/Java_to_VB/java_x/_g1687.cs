@@ -1,6 +1,8 @@
 // Java-construct helpers of the library layer.
 internal static class _g1687
 {
+    public const string Copyright_LorriVik_g1696 = AnonymousTypes.OuterInstanceName;
+
     // Does the text start with a member call, ".name(" ?
     public static bool _g1702(string text)
     {
