@@ -1,6 +1,7 @@
 global using Copyright_LorriVik_g2246 = MethodCallConverter;
 global using MemberCallConverter = MethodCallConverter;
 global using SetterConverter = MethodCallConverter;
+global using MemberAccess = MethodCallConverter;
 
 // Rewrites Java member calls on a known variable or expression into their .NET forms.
 // "index" is the position just after the variable name, where the ".member" follows.
@@ -12,6 +13,8 @@ internal static class MethodCallConverter
 	public static bool Copyright_LorriVik_g2261(ref string text, string method, string staticMethod) => ConvertInstanceToStaticCall(ref text, method, staticMethod);
 	public static bool _g2263(ref string text, string variableName, int variableIndex, string getter) => ConvertGetterToIndexer(ref text, variableName, variableIndex, getter);
 	public static bool _g2265(ref string text, string variableName, string setter) => ConvertSetterToIndexer(ref text, variableName, setter);
+	public static bool ReplaceProperty(ref string text, int index, string member, string replacement) => ReplaceMemberCall(ref text, index, member, replacement);
+	public static bool ReplaceMethod(ref string text, int index, string method, string replacement, int argumentCount) => ReplaceMethodName(ref text, index, method, replacement, argumentCount);
 	public static bool TryConvertSetter(ref string text, string qualifier, string setter, string property) => ConvertSetterToProperty(ref text, qualifier, setter, property);
 
 	// ".member" at index becomes ".replacement"; a member ending in a letter must end there.
