@@ -103,7 +103,7 @@ internal static class MethodCallConverter
 	// "new type(args).member" with the given number of constructor arguments becomes "staticMethod(args)".
 	public static void ConvertToStaticCall(ref string text, string member, string staticMethod, string type, int argumentCount)
 	{
-		string creation = _g2082._g2119 + " " + type + "(";
+		string creation = App.NewKeyword + " " + type + "(";
 		int position = -1;
 		while ((position = _g2525._g2572(text, creation, position + 1, true)) > -1)
 		{

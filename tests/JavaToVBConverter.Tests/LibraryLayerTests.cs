@@ -19,4 +19,58 @@ public class LibraryLayerTests
 		Assert.Equal(new[] { "java.util.List", "System.Collections.Generic.IList", "<String>", "[]", " names = x" }, new[] { type, converted, arguments, array, rest });
 		Assert.False(JavaToVBConverter.TypeConverter.SplitDeclaration("f(x)", out _, out _, out _, out _, out _));
 	}
+
+	[Fact]
+	public void MemberCallsOnAVariableBecomeDotNetMembers()
+	{
+		string line = "int n = list.size() + list.get(i);";
+		Assert.True(MethodCallConverter.ReplaceMemberCall(ref line, line.IndexOf(".size"), "size()", "Count"));
+		Assert.True(MethodCallConverter.ConvertGetterToIndexer(ref line, "list", line.IndexOf("list.get"), "get"));
+		Assert.Equal("int n = list.Count + list(i);", line);
+
+		string put = "map.putIfAbsent(k, v);";
+		Assert.False(MethodCallConverter.ReplaceMethodName(ref put, 3, "putIfAbsent", "GetOrAdd", 1));
+		Assert.True(MethodCallConverter.ReplaceMethodName(ref put, 3, "putIfAbsent", "GetOrAdd", 2));
+		Assert.Equal("map.GetOrAdd(k, v);", put);
+
+		string set = "    list.set(i, x + 1);";
+		Assert.True(MethodCallConverter.ConvertSetterToIndexer(ref set, "list", "set"));
+		Assert.Equal("    list(i) = x + 1;", set);
+		string notStatement = "y = list.set(i, x);";
+		Assert.False(MethodCallConverter.ConvertSetterToIndexer(ref notStatement, "list", "set"));
+
+		string setter = "  setName(\"a\");";
+		Assert.True(MethodCallConverter.ConvertSetterToProperty(ref setter, "", "setName", "Name"));
+		Assert.Equal("  Name = \"a\";", setter);
+
+		string negated = "if (!list.isEmpty())";
+		int start = negated.IndexOf("list"), end = start + "list".Length;
+		MethodCallConverter.ReplaceMemberCall(ref negated, end, "isEmpty()", "Count == 0");
+		ConditionHelper.AdjustCountComparison(ref negated, ref start, ref end);
+		Assert.Equal("if (list.Count > 0)", negated);
+	}
+
+	[Fact]
+	public void StaticAndInstanceCallsBecomeDotNetStaticCalls()
+	{
+		string exit = "System.exit(1); foo.System.exit(2); System.exit();";
+		MethodCallConverter.ConvertStaticCall(ref exit, "System.exit", "System.Environment.Exit", 1);
+		Assert.Equal("System.Environment.Exit(1); foo.System.exit(2); System.exit();", exit);
+
+		string nan = "if (d.isNaN() || x)";
+		Assert.True(MethodCallConverter.ConvertInstanceToStaticCall(ref nan, "isNaN", "double.IsNaN"));
+		Assert.Equal("if (double.IsNaN(d) || x)", nan);
+
+		try
+		{
+			App.CurrentConversion = App.JavaToCSharpConversion;
+			string io = "boolean made = new java.io.File(path).mkdirs();";
+			MethodCallConverter.ConvertToStaticCall(ref io, "mkdirs()", "System.IO.Directory.CreateDirectory", "java.io.File", 1);
+			Assert.Equal("boolean made = System.IO.Directory.CreateDirectory(path);", io);
+		}
+		finally
+		{
+			App.CurrentConversion = App.JavaToVBConversion;
+		}
+	}
 }
