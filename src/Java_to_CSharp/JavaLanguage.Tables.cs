@@ -1,3 +1,4 @@
+global using ReservedWords = Java_to_CSharp.JavaLanguage;
 using System.Collections.Generic;
 
 namespace Java_to_CSharp
@@ -17,6 +18,13 @@ namespace Java_to_CSharp
 		static JavaLanguage()
 		{
 			InitializeKnownMethods();
+		}
+
+		// ReservedWords' name for EscapeKeyword: true when the name is a target keyword, with its escaped form.
+		internal static bool TryGetEscapedName(string name, out string escapedName)
+		{
+			escapedName = EscapeKeyword(name);
+			return escapedName.Length > 0 && escapedName != name;
 		}
 	}
 }
