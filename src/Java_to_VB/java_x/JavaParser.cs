@@ -1,0 +1,344 @@
+global using _g1669 = JavaParser;
+global using Copyright_LorriVik_g1680 = JavaParser;
+global using StatementConverter = JavaParser;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+// Stage 1: walks a Java file and converts its library calls, types and Java-only constructs through the _g1854 layer,
+// keeping Java's statement and declaration syntax (package, import, class headers, braces) for stage 2.
+internal static class JavaParser
+{
+	private const string Modifiers = @"(?:(?:public|protected|private|static|final|abstract|transient|volatile|synchronized|native|strictfp|default)\s+)*";
+	private static readonly Regex TypeHeader = new Regex(@"^\s*(?:@\w+(?:\([^)]*\))?\s+)*" + Modifiers + @"(class|interface|enum)\s+(\w+)(?:\s*<.*?>)?(?:\s+extends\s+([\w.]+))?");
+	private static readonly Regex Declaration = new Regex(@"^\s*" + Modifiers + @"([A-Za-z_][\w.]*)\s*(<.*>)?\s*((?:\[\s*\]\s*)*)\s+[A-Za-z_]\w*\s*(?:\[\s*\]\s*)*(?:=|;|,)");
+	private static readonly Regex MethodHeader = new Regex(@"^\s*" + Modifiers + @"(?:<.*?>\s*)?(?:([A-Za-z_][\w.]*)\s*(?:<.*>)?\s*(?:\[\s*\]\s*)*\s+)?([A-Za-z_]\w*)\s*\((.*)\)\s*(?:throws\s+[\w.,\s]+)?\{?\s*$");
+	private static readonly Regex CatchHeader = new Regex(@"\bcatch\s*\((.*)\)");
+	private static readonly Regex ForEachHeader = new Regex(@"^\s*for\s*\(([^;:]+):");
+	private static readonly HashSet<string> StatementWords = new HashSet<string> { "return", "throw", "new", "else", "case", "package", "import", "goto", "assert", "yield", "break", "continue", "do", "if", "for", "while", "switch", "catch", "synchronized", "try", "finally" };
+
+	private class DeclaredVariable
+	{
+		public string JavaType, TypeArguments, ArrayDimensions;
+	}
+
+	private class TypeFrame
+	{
+		public string Name, BaseClass;
+		public TypeKind Kind;
+		public int Depth;
+	}
+
+	// The state of the file being converted; a nested call (a lambda body of it) keeps it.
+	private static _g892 staticImports = new _g892();
+	private static readonly Dictionary<string, DeclaredVariable> variables = new Dictionary<string, DeclaredVariable>();
+	private static readonly HashSet<string> namespaceImports = new HashSet<string>();
+	private static readonly List<TypeFrame> types = new List<TypeFrame>();
+	private static int braceDepth;
+
+	public static string ProcessCode(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested)
+	{
+		if (!isNested)
+		{
+			ResetFile();
+			App.IsSnippet = isSnippet;
+			App.CurrentFileName = fileName;
+		}
+
+		var lines = new List<string>(LineText.SplitLines(source));
+		_g1854._g2023(lines);
+		if (!isNested)
+			CollectImports(lines);
+
+		for (int index = 0; index < lines.Count; index++)
+		{
+			if (App.Cancelled)
+				break;
+			string line = lines[index];
+			if (line == "ignore" || line.Trim().Length == 0 || LineText.StartsWithAt(line, 0, App.SourceCommentMarker, true, true, true))
+				continue;
+
+			_g2190._g2205();
+			ConvertLine(ref line, lines, index);
+			lines[index] = line;
+			_g2190._g2209(lines, index, out int added);
+			index += added;
+		}
+
+		if (!isNested)
+		{
+			AddNamespaceImports(lines);
+			ImportResolver.Reset(); // stage 2 records the imports it writes itself
+			TypeContext.Current.Reset();
+		}
+
+		lines.RemoveAll(text => text == "ignore");
+		lineCount = lines.Count;
+		return string.Join("\r\n", lines);
+	}
+
+	public static string Copyright_LorriVik_g1676(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
+	public static string Copyright_LorriVik_g1687(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
+	public static string ConvertStatements(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
+
+	private static void ResetFile()
+	{
+		staticImports = new _g892();
+		variables.Clear();
+		namespaceImports.Clear();
+		types.Clear();
+		braceDepth = 0;
+		_g1854._g1873.Clear();
+		ImportResolver.Reset();
+		TypeContext.Current.Reset();
+		_g2028.Copyright_LorriVik_g76();
+		AnonymousInnerClasses.ClearData();
+		TypeDependencies.Initialize();
+		TypeDependencies.ClearData();
+		RectangularArrayHelper.Reset();
+		TypeInference.ClearCaches();
+	}
+
+	// The imports and static imports that the library conversions ask about.
+	private static void CollectImports(List<string> lines)
+	{
+		foreach (string line in lines)
+		{
+			string text = line.Trim();
+			if (!text.StartsWith("import ") || !text.EndsWith(";"))
+				continue;
+			text = text.Substring("import ".Length, text.Length - "import ".Length - 1).Trim();
+			if (text.StartsWith("static "))
+			{
+				text = text.Substring("static ".Length).Trim();
+				staticImports.Add(text);
+				int lastDot = text.LastIndexOf('.');
+				if (lastDot > 0)
+					TypeDependencies.AddStaticImportFieldOrMethodSignature(text.Substring(0, lastDot), text.Substring(lastDot + 1));
+			}
+			else
+				ImportResolver.AddImport(text.EndsWith(".*") ? text.Substring(0, text.Length - 2) : text);
+		}
+	}
+
+	private static void ConvertLine(ref string line, List<string> lines, int index)
+	{
+		string text = line.Trim();
+		if (text.StartsWith("package ") || text.StartsWith("import "))
+			return;
+
+		App.OriginalLine = line;
+		bool isSignature = TrackDeclarations(line, lines, index);
+		if (index >= lines.Count || lines[index] == "ignore")
+			return;
+
+		// Java constructs
+		var catchHeader = CatchHeader.Match(line);
+		if (catchHeader.Success && catchHeader.Groups[1].Value.Contains("|"))
+			_g1854._g2005(ref line, catchHeader.Groups[1].Value);
+		Search.ConvertMultiDimensionalArrayCreation(ref line);
+		Search.ConvertEnumNameCalls(ref line);
+		_g1854.ConvertStreams(ref line);
+
+		// types: the functional interfaces first, since they write primitive type arguments
+		_g1854._g2010(ref line);
+		_g1854._g2008(ref line);
+
+		// library calls
+		TypeFrame type = types.Count > 0 ? types[types.Count - 1] : null;
+		MiscLibraryConversion.ConvertMiscellaneousCalls(ref line, staticImports, type != null && type.Kind == TypeKind.EnumType);
+		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
+		_g1854._g1934(ref line);
+		_g1854._g1935(ref line);
+		_g1854._g1937(ref line);
+		FilesIOConverter.ConvertIO(ref line);
+		Java_to_CSharp.JavaLanguage.ConvertClassLiterals(ref line);
+		Java_to_CSharp.JavaLanguage.ConvertGetTypeCalls(ref line);
+		Java_to_CSharp.JavaLanguage.ConvertReflectionCalls(ref line);
+		Java_to_CSharp.JavaLanguage.ApplyKnownMethods(ref line, true);
+		Java_to_CSharp.JavaLanguage.FixStringConcatenation(ref line);
+		if (type != null && type.BaseClass.Length > 0)
+			CollectionMethodMapper.ConvertMethodCalls(ref line, type.BaseClass);
+		ConvertVariableMembers(ref line);
+
+		AddNamespaces(line);
+		var imports = new HashSet<string>();
+		_g1854._g2007(ref line, imports);
+		namespaceImports.UnionWith(imports);
+	}
+
+	// Follows the types the file declares and registers the typed variables; tells whether the line is a method header.
+	private static bool TrackDeclarations(string line, List<string> lines, int index)
+	{
+		string code = line.Trim();
+		bool isSignature = false;
+		var typeHeader = TypeHeader.Match(code);
+		if (typeHeader.Success)
+		{
+			var kind = typeHeader.Groups[1].Value == "interface" ? TypeKind.InterfaceType : typeHeader.Groups[1].Value == "enum" ? TypeKind.EnumType : TypeKind.ClassType;
+			types.Add(new TypeFrame { Name = typeHeader.Groups[2].Value, BaseClass = typeHeader.Groups[3].Value, Kind = kind, Depth = braceDepth });
+			TypeContext.Current.Begin(typeHeader.Groups[2].Value, null, null, kind, false, false, false, new List<string>(), null);
+		}
+		else if (code == "{" && types.Count > 0 && braceDepth == types[types.Count - 1].Depth + 1 && types[types.Count - 1].Kind == TypeKind.ClassType &&
+		         EndsMember(lines, index))
+		{
+			// an instance initializer block: stage 2 writes it as the initializer method
+			_g2028.Copyright_LorriVik_g2031(lines, index, false, false, out bool found);
+			if (found)
+				IgnoreBlock(lines, index);
+		}
+		else if (ForEachHeader.Match(code) is var forEach && forEach.Success)
+			AddParameter(forEach.Groups[1].Value);
+		else if (CatchHeader.Match(code) is var catchHeader && catchHeader.Success)
+		{
+			string parameter = catchHeader.Groups[1].Value;
+			if (!parameter.Contains("|"))
+				AddParameter(parameter);
+		}
+		else if (MethodHeader.Match(code) is var method && method.Success && !StatementWords.Contains(method.Groups[2].Value) &&
+		         (method.Groups[1].Success && !StatementWords.Contains(method.Groups[1].Value) || types.Count > 0 && method.Groups[2].Value == types[types.Count - 1].Name))
+		{
+			isSignature = true;
+			foreach (string parameter in LineText.SplitOutsideBrackets(method.Groups[3].Value, ',', true))
+				if (parameter.Length > 0)
+					AddParameter(parameter);
+		}
+		else if (Declaration.Match(code) is var declaration && declaration.Success && !StatementWords.Contains(declaration.Groups[1].Value) &&
+		         Search.GetVariableDeclarationDetails(code.TrimEnd(';'), true, out _, out _, out string arrayBrackets, out List<string> names, out _, out _,
+			         out string typeArguments, out _, out _, out _, out string javaType, out _))
+		{
+			foreach (string name in names)
+				variables[name] = new DeclaredVariable { JavaType = javaType, TypeArguments = typeArguments, ArrayDimensions = arrayBrackets };
+		}
+
+		if (index < lines.Count && lines[index] != "ignore")
+			CountBraces(code);
+		return isSignature;
+	}
+
+	// Does the code line before the index end a member (so that a brace after it opens no member body)?
+	private static bool EndsMember(List<string> lines, int index)
+	{
+		for (int i = index - 1; i >= 0; i--)
+		{
+			string text = lines[i].Trim();
+			if (text.Length == 0 || text == "ignore" || text.StartsWith(App.SourceCommentMarker))
+				continue;
+			return text.EndsWith(";") || text.EndsWith("{") || text.EndsWith("}");
+		}
+		return false;
+	}
+
+	private static void AddParameter(string parameter)
+	{
+		if (Search.GetParameterDeclarationDetails(ref parameter, out string name, out _, out string brackets, out string typeArguments, out string javaType, out _, out _))
+			variables[name] = new DeclaredVariable { JavaType = javaType, TypeArguments = typeArguments, ArrayDimensions = brackets };
+	}
+
+	private static void IgnoreBlock(List<string> lines, int openIndex)
+	{
+		int depth = 0;
+		for (int i = openIndex; i < lines.Count; i++)
+		{
+			string text = lines[i].Trim();
+			depth += LineText.Count(text, '{') - LineText.Count(text, '}');
+			lines[i] = "ignore";
+			if (depth <= 0)
+				break;
+		}
+	}
+
+	private static void CountBraces(string code)
+	{
+		for (int i = 0; i < code.Length; i++)
+		{
+			if (code[i] == '"' || code[i] == '\'')
+			{
+				int end = code[i] == '"' ? LineText.FindStringLiteralEnd(code, i) : LineText.FindCharLiteralEnd(code, i);
+				i = end < 0 ? code.Length : end;
+			}
+			else if (code[i] == '{')
+				braceDepth++;
+			else if (code[i] == '}')
+			{
+				braceDepth--;
+				if (types.Count > 0 && braceDepth == types[types.Count - 1].Depth)
+				{
+					types.RemoveAt(types.Count - 1);
+					TypeContext.Current.End();
+				}
+			}
+		}
+	}
+
+	// Member access on each declared variable goes through the Variable dispatcher for its Java type.
+	private static void ConvertVariableMembers(ref string line)
+	{
+		foreach (var pair in variables)
+		{
+			int start = -1;
+			while ((start = LineText.IndexOfWord(line, pair.Key, start + 1, true)) > -1)
+			{
+				if (App.Cancelled)
+					return;
+				int end = start + pair.Key.Length;
+				if (LineText.NextNonSpaceChar(line, end) != '.' && LineText.NextNonSpaceChar(line, end) != '[' || start > 0 && line[start - 1] == '.')
+					continue;
+				var variable = pair.Value;
+				new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765())._g3819(ref line, "", ref start, ref end, "");
+			}
+		}
+	}
+
+	// The .NET namespaces that the converted line names, longest first in _g1873 for _g2007.
+	private static void AddNamespaces(string line)
+	{
+		int start = -1;
+		while ((start = LineText.IndexOfWord(line, "System.", start + 1, true)) > -1)
+		{
+			int end = start;
+			while (end < line.Length && (LineText.IsIdentifierChar(line[end]) || line[end] == '.'))
+				end++;
+			string name = line.Substring(start, end - start);
+			for (int dot = name.LastIndexOf('.'); dot > 0; dot = name.LastIndexOf('.', dot - 1))
+			{
+				if (DotNetNamespaces.Contains(name.Substring(0, dot)))
+				{
+					Search.InsertNameIntoSortedStringList(_g1854._g1873, name.Substring(0, dot));
+					break;
+				}
+			}
+		}
+	}
+
+	private static HashSet<string> dotNetNamespaces;
+	private static HashSet<string> DotNetNamespaces
+	{
+		get
+		{
+			if (dotNetNamespaces == null)
+			{
+				dotNetNamespaces = new HashSet<string>();
+				foreach (var assembly in new[] { typeof(object).Assembly, typeof(System.Uri).Assembly, typeof(System.Linq.Enumerable).Assembly, typeof(System.Numerics.BigInteger).Assembly })
+					foreach (var type in assembly.GetExportedTypes())
+						if (type.Namespace != null)
+							dotNetNamespaces.Add(type.Namespace);
+			}
+			return dotNetNamespaces;
+		}
+	}
+
+	// The namespaces that _g2007 took out of qualified names come back as imports at the top of the file.
+	private static void AddNamespaceImports(List<string> lines)
+	{
+		if (namespaceImports.Count == 0)
+			return;
+		int insertIndex = 0;
+		for (int i = 0; i < lines.Count; i++)
+			if (lines[i].TrimStart().StartsWith("package "))
+				insertIndex = i + 1;
+		var sorted = new List<string>(namespaceImports);
+		sorted.Sort();
+		for (int i = sorted.Count - 1; i >= 0; i--)
+			lines.Insert(insertIndex, "import " + sorted[i].Substring(sorted[i].IndexOf(' ') + 1).TrimEnd(';') + ".*;");
+	}
+}
