@@ -39,6 +39,8 @@ internal static class JavaParser
 	{
 		if (!isNested)
 		{
+			if (isSnippet)
+				ConverterState.Reset(); // a snippet is the whole conversion; a folder conversion resets once for all its files
 			ResetFile();
 			App.IsSnippet = isSnippet;
 			App.CurrentFileName = fileName;
