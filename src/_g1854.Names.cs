@@ -2,11 +2,6 @@ global using MiscLibraryConversion = _g1854;
 global using FilesIOConverter = _g1854;
 global using CoreClassMethodConverter = _g1854;
 global using KnownMethod = _g1854._g1909;
-global using _g1668 = DocCommentTag;
-global using _g1852 = PropertyAccessorPrefix;
-global using PropertyModifier = PropertyAccessorPrefix;
-global using _g1853 = KnownJavaInterface;
-global using _g202 = PrimitiveType;
 using System.Collections.Generic;
 
 // The Java-to-.NET library layer is one class over several files; these are the names that its
@@ -47,5 +42,7 @@ internal static partial class _g1854
 	private static string _g1948(string encoding) => ConvertEncodingArg(encoding);
 	private static void Copyright_LorriVik_g1951(ref string code, _g892 staticImports) => ConvertMath(ref code, staticImports);
 	private static void _g1952(ref string code) => ConvertBigInteger(ref code);
+	private static bool ConvertCommonCollectionMethods(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => _g2003(ref code, variableName, ref variableIndex, ref variableEndIndex);
+	private static bool ConvertCommonListMethods(ref string code, string variableName, string typeArgument, ref int variableIndex, ref int variableEndIndex) => _g2002(ref code, variableName, typeArgument, ref variableIndex, ref variableEndIndex);
 	private static bool _g1999(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => ConvertToArrayWithArrayArgument(ref code, variableName, ref variableIndex, ref variableEndIndex);
 }
