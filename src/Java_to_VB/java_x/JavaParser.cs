@@ -283,10 +283,12 @@ internal static class JavaParser
 				if (App.Cancelled)
 					return;
 				int end = start + pair.Key.Length;
-				if (LineText.NextNonSpaceChar(line, end) != '.' && LineText.NextNonSpaceChar(line, end) != '[' || start > 0 && line[start - 1] == '.')
+				if (LineText.NextNonSpaceChar(line, end) != '.' && LineText.NextNonSpaceChar(line, end) != '[' ||
+				    start > 0 && line[start - 1] == '.' && !LineText.EndsWithAt(line, start - 1, "this.", false, false, true))
 					continue;
 				var variable = pair.Value;
 				new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765())._g3819(ref line, "", ref start, ref end, "");
+				start = System.Math.Max(start, end - 1);
 			}
 		}
 	}
