@@ -1,5 +1,6 @@
 internal enum BlockParseState
 {
 	HeaderState,
+	WaitingForOpenBrace = HeaderState,
 	WaitingForClosingBrace
 }

@@ -20,10 +20,15 @@ public class StringHelperTests
 	{
 		Assert.Equal("s = \"final \\\" final\" + 'f'; Final", LineText.ReplaceWord("s = \"final \\\" final\" + 'f'; final", "final", "Final", false, true));
 		Assert.Equal(14, LineText.IndexOf("f(\"a,b\", ',') , x", ',', 8));
-		Assert.Equal(new[] { "f(a, b)", " \"c, d\"", " ','", " m<K, V>" }, LineText.SplitOutsideBrackets("f(a, b), \"c, d\", ',', m<K, V>", ',', false));
+		Assert.Equal("// a \"quote\nFinal x;", LineText.ReplaceWord("// a \"quote\nfinal x;", "final", "Final", false, true));
+		Assert.Equal(new[] { "f(a, b)", " \"c, d\"", " ','", " Map<K, List<V>> m" }, LineText.SplitOutsideBrackets("f(a, b), \"c, d\", ',', Map<K, List<V>> m", ',', false));
+		Assert.Equal(3, LineText.SplitOutsideBrackets("int i = 0; i<n; i++", ';', false).Length);
 		Assert.Single(LineText.SplitOutsideBrackets("", ',', false));
 		Assert.True(LineText.IsInsideString("x = \"a+b\" + c", 6));
 		Assert.False(LineText.IsInsideString("x = \"a+b\" + c", 11));
+		string literals = "x = 017 + 1.5d + \"017 1.5d\" + x1d";
+		NumberUtil.FixNumericLiterals(ref literals);
+		Assert.Equal("x = &O17 + 1.5R + \"017 1.5d\" + x1d", literals);
 		string line = "\ta  =  \"x  y\"  +  b";
 		LineText.NormalizeSpaces(ref line);
 		Assert.Equal("\ta = \"x  y\" + b", line);
