@@ -76,6 +76,16 @@ public class SettingsTests : IDisposable
 	}
 
 	[Fact]
+	public void IgnoredImportsAreStoredTrimmedAndMatchedAsPackagePrefixes()
+	{
+		Options._g1779._g1800 = " java ; javax;; org.x ;";
+
+		Assert.Equal("java;javax;org.x", Options.JavaSourceOptions.IgnoreImports);
+		Assert.True(Options.Imports.ShouldSkip("import org.x.Y;"));
+		Assert.False(Options.Imports.ShouldSkip("import org.xy.Z;"));
+	}
+
+	[Fact]
 	public void CustomReplacementsApplyToEveryOccurrence()
 	{
 		TorbeLio.SetStringSetting("custom_replacements", "Foo\tBar\nnoTabLine\nx = 1\ty = 2");
