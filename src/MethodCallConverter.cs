@@ -1,6 +1,7 @@
 global using Copyright_LorriVik_g2246 = MethodCallConverter;
 global using MemberCallConverter = MethodCallConverter;
 global using SetterConverter = MethodCallConverter;
+global using MemberAccess = MethodCallConverter;
 
 // Rewrites Java member calls on a known variable or expression into their .NET forms.
 // "index" is the position just after the variable name, where the ".member" follows.
@@ -12,6 +13,8 @@ internal static class MethodCallConverter
 	public static bool Copyright_LorriVik_g2261(ref string text, string method, string staticMethod) => ConvertInstanceToStaticCall(ref text, method, staticMethod);
 	public static bool _g2263(ref string text, string variableName, int variableIndex, string getter) => ConvertGetterToIndexer(ref text, variableName, variableIndex, getter);
 	public static bool _g2265(ref string text, string variableName, string setter) => ConvertSetterToIndexer(ref text, variableName, setter);
+	public static bool ReplaceProperty(ref string text, int index, string member, string replacement) => ReplaceMemberCall(ref text, index, member, replacement);
+	public static bool ReplaceMethod(ref string text, int index, string method, string replacement, int argumentCount) => ReplaceMethodName(ref text, index, method, replacement, argumentCount);
 	public static bool TryConvertSetter(ref string text, string qualifier, string setter, string property) => ConvertSetterToProperty(ref text, qualifier, setter, property);
 
 	// ".member" at index becomes ".replacement"; a member ending in a letter must end there.
@@ -57,10 +60,10 @@ internal static class MethodCallConverter
 		int dot = _g2525._g2572(text, "." + method + "()", 0, true);
 		if (dot < 1)
 			return false;
-		string target = _g2695._g2760(text, dot - 1, _g2693.None);
+		string target = _g2695._g2760(text, dot, _g2693.None);
 		if (target.Length == 0)
 			return false;
-		int start = dot - target.Length;
+		int start = text.LastIndexOf(target, dot);
 		text = text.Substring(0, start) + staticMethod + "(" + target + ")" + text.Substring(dot + method.Length + 3);
 		return true;
 	}
@@ -100,7 +103,7 @@ internal static class MethodCallConverter
 	// "new type(args).member" with the given number of constructor arguments becomes "staticMethod(args)".
 	public static void ConvertToStaticCall(ref string text, string member, string staticMethod, string type, int argumentCount)
 	{
-		string creation = _g2082._g2119 + " " + type + "(";
+		string creation = App.NewKeyword + " " + type + "(";
 		int position = -1;
 		while ((position = _g2525._g2572(text, creation, position + 1, true)) > -1)
 		{

@@ -11,50 +11,35 @@ internal static partial class LineText
 {
 	public static string CurrentIndentation { get; set; } = "";
 
-	public static bool IsIdentifierChar(char c)
-	{
-		return char.IsLetterOrDigit(c) || c == '_';
-	}
+	public static bool IsIdentifierChar(char c) => Identifiers.IsIdentifierChar(c);
 
 	// literals
 
 	/// <summary>Index of the quote closing the string literal opened at quoteIndex, or -1.</summary>
 	public static int FindStringLiteralEnd(string s, int quoteIndex)
 	{
-		for (int i = quoteIndex + 1; i < s.Length; i++)
-		{
-			if (s[i] == '\\')
-				i++;
-			else if (s[i] == '"')
-				return i;
-		}
-		return -1;
+		int next = Brackets.SkipLiteral(s, quoteIndex);
+		return next - 1 > quoteIndex && s[next - 1] == '"' ? next - 1 : -1;
 	}
 
 	/// <summary>Index of the quote closing the char literal opened at quoteIndex, or -1 if no char literal starts there.</summary>
 	public static int FindCharLiteralEnd(string s, int quoteIndex)
 	{
-		if (quoteIndex + 2 < s.Length && s[quoteIndex + 1] != '\\' && s[quoteIndex + 1] != '\'' && s[quoteIndex + 2] == '\'')
-			return quoteIndex + 2;
-		if (quoteIndex + 3 < s.Length && s[quoteIndex + 1] == '\\')
-		{
-			// '\n', '\'', '\123', '\u0041'
-			int end = s.IndexOf('\'', quoteIndex + 3);
-			if (end > -1 && end - quoteIndex <= 7)
-				return end;
-		}
-		return -1;
+		int next = Brackets.SkipLiteral(s, quoteIndex);
+		return next - 1 > quoteIndex ? next - 1 : -1;
 	}
 
-	/// <summary>End of the literal opened at index (the closing quote), or -1 if no literal starts there.</summary>
+	/// <summary>End of the literal opened at index (its last character), or -1 if no literal starts there.
+	/// A literal left open ends with its line, so a stray quote in a comment does not hide the lines below.</summary>
 	private static int LiteralEnd(string s, int index)
 	{
-		if (s[index] == '"')
-		{
-			int end = FindStringLiteralEnd(s, index);
-			return end == -1 ? s.Length - 1 : end;
-		}
-		return s[index] == '\'' ? FindCharLiteralEnd(s, index) : -1;
+		if (s[index] != '"' && s[index] != '\'')
+			return -1;
+		int end = Brackets.SkipLiteral(s, index) - 1;
+		int lineEnd = s.IndexOf('\n', index);
+		if (lineEnd > -1 && lineEnd < end)
+			end = lineEnd - 1;
+		return end > index ? end : -1;
 	}
 
 	/// <summary>True if index lies inside a string or char literal (the opening quote is outside, the closing quote inside).</summary>
@@ -143,12 +128,12 @@ internal static partial class LineText
 		return Find(s, word, start, true, true, false, caseSensitive);
 	}
 
-	/// <summary>Last match starting at or before start, outside literals.</summary>
+	/// <summary>Last match outside literals that ends at or before start (as string.LastIndexOf).</summary>
 	private static int FindLast(string s, string text, int start, bool wholeWord, bool caseSensitive)
 	{
 		int found = -1;
 		int index = -1;
-		while ((index = Find(s, text, index + 1, wholeWord, wholeWord, false, caseSensitive)) > -1 && index <= start)
+		while ((index = Find(s, text, index + 1, wholeWord, wholeWord, false, caseSensitive)) > -1 && index + text.Length - 1 <= start)
 			found = index;
 		return found;
 	}
@@ -177,10 +162,15 @@ internal static partial class LineText
 		return count;
 	}
 
+	/// <summary>True if text starts at index; skipWhitespace ignores whitespace at index and at the start of text.</summary>
 	public static bool StartsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
 	{
-		while (skipWhitespace && index < s.Length && char.IsWhiteSpace(s[index]))
-			index++;
+		if (skipWhitespace)
+		{
+			text = text.TrimStart();
+			while (index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
+				index++;
+		}
 		return TextAt(s, index, text, caseSensitive)
 			&& (!wholeWord || WordStartsAt(s, index, text, false) && WordEndsAt(s, index + text.Length, text));
 	}
@@ -190,13 +180,18 @@ internal static partial class LineText
 		return StartsWithAt(s, index, c.ToString(), false, skipWhitespace, true);
 	}
 
-	/// <summary>True if text ends at index (a negative index counts from the end of s).</summary>
+	/// <summary>True if text ends at index (a negative index counts from the end of s); skipWhitespace ignores
+	/// whitespace at index and at the end of text.</summary>
 	public static bool EndsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
 	{
 		if (index < 0)
 			index += s.Length;
-		while (skipWhitespace && index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
-			index--;
+		if (skipWhitespace)
+		{
+			text = text.TrimEnd();
+			while (index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
+				index--;
+		}
 		int start = index + 1 - text.Length;
 		return start >= 0 && index < s.Length && TextAt(s, start, text, caseSensitive)
 			&& (!wholeWord || WordStartsAt(s, start, text, false) && WordEndsAt(s, index + 1, text));
@@ -226,40 +221,11 @@ internal static partial class LineText
 
 	// splitting
 
-	/// <summary>Splits at separator outside literals and outside (), [], {} and generic &lt;&gt;; "" gives one empty part.</summary>
+	/// <summary>Splits at separator outside literals, brackets and type arguments; "" gives one empty part.</summary>
 	public static string[] SplitOutsideBrackets(string s, char separator, bool trimParts)
 	{
-		List<string> parts = new List<string>();
-		int depth = 0;
-		int angleDepth = 0;
-		int partStart = 0;
-		for (int i = 0; i < s.Length; i++)
-		{
-			char c = s[i];
-			int end = LiteralEnd(s, i);
-			if (end > -1)
-			{
-				i = end;
-				continue;
-			}
-			if (c == '(' || c == '[' || c == '{')
-				depth++;
-			else if (c == ')' || c == ']' || c == '}')
-				depth--;
-			else if (c == '<' && i > 0 && IsIdentifierChar(s[i - 1]) && i + 1 < s.Length && (IsIdentifierChar(s[i + 1]) || s[i + 1] == '?' || s[i + 1] == '>'))
-				angleDepth++;
-			else if (c == '>' && angleDepth > 0 && s[i - 1] != '-')
-				angleDepth--;
-			else if (c == separator && depth == 0 && angleDepth == 0)
-			{
-				parts.Add(s.Substring(partStart, i - partStart));
-				partStart = i + 1;
-			}
-		}
-		parts.Add(s.Substring(partStart));
-		if (trimParts)
-			parts = parts.ConvertAll(part => part.Trim());
-		return parts.ToArray();
+		string[] parts = Brackets.SplitOutside(s, separator, true);
+		return trimParts ? Array.ConvertAll(parts, part => part.Trim()) : parts;
 	}
 
 	public static string[] SplitLines(string text)
@@ -372,21 +338,9 @@ internal static partial class LineText
 	/// <summary>Index of the last c at or before start that is outside brackets and literals, or -1.</summary>
 	public static int LastIndexOfOutsideBrackets(string s, char c, int start)
 	{
-		int found = -1;
-		int depth = 0;
-		for (int i = 0; i < s.Length && i <= start; i++)
-		{
-			int end = LiteralEnd(s, i);
-			if (end > -1)
-				i = end;
-			else if (s[i] == c && depth == 0)
-				found = i;
-			else if (s[i] == '(' || s[i] == '[' || s[i] == '{')
-				depth++;
-			else if (s[i] == ')' || s[i] == ']' || s[i] == '}')
-				depth--;
-		}
-		return found;
+		int length = Math.Min(start + 1, s.Length);
+		string[] parts = Brackets.SplitOutside(s.Substring(0, length), c, true);
+		return parts.Length == 1 ? -1 : length - parts[parts.Length - 1].Length - 1;
 	}
 
 	public static string pascalCase(string name)

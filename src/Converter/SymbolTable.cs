@@ -2,7 +2,8 @@ global using SymbolTable = _g3827;
 global using Symbols = _g3827;
 global using SymbolTables = _g3827;
 global using TypeResolver = _g3827;
-global using MemberRegistry = _g3827;
+// the name of the table in the build of ConversionPasses (its copy there stays out)
+global using _g3925 = _g3827;
 
 using System;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ internal sealed partial class _g3827
 {
     public static _g3827 Current { get; } = new _g3827();
 
-    public static _g3827 Instance
+    public static _g3827 Copyright_LorriVik_g3781
     {
         get { return Current; }
     }
@@ -38,6 +39,15 @@ internal sealed partial class _g3827
         sameName.Add(declared);
         return declared;
     }
+
+    // Forgets the types of earlier conversions.
+    public void Reset()
+    {
+        userTypes.Clear();
+        CurrentTypeInfo = null;
+    }
+
+    public void Copyright_LorriVik_g86() => Reset();
 
     // By full name, by the end of a full name ("Outer.Inner" finds "pkg.Outer.Inner"), or by simple name.
     public TypeSymbol FindType(string name, int arity = -1)
@@ -76,9 +86,13 @@ internal sealed partial class _g3827
 
     public bool _g2635(string name) => IsEnumType(name);
 
-    // Whether a user type declares a member of that name ("clone" stays a user call then).
+    // Whether the current type declares a member of that name (an outer member of that name is then hidden;
+    // "clone" stays a user call); before stage 2 has a current type, whether any user type does.
     public bool _g2658(string name)
     {
+        if (CurrentTypeInfo != null)
+            return CurrentTypeInfo.Members.Exists(member => member.Name == name);
+
         foreach (List<TypeSymbol> sameName in userTypes.Values)
         {
             foreach (TypeSymbol type in sameName)
@@ -136,10 +150,11 @@ internal sealed partial class _g3827
         return type == null ? null : type.BaseType;
     }
 
+    // The methods the type declares.
     public List<MemberSymbol> GetMembers(string typeName)
     {
         TypeSymbol type = FindType(typeName);
-        return type == null ? null : type.Members;
+        return type == null ? null : type.Members.FindAll(member => member.Kind == MemberKind.Method);
     }
 
     public void AddMember(string typeFullName, MemberSymbol member)
@@ -173,15 +188,78 @@ internal sealed partial class _g3827
     // Whether the base type or one of its own bases declares the method (for Overloads).
     public bool BaseTypeHasMethod(string baseTypeName, string methodName)
     {
-        TypeSymbol type = FindType(baseTypeName);
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(baseTypeName)))
+        {
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && !member.IsPrivate && member.Name == methodName))
+                return true;
+        }
+        return false;
+    }
+
+    // The fields of the type and of its base classes, nearest first (a field declared again is Shadows).
+    public List<MemberSymbol> GetFields(string typeName)
+    {
+        List<MemberSymbol> fields = new List<MemberSymbol>();
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(typeName)))
+            fields.AddRange(type.Members.FindAll(member => member.Kind != MemberKind.Method));
+        return fields;
+    }
+
+    private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
+    {
         HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
         while (type != null && visited.Add(type))
         {
-            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == methodName))
-                return true;
-            type = type.BaseType == null ? null : FindType(type.BaseType.FullName);
+            yield return type;
+            type = type.BaseType == null ? null : FindType(type.BaseType.QualifiedName);
         }
+    }
+
+    // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
+    public bool TryFindImplementingInterface(string interfaceName, int arity, string methodName, int parameterCount, string signature, string returnSignature, out string declaringType, bool isRecursive)
+    {
+        TypeSymbol type = FindType(interfaceName, arity);
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        Queue<TypeSymbol> pending = new Queue<TypeSymbol>();
+        if (type != null)
+            pending.Enqueue(type);
+
+        while (pending.Count > 0)
+        {
+            type = pending.Dequeue();
+            if (!visited.Add(type))
+                continue;
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && member.Name == methodName && member.ParameterCount == parameterCount))
+            {
+                declaringType = type.FullName;
+                return true;
+            }
+            foreach (BaseTypeReference extended in type.Interfaces)
+            {
+                TypeSymbol extendedType = FindType(extended.QualifiedName);
+                if (extendedType != null)
+                    pending.Enqueue(extendedType);
+            }
+        }
+
+        declaringType = "";
         return false;
+    }
+
+    // Whether "name(arguments)" calls a void method of the current type or of its base classes.
+    public bool IsVoidMethodCall(string call)
+    {
+        int open = call.IndexOf('(');
+        if (CurrentTypeInfo == null || open < 1 || !call.TrimEnd().EndsWith(")"))
+            return false;
+
+        string name = call.Substring(0, open).Trim();
+        string arguments = call.Substring(open + 1, call.TrimEnd().Length - open - 2);
+        int argumentCount = arguments.Trim().Length == 0 ? 0 : extraPartExtraction.SplitTopLevel(arguments, ',').Count;
+        Predicate<MemberSymbol> isCalled = member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == name && member.ParameterCount == argumentCount;
+
+        MemberSymbol called = CurrentTypeInfo.Members.Find(isCalled) ?? CurrentTypeInfo.BaseClassMembers.Find(isCalled);
+        return called != null && called.ReturnType == null;
     }
 
     // BaseInterfaceMembers pass: the members of the type's interfaces and of the interfaces they extend.
@@ -196,7 +274,7 @@ internal sealed partial class _g3827
         Queue<BaseTypeReference> pending = new Queue<BaseTypeReference>(type.Interfaces);
         while (pending.Count > 0)
         {
-            TypeSymbol implemented = FindType(pending.Dequeue().FullName);
+            TypeSymbol implemented = FindType(pending.Dequeue().QualifiedName);
             if (implemented == null || !visited.Add(implemented))
                 continue;
 
@@ -214,17 +292,20 @@ internal sealed partial class _g3827
             return;
 
         type.BaseClassMembers.Clear();
-        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol> { type };
-        TypeSymbol baseType = type.BaseType == null ? null : FindType(type.BaseType.FullName);
-        while (baseType != null && visited.Add(baseType))
+        foreach (TypeSymbol baseType in SelfAndBaseClasses(type))
         {
-            foreach (MemberSymbol member in baseType.Members)
-            {
-                if (!member.IsConstructor)
-                    type.BaseClassMembers.Add(member);
-            }
-            baseType = baseType.BaseType == null ? null : FindType(baseType.BaseType.FullName);
+            if (baseType != type)
+                type.BaseClassMembers.AddRange(baseType.Members.FindAll(member => !member.IsConstructor));
         }
+    }
+
+    // The parameters of a method header line; the counts leave out and tell of a trailing parameter array.
+    public void ParseCall(string line, string name, string className, out int parameterCount, out int fixedParameterCount, out bool hasParamArray, out List<ArgumentInfo> parameters)
+    {
+        parameters = extraPartExtraction.ParseParameters(line);
+        parameterCount = parameters.Count;
+        hasParamArray = parameterCount > 0 && parameters[parameterCount - 1].IsParamArray;
+        fixedParameterCount = hasParamArray ? parameterCount - 1 : parameterCount;
     }
 
     // Whether a header's parameters have the types of a declared member's (package qualifiers and type arguments aside).
@@ -279,7 +360,7 @@ internal sealed partial class _g3827
 
         foreach (BaseTypeReference baseType in bases)
         {
-            if (baseType.FullName == "Serializable" || baseType.FullName == "java.io.Serializable" || IsSerializable(FindType(baseType.FullName), visited))
+            if (baseType.QualifiedName == "Serializable" || baseType.QualifiedName == "java.io.Serializable" || IsSerializable(FindType(baseType.QualifiedName), visited))
                 return true;
         }
         return false;
@@ -291,6 +372,8 @@ internal sealed partial class _g3827
         foreach (KeyValuePair<string, string> alias in aliases)
             line = ReplaceName(line, alias.Key, alias.Value);
     }
+
+    public void ApplyReplacements(ref string line, Dictionary<string, string> replacements) => ApplyAliases(ref line, replacements);
 
     public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
 

@@ -11,7 +11,7 @@ import java.util.List;
 
 interface Named extends Comparable<Named> {
 	String getName(); // a comment with { and ;
-	int size(int scale);
+	int size(@Deprecated final int scale);
 	default String describe() { return ""{"" + getName(); }
 }
 
@@ -61,8 +61,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 
 		var baseTypes = new HashSet<BaseTypeReference>();
 		table.RegisterType("shapes.Shape", 0, baseTypes);
-		Assert.Equal("shapes.Base", table.FindBaseType("shapes.Shape", 0).FullName);
-		Assert.Contains(baseTypes, reference => reference.FullName == "shapes.Named");
+		Assert.Equal("shapes.Base", table.FindBaseType("shapes.Shape", 0).QualifiedName);
+		Assert.Contains(baseTypes, reference => reference.QualifiedName == "shapes.Named");
 		Assert.True(table.CurrentTypeInfo.HasDefaultConstructor);
 		Assert.True(table.CurrentTypeInfo.HasInstanceInitializers);
 		Assert.True(table.NeedsSerializable("shapes.Shape", 0));
@@ -78,16 +78,32 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.Equal("String", returnType);
 		Assert.False(table.TryGetMember("r", out _, out _));
 
+		Assert.Equal(new[] { "getName", "size", "describe" }, table.GetMembers("Named").ConvertAll(member => member.Name));
+		Assert.DoesNotContain(table.GetMembers("shapes.Shape"), member => member.Name == "sides");
 		List<MemberSymbol> missing = table.GetUnimplementedAbstractMembers();
 		Assert.Equal(new[] { "size" }, missing.ConvertAll(member => member.Name));
 		Assert.Equal("scale", missing[0].Parameters[0].Name);
 
+		Assert.True(table.TryFindImplementingInterface("Named", 0, "getName", 0, "", "", out string declaringType, false));
+		Assert.Equal("shapes.Named", declaringType);
+		Assert.False(table.TryFindImplementingInterface("Named", 0, "getName", 1, "", "", out _, false));
+		Assert.True(table.IsVoidMethodCall("draw(1, 2)"));
+		Assert.True(table.IsVoidMethodCall("draw(count)"));
+		Assert.False(table.IsVoidMethodCall("getName()"));
+
+		List<MemberSymbol> fields = table.GetFields("shapes.Shape");
+		Assert.Equal(new[] { "LABEL", "sides", "corners", "tags", "count" }, fields.ConvertAll(field => field.Name));
+		Assert.Equal(new[] { true, true, true, false, false }, fields.ConvertAll(field => field.IsPrivate));
 		Assert.True(table.BaseTypeHasMethod("shapes.Base", "draw"));
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");
 		Assert.Equal(1, inherited.ParameterCount);
-		Assert.True(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "int", "", "", false) }, inherited.Parameters));
-		Assert.False(table.ParametersMatch(new List<ArgumentInfo> { new ArgumentInfo("y", "long", "", "", false) }, inherited.Parameters));
+		table.ParseCall("public void draw(final int y) {", "draw", "shapes.Shape", out int count, out _, out _, out List<ArgumentInfo> arguments);
+		Assert.True(count == 1 && table.ParametersMatch(arguments, inherited.Parameters));
+		table.ParseCall("public void draw(long y) {", "draw", "shapes.Shape", out _, out _, out _, out arguments);
+		Assert.False(table.ParametersMatch(arguments, inherited.Parameters));
+		table.ParseCall("void log(String format, Map<K, V>[] maps, Object... args)", "log", "shapes.Shape", out count, out int fixedCount, out bool hasParamArray, out arguments);
+		Assert.Equal((3, 2, true, "[]", "K, V"), (count, fixedCount, hasParamArray, arguments[2].ArraySuffix, arguments[1].GenericArguments));
 		Assert.True(table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "hidden").IsPrivate);
 	}
 
@@ -97,6 +113,7 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(extraPartExtraction.IsClassFile("int total = 0;\nfor (int i = 0; i < 3; i++) {\n\ttotal += i;\n}\nSystem.out.println(total);"));
 		Assert.False(extraPartExtraction.IsClassFile("public class A {\n\tint x;\n}"));
 		Assert.False(extraPartExtraction.IsClassFile("void run() {\n\tSystem.out.println(1);\n}"));
+		Assert.False(extraPartExtraction.IsClassFile("private static int count = 0;"));
 	}
 
 	[Fact]
@@ -104,12 +121,16 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 	{
 		RunPasses("enum Color { RED(1) { int shade() { return 2; } }, GREEN; Color(int v) { } }", "Color.java");
 
-		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color.GREEN"));
-		Assert.True(extraPartExtraction.Copyright_LorriVik_g1731("Color"));
-		Assert.False(extraPartExtraction.Copyright_LorriVik_g1731("Color.shade"));
+		Assert.True(extraPartExtraction.IsEnumVariableName("Color.GREEN"));
+		Assert.True(extraPartExtraction.IsEnumVariableName("Color"));
+		Assert.False(extraPartExtraction.IsEnumVariableName("Color.shade"));
+		SymbolTable.Current.Reset();
+		Assert.False(extraPartExtraction.IsEnumVariableName("Color"));
 		Assert.Equal("public static", extraPartExtraction.Copyright_LorriVik_g1751("@Override public static <T> Map<K, V> find(int a) {"));
 		Assert.Equal("Map<K, V>", extraPartExtraction._g1733("@Override public static <T> Map<K, V> find(int a) {", out string rest));
 		Assert.Equal("find(int a) {", rest);
+		extraPartExtraction.Copyright_LorriVik_g1761("public List<String>[] names(int a)", out string name, out string returnType, out bool isArray);
+		Assert.Equal(("names", "List<String>", true), (name, returnType, isArray));
 		string format = "x=%2$-08.3f!";
 		extraPartExtraction.Copyright_LorriVik_g1776(ref format, 2, 1, out int end, out bool left, out int index, out string width, out string precision, out bool zeros, out char conversion);
 		Assert.Equal((10, true, 2, "8", "3", true, 'f'), (end, left, index, width, precision, zeros, conversion));
