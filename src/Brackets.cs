@@ -109,7 +109,7 @@ internal static class Brackets
 
 	public static string GetTextBetween(string text, int openIndex) => GetTextBetween(text, openIndex, FindClosing(text, openIndex));
 
-	// The innermost bracket of the kind that is open before index and still open at it, or -1.
+	// The innermost bracket of the kind that is open before index and still open at it, or -1 (an unpaired '<' is an operator).
 	public static int FindEnclosingOpening(string text, int index, BracketType kind)
 	{
 		char open = OpenOf(kind);
@@ -122,9 +122,9 @@ internal static class Brackets
 			else if (c == open)
 			{
 				int close = FindClosing(text, i);
-				if (close == -1 || close > index)
+				if (close > index || (close == -1 && kind != BracketType.Angle))
 					found = i;
-				else
+				else if (close > -1)
 					i = close;
 			}
 		}

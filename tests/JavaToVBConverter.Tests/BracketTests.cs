@@ -29,6 +29,8 @@ public class BracketTests
 		Assert.False(Brackets.IsInside(text, text.IndexOf('c'), BracketType.Round));
 		Assert.False(Brackets.IsInside(text, text.IndexOf("(Of"), BracketType.Round));
 		Assert.False(Brackets.IsInside(text, text.IndexOf('b'), BracketType.Square));
+		Assert.True(Brackets.IsInside("class A<T extends B>", 10, BracketType.Angle));
+		Assert.False(Brackets.IsInside("a < b && c > d", 4, BracketType.Angle));
 	}
 
 	[Fact]
