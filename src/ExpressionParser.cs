@@ -2,6 +2,7 @@ global using ExpressionOptions = OperandOptions;
 global using ExpressionBoundary = OperandOptions;
 global using _g2693 = OperandOptions;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 internal enum OperandOptions
@@ -191,6 +192,9 @@ internal static class ExpressionParser
 		return typeName.Trim();
 	}
 
+	// Whether a name that is no keyword stands before index, so that a bracket group at index belongs to it.
+	internal static bool IsNameBefore(string text, int index) => IsNameEnd(text, SkipSpacesBack(text, index - 1));
+
 	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
 	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB type arguments "(Of K, V)" likewise).
 	public static void SplitType(string text, out string typeName, out string typeArguments, out string arraySuffix)
@@ -268,4 +272,72 @@ internal static class _g2695
 	public static string Copyright_LorriVik_g2761(string text, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(text, index, options);
 	public static bool _g2770(string text) => ExpressionParser.NeedsParentheses(text);
 	public static string _g2785(string text, int memberStart) => ExpressionParser.GetQualifier(text, memberStart);
+}
+
+internal static class ParseUtil
+{
+	// The letter of the escape sequence for a \uXXXX code ("000A" -> 'n'), or '\0' if it has none.
+	public static char GetEscapeLetter(string hexDigits)
+	{
+		switch (hexDigits.ToUpperInvariant())
+		{
+			case "0000": return '0';
+			case "0008": return 'b';
+			case "0009": return 't';
+			case "000A": return 'n';
+			case "000C": return 'f';
+			case "000D": return 'r';
+			case "0022": return '"';
+			case "0027": return '\'';
+			case "005C": return '\\';
+			default: return '\0';
+		}
+	}
+
+	// A cast "(Type) operand" at the '(' at openIndex; castExpression is the text after the ')' up to the operand's end.
+	public static bool TryParseCast(ref string line, int openIndex, out int closeIndex, out string castType, out string castExpression)
+	{
+		castType = castExpression = "";
+		closeIndex = Brackets.FindClosing(line, openIndex);
+		if (closeIndex == -1 || ExpressionParser.IsNameBefore(line, openIndex))
+			return false;
+		string type = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
+		ExpressionParser.SplitType(type, out string typeName, out _, out _);
+		if (!Identifiers.IsQualifiedName(typeName))
+			return false;
+		int operandStart = closeIndex + 1;
+		while (operandStart < line.Length && char.IsWhiteSpace(line[operandStart]))
+			operandStart++;
+		// after a cast to a reference type, '+' and '-' are binary operators
+		if (operandStart >= line.Length || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
+			return false;
+		string operand = ExpressionParser.GetOperandAfter(line, closeIndex, OperandOptions.None);
+		if (operand.Length == 0)
+			return false;
+		castType = type;
+		castExpression = line.Substring(closeIndex + 1, operandStart + operand.Length - closeIndex - 1);
+		return true;
+	}
+
+	// The first line of the brace block that closes on endLine.
+	public static int FindBlockStart(List<string> lines, int endLine)
+	{
+		int depth = 0;
+		for (int i = endLine; i >= 0; i--)
+		{
+			string line = lines[i];
+			for (int c = 0; c < line.Length; c++)
+			{
+				if (line[c] == '"' || line[c] == '\'')
+					c = Brackets.SkipLiteral(line, c) - 1;
+				else if (line[c] == '}')
+					depth++;
+				else if (line[c] == '{')
+					depth--;
+			}
+			if (depth <= 0)
+				return i;
+		}
+		return -1;
+	}
 }

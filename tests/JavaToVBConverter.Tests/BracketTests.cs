@@ -86,4 +86,16 @@ public class BracketTests
 		Assert.True(ExpressionParser.TrySplitTernary("a ? (b ? c : d) : e", out _, out string truePart, out _, out string falsePart));
 		Assert.Equal(" (b ? c : d) | e", truePart + "|" + falsePart);
 	}
+
+	[Fact]
+	public void CastsAreTypeInParenthesesBeforeAnOperand()
+	{
+		string line = "x = (List<T>) items.get(0);";
+		Assert.True(ParseUtil.TryParseCast(ref line, 4, out int close, out string type, out string expression));
+		Assert.Equal("List<T>| items.get(0)", type + "|" + expression);
+		line = "y = (int) -z + (a) - b + f(c) d";
+		Assert.True(ParseUtil.TryParseCast(ref line, 4, out close, out type, out expression));
+		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(a)"), out close, out type, out expression));
+		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(c)"), out close, out type, out expression));
+	}
 }
