@@ -1,0 +1,393 @@
+global using SymbolTable = _g3827;
+global using Symbols = _g3827;
+global using SymbolTables = _g3827;
+global using TypeResolver = _g3827;
+// the name of the table in the build of ConversionPasses (its copy there stays out)
+global using _g3925 = _g3827;
+
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+
+// The user types and their members, filled by the symbol passes (extraPartExtraction) and asked by stage 2.
+internal sealed partial class _g3827
+{
+    public static _g3827 Current { get; } = new _g3827();
+
+    public static _g3827 Copyright_LorriVik_g3781
+    {
+        get { return Current; }
+    }
+
+    private readonly Dictionary<string, List<TypeSymbol>> userTypes = new Dictionary<string, List<TypeSymbol>>();
+
+    // the type whose header stage 2 is converting (set by RegisterType)
+    public TypeSymbol CurrentTypeInfo { get; private set; }
+
+    public TypeSymbol DeclareType(string name, string fullName, int arity, TypeKind kind, List<string> modifiers, bool isNested, string sourceFile)
+    {
+        if (!userTypes.TryGetValue(fullName, out List<TypeSymbol> sameName))
+        {
+            sameName = new List<TypeSymbol>();
+            userTypes.Add(fullName, sameName);
+        }
+
+        sameName.RemoveAll(type => type.Arity == arity);
+        TypeSymbol declared = new Copyright_LorriVik_g3751(name, fullName, kind, modifiers, isNested, modifiers.Contains("public"));
+        declared.Arity = arity;
+        declared.SourceFile = sourceFile;
+        sameName.Add(declared);
+        return declared;
+    }
+
+    // Forgets the types of earlier conversions.
+    public void Reset()
+    {
+        userTypes.Clear();
+        CurrentTypeInfo = null;
+    }
+
+    public void Copyright_LorriVik_g86() => Reset();
+
+    // By full name, by the end of a full name ("Outer.Inner" finds "pkg.Outer.Inner"), or by simple name.
+    public TypeSymbol FindType(string name, int arity = -1)
+    {
+        if (userTypes.TryGetValue(name, out List<TypeSymbol> exact))
+        {
+            foreach (TypeSymbol type in exact)
+            {
+                if (arity < 0 || type.Arity == arity)
+                    return type;
+            }
+        }
+
+        foreach (List<TypeSymbol> sameName in userTypes.Values)
+        {
+            foreach (TypeSymbol type in sameName)
+            {
+                if ((arity < 0 || type.Arity == arity) && type.FullName.EndsWith("." + name, StringComparison.Ordinal))
+                    return type;
+            }
+        }
+
+        return null;
+    }
+
+    public bool IsKnownType(string name)
+    {
+        return FindType(name) != null;
+    }
+
+    public bool IsEnumType(string name)
+    {
+        TypeSymbol type = FindType(name);
+        return type != null && type.Kind == TypeKind.EnumType;
+    }
+
+    public bool _g2635(string name) => IsEnumType(name);
+
+    // Whether the current type declares a member of that name (an outer member of that name is then hidden;
+    // "clone" stays a user call); before stage 2 has a current type, whether any user type does.
+    public bool _g2658(string name)
+    {
+        if (CurrentTypeInfo != null)
+            return CurrentTypeInfo.Members.Exists(member => member.Name == name);
+
+        foreach (List<TypeSymbol> sameName in userTypes.Values)
+        {
+            foreach (TypeSymbol type in sameName)
+            {
+                if (type.Members.Exists(member => member.Name == name))
+                    return true;
+            }
+        }
+        return false;
+    }
+
+    public bool HasInterface(string name, int arity)
+    {
+        TypeSymbol type = FindType(name, arity);
+        return type != null && type.Kind == TypeKind.InterfaceType;
+    }
+
+    // A name written in the code of 'context' (a type's full name): its nested types and enclosing scopes first.
+    public string ResolveTypeName(string name, string context)
+    {
+        string scope = context;
+        while (scope.Length > 0)
+        {
+            if (userTypes.ContainsKey(scope + "." + name))
+                return scope + "." + name;
+            int lastDot = scope.LastIndexOf('.');
+            scope = lastDot > -1 ? scope.Substring(0, lastDot) : "";
+        }
+
+        TypeSymbol type = FindType(name);
+        return type != null ? type.FullName : name;
+    }
+
+    // Stage 2 at a class header: makes the type current and adds its base class and interfaces to baseTypes.
+    public void RegisterType(string fullName, int arity, HashSet<BaseTypeReference> baseTypes)
+    {
+        TypeSymbol type = FindType(fullName, arity);
+        if (type == null)
+        {
+            int lastDot = fullName.LastIndexOf('.');
+            type = DeclareType(fullName.Substring(lastDot + 1), fullName, arity, TypeKind.ClassType, new List<string>(), false, "");
+        }
+
+        CurrentTypeInfo = type;
+
+        if (type.BaseType != null)
+            baseTypes.Add(type.BaseType);
+        foreach (BaseTypeReference implemented in type.Interfaces)
+            baseTypes.Add(implemented);
+    }
+
+    public BaseTypeReference FindBaseType(string fullName, int arity)
+    {
+        TypeSymbol type = FindType(fullName, arity);
+        return type == null ? null : type.BaseType;
+    }
+
+    // The methods the type declares.
+    public List<MemberSymbol> GetMembers(string typeName)
+    {
+        TypeSymbol type = FindType(typeName);
+        return type == null ? null : type.Members.FindAll(member => member.Kind == MemberKind.Method);
+    }
+
+    public void AddMember(string typeFullName, MemberSymbol member)
+    {
+        TypeSymbol type = FindType(typeFullName);
+        if (type != null)
+            type.Members.Add(member);
+    }
+
+    // A member of the current type: its declared type and kind.
+    public bool TryGetMember(string name, out string memberType, out MemberKind memberKind)
+    {
+        if (CurrentTypeInfo != null)
+        {
+            foreach (MemberSymbol member in CurrentTypeInfo.Members)
+            {
+                if (member.Name == name)
+                {
+                    memberType = member.ReturnType == null ? "" : member.ReturnType.TypeName;
+                    memberKind = member.Kind;
+                    return true;
+                }
+            }
+        }
+
+        memberType = "";
+        memberKind = MemberKind.None;
+        return false;
+    }
+
+    // Whether the base type or one of its own bases declares the method (for Overloads).
+    public bool BaseTypeHasMethod(string baseTypeName, string methodName)
+    {
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(baseTypeName)))
+        {
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && !member.IsPrivate && member.Name == methodName))
+                return true;
+        }
+        return false;
+    }
+
+    // The fields of the type and of its base classes, nearest first (a field declared again is Shadows).
+    public List<MemberSymbol> GetFields(string typeName)
+    {
+        List<MemberSymbol> fields = new List<MemberSymbol>();
+        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(typeName)))
+            fields.AddRange(type.Members.FindAll(member => member.Kind != MemberKind.Method));
+        return fields;
+    }
+
+    private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
+    {
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        while (type != null && visited.Add(type))
+        {
+            yield return type;
+            type = type.BaseType == null ? null : FindType(type.BaseType.QualifiedName);
+        }
+    }
+
+    // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
+    public bool TryFindImplementingInterface(string interfaceName, int arity, string methodName, int parameterCount, string signature, string returnSignature, out string declaringType, bool isRecursive)
+    {
+        TypeSymbol type = FindType(interfaceName, arity);
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
+        Queue<TypeSymbol> pending = new Queue<TypeSymbol>();
+        if (type != null)
+            pending.Enqueue(type);
+
+        while (pending.Count > 0)
+        {
+            type = pending.Dequeue();
+            if (!visited.Add(type))
+                continue;
+            if (type.Members.Exists(member => member.Kind == MemberKind.Method && member.Name == methodName && member.ParameterCount == parameterCount))
+            {
+                declaringType = type.FullName;
+                return true;
+            }
+            foreach (BaseTypeReference extended in type.Interfaces)
+            {
+                TypeSymbol extendedType = FindType(extended.QualifiedName);
+                if (extendedType != null)
+                    pending.Enqueue(extendedType);
+            }
+        }
+
+        declaringType = "";
+        return false;
+    }
+
+    // Whether "name(arguments)" calls a void method of the current type or of its base classes.
+    public bool IsVoidMethodCall(string call)
+    {
+        int open = call.IndexOf('(');
+        if (CurrentTypeInfo == null || open < 1 || !call.TrimEnd().EndsWith(")"))
+            return false;
+
+        string name = call.Substring(0, open).Trim();
+        string arguments = call.Substring(open + 1, call.TrimEnd().Length - open - 2);
+        int argumentCount = arguments.Trim().Length == 0 ? 0 : extraPartExtraction.SplitTopLevel(arguments, ',').Count;
+        Predicate<MemberSymbol> isCalled = member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == name && member.ParameterCount == argumentCount;
+
+        MemberSymbol called = CurrentTypeInfo.Members.Find(isCalled) ?? CurrentTypeInfo.BaseClassMembers.Find(isCalled);
+        return called != null && called.ReturnType == null;
+    }
+
+    // BaseInterfaceMembers pass: the members of the type's interfaces and of the interfaces they extend.
+    public void AddInterfaceMembers(string fullName)
+    {
+        TypeSymbol type = FindType(fullName);
+        if (type == null)
+            return;
+
+        type.InterfaceMembers.Clear();
+        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol> { type };
+        Queue<BaseTypeReference> pending = new Queue<BaseTypeReference>(type.Interfaces);
+        while (pending.Count > 0)
+        {
+            TypeSymbol implemented = FindType(pending.Dequeue().QualifiedName);
+            if (implemented == null || !visited.Add(implemented))
+                continue;
+
+            type.InterfaceMembers.AddRange(implemented.Members);
+            foreach (BaseTypeReference extended in implemented.Interfaces)
+                pending.Enqueue(extended);
+        }
+    }
+
+    // BaseClassMembers pass: the members the type inherits from its base classes, nearest first.
+    public void AddInheritedMembers(string fullName)
+    {
+        TypeSymbol type = FindType(fullName);
+        if (type == null)
+            return;
+
+        type.BaseClassMembers.Clear();
+        foreach (TypeSymbol baseType in SelfAndBaseClasses(type))
+        {
+            if (baseType != type)
+                type.BaseClassMembers.AddRange(baseType.Members.FindAll(member => !member.IsConstructor));
+        }
+    }
+
+    // The parameters of a method header line; the counts leave out and tell of a trailing parameter array.
+    public void ParseCall(string line, string name, string className, out int parameterCount, out int fixedParameterCount, out bool hasParamArray, out List<ArgumentInfo> parameters)
+    {
+        parameters = extraPartExtraction.ParseParameters(line);
+        parameterCount = parameters.Count;
+        hasParamArray = parameterCount > 0 && parameters[parameterCount - 1].IsParamArray;
+        fixedParameterCount = hasParamArray ? parameterCount - 1 : parameterCount;
+    }
+
+    // Whether a header's parameters have the types of a declared member's (package qualifiers and type arguments aside).
+    public bool ParametersMatch(List<ArgumentInfo> arguments, List<ArgumentInfo> parameters)
+    {
+        int argumentCount = arguments == null ? 0 : arguments.Count;
+        if (argumentCount != parameters.Count)
+            return false;
+
+        for (int i = 0; i < argumentCount; i++)
+        {
+            string argumentType = arguments[i].TypeName.Substring(arguments[i].TypeName.LastIndexOf('.') + 1);
+            string parameterType = parameters[i].TypeName.Substring(parameters[i].TypeName.LastIndexOf('.') + 1);
+            if (argumentType != parameterType || arguments[i].ArraySuffix != parameters[i].ArraySuffix)
+                return false;
+        }
+        return true;
+    }
+
+    // Interface methods that the current (abstract) class neither declares nor inherits: VB needs them declared MustOverride.
+    public List<MemberSymbol> GetUnimplementedAbstractMembers()
+    {
+        List<MemberSymbol> missing = new List<MemberSymbol>();
+        if (CurrentTypeInfo == null)
+            return missing;
+
+        foreach (MemberSymbol required in CurrentTypeInfo.InterfaceMembers)
+        {
+            if (required.Kind != MemberKind.Method || !required.IsAbstract)
+                continue;
+            if (CurrentTypeInfo.Members.Exists(required.HasSameSignature) || CurrentTypeInfo.BaseClassMembers.Exists(required.HasSameSignature) || missing.Exists(required.HasSameSignature))
+                continue;
+            missing.Add(required);
+        }
+        return missing;
+    }
+
+    // Whether the type or one of its bases implements java.io.Serializable.
+    public bool NeedsSerializable(string fullName, int arity)
+    {
+        return IsSerializable(FindType(fullName, arity), new HashSet<TypeSymbol>());
+    }
+
+    private bool IsSerializable(TypeSymbol type, HashSet<TypeSymbol> visited)
+    {
+        if (type == null || !visited.Add(type))
+            return false;
+
+        List<BaseTypeReference> bases = new List<BaseTypeReference>(type.Interfaces);
+        if (type.BaseType != null)
+            bases.Add(type.BaseType);
+
+        foreach (BaseTypeReference baseType in bases)
+        {
+            if (baseType.QualifiedName == "Serializable" || baseType.QualifiedName == "java.io.Serializable" || IsSerializable(FindType(baseType.QualifiedName), visited))
+                return true;
+        }
+        return false;
+    }
+
+    // aliases maps a name as written in the code to the name it stands for (import aliases); RestoreAliases undoes it.
+    public void ApplyAliases(ref string line, Dictionary<string, string> aliases)
+    {
+        foreach (KeyValuePair<string, string> alias in aliases)
+            line = ReplaceName(line, alias.Key, alias.Value);
+    }
+
+    public void ApplyReplacements(ref string line, Dictionary<string, string> replacements) => ApplyAliases(ref line, replacements);
+
+    public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
+
+    public void RestoreAliases(ref string line, Dictionary<string, string> aliases)
+    {
+        foreach (KeyValuePair<string, string> alias in aliases)
+            line = ReplaceName(line, alias.Value, alias.Key);
+    }
+
+    private static string ReplaceName(string line, string name, string replacement)
+    {
+        if (name.Length == 0 || line.IndexOf(name, StringComparison.Ordinal) == -1)
+            return line;
+
+        return Regex.Replace(line, @"(?<![\w.])" + Regex.Escape(name) + @"(?!\w)", replacement.Replace("$", "$$"));
+    }
+}
