@@ -258,7 +258,7 @@ internal static class Brackets
 	public static bool IsInsideBrackets(string text, int index, BracketType kind) => IsInside(text, index, kind);
 
 	// The index just past the string or char literal that starts at index (index + 1 when the quote opens none).
-	// Strings end at an unescaped quote; a doubled quote (VB) stays inside.
+	// Strings end at an unescaped quote (a doubled quote, VB's escape, stays inside) or, left open, at the line's end.
 	internal static int SkipLiteral(string text, int index)
 	{
 		if (text[index] == '\'')
@@ -274,6 +274,8 @@ internal static class Brackets
 		}
 		for (int i = index + 1; i < text.Length; i++)
 		{
+			if (text[i] == '\n')
+				return i;
 			if (text[i] == '\\')
 				i++;
 			else if (text[i] == '"')
