@@ -196,25 +196,27 @@ internal static class ExpressionParser
 	internal static bool IsNameBefore(string text, int index) => IsNameEnd(text, SkipSpacesBack(text, index - 1));
 
 	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
-	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB type arguments "(Of K, V)" likewise).
+	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB "Dictionary(Of K, V)()" likewise).
 	public static void SplitType(string text, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		typeName = text.Trim();
 		typeArguments = arraySuffix = "";
-		if (typeName.EndsWith("]") && Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1) > 0)
+		while (typeName.EndsWith("]") || typeName.EndsWith(")"))
 		{
-			int start = Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1);
-			arraySuffix = typeName.Substring(start);
-			typeName = typeName.Substring(0, start).TrimEnd();
+			int open = Brackets.FindOpening(typeName, typeName.Length - 1);
+			if (open < 1 || typeName.Substring(open).StartsWith("(Of ", StringComparison.OrdinalIgnoreCase))
+				break;
+			arraySuffix = typeName.Substring(open) + arraySuffix;
+			typeName = typeName.Substring(0, open).TrimEnd();
 		}
-		int open = typeName.IndexOf('<');
-		if (open == -1 && typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase) > -1)
-			open = typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase);
-		int close = Brackets.FindClosing(typeName, open);
+		int start = typeName.IndexOf('<');
+		if (start == -1)
+			start = typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase);
+		int close = Brackets.FindClosing(typeName, start);
 		if (close > -1)
 		{
-			typeArguments = typeName.Substring(open, close + 1 - open);
-			typeName = typeName.Substring(0, open).TrimEnd();
+			typeArguments = typeName.Substring(start, close + 1 - start);
+			typeName = typeName.Substring(0, start).TrimEnd();
 		}
 	}
 
@@ -263,7 +265,7 @@ internal static class ExpressionParser
 }
 
 // The obfuscated build's copy of ExpressionParser.
-internal static class _g2695
+internal static partial class _g2695
 {
 	public static string _g2744(string typeName) => ExpressionParser.WithoutGenerics(typeName);
 	public static int _g2734(string text, int index, string memberName, out string arguments) => ExpressionParser.FindArgumentList(text, index, memberName, out arguments);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 // The comment marker of the current conversion: "//" while the Java-to-C# step runs, "'" for VB.
 internal static class _g124
@@ -30,4 +31,9 @@ internal static class _g124
 		}
 		return -1;
 	}
+}
+
+internal static partial class _g2695
+{
+	public static int _g2748(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
 }

@@ -49,6 +49,8 @@ public class BracketTests
 		Assert.Equal(2, rank);
 		ExpressionParser.SplitType("Map<K, List<V>> [][]", out string type, out string typeArguments, out string arraySuffix);
 		Assert.Equal("Map|<K, List<V>>|[][]", type + "|" + typeArguments + "|" + arraySuffix);
+		ExpressionParser.SplitType("Dictionary(Of K, V)(,)", out type, out typeArguments, out arraySuffix);
+		Assert.Equal("Dictionary|(Of K, V)|(,)", type + "|" + typeArguments + "|" + arraySuffix);
 	}
 
 	[Fact]
