@@ -125,3 +125,16 @@ internal static class Copyright_LorriVik_g1656
 	public static string _g1665(string text, int start) => Identifiers.IdentifierAt(text, start);
 	public static string Copyright_LorriVik_g1666(string text, int start) => Identifiers.IdentifierAt(text, start);
 }
+
+// Whole-word ("token") search over code lines is LineText's.
+internal static class TokenUtility
+{
+	public static int indexOfToken(string text, string token, int start) => LineText.IndexOfWord(text, token, start, true);
+	public static int lastIndexOfToken(string text, string token, int start) => LineText.LastIndexOfWord(text, token, start, true);
+	public static bool isSameWord(string a, string b) => string.Equals(a, b, StringComparison.Ordinal);
+}
+
+internal static class TokenHelper
+{
+	public static int IndexOfToken(string text, string token, int start) => LineText.IndexOfWord(text, token, start, true);
+}

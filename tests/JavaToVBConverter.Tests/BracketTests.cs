@@ -100,4 +100,13 @@ public class BracketTests
 		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(a)"), out close, out type, out expression));
 		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(c)"), out close, out type, out expression));
 	}
+
+	[Fact]
+	public void VBCharLiteralsAndRankShapes()
+	{
+		Assert.True(Parsing.IsCharCodeLiteral("\"a\"c"));
+		Assert.True(Parsing.IsCharCodeLiteral("\"\"\"\"c"));
+		Assert.False(Parsing.IsCharCodeLiteral("\"ab\"c"));
+		Assert.Equal("[][,]", Parsing.KeepChars("[n][i, j + 1]", "[],"));
+	}
 }
