@@ -1,6 +1,5 @@
 global using BracketKind = BracketType;
 global using PairKind = BracketType;
-global using GroupType = BracketType;
 global using Copyright_LorriVik_g151 = BracketType;
 using System;
 using System.Collections.Generic;
@@ -321,17 +320,12 @@ internal static class Brackets
 
 internal static class BracketHelper
 {
-	public static int FindClosing(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int FindClosingBracket(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int IndexOfClosingParenthesis(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int FindOpening(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static int FindOpeningBracket(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static int FindMatchingOpenParen(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
-	public static string GetContents(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static string GetContents(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string GetTextBetween(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static string GetTextInside(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static string GetInnerText(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string GetParameterText(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 
@@ -353,29 +347,13 @@ internal static class ParenUtility
 	public static string getArguments(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 
-internal static class BalancedExpressionHelper
-{
-	public static int FindClosingParen(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static string GetInnerText(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-}
-
-internal static class GroupUtility
-{
-	public static int getGroupEnd(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int getAngleGroupEnd(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
-	public static int getAngleGroupStart(string text, int closeIndex) => Brackets.FindOpeningAngle(text, closeIndex);
-	public static string getTrimmedStringBetween(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex).Trim();
-	public static string getTrimmedStringBetween(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex).Trim();
-	public static bool isInsideGroup(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
-}
-
 internal static class PairMatcher
 {
 	public static int IndexOfEndMatch(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int IndexOfStartMatch(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 }
 
-// The obfuscated builds' copies of Brackets (A: _g153, B: Copyright_LorriVik_g136, C: _g148).
+// The obfuscated builds' copies of Brackets (A: _g153, B: Copyright_LorriVik_g136).
 internal static class _g153
 {
 	public static string _g158(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
@@ -384,25 +362,15 @@ internal static class _g153
 	public static int Copyright_LorriVik_g161(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int Copyright_LorriVik_g166(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static bool _g172(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
-	public static int Copyright_LorriVik_g181(string text, int openIndex) => Brackets.IndexOfCloseBracket(text, openIndex);
 	public static int _g183(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
 }
 
 internal static class Copyright_LorriVik_g136
 {
 	public static string Copyright_LorriVik_g141(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
-	public static string _g142(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string _g142(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static int _g144(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int _g149(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static bool _g155(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
 	public static int _g164(string text, int openIndex) => Brackets.IndexOfCloseBracket(text, openIndex);
 	public static int Copyright_LorriVik_g166(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
-}
-
-internal static class _g148
-{
-	public static string _g154(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static int Copyright_LorriVik_g156(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int Copyright_LorriVik_g161(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 }

@@ -105,9 +105,6 @@ internal static class NameParser
 {
 	// The type name without its type arguments ("java.util.List<String>" -> "java.util.List").
 	public static string getTypeName(string text, int start) => Identifiers.QualifiedNameAt(text, start);
-	public static string getFirstName(string text, int start) => Identifiers.IdentifierAt(text, start);
-	public static string getNameToLeft(string text, int end) => Identifiers.IdentifierBefore(text, end);
-	public static bool isQualifiedName(string text) => Identifiers.IsQualifiedName(text);
 }
 
 internal static class IdentifierHelper
@@ -126,15 +123,3 @@ internal static class Copyright_LorriVik_g1656
 	public static string Copyright_LorriVik_g1666(string text, int start) => Identifiers.IdentifierAt(text, start);
 }
 
-// Whole-word ("token") search over code lines is LineText's.
-internal static class TokenUtility
-{
-	public static int indexOfToken(string text, string token, int start) => LineText.IndexOfWord(text, token, start, true);
-	public static int lastIndexOfToken(string text, string token, int start) => LineText.LastIndexOfWord(text, token, start, true);
-	public static bool isSameWord(string a, string b) => string.Equals(a, b, StringComparison.Ordinal);
-}
-
-internal static class TokenHelper
-{
-	public static int IndexOfToken(string text, string token, int start) => LineText.IndexOfWord(text, token, start, true);
-}

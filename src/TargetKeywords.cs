@@ -19,19 +19,15 @@ internal static class TargetKeywords
 internal static partial class Keywords
 {
 	public static string New => App.NewKeyword;
-	public static string newKeyword => App.NewKeyword;
 	public static string SelfReference => App.CurrentConversion == App.JavaToVBConversion ? VbKeywords.Me : KeywordText.This;
 }
 
 // The obfuscated build's copies: _g3242 = TargetKeywords, _g2082 = the keywords of the code being written.
 internal static class _g3242
 {
-	public static string _g422 => KeywordText.Class;
 	public static string _g444 => KeywordText.New;
 	public static string _g3305 => Keywords.SelfReference;
-	public static string _g3307 => TargetKeywords.Abstract;
 	public static string _g3309 => TargetKeywords.Base;
-	public static string _g3314 => TargetKeywords.Sealed;
 }
 
 internal static class _g2082

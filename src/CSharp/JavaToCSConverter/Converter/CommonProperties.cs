@@ -389,7 +389,7 @@ internal class MethodElement : MemberElement
 
         if (IsProperty)
         {
-            if (StringUtil.StartsWithWord(name, JavaKeywords.Get))
+            if (StringUtil.StartsWithWord(name, JavaKeywords.GetPrefix))
             {
                 PropertyAccessConverter.ConvertGetter(ref code, position, references);
             }
@@ -397,7 +397,7 @@ internal class MethodElement : MemberElement
             {
                 PropertyAccessConverter.ConvertIsGetter(ref code, position, references);
             }
-            else if (StringUtil.StartsWithWord(name, JavaKeywords.Set))
+            else if (StringUtil.StartsWithWord(name, JavaKeywords.SetPrefix))
             {
                 PropertyAccessConverter.ConvertSetter(ref code, position, qualifier);
             }

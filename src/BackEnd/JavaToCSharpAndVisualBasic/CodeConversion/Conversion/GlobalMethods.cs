@@ -704,11 +704,11 @@ namespace JavaToCSharpAndVisualBasic.Conversion {
                 return;
             }
 
-            int index = Util.indexOf(declarationText, JavaKeywords.Implements, 0, true);
+            int index = Util.indexOf(declarationText, JavaKeywords.implementsKeyword, 0, true);
 
             if (index > -1 && !GroupUtility.isInsideGroup(declarationText, index, GroupType.Angle)) {
 
-                foreach (string implementedEntry in Util.split(declarationText.Substring(index + JavaKeywords.Implements.Length).Trim(), ',', false)) {
+                foreach (string implementedEntry in Util.split(declarationText.Substring(index + JavaKeywords.implementsKeyword.Length).Trim(), ',', false)) {
 
                     string typeName, typeArguments;
 
