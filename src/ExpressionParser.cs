@@ -179,23 +179,6 @@ internal static class ExpressionParser
 	// Whether the text is more than one operand, so that a member access needs it in parentheses.
 	public static bool NeedsParentheses(string text) => GetOperandAfter(text, -1, OperandOptions.None) != text.Trim();
 
-	// "java.util.Map<K, V>" -> "java.util.Map"
-	public static string WithoutGenerics(string typeName)
-	{
-		for (int open = typeName.IndexOf('<'); open > -1; open = typeName.IndexOf('<'))
-		{
-			int close = Brackets.FindClosingAngle(typeName, open);
-			if (close == -1)
-				break;
-			typeName = typeName.Remove(open, close + 1 - open);
-		}
-		return typeName.Trim();
-	}
-
-	// Whether a name that is no keyword stands before index, so that a bracket group at index belongs to it.
-	internal static bool IsNameBefore(string text, int index) => IsNameEnd(text, SkipSpacesBack(text, index - 1));
-
-	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
 	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB "Dictionary(Of K, V)()" likewise).
 	public static void SplitType(string text, out string typeName, out string typeArguments, out string arraySuffix)
 	{
@@ -234,6 +217,10 @@ internal static class ExpressionParser
 		return open;
 	}
 
+	// Whether a name that is no keyword stands before index, so that a bracket group at index belongs to it.
+	internal static bool IsNameBefore(string text, int index) => IsNameEnd(text, SkipSpacesBack(text, index - 1));
+
+	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
 	private static bool IsNameEnd(string text, int index)
 	{
 		string name = Identifiers.IdentifierBefore(text, index);
@@ -267,7 +254,6 @@ internal static class ExpressionParser
 // The obfuscated build's copy of ExpressionParser.
 internal static partial class _g2695
 {
-	public static string _g2744(string typeName) => ExpressionParser.WithoutGenerics(typeName);
 	public static int _g2734(string text, int index, string memberName, out string arguments) => ExpressionParser.FindArgumentList(text, index, memberName, out arguments);
 	public static void Copyright_LorriVik_g2736(string text, out string typeName, out string typeArguments, out string arraySuffix) => ExpressionParser.SplitType(text, out typeName, out typeArguments, out arraySuffix);
 	public static string _g2760(string text, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(text, index, options);
