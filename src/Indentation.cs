@@ -1,22 +1,16 @@
-using Converter_Javaframework_cs;
-
-// Indentation and the names the conversion inserts; Services holds them.
+// Indentation and the names the conversion inserts. Services holds the same values (Indent, TempFlagPrefix,
+// InitializeInstanceFieldsMethodName) but stays out of the build with its licence-key helpers.
 internal static class Indentation
 {
-	public static string Unit => Services.Indent;
-	public static string Step => Services.Indent;
-	public static string TempFlagPrefix => Services.TempFlagPrefix;
-	public static string InitializerMethodName => Services.InitializeInstanceFieldsMethodName;
-}
-
-internal static class Javas
-{
-	public static string INDENT_VALUE => Services.Indent;
+	public static string Unit => new string(' ', Options.Current.IndentSize);
+	public static string Step => Unit;
+	public const string TempFlagPrefix = "TangibleTempFlag_";
+	public const string InitializerMethodName = "InitializeInstanceFields";
 }
 
 // The obfuscated build's copy of Indentation.
 internal static class _g3210
 {
-	public static string _g3219 => Services.Indent;
-	public static string _g3222 => Services.InitializeInstanceFieldsMethodName;
+	public static string _g3219 => Indentation.Unit;
+	public static string _g3222 => Indentation.InitializerMethodName;
 }
