@@ -41,9 +41,9 @@ This class is used to convert Java enum types with constructors into equivalent 
 
 		public void AnalyzeInnerEnumHeader(ref string tempStr, ConvertedType.TypeContext outerTypeContext, ref CodeConstructTypes codeConstruct)
 		{
-			tempStr = StringFunctions.ReplaceWholeWord(tempStr, JavaKeywords.Static + " ", "", false, true);
+			tempStr = StringFunctions.ReplaceWholeWord(tempStr, JavaKeywords.STATIC + " ", "", false, true);
 			DeclarationConversion.ConvertModifiers(ref tempStr, true);
-			tempStr = StringFunctions.ReplaceKeyword(tempStr, JavaKeywords.Enum, VBKeywords.Enum, false, false, true);
+			tempStr = StringFunctions.ReplaceKeyword(tempStr, JavaKeywords.ENUM, VBKeywords.ENUM, false, false, true);
 			string tempTypeName = NameExtraction.GetTypeName(tempStr);
 			this.EnumTypeName = tempTypeName;
 			DeclarationConversion.ConvertTypeHeader(ref tempStr);
@@ -65,22 +65,22 @@ This class is used to convert Java enum types with constructors into equivalent 
 				TypeTracker.Instance.AddInformation(tempTypeName, null, null, TypeTypes.EnumType, true, false, false, new List<string>(), new HashSet<ClassInfoAccess>());
 
 				if(existsPartial)
-					tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.Enum, VBKeywords.Partial + " " + VBKeywords.Class, false, true);
+					tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.ENUM, VBKeywords.PARTIAL + " " + VBKeywords.CLASS, false, true);
 				else
-					tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.Enum, VBKeywords.NotInheritable + " " + VBKeywords.Class, false, true);
+					tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.ENUM, VBKeywords.NOT_INHERITABLE + " " + VBKeywords.CLASS, false, true);
 				outerTypeContext.InnerEnumBody.Indent();
 
-				int implementsLocation = StringFunctions.IndexOfWord(tempStr, JavaKeywords.Implements, 0, true);
+				int implementsLocation = StringFunctions.IndexOfWord(tempStr, JavaKeywords.IMPLEMENTS, 0, true);
 				if(implementsLocation > -1)
 				{
-					this.InterfaceName = tempStr.Substring(implementsLocation + JavaKeywords.Implements.Length).Trim().Replace("<", "(Of ").Replace('>',')');
-					tempStr = StringFunctions.ReplaceAt(tempStr, implementsLocation, JavaKeywords.Implements.Length, VBKeywords.Implements);
+					this.InterfaceName = tempStr.Substring(implementsLocation + JavaKeywords.IMPLEMENTS.Length).Trim().Replace("<", "(Of ").Replace('>',')');
+					tempStr = StringFunctions.ReplaceAt(tempStr, implementsLocation, JavaKeywords.IMPLEMENTS.Length, VBKeywords.IMPLEMENTS);
 				}
 				codeConstruct = CodeConstructTypes.ClassHeader;
 			}
 			else
 			{
-				int implementsLocation = StringFunctions.IndexOfWord(tempStr, JavaKeywords.Implements, 0, true);
+				int implementsLocation = StringFunctions.IndexOfWord(tempStr, JavaKeywords.IMPLEMENTS, 0, true);
 				if(implementsLocation > -1)
 					tempStr = tempStr.Substring(0, implementsLocation).TrimEnd((char[])null);
 				outerTypeContext.ContextStack.Push(new StatementContext(ContextTypes.EnumBlock, StringFunctions.GetLeadingWhiteSpace(tempStr), outerTypeContext));
@@ -125,7 +125,7 @@ This class is used to convert Java enum types with constructors into equivalent 
 							TypeTracker.Instance.EndMember();
 							if(outerTypeContext.ImplementsInterface && this.InterfaceName.Length > 0 && tempMethodName.Length > 0)
 							{
-								tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.Overrides + " ", "", false, true);
+								tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.OVERRIDES + " ", "", false, true);
 								tempStr = tempStr + " Implements " + this.InterfaceName + "." + tempMethodName;
 							}
 							DeclarationConversion.FinishStatement(ref tempStr, false);
@@ -139,10 +139,10 @@ This class is used to convert Java enum types with constructors into equivalent 
 							DeclarationConversion.FinishStatement(ref tempStr, false);
 							if(outerTypeContext.ImplementsInterface && this.InterfaceName.Length > 0 && tempMethodName.Length > 0)
 							{
-								tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.Overrides + " ", "", false, true);
+								tempStr = StringFunctions.ReplaceWholeWord(tempStr, VBKeywords.OVERRIDES + " ", "", false, true);
 								tempStr = tempStr + " Implements " + this.InterfaceName + "." + tempMethodName;
 							}
-							if(StringFunctions.IndexOfWord(tempStr, JavaKeywords.Static, 0, true) > -1)
+							if(StringFunctions.IndexOfWord(tempStr, JavaKeywords.STATIC, 0, true) > -1)
 							{
 								if(StringFunctions.IndexOfWord(tempStr, "values", 0, true) > -1)
 									this.GenerateValues = true;
