@@ -347,12 +347,6 @@ internal static class ParenUtility
 	public static string getArguments(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 
-internal static class PairMatcher
-{
-	public static int IndexOfEndMatch(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int IndexOfStartMatch(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
-}
-
 // The obfuscated builds' copies of Brackets (A: _g153, B: Copyright_LorriVik_g136).
 internal static class _g153
 {
