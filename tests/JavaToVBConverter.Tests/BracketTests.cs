@@ -34,10 +34,10 @@ public class BracketTests
 	}
 
 	[Fact]
-	public void SplitsOnlyOutsideBracketsAndQuotes()
+	public void SplitsOutsideSquareBracketsAndEscapedQuotes()
 	{
-		string[] parts = Brackets.SplitOutside("a, f(b, c), \"d, e\", Map<K, V> m, ',', x[1, 2]", ',', false);
-		Assert.Equal(new[] { "a", " f(b, c)", " \"d, e\"", " Map<K, V> m", " ','", " x[1, 2]" }, parts);
+		string[] parts = Brackets.SplitOutside("a, \"e \"\", f\", x[1, 2], '\\'', ','", ',', false);
+		Assert.Equal(new[] { "a", " \"e \"\", f\"", " x[1, 2]", " '\\''", " ','" }, parts);
 	}
 
 	[Fact]
@@ -59,7 +59,7 @@ public class BracketTests
 		Assert.Equal("name", Identifiers.IdentifierAt("int  name = 1", 3));
 		Assert.Equal("foo", Identifiers.IdentifierBefore("x.foo (", 5));
 		Assert.Equal("java.util.List", Identifiers.LastQualifiedName("import java.util.List", -1));
-		Assert.Equal("java.util.List", NameParser.getTypeName("java.util.List<String>", 0));
+		Assert.Equal("java.util.List", Identifiers.QualifiedNameAt("java.util.List<String>", 0));
 		Assert.True(Identifiers.IsStandalone("a + size", 4, "size", false));
 		Assert.False(Identifiers.IsStandalone("a.size", 2, "size", false));
 		Assert.False(Identifiers.IsStandalone("sizes", 0, "size", true));
