@@ -14,23 +14,10 @@ internal static class _g124
 		set => App.CurrentConversion = value;
 	}
 
-	public static int _g128(string line) => CommentIndex(line, _g127);
-	public static int _g129(string line) => CommentIndex(line, Copyright_LorriVik_g126);
+	public static int _g128(string line) => LineText.IndexOfOutsideStrings(line, _g127, 0, false, true);
+	public static int _g129(string line) => LineText.IndexOfOutsideStrings(line, Copyright_LorriVik_g126, 0, false, true);
 	public static void Copyright_LorriVik_g131(ref string line, out string comment) => LineParsing.SplitTrailingComment(ref line, out comment);
 	public static string _g133(string line) => LineParsing.CommentOutLine(line);
-
-	// The index of the comment marker outside string and char literals, or -1.
-	private static int CommentIndex(string line, string marker)
-	{
-		for (int i = 0; i < line.Length; i++)
-		{
-			if (string.CompareOrdinal(line, i, marker, 0, marker.Length) == 0)
-				return i;
-			if (line[i] == '"' || line[i] == '\'')
-				i = Brackets.SkipLiteral(line, i) - 1;
-		}
-		return -1;
-	}
 }
 
 internal static partial class _g2695
