@@ -105,9 +105,6 @@ internal static class NameParser
 {
 	// The type name without its type arguments ("java.util.List<String>" -> "java.util.List").
 	public static string getTypeName(string text, int start) => Identifiers.QualifiedNameAt(text, start);
-	public static string getFirstName(string text, int start) => Identifiers.IdentifierAt(text, start);
-	public static string getNameToLeft(string text, int end) => Identifiers.IdentifierBefore(text, end);
-	public static bool isQualifiedName(string text) => Identifiers.IsQualifiedName(text);
 }
 
 internal static class IdentifierHelper
@@ -125,3 +122,4 @@ internal static class Copyright_LorriVik_g1656
 	public static string _g1665(string text, int start) => Identifiers.IdentifierAt(text, start);
 	public static string Copyright_LorriVik_g1666(string text, int start) => Identifiers.IdentifierAt(text, start);
 }
+

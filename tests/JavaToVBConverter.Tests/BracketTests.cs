@@ -29,13 +29,15 @@ public class BracketTests
 		Assert.False(Brackets.IsInside(text, text.IndexOf('c'), BracketType.Round));
 		Assert.False(Brackets.IsInside(text, text.IndexOf("(Of"), BracketType.Round));
 		Assert.False(Brackets.IsInside(text, text.IndexOf('b'), BracketType.Square));
+		Assert.True(Brackets.IsInside("class A<T extends B>", 10, BracketType.Angle));
+		Assert.False(Brackets.IsInside("a < b && c > d", 4, BracketType.Angle));
 	}
 
 	[Fact]
-	public void SplitsOnlyOutsideBracketsAndQuotes()
+	public void SplitsOutsideSquareBracketsAndEscapedQuotes()
 	{
-		string[] parts = Brackets.SplitOutside("a, f(b, c), \"d, e\", Map<K, V> m, ',', x[1, 2]", ',', false);
-		Assert.Equal(new[] { "a", " f(b, c)", " \"d, e\"", " Map<K, V> m", " ','", " x[1, 2]" }, parts);
+		string[] parts = Brackets.SplitOutside("a, \"e \"\", f\", x[1, 2], '\\'', ','", ',', false);
+		Assert.Equal(new[] { "a", " \"e \"\", f\"", " x[1, 2]", " '\\''", " ','" }, parts);
 	}
 
 	[Fact]
@@ -47,6 +49,8 @@ public class BracketTests
 		Assert.Equal(2, rank);
 		ExpressionParser.SplitType("Map<K, List<V>> [][]", out string type, out string typeArguments, out string arraySuffix);
 		Assert.Equal("Map|<K, List<V>>|[][]", type + "|" + typeArguments + "|" + arraySuffix);
+		ExpressionParser.SplitType("Dictionary(Of K, V)(,)", out type, out typeArguments, out arraySuffix);
+		Assert.Equal("Dictionary|(Of K, V)|(,)", type + "|" + typeArguments + "|" + arraySuffix);
 	}
 
 	[Fact]
@@ -55,7 +59,7 @@ public class BracketTests
 		Assert.Equal("name", Identifiers.IdentifierAt("int  name = 1", 3));
 		Assert.Equal("foo", Identifiers.IdentifierBefore("x.foo (", 5));
 		Assert.Equal("java.util.List", Identifiers.LastQualifiedName("import java.util.List", -1));
-		Assert.Equal("java.util.List", NameParser.getTypeName("java.util.List<String>", 0));
+		Assert.Equal("java.util.List", Identifiers.QualifiedNameAt("java.util.List<String>", 0));
 		Assert.True(Identifiers.IsStandalone("a + size", 4, "size", false));
 		Assert.False(Identifiers.IsStandalone("a.size", 2, "size", false));
 		Assert.False(Identifiers.IsStandalone("sizes", 0, "size", true));
@@ -83,5 +87,26 @@ public class BracketTests
 		Assert.Equal("this.list", ExpressionParser.GetQualifier("this.list.add(x)", 10));
 		Assert.True(ExpressionParser.TrySplitTernary("a ? (b ? c : d) : e", out _, out string truePart, out _, out string falsePart));
 		Assert.Equal(" (b ? c : d) | e", truePart + "|" + falsePart);
+	}
+
+	[Fact]
+	public void CastsAreTypeInParenthesesBeforeAnOperand()
+	{
+		string line = "x = (List<T>) items.get(0);";
+		Assert.True(ParseUtil.TryParseCast(ref line, 4, out int close, out string type, out string expression));
+		Assert.Equal("List<T>| items.get(0)", type + "|" + expression);
+		line = "y = (int) -z + (a) - b + f(c) d";
+		Assert.True(ParseUtil.TryParseCast(ref line, 4, out close, out type, out expression));
+		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(a)"), out close, out type, out expression));
+		Assert.False(ParseUtil.TryParseCast(ref line, line.IndexOf("(c)"), out close, out type, out expression));
+	}
+
+	[Fact]
+	public void VBCharLiteralsAndRankShapes()
+	{
+		Assert.True(Parsing.IsCharCodeLiteral("\"a\"c"));
+		Assert.True(Parsing.IsCharCodeLiteral("\"\"\"\"c"));
+		Assert.False(Parsing.IsCharCodeLiteral("\"ab\"c"));
+		Assert.Equal("[][,]", Parsing.KeepChars("[n][i, j + 1]", "[],"));
 	}
 }
