@@ -19,6 +19,18 @@ internal static class LineParsing
 		return -1;
 	}
 
+	/// <summary>Index of the last line at or before start holding code; -1 if none.</summary>
+	public static int PreviousNonEmptyLine(List<string> lines, int start)
+	{
+		for (var index = start >= lines.Count ? lines.Count - 1 : start; index >= 0; index--)
+		{
+			var line = lines[index].Trim();
+			if (line.Length > 0 && line != "ignore" && !line.StartsWith(App.CommentPrefix))
+				return index;
+		}
+		return -1;
+	}
+
 	/// <summary>Splits a trailing comment off the line; the comment is returned without its comment prefix.</summary>
 	public static void SplitTrailingComment(ref string line, out string comment)
 	{
