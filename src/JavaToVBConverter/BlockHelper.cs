@@ -8,28 +8,10 @@ internal static class BlockHelper
 	/// <summary>The change in brace depth over a line, braces in literals and comments not counted.</summary>
 	private static int BraceBalance(string line)
 	{
-		var balance = 0;
 		if (line.TrimStart().StartsWith(App.CommentPrefix))
 			return 0;
-		for (var i = 0; i < line.Length; i++)
-		{
-			var c = line[i];
-			if (c == '"' || c == '\'')
-			{
-				for (i++; i < line.Length && line[i] != c; i++)
-				{
-					if (line[i] == '\\')
-						i++;
-				}
-			}
-			else if (c == '/' && i + 1 < line.Length && line[i + 1] == '/')
-				break;
-			else if (c == '{')
-				balance++;
-			else if (c == '}')
-				balance--;
-		}
-		return balance;
+		LineParsing.SplitTrailingComment(ref line, out _);
+		return LineText.Count(line, '{') - LineText.Count(line, '}');
 	}
 
 	public static bool HasOpeningBrace(string line, List<string> lines, int index)
