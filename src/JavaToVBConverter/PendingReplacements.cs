@@ -54,40 +54,8 @@ internal static class SnippetAnalysis
 	}
 }
 
-/// <summary>Type suffixes of numeric literals (Java "1.5D" -> VB "1.5R").</summary>
+/// <summary>Type suffixes of numeric literals (Java "1.5D" -> VB "1.5R"), as NumberUtil fixes them.</summary>
 internal static class NumericSuffixes
 {
-	public static void Replace(ref string line, string javaSuffix, string vbSuffix)
-	{
-		var index = 0;
-		while (index < line.Length)
-		{
-			var c = line[index];
-			if (c == '"')
-			{
-				index = line.IndexOf('"', index + 1);
-				if (index == -1)
-					return;
-				index++;
-				continue;
-			}
-			var startsNumber = char.IsDigit(c) && (index == 0 || !(char.IsLetterOrDigit(line[index - 1]) || line[index - 1] == '_' || line[index - 1] == '&'));
-			if (!startsNumber)
-			{
-				index++;
-				continue;
-			}
-			var end = index;
-			var isHex = c == '0' && index + 1 < line.Length && (line[index + 1] == 'x' || line[index + 1] == 'X');
-			while (end < line.Length && (char.IsLetterOrDigit(line[end]) || line[end] == '.' || line[end] == '_'))
-				end++;
-			var number = line.Substring(index, end - index);
-			if (!isHex && number.Length > javaSuffix.Length && number.EndsWith(javaSuffix, System.StringComparison.OrdinalIgnoreCase))
-			{
-				line = line.Substring(0, end - javaSuffix.Length) + vbSuffix + line.Substring(end);
-				end += vbSuffix.Length - javaSuffix.Length;
-			}
-			index = end;
-		}
-	}
+	public static void Replace(ref string line, string javaSuffix, string vbSuffix) => NumberUtil.FixNumericLiterals(ref line);
 }

@@ -53,3 +53,90 @@ internal static class NameMarkers
 {
 	public static string Anonymous => AnonymousInnerClasses.AnonymousClassName;
 }
+
+internal static class Statements
+{
+	/// <summary>"for (init; condition; update)" -> its three parts ("" for a missing one).</summary>
+	public static void SplitForHeader(string line, out string initializer, out string condition, out string update)
+	{
+		initializer = condition = update = "";
+		var open = line.IndexOf('(');
+		var close = open == -1 ? -1 : Parentheses.FindClosing(line, open);
+		if (close == -1)
+			return;
+		var parts = LineText.SplitOutsideBrackets(line.Substring(open + 1, close - open - 1), ';', false);
+		if (parts.Length != 3)
+			return;
+		initializer = parts[0].Trim();
+		condition = parts[1].Trim();
+		update = parts[2].Trim();
+	}
+
+	/// <summary>"int i = 0" -> i, int, 0; without allowType the whole left side is the name.</summary>
+	public static void SplitAssignment(string text, bool allowType, out string name, out string type, out string value)
+	{
+		var assignIndex = LineText.IndexOfOutsideStrings(text, "=", 0, false, true);
+		var left = (assignIndex == -1 ? text : text.Substring(0, assignIndex)).Trim();
+		value = assignIndex == -1 ? "" : text.Substring(assignIndex + 1).Trim();
+		type = allowType ? LastTypeName(left.Substring(0, System.Math.Max(0, left.LastIndexOf(' '))).Trim()) : "";
+		name = type.Length > 0 ? left.Substring(left.LastIndexOf(' ') + 1) : left;
+	}
+
+	/// <summary>The type at the end of a declaration's leading text ("public static List&lt;T&gt;[]" -> "List&lt;T&gt;[]").</summary>
+	public static string LastTypeName(string text)
+	{
+		text = text.TrimEnd();
+		var start = text.Length;
+		while (start >= 2 && (text.Substring(start - 2, 2) == "[]" || text.Substring(start - 2, 2) == "()"))
+			start -= 2;
+		if (start > 0 && (text[start - 1] == '>' || text[start - 1] == ')'))
+		{
+			var opening = text[start - 1] == '>' ? '<' : '(';
+			var closing = text[start - 1];
+			var depth = 0;
+			for (var i = start - 1; i >= 0; i--)
+			{
+				if (text[i] == closing)
+					depth++;
+				else if (text[i] == opening && --depth == 0)
+				{
+					start = i;
+					break;
+				}
+			}
+		}
+		while (start > 0 && (char.IsLetterOrDigit(text[start - 1]) || text[start - 1] == '_' || text[start - 1] == '.' || text[start - 1] == '$'))
+			start--;
+		return text.Substring(start);
+	}
+}
+
+internal static class Generics
+{
+	public static int CountTypeArguments(string typeArguments) => GenericParameters.ParseArguments(typeArguments).Count;
+
+	public static string TypeArgumentAt(string typeArguments, int index)
+	{
+		var arguments = GenericParameters.ParseArguments(typeArguments);
+		return index < arguments.Count ? arguments[index] : "";
+	}
+
+	public static string FirstTypeArgument(string typeArguments) => TypeArgumentAt(typeArguments, 0);
+}
+
+internal static class Bounds
+{
+	public static string MinusOne(string value) => NumberUtil.SubtractOne(value);
+
+	/// <summary>The expression one more than value (the bound of "i &gt; n" counting down is n + 1).</summary>
+	public static string PlusOne(string value) => value.EndsWith(" - 1") ? value.Substring(0, value.Length - 4) : value + " + 1";
+}
+
+internal static partial class CastFunctions
+{
+	public static void AddNames(List<string> names) => VbBlockHelper.AddConversionFunctions(names);
+
+	public static string TypeOf(string functionName) => VbBlockHelper.GetConversionType(functionName);
+
+	public static string TypeOfQualified(string functionName) => VbBlockHelper.GetParsedType(functionName);
+}
