@@ -3,10 +3,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Line-level parsing used by the stage 2 passes: comments, type texts, neighbouring lines.
 /// </summary>
-internal static class LineParsing
+internal static partial class LineParsing
 {
-	private static readonly string[] ContinuationEndings = {",", "(", "&", "+", "-", "*", "/", "=", " And", " Or", " AndAlso", " OrElse", " Xor", " Mod"};
-
 	/// <summary>Index of the first line at or after start holding code (not blank, not a comment, not removed); -1 if none.</summary>
 	public static int NextNonEmptyLine(List<string> lines, int start)
 	{
@@ -48,27 +46,8 @@ internal static class LineParsing
 	/// <summary>"List(Of T)" or "List&lt;T&gt;" -> "List", "(Of T)" / "&lt;T&gt;".</summary>
 	public static void SplitGenericType(string type, out string name, out string genericPart)
 	{
-		type ??= "";
-		var genericStart = GenericStart(type);
-		if (genericStart == -1)
-		{
-			name = type.Trim();
-			genericPart = "";
-			return;
-		}
-		name = type.Substring(0, genericStart).Trim();
-		genericPart = type.Substring(genericStart).Trim();
-	}
-
-	private static int GenericStart(string type)
-	{
-		var angleIndex = type.IndexOf('<');
-		var ofIndex = type.IndexOf("(Of ", System.StringComparison.Ordinal);
-		if (angleIndex == -1)
-			return ofIndex;
-		if (ofIndex == -1)
-			return angleIndex;
-		return System.Math.Min(angleIndex, ofIndex);
+		ExpressionParser.SplitType(type ?? "", out name, out genericPart, out var arraySuffix);
+		name += arraySuffix;
 	}
 
 	public static string StripGenerics(string type)
@@ -77,17 +56,18 @@ internal static class LineParsing
 		return name;
 	}
 
-	/// <summary>"Map&lt;K, V&gt;[]" -> "Map", "&lt;K, V&gt;", "[]".</summary>
+	/// <summary>"Map&lt;K, V&gt;[]" -> "Map", "&lt;K, V&gt;", "[]"; VB array parentheses ("Integer()") count as array suffix too.</summary>
 	public static void ParseType(string type, out string typeName, out string genericPart, out string arrayPart)
 	{
 		type = (type ?? "").Trim();
-		arrayPart = "";
-		while (type.EndsWith("[]") || type.EndsWith("()"))
+		var vbArrayPart = "";
+		while (type.EndsWith("()") && !type.EndsWith("(Of )"))
 		{
-			arrayPart = type.Substring(type.Length - 2) + arrayPart;
+			vbArrayPart += "()";
 			type = type.Substring(0, type.Length - 2).TrimEnd();
 		}
-		SplitGenericType(type, out typeName, out genericPart);
+		ExpressionParser.SplitType(type, out typeName, out genericPart, out arrayPart);
+		arrayPart += vbArrayPart;
 	}
 
 	/// <summary>A local variable declaration statement: a type, a name, then nothing, '=' or ','.</summary>
@@ -175,32 +155,6 @@ internal static class LineParsing
 	{
 		if (index > -1 && index < lines.Count && lines[index].Trim().Length == 0)
 			lines.RemoveAt(index);
-	}
-
-	/// <summary>
-	/// Without implicit line continuation, a statement the intermediate split after an operator, a comma or an open
-	/// parenthesis is joined to its next line; the line itself is then skipped.
-	/// </summary>
-	public static bool SkipLine(string line, List<string> lines, ref int index, string trailingComment)
-	{
-		if (Options.Formatting.UseImplicitLineContinuation || index + 1 >= lines.Count)
-			return false;
-		var code = line.TrimEnd();
-		var continues = false;
-		foreach (var ending in ContinuationEndings)
-		{
-			if (code.EndsWith(ending))
-			{
-				continues = true;
-				break;
-			}
-		}
-		var next = lines[index + 1].Trim();
-		if (!continues || next.Length == 0 || next.StartsWith(App.CommentPrefix) || next == "ignore")
-			return false;
-
-		lines[index + 1] = code + " " + next + (trailingComment.Length > 0 ? " " + App.CommentPrefix + trailingComment : "");
-		return true;
 	}
 
 	/// <summary>Label lines written for labeled loops lose their marker.</summary>
