@@ -4,3 +4,5 @@ global using BlockStatus = BlockParseState;
 global using EnumCategory = BlockParseState;
 global using ParserState = BlockParseState;
 global using BlockEnds = Converter_Java.Program_Files.Main.Coding.KeyWords;
+global using PrimitiveTypesEnum = PrimitiveType;
+global using _g183 = PrimitiveType;
