@@ -1,17 +1,26 @@
 /// <summary>Markers and names the stage 2 conversions put in the code.</summary>
 internal static class Placeholders
 {
-	/// <summary>Leads a statement inserted by a conversion (loop update code) until the conversion ends.</summary>
-	public const string InsertedStatement = "JavaToDotNetTempInserted";
+	/// <summary>Leads a statement inserted into a block (loop update code): one indentation step.</summary>
+	public static string InsertedStatement => Indentation.Unit;
 
 	/// <summary>The variable holding an instanceof pattern test.</summary>
 	public const string PatternTest = "tempVar";
 }
 
-/// <summary>Removes the stage 2 markers left in the finished text.</summary>
+/// <summary>The names ConversionUtil uses for the same markers.</summary>
+internal static class TempMarkers
+{
+	public static string LinePrefix => Placeholders.InsertedStatement;
+
+	public static string TempVariableName => Placeholders.PatternTest;
+}
+
+/// <summary>Text the passes kept in marker form, put back in the finished code.</summary>
 internal static class StringReplacements
 {
-	public static void RestoreStrings(ref string text) => text = text.Replace(Placeholders.InsertedStatement, "");
+	/// <summary>String concatenations kept as the temporary ampersand marker on lines the operator conversion skipped.</summary>
+	public static void RestoreStrings(ref string text) => text = text.Replace(ConversionUtil.TEMP_AMPERSAND_COMMENT, "&");
 }
 
 /// <summary>Array declarators after brackets became parentheses: "Integer ()" -> "Integer()".</summary>

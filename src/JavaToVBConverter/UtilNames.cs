@@ -11,6 +11,10 @@ internal static partial class Expressions
 	public static int PreviousCodeLine(List<string> lines, int start) => LineParsing.PreviousNonEmptyLine(lines, start);
 
 	public static string WithoutGenerics(string type) => LineParsing.StripGenerics(type);
+
+	public static string ExpressionBefore(string line, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(line, index, options);
+
+	public static string ExpressionAfter(string line, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(line, index, options);
 }
 
 internal static partial class ExpressionRules
