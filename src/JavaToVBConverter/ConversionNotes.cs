@@ -1,5 +1,6 @@
 global using NoteKind = ConversionWarning;
 global using NoteType = ConversionWarning;
+global using WarningTopic = ConversionWarning;
 global using Copyright_LorriVik_g346 = ConversionStatus;
 global using WarningKind = ConversionStatus;
 global using ProblemType = ConversionStatus;

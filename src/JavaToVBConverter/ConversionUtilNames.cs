@@ -23,6 +23,40 @@ internal static class CommentUtil
 	public const string SourceCommentStart = "//";
 
 	public static void RemoveTrailingComment(ref string line, out string comment) => LineParsing.SplitTrailingComment(ref line, out comment);
+
+	/// <summary>Takes the /* */ comments out of a declaration; whether one led or ended it.</summary>
+	public static void ExtractComments(ref string text, out string comments, out bool hasStartComment, out bool hasEndComment)
+	{
+		comments = "";
+		var trimmed = text.Trim();
+		hasStartComment = trimmed.StartsWith("/*");
+		hasEndComment = trimmed.EndsWith("*/");
+		int start;
+		while ((start = LineText.IndexOfOutsideStrings(text, "/*", 0, false, true)) > -1)
+		{
+			var end = text.IndexOf("*/", start + 2, System.StringComparison.Ordinal);
+			if (end == -1)
+				break;
+			comments += (comments.Length > 0 ? " " : "") + text.Substring(start, end + 2 - start);
+			text = text.Remove(start, end + 2 - start);
+		}
+	}
+}
+
+/// <summary>The name the try-with-resources conversion uses for ConversionUtil's Using statement conversion.</summary>
+internal static class ResourceStatements
+{
+	public static void Convert(ref string line, out string extraDeclarations) => ConversionUtil.ConvertUsingStatement(ref line, out extraDeclarations);
+}
+
+internal static class NullableTypes
+{
+	/// <summary>"(Of Integer)" (the arguments of System.Nullable) -> "Integer?".</summary>
+	public static string ToShortForm(string typeArguments)
+	{
+		var arguments = GenericParameters.ParseArguments(typeArguments);
+		return arguments.Count == 1 ? arguments[0] + "?" : typeArguments;
+	}
 }
 
 /// <summary>A statement converted on its own (the nested form of the main pass).</summary>
