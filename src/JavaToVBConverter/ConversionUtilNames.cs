@@ -20,7 +20,11 @@ internal static class CommentUtil
 {
 	public static string CommentMarker => App.CommentPrefix;
 
+	public static string LineCommentMarker => App.CommentPrefix;
+
 	public const string SourceCommentStart = "//";
+
+	public static void SplitComment(ref string line, out string comment) => LineParsing.SplitTrailingComment(ref line, out comment);
 
 	public static void RemoveTrailingComment(ref string line, out string comment) => LineParsing.SplitTrailingComment(ref line, out comment);
 

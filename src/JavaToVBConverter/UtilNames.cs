@@ -43,6 +43,8 @@ internal static partial class Declarations
 
 internal static partial class Modifiers
 {
+	public static string Static => JavaKeywords.Static;
+
 	public static bool ParseParameter(ref string parameter, out string name, out string type, out string arraySuffix, out string typeArguments, out string javaType, out bool isVarArgs,
 	                                  out bool isFinal) =>
 		Search.GetParameterDeclarationDetails(ref parameter, out name, out type, out arraySuffix, out typeArguments, out javaType, out isVarArgs, out isFinal);
@@ -126,6 +128,9 @@ internal static class Generics
 	}
 
 	public static string FirstTypeArgument(string typeArguments) => TypeArgumentAt(typeArguments, 0);
+
+	/// <summary>"(Of K, V)" -> "K, V".</summary>
+	public static string GetTypeArguments(string typeArguments) => string.Join(", ", GenericParameters.ParseArguments(typeArguments));
 }
 
 internal static class Bounds

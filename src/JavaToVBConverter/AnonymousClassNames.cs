@@ -1,0 +1,87 @@
+global using DeclarationKind = JavaStatementKind;
+global using Comments = CommentUtil;
+using System.Collections.Generic;
+
+/// <summary>The names AnonymousInnerClasses uses for the stage 2 helpers (other members are written by their owners).</summary>
+internal static partial class OuterClassAccess
+{
+	public static string OuterInstanceName => AnonymousTypes.OuterInstanceName;
+
+	public static void GetInitializerStatements(List<string> lines, int index, List<string> statements) => AnonymousTypes.ConvertLocalTypeBody(lines, index, statements);
+}
+
+internal static class CodeLines
+{
+	public static int NextNonBlankLine(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
+
+	public static string GetTypeNameWithoutGenerics(string typeName) => LineParsing.StripGenerics(typeName);
+
+	/// <summary>A string, char, numeric or keyword literal.</summary>
+	public static bool IsLiteral(string text)
+	{
+		text = text.Trim();
+		if (text.Length == 0)
+			return false;
+		if (text[0] == '"' && LineText.FindStringLiteralEnd(text, 0) == text.Length - 1 || text[0] == '\'' && LineText.FindCharLiteralEnd(text, 0) == text.Length - 1)
+			return true;
+		return text is "true" or "false" or "null" or "True" or "False" or "Nothing" || NumberUtil.IsNumericLiteral(text, out _);
+	}
+
+	/// <summary>Leading casts "(Type) value" -> "value".</summary>
+	public static string RemoveCasts(string text)
+	{
+		text = text.Trim();
+		while (text.StartsWith("("))
+		{
+			var close = Parentheses.FindClosing(text, 0);
+			if (close == -1 || close == text.Length - 1 || !Identifiers.IsIdentifier(LineParsing.StripGenerics(text.Substring(1, close - 1).Trim()).Replace(".", "").Replace("[]", "")))
+				break;
+			text = text.Substring(close + 1).TrimStart();
+		}
+		return text;
+	}
+}
+
+internal static partial class DeclarationAnalyzer
+{
+	public static bool IsInitializerBlockStart(List<string> lines, int index, bool insideMemberOrNonClassType) => LineAnalysis.IsLocalTypeBody(lines, index, insideMemberOrNonClassType);
+
+	public static DeclarationKind CheckForDeclaration(string line, bool hasOpeningBrace, string typeName) => LineAnalysis.Classify(line, hasOpeningBrace, typeName);
+
+	public static string GetMethodName(string line) => LineAnalysis.GetMethodName(line);
+
+	/// <summary>The (first) name a field declaration declares.</summary>
+	public static string GetFieldName(string line)
+	{
+		Search.GetVariableDeclarationDetails(line.Trim().TrimEnd(';'), true, out _, out _, out _, out var names, out _, out _, out _, out _, out _, out _, out _, out _);
+		return names != null && names.Count > 0 ? names[0] : "";
+	}
+}
+
+internal static class Blocks
+{
+	public static int FindClosingBraceLine(List<string> lines, int start) => BlockHelper.FindBlockEnd(lines, start);
+
+	public static bool IsClosingBrace(string line) => line.Trim().TrimEnd(';') == "}";
+
+	/// <summary>The lines inside the block opened at or after index (its braces left out).</summary>
+	public static void GetStatementsInsideBraces(List<string> lines, int index, List<string> statements)
+	{
+		var end = BlockHelper.FindBlockEnd(lines, index);
+		var open = index;
+		while (open < lines.Count && lines[open].IndexOf('{') == -1)
+			open++;
+		for (var i = open + 1; i < end; i++)
+			statements.Add(lines[i]);
+	}
+
+	public static bool IsMethodDeclaration(string line, List<string> lines, int index) =>
+		LineAnalysis.Classify(line, BlockHelper.HasOpeningBrace(line, lines, index), "") is LineClassification.MethodHeader or LineClassification.AbstractMethodHeader;
+}
+
+internal static class FieldConverter
+{
+	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<MemberSymbol> baseFields, List<string> lines, string fileName, out bool isTransient,
+	                                           Dictionary<string, string> typeAliases, Dictionary<string, string> memberAliases) =>
+		MemberConversion.ConvertFieldDeclaration(ref line, typeName, prescan, baseFields, lines, fileName, out isTransient, typeAliases, memberAliases);
+}
