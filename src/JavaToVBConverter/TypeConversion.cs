@@ -3,7 +3,7 @@ using JavaToVBConverter;
 /// <summary>Java type names to VB (_g3958), and the accessors the final pass may turn into properties.</summary>
 internal static class TypeConversion
 {
-	public static string ConvertType(string typeName) => _g3958._g3964(typeName);
+	public static string ConvertType(string typeName) => TypeConverter.ConvertTypeName(typeName);
 
 	public static void ConvertTypeNames(ref string line, bool inDeclaration) => line = _g3958._g3960(line);
 
