@@ -118,7 +118,14 @@ internal static class EnumMethods
 
 internal static class UnknownMethods
 {
-	public static void AddMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages) => Copyright_LorriVik_g2036._g2037(messages);
+	/// <summary>The Java-to-.NET notes, keyed by their kind without its suffix.</summary>
+	public static void AddMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages)
+	{
+		var warnings = new Dictionary<ConversionWarning, StatusMessageInfo>();
+		JavaToDotNetWarnings.AddWarnings(warnings);
+		foreach (var warning in warnings)
+			messages.Add(ConversionNotes.ToStatus(warning.Key), warning.Value);
+	}
 }
 
 /// <summary>
@@ -149,7 +156,7 @@ internal static class ConversionNotes
 		}
 	}
 
-	private static ConversionStatus ToStatus(ConversionWarning kind)
+	public static ConversionStatus ToStatus(ConversionWarning kind)
 	{
 		var name = kind.ToString();
 		var suffixIndex = name.LastIndexOf('_');
