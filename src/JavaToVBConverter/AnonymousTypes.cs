@@ -19,12 +19,47 @@ internal static class AnonymousTypes
 		{"Deprecated", "System.Obsolete"}, {"SuppressWarnings", ""}, {"FunctionalInterface", ""}, {"SafeVarargs", ""}
 	};
 
-	/// <summary>C-style array declarators ("int a[]") become Java's usual form ("int[] a").</summary>
+	/// <summary>
+	/// A line of annotations only takes the declaration that follows it (so the annotations become its attributes and
+	/// leave no line of their own); C-style array declarators ("int a[]") become Java's usual form ("int[] a").
+	/// </summary>
 	public static void PrepareLine(ref string line, List<string> lines, int index)
 	{
+		if (IsAnnotationLine(line))
+		{
+			var next = LineParsing.NextNonEmptyLine(lines, index + 1);
+			if (next > -1)
+			{
+				line = line.TrimEnd() + " " + lines[next].Trim();
+				lines[next] = "ignore";
+			}
+		}
 		if (line.IndexOf('[') == -1)
 			return;
 		line = ArrayDeclarator.Replace(line, m => m.Groups[1].Value + m.Groups[3].Value.Replace(" ", "") + " " + m.Groups[2].Value);
+	}
+
+	// annotations ("@Name" or "@Name(...)") and nothing else; not an annotation type declaration
+	private static bool IsAnnotationLine(string line)
+	{
+		var text = line.Trim();
+		if (!text.StartsWith("@") || text.StartsWith("@interface"))
+			return false;
+		while (text.StartsWith("@"))
+		{
+			var end = 1;
+			while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '.'))
+				end++;
+			if (end < text.Length && text[end] == '(')
+			{
+				var close = Parentheses.FindClosing(text, end);
+				if (close == -1)
+					return false;
+				end = close + 1;
+			}
+			text = text.Substring(end).TrimStart();
+		}
+		return text.Length == 0;
 	}
 
 	/// <summary>
