@@ -17,13 +17,11 @@ internal class TypeContext
 		public string Name;
 		public ClassType Kind;
 		public List<string> TypeParameters;
-		public Dictionary<string, List<string>> Constraints;
 		public bool IsFinal;
 		public bool IsStatic;
 		public bool IsAnonymous;
 		public List<string> InterfaceNames = new();
 		public List<BaseTypeReference> Interfaces = new();
-		public HashSet<BaseTypeReference> ExtendedTypes;
 		public string BaseTypeName = "";
 		public string BaseGenericSuffix = "";
 		public List<string> BaseTypeArguments = new();
@@ -61,8 +59,7 @@ internal class TypeContext
 	{
 		var frame = new Frame
 		{
-			Name = name, Kind = kind, TypeParameters = typeParameters ?? new List<string>(), Constraints = constraints ?? new Dictionary<string, List<string>>(),
-			IsFinal = isFinal, IsStatic = isStatic, IsAnonymous = isAnonymous, ExtendedTypes = extendedTypes ?? new HashSet<BaseTypeReference>()
+			Name = name, Kind = kind, TypeParameters = typeParameters ?? new List<string>(), IsFinal = isFinal, IsStatic = isStatic, IsAnonymous = isAnonymous
 		};
 		frames.Add(frame);
 		SetInterfaces(interfaces);
@@ -104,7 +101,7 @@ internal class TypeContext
 		foreach (var text in interfaces)
 		{
 			LineParsing.SplitGenericType(text.Trim(), out var name, out var genericSuffix);
-			Top.Interfaces.Add(new BaseTypeReference(LastName(name), name, text.Trim(), genericSuffix));
+			Top.Interfaces.Add(new BaseTypeReference(LastName(name), name, name, genericSuffix));
 			AddCollectionInterfaces(LastName(name), genericSuffix, true);
 		}
 	}
