@@ -265,7 +265,7 @@ internal static class BlockLambdaConverter
                 for (int index = 0; index < storedGroup.Count; index++)
                 {
                     string currentLine = storedGroup[index];
-                    state.LineFormatter.FormatLine(ref currentLine);
+                    currentLine = LineText.FinishLine(currentLine);
                     storedGroup[index] = currentLine;
                     output.Append("\r\n" + storedGroup[index]);
                 }

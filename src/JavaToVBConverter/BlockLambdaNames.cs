@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using JavaToVBConverter;
+
+/// <summary>The names BlockLambdaConverter uses for the stage 2 helpers.</summary>
+internal static class TargetSyntax
+{
+	public static string NewKeyword => App.NewKeyword;
+
+	/// <summary>The statements of a one-line block lambda body, one per line.</summary>
+	public static void PrepareCode(ref string code)
+	{
+		var statements = new List<string>();
+		foreach (var part in LineText.SplitOutsideBrackets(code, ';', false))
+		{
+			if (part.Trim().Length > 0)
+				statements.Add(part.Trim() + ";");
+		}
+		code = string.Join("\r\n", statements);
+	}
+}
+
+internal static class StatementConverter
+{
+	/// <summary>Statements converted on their own (the nested main pass); it reports no indentation change.</summary>
+	public static string ConvertStatements(string code, out int indentChange, bool nested, bool trackIndentation, string fileName, bool insideMethod)
+	{
+		indentChange = 0;
+		return ConversionPasses.MainPass(code, nested, trackIndentation, null, insideMethod, fileName);
+	}
+}
+
+internal static class StatementInfo
+{
+	/// <summary>The line ends a statement: its brackets are balanced and it ends with ';' or a closing brace.</summary>
+	public static bool IsCompleteStatement(string line)
+	{
+		var code = line.TrimEnd();
+		return LineText.Count(code, '(') == LineText.Count(code, ')') && LineText.Count(code, '{') == LineText.Count(code, '}') && (code.EndsWith(";") || code.EndsWith("}"));
+	}
+}
