@@ -38,3 +38,19 @@ internal static class StatementInfo
 		return LineText.Count(code, '(') == LineText.Count(code, ')') && LineText.Count(code, '{') == LineText.Count(code, '}') && (code.EndsWith(";") || code.EndsWith("}"));
 	}
 }
+
+/// <summary>The names EnumeratorMethodConverter uses for the block and line searches.</summary>
+internal static class BlockLocator
+{
+	public static bool StartsBlock(string line, List<string> lines, int index) => BlockHelper.HasOpeningBrace(line, lines, index);
+
+	public static bool FindNext(List<string> lines, string text, int start, bool exactMatch, bool atStart, out int index, string exclude, bool stopAtBlockEnd) =>
+		BlockHelper.FindLine(lines, text, start, exactMatch, atStart, out index, exclude, stopAtBlockEnd);
+
+	public static int FindBlockEnd(List<string> lines, int index) => BlockHelper.FindBlockEnd(lines, index);
+}
+
+internal static class StatementLocator
+{
+	public static int GetNextStatementIndex(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
+}
