@@ -1,3 +1,4 @@
+global using DeclarationParser = JavaToVBConverter.TypeConverter;
 using System.Collections.Generic;
 using System.Text;
 
@@ -148,4 +149,9 @@ internal static partial class CastFunctions
 	public static string TypeOf(string functionName) => VbBlockHelper.GetConversionType(functionName);
 
 	public static string TypeOfQualified(string functionName) => VbBlockHelper.GetParsedType(functionName);
+}
+
+internal static partial class GenericTypes
+{
+	public static string GetSingleTypeArgument(string typeArguments) => Generics.FirstTypeArgument(typeArguments);
 }
