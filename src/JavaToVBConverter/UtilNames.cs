@@ -30,6 +30,23 @@ internal static partial class ExpressionRules
 	public static void ExtractAssignments(ref string line, StringBuilder output, List<string> lines, ref int lineIndex, ref bool declarationsAdded) =>
 		ConversionUtil.ExtractAssignmentsWithinExpressions(ref line, output, lines, ref lineIndex, ref declarationsAdded);
 
+	/// <summary>A header whose name (before the parameter list) is a type name: a constructor.</summary>
+	public static bool LooksLikeConstructor(string header)
+	{
+		var name = LineAnalysis.GetMethodName(header);
+		return name.Length > 0 && char.IsUpper(name[0]);
+	}
+
+	/// <summary>An expression that can stand as a statement: an assignment, an increment or decrement, an object creation.</summary>
+	public static bool IsStatementExpression(string expression)
+	{
+		var text = expression.Trim();
+		if (text.EndsWith("++") || text.EndsWith("--") || text.StartsWith("++") || text.StartsWith("--") || text.StartsWith("new ") || text.StartsWith("New "))
+			return true;
+		var assignIndex = LineText.IndexOfOutsideStrings(text, "=", 0, false, true);
+		return assignIndex > 0 && (assignIndex + 1 >= text.Length || text[assignIndex + 1] != '=') && "=!<>".IndexOf(text[assignIndex - 1]) == -1;
+	}
+
 	/// <summary>
 	/// Java's logical and bitwise operators in VB: &amp;&amp; AndAlso, || OrElse, ! and ~ Not, &amp; And, | Or; "x &amp;= y" and
 	/// "x |= y" become assignments (VB's &amp;= concatenates). Runs after != and == are converted.
@@ -95,7 +112,35 @@ internal static partial class Declarations
 
 internal static partial class Modifiers
 {
+	private static readonly HashSet<string> JavaModifiers = new()
+	{
+		"public", "protected", "private", "static", "final", "abstract", "synchronized", "native", "strictfp", "transient", "volatile", "default"
+	};
+
 	public static string Static => JavaKeywords.Static;
+
+	/// <summary>The Java access modifier of a declaration ("public", "protected", "private"), "" for package access.</summary>
+	public static string AccessModifierOf(string declaration)
+	{
+		foreach (var access in new[] {JavaKeywords.Public, JavaKeywords.Protected, JavaKeywords.Private})
+		{
+			if (LineText.IndexOfWord(declaration, access, 0, true) > -1)
+				return access;
+		}
+		return "";
+	}
+
+	public static bool HasAccessModifier(string declaration) => AccessModifierOf(declaration).Length > 0;
+
+	public static bool ContainsOnlyModifiers(string text)
+	{
+		foreach (var word in text.Split(new[] {' ', '\t'}, System.StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (!JavaModifiers.Contains(word))
+				return false;
+		}
+		return true;
+	}
 
 	public static bool ParseParameter(ref string parameter, out string name, out string type, out string arraySuffix, out string typeArguments, out string javaType, out bool isVarArgs,
 	                                  out bool isFinal) =>
