@@ -1,5 +1,7 @@
 global using TokenOptions = OperandOptions;
+global using LineBlockKind = LineContext;
 using System.Collections.Generic;
+using System.Text;
 using JavaToVBConverter;
 
 /// <summary>The names ConversionUtil uses for the operand, line and comment helpers (other members are written by their owners).</summary>
@@ -14,6 +16,155 @@ internal static partial class ExpressionMethods
 	public static int PreviousNonBlankLine(List<string> lines, int start) => LineParsing.PreviousNonEmptyLine(lines, start);
 
 	public static void ParseTypeName(string type, out string typeName, out string typeArguments, out string arraySuffix) => LineParsing.ParseType(type, out typeName, out typeArguments, out arraySuffix);
+
+	public static bool IsComplexExpression(string expression) => LineParsing.IsComplexExpression(expression);
+
+	public static bool IsLiteral(string text) => CodeLines.IsLiteral(text);
+
+	/// <summary>"(a + b)" -> "a + b" when the parentheses enclose the whole text.</summary>
+	public static string RemoveEnclosingParentheses(string text)
+	{
+		text = text.Trim();
+		while (text.StartsWith("(") && Parentheses.FindClosing(text, 0) == text.Length - 1)
+			text = text.Substring(1, text.Length - 2).Trim();
+		return text;
+	}
+
+	/// <summary>Where the condition of the ternary at questionMark starts: after an assignment, an open bracket, a comma, Return or the indentation.</summary>
+	public static void IdentifyConditionStart(string line, int questionMark, bool stopAtAssignment, out int start)
+	{
+		var depth = 0;
+		var index = questionMark - 1;
+		for (; index >= 0; index--)
+		{
+			var c = line[index];
+			if (c == ')' || c == ']')
+				depth++;
+			else if (c == '(' || c == '[')
+			{
+				if (depth == 0)
+					break;
+				depth--;
+			}
+			else if (depth == 0 && (c == ',' || c == '?' || c == ':'))
+				break;
+			else if (depth == 0 && c == '=' && stopAtAssignment && (index + 1 >= line.Length || line[index + 1] != '=') && (index == 0 || "=!<>".IndexOf(line[index - 1]) == -1))
+				break;
+			else if (depth == 0 && LineText.EndsWithAt(line, index, "Return", true, false, true))
+			{
+				index++;
+				break;
+			}
+		}
+		start = index + 1;
+		while (start < questionMark && line[start] == ' ')
+			start++;
+	}
+
+	/// <summary>The ':' that belongs to the '?' at questionMark (nested ternaries skipped); -1 if none.</summary>
+	public static int IdentifySeparator(string line, int questionMark)
+	{
+		var nested = 0;
+		var depth = 0;
+		for (var index = questionMark + 1; index < line.Length; index++)
+		{
+			var c = line[index];
+			if (c == '"' || c == '\'')
+			{
+				var end = c == '"' ? LineText.FindStringLiteralEnd(line, index) : LineText.FindCharLiteralEnd(line, index);
+				if (end > -1)
+					index = end;
+			}
+			else if (c == '(' || c == '[')
+				depth++;
+			else if (c == ')' || c == ']')
+			{
+				if (depth == 0)
+					return -1;
+				depth--;
+			}
+			else if (depth == 0 && c == '?')
+				nested++;
+			else if (depth == 0 && c == ':')
+			{
+				if (nested == 0)
+					return index;
+				nested--;
+			}
+		}
+		return -1;
+	}
+
+	/// <summary>The last index of the expression after the ':' at separator.</summary>
+	public static void IdentifyConditionalEnd(string line, int separator, out int end)
+	{
+		var depth = 0;
+		var index = separator + 1;
+		for (; index < line.Length; index++)
+		{
+			var c = line[index];
+			if (c == '"' || c == '\'')
+			{
+				var literalEnd = c == '"' ? LineText.FindStringLiteralEnd(line, index) : LineText.FindCharLiteralEnd(line, index);
+				if (literalEnd > -1)
+					index = literalEnd;
+			}
+			else if (c == '(' || c == '[')
+				depth++;
+			else if (c == ')' || c == ']')
+			{
+				if (depth == 0)
+					break;
+				depth--;
+			}
+			else if (depth == 0 && (c == ',' || c == ';'))
+				break;
+		}
+		end = index - 1;
+		while (end > separator && line[end] == ' ')
+			end--;
+	}
+
+	/// <summary>
+	/// A branch that is null: VB's If(c, Nothing, x) gives x's type's default value, not Nothing, so the ternary becomes an if statement.
+	/// </summary>
+	public static bool RequiresConditionalCompilation(string branch) => branch.Trim() is "null" or "Nothing";
+
+	/// <summary>What kind of block header the line is, for statements that must run before it.</summary>
+	public static LineContext CreateLineContext(string line) => LineText.StartsWithAt(line, 0, "ElseIf", true, true, true) ? LineContext.ElseIf : LineContext.NoBlock;
+
+	/// <summary>
+	/// Writes a statement that must run before the line. Before an ElseIf the Else branch is opened for it and the line
+	/// becomes a nested If (openedBlock: the caller pushes that block).
+	/// </summary>
+	public static void InsertStatementBefore(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
+	                                         string originalStatement, string comment)
+	{
+		var indentation = LineText.GetIndentation(line);
+		if (context == LineContext.ElseIf && !openedBlock)
+		{
+			output.Append("\r\n" + indentation + "Else");
+			line = indentation + Indentation.Unit + "If" + line.TrimStart().Substring("ElseIf".Length);
+			indentation += Indentation.Unit;
+			openedBlock = true;
+		}
+		else if (openedBlock)
+			indentation = LineText.GetIndentation(line);
+		output.Append("\r\n" + indentation + statement.Trim() + (comment.Length > 0 ? " " + App.CommentPrefix + comment : ""));
+	}
+
+	/// <summary>Queues a (Java) statement to run after the line.</summary>
+	public static void InsertStatementAfter(ref string line, LineContext context, List<string> lines, int lineIndex, string statement, ref bool added, bool sameIndentation)
+	{
+		lines.Insert(lineIndex + 1, LineText.GetIndentation(line) + (sameIndentation ? "" : Indentation.Unit) + statement.Trim());
+		added = true;
+	}
+}
+
+internal enum LineContext
+{
+	NoBlock,
+	ElseIf
 }
 
 internal static class CommentUtil

@@ -16,6 +16,12 @@ internal static partial class Expressions
 	public static string ExpressionBefore(string line, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(line, index, options);
 
 	public static string ExpressionAfter(string line, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(line, index, options);
+
+	public static LineContext BlockKindOf(string line) => ExpressionMethods.CreateLineContext(line);
+
+	public static void InsertStatement(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
+	                                   string originalStatement, string comment) =>
+		ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref openedBlock, originalStatement, comment);
 }
 
 internal static partial class ExpressionRules
