@@ -257,3 +257,18 @@ internal static partial class GenericTypes
 {
 	public static string GetSingleTypeArgument(string typeArguments) => Generics.FirstTypeArgument(typeArguments);
 }
+
+internal static class Lines
+{
+	/// <summary>The first line from start that begins with one of the texts.</summary>
+	public static bool FindStartingWith(List<string> lines, string[] starts, int start, bool exactMatch, bool atStart, out int index, bool stopAtBlockEnd)
+	{
+		index = -1;
+		foreach (var text in starts)
+		{
+			if (BlockHelper.FindLine(lines, text, start, exactMatch, atStart, out var found, "", stopAtBlockEnd) && (index == -1 || found < index))
+				index = found;
+		}
+		return index > -1;
+	}
+}
