@@ -1,108 +1,9 @@
-global using NoteKind = ConversionWarning;
-global using NoteType = ConversionWarning;
-global using Copyright_LorriVik_g346 = ConversionStatus;
-global using WarningKind = ConversionStatus;
-global using ProblemType = ConversionStatus;
-global using _g347 = StatusMessageInfo;
-global using OutputBlock = StatusMessageInfo;
-global using ProblemDescription = StatusMessageInfo;
-global using _g2189 = StatusType;
-global using OutputKind = StatusType;
-global using ProblemSeverity = StatusType;
-global using WarningType = StatusType;
 global using _g2190 = ConversionNotes;
 global using Warnings = ConversionNotes;
 global using ConversionWarnings = ConversionNotes;
 using System;
 using System.Collections.Generic;
 using System.Text;
-
-/// <summary>The kinds of ConversionWarning without their target suffix, as the message tables name them.</summary>
-internal enum ConversionStatus
-{
-	InvalidSyntax,
-	AssignmentsWithinExpressions,
-	ExtractedAssignmentWithinExpression,
-	PossibleIntegerDivision,
-	UnderscoreIdentifier,
-	MethodReferenceConstructorSyntax,
-	MethodReferenceArbitraryObjectSyntax,
-	WildcardGenericsInConstructorParametersSimplified,
-	RectangularArrayInitialization,
-	IteratorContext,
-	JavaFormatSpecifierCannotBeConverted,
-	DotNetDoesNotAllowSettingFormatSpecifierMaximumStringWidth,
-	MostJavaAnnotationsWillNotHaveDirectEquivalents,
-	WildcardGenerics,
-	MultiCatch,
-	NonOrdinalEnumValueConstruction,
-	EnumField,
-	EnumMethod,
-	WildcardGenericsInConstructorParameters,
-	CannotDetermineWhichOverloadOfRemoveMethodIsUsed,
-	JavaStreamCollectors,
-	ListEqualsNotIdenticalToSequenceEqual,
-	TypeFullNameNotEquivalentToJavaClassName,
-	TypeFullNameNotEquivalentToJavaClassCanonicalName,
-	EnumeratorsInDotNetDontAllowAlteringCollection,
-	StackIndexing,
-	NoDoNetStringBuilderReverse,
-	NoDoNetLinkedListRemoveMethod,
-	NoDoNetLinkedListTwoParameterAddMethod,
-	NoDoNetDictionaryContainsValueMethod,
-	MethodThrowsClause,
-	IteratorRemove,
-	ThisUsedInAnonymousInnerClass,
-	Strictfp,
-	AnonymousInnerClassCouldNotBeConverted,
-	OriginalVariableMarkedFinal,
-	TypesWithinEnumsAreNotConverted,
-	GenericSuperConstraint,
-	StaticInitializerButNoClass,
-	FinalCatchParameter,
-	EnumMemberValueSpecificClassBody,
-	EnumMemberLambdaInConstructorCall,
-	FinalParameter,
-	SwitchExpressionNotConverted,
-	NoEquivalentToInterfaceDefaultMethods,
-	NoEquivalentToInterfacePrivateMethods,
-	NoEquivalentToInterfaceStaticMethods,
-	AnnotationDefinitions,
-	InterfacesCannotContainFields,
-	FallThroughFromNonEmptyCase,
-	ConstructorDeclaredOutsideOfClass,
-	ReplaceUnknownWithDllName,
-	ImportStaticStatementCannotBeConverted,
-	LocalClasses,
-	LibraryIsSpecifiedInDllImportAttribute,
-	InstanceOfOperatorPatternVariable,
-	CasePatternVariable,
-	SealedInterface,
-	NonSealedClass,
-	RecordsNotConverted
-}
-
-internal enum StatusType
-{
-	ToDo,
-	Warning,
-	Note
-}
-
-internal class StatusMessageInfo
-{
-	public string Text { get; }
-	public StatusType Type { get; }
-	/// <summary>The original Java line is written after the message (the converted line no longer shows what the message is about).</summary>
-	public bool ShowOriginalLine { get; }
-
-	public StatusMessageInfo(string text, StatusType type, bool showOriginalLine)
-	{
-		Text = text;
-		Type = type;
-		ShowOriginalLine = showOriginalLine;
-	}
-}
 
 /// <summary>The message tables OtherContextMethods gathers, under the names it calls them.</summary>
 internal static class GeneralMethods
@@ -117,7 +18,14 @@ internal static class EnumMethods
 
 internal static class UnknownMethods
 {
-	public static void AddMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages) => Copyright_LorriVik_g2036._g2037(messages);
+	/// <summary>The Java-to-.NET notes, keyed by their kind without its suffix.</summary>
+	public static void AddMessages(Dictionary<ConversionStatus, StatusMessageInfo> messages)
+	{
+		var warnings = new Dictionary<ConversionWarning, StatusMessageInfo>();
+		JavaToDotNetWarnings.AddWarnings(warnings);
+		foreach (var warning in warnings)
+			messages.Add(ConversionNotes.ToStatus(warning.Key), warning.Value);
+	}
 }
 
 /// <summary>
@@ -148,7 +56,7 @@ internal static class ConversionNotes
 		}
 	}
 
-	private static ConversionStatus ToStatus(ConversionWarning kind)
+	public static ConversionStatus ToStatus(ConversionWarning kind)
 	{
 		var name = kind.ToString();
 		var suffixIndex = name.LastIndexOf('_');

@@ -1,0 +1,274 @@
+global using DeclarationParser = JavaToVBConverter.TypeConverter;
+using System.Collections.Generic;
+using System.Text;
+
+/// <summary>The names Util uses for the line and type helpers of the stage 2 passes (other members are written by their owners).</summary>
+internal static partial class Expressions
+{
+	public static void SplitType(string type, out string typeName, out string genericPart, out string arrayPart) => LineParsing.ParseType(type, out typeName, out genericPart, out arrayPart);
+
+	public static int NextCodeLine(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
+
+	public static int PreviousCodeLine(List<string> lines, int start) => LineParsing.PreviousNonEmptyLine(lines, start);
+
+	public static string WithoutGenerics(string type) => LineParsing.StripGenerics(type);
+
+	public static string ExpressionBefore(string line, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(line, index, options);
+
+	public static string ExpressionAfter(string line, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(line, index, options);
+
+	public static LineContext BlockKindOf(string line) => ExpressionMethods.CreateLineContext(line);
+
+	public static void InsertStatement(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
+	                                   string originalStatement, string comment) =>
+		ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref openedBlock, originalStatement, comment);
+}
+
+internal static partial class ExpressionRules
+{
+	public static void ConvertReference(ref string line, string operand, string memberName, ref int operandStart, ref int operandEnd) =>
+		ConversionUtil.ConvertNullComparisons(ref line, operand, memberName, ref operandStart, ref operandEnd);
+
+	public static string ParseInterfaceName(string name, out bool isGeneric, out string typeArguments) => ConversionUtil.SplitGenericName(name, out isGeneric, out typeArguments);
+
+	public static bool IsModifiedInLoop(List<string> lines, string limit, int lineIndex) => ConversionUtil.IsLoopLimitModified(lines, limit, lineIndex);
+
+	public static void ExtractAssignments(ref string line, StringBuilder output, List<string> lines, ref int lineIndex, ref bool declarationsAdded) =>
+		ConversionUtil.ExtractAssignmentsWithinExpressions(ref line, output, lines, ref lineIndex, ref declarationsAdded);
+
+	/// <summary>A header whose name (before the parameter list) is a type name: a constructor.</summary>
+	public static bool LooksLikeConstructor(string header)
+	{
+		var name = LineAnalysis.GetMethodName(header);
+		return name.Length > 0 && char.IsUpper(name[0]);
+	}
+
+	/// <summary>An expression that can stand as a statement: an assignment, an increment or decrement, an object creation.</summary>
+	public static bool IsStatementExpression(string expression)
+	{
+		var text = expression.Trim();
+		if (text.EndsWith("++") || text.EndsWith("--") || text.StartsWith("++") || text.StartsWith("--") || text.StartsWith("new ") || text.StartsWith("New "))
+			return true;
+		var assignIndex = LineText.IndexOfOutsideStrings(text, "=", 0, false, true);
+		return assignIndex > 0 && (assignIndex + 1 >= text.Length || text[assignIndex + 1] != '=') && "=!<>".IndexOf(text[assignIndex - 1]) == -1;
+	}
+
+	/// <summary>
+	/// Java's logical and bitwise operators in VB: &amp;&amp; AndAlso, || OrElse, ! and ~ Not, &amp; And, | Or; "x &amp;= y" and
+	/// "x |= y" become assignments (VB's &amp;= concatenates). Runs after != and == are converted.
+	/// </summary>
+	public static void ConvertLogicalOperators(ref string line)
+	{
+		foreach (var (compound, vbOperator) in new[] {("&=", "And"), ("|=", "Or")})
+		{
+			var index = LineText.IndexOfOutsideStrings(line, compound, 0, false, true);
+			if (index > 0 && line[index - 1] != '&' && line[index - 1] != '|')
+			{
+				var target = line.Substring(0, index).Trim();
+				line = LineText.GetIndentation(line) + target + " = " + target + " " + vbOperator + " " + line.Substring(index + 2).Trim();
+			}
+		}
+		line = ReplaceOperator(line, "&&", "AndAlso");
+		line = ReplaceOperator(line, "||", "OrElse");
+		line = ReplaceOperator(line, "&", "And");
+		line = ReplaceOperator(line, "|", "Or");
+		line = ReplacePrefixOperator(line, '!');
+		line = ReplacePrefixOperator(line, '~');
+	}
+
+	private static string ReplaceOperator(string line, string javaOperator, string vbOperator)
+	{
+		var index = -1;
+		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator, index + 1, false, true)) > -1)
+		{
+			var before = line.Substring(0, index).TrimEnd();
+			var after = line.Substring(index + javaOperator.Length).TrimStart();
+			line = before + " " + vbOperator + " " + after;
+			index = before.Length + vbOperator.Length + 1;
+		}
+		return line;
+	}
+
+	private static string ReplacePrefixOperator(string line, char javaOperator)
+	{
+		var index = -1;
+		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator.ToString(), index + 1, false, true)) > -1)
+		{
+			if (index + 1 < line.Length && line[index + 1] == '=')
+				continue;
+			var after = line.Substring(index + 1).TrimStart();
+			var before = line.Substring(0, index);
+			line = before + (before.Length > 0 && !before.EndsWith(" ") && !before.EndsWith("(") ? " " : "") + "Not " + after;
+			index = before.Length + 3;
+		}
+		return line;
+	}
+}
+
+internal static partial class Declarations
+{
+	public static bool TryParse(string declaration, bool isJava, out string modifiers, out string type, out string arraySuffix, out List<string> names, out bool hasInitializers,
+	                            out List<string> initializers, out string typeArguments, out bool isTransient, out List<string> nameArraySuffixes, out bool hasNameArraySuffixes,
+	                            out string javaType, out bool isImplicitlyTyped) =>
+		Search.GetVariableDeclarationDetails(declaration, isJava, out modifiers, out type, out arraySuffix, out names, out hasInitializers, out initializers, out typeArguments, out isTransient,
+			out nameArraySuffixes, out hasNameArraySuffixes, out javaType, out isImplicitlyTyped);
+
+	public static int IndexOfParameterList(string header) => VariableDeclarationParser.GetParametersPosition(header);
+}
+
+internal static partial class Modifiers
+{
+	private static readonly HashSet<string> JavaModifiers = new()
+	{
+		"public", "protected", "private", "static", "final", "abstract", "synchronized", "native", "strictfp", "transient", "volatile", "default"
+	};
+
+	public static string Static => JavaKeywords.Static;
+
+	/// <summary>The Java access modifier of a declaration ("public", "protected", "private"), "" for package access.</summary>
+	public static string AccessModifierOf(string declaration)
+	{
+		foreach (var access in new[] {JavaKeywords.Public, JavaKeywords.Protected, JavaKeywords.Private})
+		{
+			if (LineText.IndexOfWord(declaration, access, 0, true) > -1)
+				return access;
+		}
+		return "";
+	}
+
+	public static bool HasAccessModifier(string declaration) => AccessModifierOf(declaration).Length > 0;
+
+	public static bool ContainsOnlyModifiers(string text)
+	{
+		foreach (var word in text.Split(new[] {' ', '\t'}, System.StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (!JavaModifiers.Contains(word))
+				return false;
+		}
+		return true;
+	}
+
+	public static bool ParseParameter(ref string parameter, out string name, out string type, out string arraySuffix, out string typeArguments, out string javaType, out bool isVarArgs,
+	                                  out bool isFinal) =>
+		Search.GetParameterDeclarationDetails(ref parameter, out name, out type, out arraySuffix, out typeArguments, out javaType, out isVarArgs, out isFinal);
+}
+
+internal static partial class TypeMapping
+{
+	public static string ToVb(string javaType) => TypeConversion.ConvertType(javaType);
+}
+
+internal static class NameMarkers
+{
+	public static string Anonymous => AnonymousInnerClasses.AnonymousClassName;
+}
+
+internal static class Statements
+{
+	/// <summary>"for (init; condition; update)" -> its three parts ("" for a missing one).</summary>
+	public static void SplitForHeader(string line, out string initializer, out string condition, out string update)
+	{
+		initializer = condition = update = "";
+		var open = line.IndexOf('(');
+		var close = open == -1 ? -1 : Parentheses.FindClosing(line, open);
+		if (close == -1)
+			return;
+		var parts = LineText.SplitOutsideBrackets(line.Substring(open + 1, close - open - 1), ';', false);
+		if (parts.Length != 3)
+			return;
+		initializer = parts[0].Trim();
+		condition = parts[1].Trim();
+		update = parts[2].Trim();
+	}
+
+	/// <summary>"int i = 0" -> i, int, 0; without allowType the whole left side is the name.</summary>
+	public static void SplitAssignment(string text, bool allowType, out string name, out string type, out string value)
+	{
+		var assignIndex = LineText.IndexOfOutsideStrings(text, "=", 0, false, true);
+		var left = (assignIndex == -1 ? text : text.Substring(0, assignIndex)).Trim();
+		value = assignIndex == -1 ? "" : text.Substring(assignIndex + 1).Trim();
+		type = allowType ? LastTypeName(left.Substring(0, System.Math.Max(0, left.LastIndexOf(' '))).Trim()) : "";
+		name = type.Length > 0 ? left.Substring(left.LastIndexOf(' ') + 1) : left;
+	}
+
+	/// <summary>The type at the end of a declaration's leading text ("public static List&lt;T&gt;[]" -> "List&lt;T&gt;[]").</summary>
+	public static string LastTypeName(string text)
+	{
+		text = text.TrimEnd();
+		var start = text.Length;
+		while (start >= 2 && (text.Substring(start - 2, 2) == "[]" || text.Substring(start - 2, 2) == "()"))
+			start -= 2;
+		if (start > 0 && (text[start - 1] == '>' || text[start - 1] == ')'))
+		{
+			var opening = text[start - 1] == '>' ? '<' : '(';
+			var closing = text[start - 1];
+			var depth = 0;
+			for (var i = start - 1; i >= 0; i--)
+			{
+				if (text[i] == closing)
+					depth++;
+				else if (text[i] == opening && --depth == 0)
+				{
+					start = i;
+					break;
+				}
+			}
+		}
+		while (start > 0 && (char.IsLetterOrDigit(text[start - 1]) || text[start - 1] == '_' || text[start - 1] == '.' || text[start - 1] == '$'))
+			start--;
+		return text.Substring(start);
+	}
+}
+
+internal static class Generics
+{
+	public static int CountTypeArguments(string typeArguments) => GenericParameters.ParseArguments(typeArguments).Count;
+
+	public static string TypeArgumentAt(string typeArguments, int index)
+	{
+		var arguments = GenericParameters.ParseArguments(typeArguments);
+		return index < arguments.Count ? arguments[index] : "";
+	}
+
+	public static string FirstTypeArgument(string typeArguments) => TypeArgumentAt(typeArguments, 0);
+
+	/// <summary>"(Of K, V)" -> "K, V".</summary>
+	public static string GetTypeArguments(string typeArguments) => string.Join(", ", GenericParameters.ParseArguments(typeArguments));
+}
+
+internal static class Bounds
+{
+	public static string MinusOne(string value) => NumberUtil.SubtractOne(value);
+
+	/// <summary>The expression one more than value (the bound of "i &gt; n" counting down is n + 1).</summary>
+	public static string PlusOne(string value) => value.EndsWith(" - 1") ? value.Substring(0, value.Length - 4) : value + " + 1";
+}
+
+internal static partial class CastFunctions
+{
+	public static void AddNames(List<string> names) => VbBlockHelper.AddConversionFunctions(names);
+
+	public static string TypeOf(string functionName) => VbBlockHelper.GetConversionType(functionName);
+
+	public static string TypeOfQualified(string functionName) => VbBlockHelper.GetParsedType(functionName);
+}
+
+internal static partial class GenericTypes
+{
+	public static string GetSingleTypeArgument(string typeArguments) => Generics.FirstTypeArgument(typeArguments);
+}
+
+internal static class Lines
+{
+	/// <summary>The first line from start that begins with one of the texts.</summary>
+	public static bool FindStartingWith(List<string> lines, string[] starts, int start, bool exactMatch, bool atStart, out int index, bool stopAtBlockEnd)
+	{
+		index = -1;
+		foreach (var text in starts)
+		{
+			if (BlockHelper.FindLine(lines, text, start, exactMatch, atStart, out var found, "", stopAtBlockEnd) && (index == -1 || found < index))
+				index = found;
+		}
+		return index > -1;
+	}
+}
