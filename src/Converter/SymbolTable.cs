@@ -196,15 +196,6 @@ internal sealed partial class _g3827
         return false;
     }
 
-    // The fields of the type and of its base classes, nearest first (a field declared again is Shadows).
-    public List<MemberSymbol> GetFields(string typeName)
-    {
-        List<MemberSymbol> fields = new List<MemberSymbol>();
-        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(typeName)))
-            fields.AddRange(type.Members.FindAll(member => member.Kind != MemberKind.Method));
-        return fields;
-    }
-
     private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
     {
         HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();

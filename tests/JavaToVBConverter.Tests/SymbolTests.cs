@@ -91,9 +91,9 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(table.IsVoidMethodCall("draw(count)"));
 		Assert.False(table.IsVoidMethodCall("getName()"));
 
-		List<MemberSymbol> fields = table.GetFields("shapes.Shape");
-		Assert.Equal(new[] { "LABEL", "sides", "corners", "tags", "count" }, fields.ConvertAll(field => field.Name));
-		Assert.Equal(new[] { true, true, true, false, false }, fields.ConvertAll(field => field.IsPrivate));
+		List<MemberSymbol> fields = table.CurrentTypeInfo.Members.FindAll(member => member.Kind != MemberKind.Method);
+		Assert.Equal(new[] { "LABEL", "sides", "corners", "tags" }, fields.ConvertAll(field => field.Name));
+		Assert.Equal(new[] { true, true, true, false }, fields.ConvertAll(field => field.IsPrivate));
 		Assert.True(table.BaseTypeHasMethod("shapes.Base", "draw"));
 		Assert.False(table.BaseTypeHasMethod("shapes.Base", "getName"));
 		MemberSymbol inherited = table.CurrentTypeInfo.BaseClassMembers.Find(member => member.Name == "draw");

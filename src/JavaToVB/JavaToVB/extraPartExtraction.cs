@@ -97,6 +97,9 @@ internal static partial class extraPartExtraction
 
 	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
 
+	// The .NET name of a Java primitive.
+	public static string _g1772(string primitive) => _g3857._g3863(primitive);
+
 	// The modifiers that start a declaration line ("public static").
 	public static string Copyright_LorriVik_g1751(string line)
 	{
