@@ -12,5 +12,8 @@ internal sealed partial class _g3827
 
     public bool IsDeclared(string name) => _g3847(name);
 
+    // ConverterState.Finish: the locals end with the conversion
+    public void _g3933() => _g3835();
+
     public void RecordMethodRename(string name, bool isParameter, RenameKind kind) => _g3854(name, isParameter, kind);
 }

@@ -366,8 +366,6 @@ internal sealed partial class _g3827
 
     public void ApplyReplacements(ref string line, Dictionary<string, string> replacements) => ApplyAliases(ref line, replacements);
 
-    public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
-
     public void RestoreAliases(ref string line, Dictionary<string, string> aliases)
     {
         foreach (KeyValuePair<string, string> alias in aliases)
