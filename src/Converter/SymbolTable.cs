@@ -196,15 +196,6 @@ internal sealed partial class _g3827
         return false;
     }
 
-    // The fields of the type and of its base classes, nearest first (a field declared again is Shadows).
-    public List<MemberSymbol> GetFields(string typeName)
-    {
-        List<MemberSymbol> fields = new List<MemberSymbol>();
-        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(typeName)))
-            fields.AddRange(type.Members.FindAll(member => member.Kind != MemberKind.Method));
-        return fields;
-    }
-
     private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
     {
         HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
@@ -374,8 +365,6 @@ internal sealed partial class _g3827
     }
 
     public void ApplyReplacements(ref string line, Dictionary<string, string> replacements) => ApplyAliases(ref line, replacements);
-
-    public void SubstituteIdentifiers(ref string line, Dictionary<string, string> substitutions) => ApplyAliases(ref line, substitutions);
 
     public void RestoreAliases(ref string line, Dictionary<string, string> aliases)
     {
