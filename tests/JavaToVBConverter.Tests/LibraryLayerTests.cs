@@ -73,4 +73,12 @@ public class LibraryLayerTests
 			App.CurrentConversion = App.JavaToVBConversion;
 		}
 	}
+
+	[Fact]
+	public void InheritedCollectionMethodsAreQualified()
+	{
+		string code = "if (size() > 0) add(x); other.add(y); push(z);";
+		CollectionMethodMapper.ConvertMethodCalls(ref code, "java.util.ArrayList");
+		Assert.Equal("if (this.size() > 0) this.add(x); other.add(y); push(z);", code);
+	}
 }
