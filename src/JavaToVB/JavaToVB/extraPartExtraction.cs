@@ -6,7 +6,7 @@ using System.Text;
 
 // The symbol passes between stage 1 and stage 2: read-only scans of the Java-shaped code that fill SymbolTable.Current.
 // A folder conversion runs each pass over every file before the next pass.
-internal static class extraPartExtraction
+internal static partial class extraPartExtraction
 {
 	private enum DeclarationKind
 	{
@@ -123,8 +123,18 @@ internal static class extraPartExtraction
 		return returnType;
 	}
 
+	// The name of the method a header declares, its result type without array brackets, and whether the result is an array.
+	public static void Copyright_LorriVik_g1761(string header, out string name, out string returnType, out bool isArray)
+	{
+		string written = _g1733(header, out string rest);
+		name = LeadingIdentifier(rest.TrimStart());
+		SplitType(written, out string typeName, out string genericSuffix, out string arraySuffix);
+		returnType = typeName + genericSuffix;
+		isArray = arraySuffix.Length > 0;
+	}
+
 	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
-	public static bool Copyright_LorriVik_g1731(string name)
+	public static bool IsEnumVariableName(string name)
 	{
 		if (SymbolTable.Current.FindType(name) != null)
 			return SymbolTable.Current.IsEnumType(name);
@@ -224,8 +234,6 @@ internal static class extraPartExtraction
 		}
 	}
 
-	public static void _g1764(List<string> lines, int start, out int openLine, out int closeLine, out int endLine, out bool hasCatch, out bool hasFinally) => GetTryBlockPositions(lines, start, out openLine, out closeLine, out endLine, out hasCatch, out hasFinally);
-
 	private static int LineCount(string text, int end)
 	{
 		int count = 0;
@@ -270,7 +278,7 @@ internal static class extraPartExtraction
 	private static BaseTypeReference BaseReference(SymbolTable table, string written, string context)
 	{
 		SplitType(written, out string name, out string genericSuffix, out _);
-		return new BaseTypeReference(name.Substring(name.LastIndexOf('.') + 1), written, table.ResolveTypeName(name, context), genericSuffix);
+		return new BaseTypeReference(name.Substring(name.LastIndexOf('.') + 1), table.ResolveTypeName(name, context), written, genericSuffix);
 	}
 
 	// Static members in the first pass, the others in the Members pass.
@@ -308,7 +316,7 @@ internal static class extraPartExtraction
 
 			MemberKind kind = fieldModifiers.Contains("private") ? MemberKind.PrivateField : MemberKind.NonPrivateField;
 			foreach (ArgumentInfo field in ParseFieldDeclarators(declaration.Text))
-				table.AddMember(declaration.Owner, new MemberSymbol(field.Name, kind, declaration.Owner, false, isStatic, false, false, new ArgumentInfo("", field.TypeName, field.GenericArguments, field.ArraySuffix, false), new List<ArgumentInfo>()));
+				table.AddMember(declaration.Owner, new MemberSymbol(field.Name, kind, declaration.Owner, false, isStatic, kind == MemberKind.PrivateField, false, new ArgumentInfo("", field.TypeName, field.GenericArguments, field.ArraySuffix, false), new List<ArgumentInfo>()));
 		}
 	}
 
@@ -335,14 +343,15 @@ internal static class extraPartExtraction
 			char c = text[i];
 			if (c == '(')
 				parens++;
-			else if (c == ')')
+			else if (c == ')' && parens > 0)
 				parens--;
 			if (parens > 0 || c != '{' && c != '}' && c != ';')
 				continue;
 
 			Frame top = frames.Count > 0 ? frames.Peek() : null;
 			bool atTypeLevel = top == null || top.TypeName != null;
-			string statement = StripAnnotations(text.Substring(start, i - start));
+			// inside bodies only the braces matter
+			string statement = atTypeLevel ? StripAnnotations(text.Substring(start, i - start)) : "";
 			string owner = top == null ? "" : top.TypeName;
 			TypeKind ownerKind = top == null ? TypeKind.None : top.Kind;
 
@@ -372,14 +381,16 @@ internal static class extraPartExtraction
 					frames.Push(new Frame());
 					start = i + 1;
 				}
-				else if (owner.Length > 0 || IndexOfTopLevel(statement, '=') > -1)
+				else if (IndexOfTopLevel(statement, '=') > -1 || statement.Contains("->"))
 				{
 					// an array initializer, lambda or anonymous class inside a field declaration
 					frames.Push(new Frame { ContinuesStatement = true });
 				}
 				else
 				{
-					result.Add(new Declaration { Kind = DeclarationKind.Statement, Text = statement });
+					// a statement block of a snippet, or a body that declares nothing here (a record's compact constructor)
+					if (owner.Length == 0)
+						result.Add(new Declaration { Kind = DeclarationKind.Statement, Text = statement });
 					frames.Push(new Frame());
 					start = i + 1;
 				}
@@ -412,7 +423,7 @@ internal static class extraPartExtraction
 					DeclarationKind kind = DeclarationKind.Statement;
 					if (IsMethodHeader(statement, owner))
 						kind = DeclarationKind.Method;
-					else if (owner.Length > 0)
+					else if (owner.Length > 0 || StripModifiers(statement, out _).Exists(word => word != "final"))
 						kind = DeclarationKind.Field;
 					result.Add(new Declaration { Kind = kind, Text = statement, Owner = owner, OwnerKind = ownerKind });
 				}
@@ -515,22 +526,38 @@ internal static class extraPartExtraction
 			returnType = new ArgumentInfo("", typeName, StripBrackets(genericSuffix), arraySuffix, false);
 		}
 
-		List<ArgumentInfo> parameters = new List<ArgumentInfo>();
-		int close = MatchingClose(header, open);
-		foreach (string parameter in SplitTopLevel(header.Substring(open + 1, close - open - 1), ','))
-		{
-			StripModifiers(parameter, out string declaration);
-			List<string> parts = SplitWords(declaration.Replace("...", "[] "));
-			if (parts.Count < 2)
-				continue;
-			SplitType(parts[0], out string typeName, out string genericSuffix, out string arraySuffix);
-			parameters.Add(new ArgumentInfo(parts[parts.Count - 1], typeName, StripBrackets(genericSuffix), arraySuffix, declaration.Contains("...")));
-		}
+		List<ArgumentInfo> parameters = ParseParameters(header);
 
 		bool isStatic = methodModifiers.Contains("static");
 		bool isPrivate = methodModifiers.Contains("private");
 		bool isAbstract = methodModifiers.Contains("abstract") || inInterface && !isStatic && !isPrivate && !methodModifiers.Contains("default");
 		return new MemberSymbol(name, MemberKind.Method, owner, isConstructor, isStatic, isPrivate, isAbstract, returnType, parameters);
+	}
+
+	// The parameters of the first parameter list in a method header.
+	internal static List<ArgumentInfo> ParseParameters(string header)
+	{
+		List<ArgumentInfo> parameters = new List<ArgumentInfo>();
+		header = NormalizeGenerics(header);
+		int open = IndexOfTopLevel(header, '(');
+		if (open < 0)
+			return parameters;
+
+		int close = MatchingClose(header, open);
+		foreach (string parameter in SplitTopLevel(header.Substring(open + 1, close - open - 1), ','))
+		{
+			StripModifiers(StripAnnotations(parameter), out string declaration);
+			declaration = StripAnnotations(declaration);
+			List<string> parts = SplitWords(declaration.Replace("...", "[] "));
+			if (parts.Count < 2)
+				continue;
+			string name = LeadingIdentifier(parts[parts.Count - 1]);
+			SplitType(parts[0], out string typeName, out string genericSuffix, out string arraySuffix);
+			if (parts[parts.Count - 1].Contains("["))
+				arraySuffix += "[]";
+			parameters.Add(new ArgumentInfo(name, typeName, StripBrackets(genericSuffix), arraySuffix, declaration.Contains("...")));
+		}
+		return parameters;
 	}
 
 	// "int a = 1, b[]" gives a and b with their types.
@@ -559,7 +586,7 @@ internal static class extraPartExtraction
 	// "List<String>[]" gives "List", "<String>", "[]".
 	private static void SplitType(string written, out string name, out string genericSuffix, out string arraySuffix)
 	{
-		string text = written.Replace(" ", "");
+		string text = written.Trim();
 		int angle = text.IndexOf('<');
 		int bracket = text.IndexOf('[', angle > -1 ? MatchingClose(text, angle) : 0);
 		arraySuffix = bracket > -1 ? text.Substring(bracket) : "";
@@ -602,7 +629,7 @@ internal static class extraPartExtraction
 		return rest;
 	}
 
-	// Words separated by white space; a generic argument list stays with its word ("Map<K, V> m" gives "Map<K,V>", "m").
+	// Words separated by white space; a generic argument list stays with its word ("Map<K, V> m" gives "Map<K, V>", "m").
 	private static List<string> SplitWords(string text)
 	{
 		List<string> words = new List<string>();
@@ -621,7 +648,7 @@ internal static class extraPartExtraction
 					words.Add(word.ToString());
 				word.Clear();
 			}
-			else if (!char.IsWhiteSpace(c))
+			else if (!char.IsWhiteSpace(c) || depth > 0)
 			{
 				if (depth == 0 && c == '[' && word.Length == 0 && words.Count > 0)
 				{
