@@ -81,4 +81,19 @@ public class LibraryLayerTests
 		CollectionMethodMapper.ConvertMethodCalls(ref code, "java.util.ArrayList");
 		Assert.Equal("if (this.size() > 0) this.add(x); other.add(y); push(z);", code);
 	}
+
+	[Fact]
+	public void JavadocBecomesXmlDocumentation()
+	{
+		var lines = new System.Collections.Generic.List<string> { "//'' Adds {@link java.util.ArrayList#add(int)} items." };
+		string line = lines[0];
+		DocCommentTag tag = DocCommentTag.DocNone;
+		int index = 0;
+		bool summaryStarted = false, keepOpen = false, paragraphOpen = false;
+		string deprecated = "";
+		DocCommentConverter.ConvertDocCommentLine(ref line, true, ref tag, lines, ref index, ref summaryStarted, ref keepOpen, ref deprecated, "", ref paragraphOpen);
+		Assert.Equal("//'' Adds <seealso cref=\"System.Collections.Generic.List.add(int)\"/> items. </summary>", line);
+		Assert.Equal(new[] { "//'' <summary>", "//'' Adds {@link java.util.ArrayList#add(int)} items." }, lines);
+		Assert.Equal(1, index);
+	}
 }

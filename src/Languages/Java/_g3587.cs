@@ -1,8 +1,6 @@
 // Declaration-header helpers of the obfuscated build.
 internal static class _g3587
 {
-	public static void _g3597(ref string header, bool addFriend) => Util.ConvertAccessModifiers(ref header, addFriend);
-
 	// The type named in a Javadoc link target ("Type#member(...)") becomes its .NET name; with convertParameterTypes,
 	// so do the parameter types.
 	public static void _g3607(ref string target, bool convertParameterTypes)
