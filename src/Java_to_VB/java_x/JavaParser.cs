@@ -59,7 +59,7 @@ internal static class JavaParser
 			if (line == "ignore" || line.Trim().Length == 0 || LineText.StartsWithAt(line, 0, App.SourceCommentMarker, true, true, true))
 				continue;
 
-			_g2190._g2205();
+			ConversionNotes.BeginLine();
 			ConvertLine(ref line, lines, index);
 			lines[index] = line;
 			_g2190._g2209(lines, index, out int added);
