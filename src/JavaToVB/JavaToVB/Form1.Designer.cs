@@ -1,3 +1,5 @@
+global using _g3068 = JavaToVBConverter.Form1;
+
 #region using
 
 using System;
@@ -33,8 +35,34 @@ namespace JavaToVBConverter
 			Controls.Add(panes);
 			panes.SplitterDistance = ClientSize.Width / 2;
 
+			MainMenuStrip = new MenuStrip();
+			MainMenuStrip.Items.Add(CreateOptionsMenu());
+			Controls.Add(MainMenuStrip);
+
 			CodeEditor = this;
 		}
+
+		private ToolStripMenuItem CreateOptionsMenu()
+		{
+			var options = new ToolStripMenuItem("&Options");
+			foreach (Func<Form> dialog in OptionDialogSearch.Dialogs)
+			{
+				using (Form form = dialog())
+					options.DropDownItems.Add(form.Text + "...", null, (sender, e) => ShowOptionDialog(dialog()));
+			}
+			options.DropDownItems.Add(new ToolStripSeparator());
+			options.DropDownItems.Add("Find in Option Dialogs...", null, (sender, e) => ShowOptionDialog(new CS2JNet.JavaLangSupport.DotNetPortTool.frmFindInOptionDialogs()));
+			return options;
+		}
+
+		private void ShowOptionDialog(Form dialog)
+		{
+			using (dialog)
+				dialog.ShowDialog(this);
+		}
+
+		// HelpDocument.ShowHelp under the obfuscated callers' name
+		public static void _g3078(string topic) => HelpDocument.ShowHelp(topic);
 
 		private static TextBox CreateCodeBox(bool readOnly)
 		{

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using JavaToVBConverter;
+using Xunit;
+
+public class OptionDialogTests : IDisposable
+{
+	private readonly string _userFolder = TorbeLio._g2949;
+	private readonly string _folder = Path.Combine(Path.GetTempPath(), "option-dialog-tests-" + Guid.NewGuid().ToString("N"));
+
+	public OptionDialogTests()
+	{
+		TorbeLio._g2949 = _folder;
+	}
+
+	public void Dispose()
+	{
+		TorbeLio._g2949 = _userFolder;
+		if (Directory.Exists(_folder))
+			Directory.Delete(_folder, true);
+	}
+
+	// Opens the main window's Options menu item; each step acts on the next dialog that opens (a step that opens
+	// a dialog of its own waits for the next step to close it).
+	private static void RunFromOptionsMenu(string item, params Action<Form>[] steps)
+	{
+		ExceptionDispatchInfo error = null;
+		var handled = new List<Form>();
+		int next = 0;
+		DateTime deadline = DateTime.Now.AddSeconds(30);
+		using (Form1 window = Program.CreateMainWindow())
+		using (var timer = new Timer { Interval = 50 })
+		{
+			window.Show();
+			timer.Tick += (sender, e) =>
+			{
+				Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+				if (top == window)
+					return;
+				if (error != null || DateTime.Now > deadline)
+					top.Close();
+				else if (!handled.Contains(top) && next < steps.Length)
+				{
+					handled.Add(top);
+					Action<Form> step = steps[next++];
+					top.BeginInvoke((Action)(() =>
+					{
+						try { step(top); }
+						catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
+					}));
+				}
+			};
+			timer.Start();
+			var options = (ToolStripMenuItem)window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(menu => menu.Text == "&Options");
+			options.DropDownItems.Cast<ToolStripItem>().Single(menu => menu.Text == item).PerformClick();
+		}
+		error?.Throw();
+		Assert.Equal(steps.Length, next);
+	}
+
+	private static T Find<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
+
+	private static void OK(Form dialog) => ((Button)dialog.AcceptButton).PerformClick();
+
+	private static void Cancel(Form dialog) => ((Button)dialog.CancelButton).PerformClick();
+
+	public static IEnumerable<object[]> CheckBoxOptions => new[]
+	{
+		new object[] { "Miscellaneous Options...", "chkPromoteTypesToPublic", (Func<bool>)(() => Options.DotNetTargetOptions.PromoteTypesToPublic) },
+		new object[] { "Java Class Library to .NET Options...", "chkNullableDateTime", (Func<bool>)(() => Options.Instance.MakeDateTimeNullable) },
+		new object[] { "Accessor and Mutator Method Conversion...", "chkConvertMethodsToProperties", (Func<bool>)(() => Options.Instance.ConvertAccAndMut) }
+	};
+
+	[Theory]
+	[MemberData(nameof(CheckBoxOptions))]
+	public void DialogShowsTheStoredOptionSavesItOnOKAndKeepsItOnCancel(string item, string checkBox, Func<bool> stored)
+	{
+		bool before = stored();
+
+		RunFromOptionsMenu(item, dialog =>
+		{
+			CheckBox option = Find<CheckBox>(dialog, checkBox);
+			Assert.Equal(before, option.Checked);
+			option.Checked = !before;
+			OK(dialog);
+		});
+		Assert.Equal(!before, stored());
+
+		RunFromOptionsMenu(item, dialog =>
+		{
+			CheckBox option = Find<CheckBox>(dialog, checkBox);
+			Assert.Equal(!before, option.Checked);
+			option.Checked = before;
+			Cancel(dialog);
+		});
+		Assert.Equal(!before, stored());
+	}
+
+	private static Action<Form> Enter(string text) => addDialog =>
+	{
+		addDialog.Controls.OfType<TextBox>().Single().Text = text;
+		OK(addDialog);
+	};
+
+	[Fact]
+	public void OmittedTypesAreAddedOnOKAndKeptOnCancel()
+	{
+		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
+		{
+			Find<Button>(dialog, "cmdAddType").PerformClick();
+			OK(dialog);
+		}, Enter("java.util.Date"));
+		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+
+		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
+		{
+			Assert.Equal(new[] { "java.util.Date" }, Find<ListView>(dialog, "lsvOmitTypes").Items.Cast<ListViewItem>().Select(listed => listed.Text));
+			Find<Button>(dialog, "cmdAddType").PerformClick();
+			Cancel(dialog);
+		}, Enter("java.util.UUID"));
+		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+	}
+
+	[Fact]
+	public void AKeywordIsRefusedAsATypeToOmit()
+	{
+		string refusal = null;
+		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
+		{
+			Find<Button>(dialog, "cmdAddType").PerformClick();
+			OK(dialog);
+			Assert.True(dialog.Visible);
+			Cancel(dialog);
+		}, Enter("Integer"), prompt =>
+		{
+			refusal = prompt.Controls.OfType<Label>().Single().Text;
+			OK(prompt);
+		});
+		Assert.Equal("The term 'Integer' is a VB language keyword.", refusal);
+		Assert.Empty(TorbeLio._omitTypes);
+	}
+
+	[Fact]
+	public void FindOpensTheDialogThatHoldsTheTerm()
+	{
+		RunFromOptionsMenu("Find in Option Dialogs...", find =>
+		{
+			Find<TextBox>(find, "txtFind").Text = "public ACCESS";
+			Find<Button>(find, "cmdFind").PerformClick();
+			ListView found = Find<ListView>(find, "lsvOptionDialogs");
+			Assert.Equal(new[] { "Miscellaneous Options" }, found.Items.Cast<ListViewItem>().Select(listed => listed.Text));
+			found.Items[0].Selected = true;
+			Find<Button>(find, "cmdOpen").PerformClick();
+			Cancel(find);
+		}, misc =>
+		{
+			Find<CheckBox>(misc, "chkPromoteTypesToPublic").Checked = true;
+			OK(misc);
+		});
+		Assert.True(Options.DotNetTargetOptions.PromoteTypesToPublic);
+	}
+}
