@@ -1,10 +1,11 @@
-// The types the converted code declares itself (a Java type name among them is not mapped to .NET).
+// The types the converted code declares itself (a Java type name among them is not mapped to .NET), and the
+// types the user chose to omit from conversion (TorbeLio._omitTypes, by full or simple name).
 internal static class UserTypes
 {
 	public static readonly TypeNames DeclaredTypeNames = new TypeNames();
 
 	internal class TypeNames
 	{
-		public bool Contains(string name) => SymbolTable.Current.IsKnownType(name);
+		public bool Contains(string name) => SymbolTable.Current.IsKnownType(name) || TorbeLio._omitTypes.Exists(omitted => omitted == name || omitted.EndsWith("." + name));
 	}
 }
