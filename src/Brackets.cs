@@ -189,7 +189,7 @@ internal static class Brackets
 	{
 		foundRank = 0;
 		int end = -1;
-		for (int i = openIndex; foundRank < rank && i < text.Length && text[i] == '['; i = SkipSpaces(text, end + 1))
+		for (int i = openIndex; foundRank < rank && i >= 0 && i < text.Length && text[i] == '['; i = SkipSpaces(text, end + 1))
 		{
 			int close = FindClosing(text, i);
 			if (close == -1)
