@@ -1,3 +1,4 @@
+global using DeclaredField = PendingReplacement;
 using System.Collections.Generic;
 
 /// <summary>A replacement the symbol table found for a line, applied after the line's other conversions.</summary>

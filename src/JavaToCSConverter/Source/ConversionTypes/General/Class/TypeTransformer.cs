@@ -42,7 +42,7 @@ namespace JavaToVBConverter
 			implementedInterface = "";
 		}
 
-		public void ConvertEnumHeader(ref string line, TypeConverter.TypeContext context, ref StatementType statementType)
+		public void ConvertEnumHeader(ref string line, ConversionPasses.ConversionState context, ref StatementType statementType)
 		{
 			line = StringFunctions.ReplaceWord(line, JavaKeywords.Static + " ", "", false, true);
 			DeclarationConverter.ConvertModifiers(ref line, true);
@@ -66,7 +66,7 @@ namespace JavaToVBConverter
 			if (isClassLikeEnum && Options.General.ConvertEnumsToClasses)
 			{
 				IsConvertingToClass = true;
-				context.Blocks.Push(new Block(BlockType.ClassBlock, StringFunctions.GetIndentation(line), context));
+				context.Blocks.Push(new Block(BlockKind.ClassBlock, StringFunctions.GetIndentation(line), context));
 				TypeRegistry.Instance.RegisterType(typeName, null, null, TypeCategory.EnumType, true, false, false, new List<string>(), new HashSet<TypeReference>());
 				if (isAbstract)
 				{
@@ -92,10 +92,10 @@ namespace JavaToVBConverter
 			{
 				line = line.Substring(0, interfaceIndex).TrimEnd();
 			}
-			context.Blocks.Push(new Block(BlockType.EnumBlock, StringFunctions.GetIndentation(line), context));
+			context.Blocks.Push(new Block(BlockKind.EnumBlock, StringFunctions.GetIndentation(line), context));
 		}
 
-		public void NowInsideEnum(ref string statement, TypeConverter.TypeContext context, List<string> modifiersSplit, int k, StringBuilder result, ref string pendingAttributes, ref string statementEndingComment, ref bool lineHandled, ref bool convertLine, List<DeclaredField> fields)
+		public void NowInsideEnum(ref string statement, ConversionPasses.ConversionState context, List<string> modifiersSplit, int k, StringBuilder result, ref string pendingAttributes, ref string statementEndingComment, ref bool lineHandled, ref bool convertLine, List<DeclaredField> fields)
 		{
 			if (!context.IgnoreContent)
 			{
@@ -439,7 +439,7 @@ namespace JavaToVBConverter
 			}
 		}
 
-		public void WriteConstructorInitialization(string line, StringBuilder result, TypeConverter.TypeContext context)
+		public void WriteConstructorInitialization(string line, StringBuilder result, ConversionPasses.ConversionState context)
 		{
 			result.Append("\r\n");
 			if (context.IsStaticConstructor)
