@@ -43,3 +43,35 @@ internal class ReturnTypeConversion : _g3917
 
 	public bool Convert(ref string value) => Copyright_LorriVik_g3921(ref value);
 }
+
+/// <summary>The names TypeTransformer uses for the member conversions and for commenting out.</summary>
+internal static class DeclarationConverter
+{
+	public static void ConvertModifiers(ref string line, bool addFriend) => MemberConversion.ConvertModifiers(ref line, addFriend);
+
+	public static void ConvertTypes(ref string line, bool inDeclaration) => TypeReplacements.ReplaceTypes(ref line, inDeclaration);
+
+	public static void ConvertFieldDeclaration(ref string line, string typeName, bool prescan, List<MemberSymbol> baseFields, List<string> lines, string fileName, out bool isTransient,
+	                                           Dictionary<string, string> typeAliases, Dictionary<string, string> memberAliases) =>
+		MemberConversion.ConvertFieldDeclaration(ref line, typeName, prescan, baseFields, lines, fileName, out isTransient, typeAliases, memberAliases);
+
+	public static void ConvertAbstractMethodHeader(ref string line, out BlockKind blockKind, string typeName, bool isInterface, out string returnType, List<string> implementedInterfaces,
+	                                               bool registerParameters, out string methodName, bool isOverride, out bool isSynchronized, out int parameterCount, out ReturnTypeInfo returnTypeInfo) =>
+		MemberConversion.ConvertMethodHeader(ref line, out blockKind, typeName, isInterface, out returnType, implementedInterfaces, registerParameters, out methodName, isOverride,
+			out isSynchronized, out parameterCount, out returnTypeInfo);
+}
+
+internal static class LineCommenter
+{
+	public static string CommentOut(string line) => LineParsing.CommentOutLine(line);
+}
+
+internal static class MethodCommenter
+{
+	public static void CommentOutMethod(ref string header, List<string> lines, int index) => BlockHelper.CommentOut(ref header, lines, index);
+}
+
+internal static class CommentConverter
+{
+	public static void ConvertToComment(ref string line) => line = LineParsing.CommentOutLine(line);
+}

@@ -1,3 +1,4 @@
+global using MethodSignature = ReturnTypeInfo;
 using System.Collections.Generic;
 using System.Text;
 using JavaToVBConverter;

@@ -123,7 +123,7 @@ namespace JavaToVBConverter
 						if (statementType == StatementType.AbstractMethodHeader)
 						{
 							TypeRegistry.Instance.EnterMethod(StringFunctions.JoinFrom(modifiersSplit, k));
-							BlockType blockType;
+							BlockKind blockType;
 							string returnType, methodName;
 							bool isGeneric;
 							int parameterCount;
@@ -142,7 +142,7 @@ namespace JavaToVBConverter
 						if (statementType == StatementType.MethodHeader)
 						{
 							string methodName = TypeNameParser.GetMethodName(statement);
-							TypeConverter.ConvertMethodHeader(ref statement, context, modifiersSplit, k, ref statementEndingComment);
+							ConversionPasses.HandleMethodHeader(ref statement, context, modifiersSplit, k, ref statementEndingComment);
 							DeclarationConverter.ConvertTypes(ref statement, false);
 							if (context.ImplementsInterface && implementedInterface.Length > 0 && methodName.Length > 0)
 							{
@@ -372,7 +372,7 @@ namespace JavaToVBConverter
 					string arguments = BracketHelper.GetTextBetween(statement, openIndex, closeIndex);
 					string constantName = statement.Substring(0, openIndex).Trim();
 					constants.Add(constantName);
-					string declaration = TypeConverter.ConvertLine("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
+					string declaration = ConversionPasses.MainPass("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
 					result.Append("\r\n" + indent + declaration.Trim());
 				}
 				else
