@@ -115,7 +115,7 @@ internal static class Util
 						vbType = CastFunctions.TypeOf(functionName);
 					}
 					CallConverter converter = new CallConverter(vbType, vbType, "", "", new ConversionContext());
-					converter.Rewrite(ref line, "", ref position, ref afterCall, "");
+					converter.Replace(ref line, "", ref position, ref afterCall, "");
 				}
 			}
 		}
@@ -152,7 +152,7 @@ internal static class Util
 							CastFunctions.AdjustSuffixes(ref genericPart, ref arrayPart);
 							string vbType = TypeMapping.ToVb(javaType);
 							CallConverter converter = new CallConverter(javaType, vbType, genericPart, arrayPart, new ConversionContext());
-							converter.Rewrite(ref line, "", ref position, ref afterCall, "");
+							converter.Replace(ref line, "", ref position, ref afterCall, "");
 						}
 					}
 				}
@@ -2227,7 +2227,7 @@ internal static class Util
 							string vbType = TypeMapping.ToVb(typeName);
 							CallConverter converter = new CallConverter(typeName, vbType, genericPart, "", new ConversionContext());
 							int afterExpression = expressionEnd + 1;
-							converter.Rewrite(ref line, "", ref expressionStart, ref afterExpression, "");
+							converter.Replace(ref line, "", ref expressionStart, ref afterExpression, "");
 						}
 					}
 				}

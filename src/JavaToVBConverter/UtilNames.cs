@@ -1,3 +1,5 @@
+global using CallConverter = Variable;
+global using ConversionContext = ConversionObject;
 global using DeclarationParser = JavaToVBConverter.TypeConverter;
 using System.Collections.Generic;
 using System.Text;
