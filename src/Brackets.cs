@@ -1,6 +1,5 @@
 global using BracketKind = BracketType;
 global using PairKind = BracketType;
-global using GroupType = BracketType;
 global using Copyright_LorriVik_g151 = BracketType;
 using System;
 using System.Collections.Generic;
@@ -109,7 +108,7 @@ internal static class Brackets
 
 	public static string GetTextBetween(string text, int openIndex) => GetTextBetween(text, openIndex, FindClosing(text, openIndex));
 
-	// The innermost bracket of the kind that is open before index and still open at it, or -1.
+	// The innermost bracket of the kind that is open before index and still open at it, or -1 (an unpaired '<' is an operator).
 	public static int FindEnclosingOpening(string text, int index, BracketType kind)
 	{
 		char open = OpenOf(kind);
@@ -122,9 +121,9 @@ internal static class Brackets
 			else if (c == open)
 			{
 				int close = FindClosing(text, i);
-				if (close == -1 || close > index)
+				if (close > index || (close == -1 && kind != BracketType.Angle))
 					found = i;
-				else
+				else if (close > -1)
 					i = close;
 			}
 		}
@@ -258,7 +257,7 @@ internal static class Brackets
 	public static bool IsInsideBrackets(string text, int index, BracketType kind) => IsInside(text, index, kind);
 
 	// The index just past the string or char literal that starts at index (index + 1 when the quote opens none).
-	// Strings end at an unescaped quote; a doubled quote (VB) stays inside.
+	// Strings end at an unescaped quote (a doubled quote, VB's escape, stays inside) or, left open, at the line's end.
 	internal static int SkipLiteral(string text, int index)
 	{
 		if (text[index] == '\'')
@@ -274,6 +273,8 @@ internal static class Brackets
 		}
 		for (int i = index + 1; i < text.Length; i++)
 		{
+			if (text[i] == '\n')
+				return i;
 			if (text[i] == '\\')
 				i++;
 			else if (text[i] == '"')
@@ -319,17 +320,12 @@ internal static class Brackets
 
 internal static class BracketHelper
 {
-	public static int FindClosing(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int FindClosingBracket(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int IndexOfClosingParenthesis(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int FindOpening(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static int FindOpeningBracket(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static int FindMatchingOpenParen(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
-	public static string GetContents(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static string GetContents(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string GetTextBetween(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static string GetTextInside(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static string GetInnerText(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string GetParameterText(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 
@@ -351,29 +347,7 @@ internal static class ParenUtility
 	public static string getArguments(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 
-internal static class BalancedExpressionHelper
-{
-	public static int FindClosingParen(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static string GetInnerText(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-}
-
-internal static class GroupUtility
-{
-	public static int getGroupEnd(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int getAngleGroupEnd(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
-	public static int getAngleGroupStart(string text, int closeIndex) => Brackets.FindOpeningAngle(text, closeIndex);
-	public static string getTrimmedStringBetween(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex).Trim();
-	public static string getTrimmedStringBetween(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex).Trim();
-	public static bool isInsideGroup(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
-}
-
-internal static class PairMatcher
-{
-	public static int IndexOfEndMatch(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int IndexOfStartMatch(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
-}
-
-// The obfuscated builds' copies of Brackets (A: _g153, B: Copyright_LorriVik_g136, C: _g148).
+// The obfuscated builds' copies of Brackets (A: _g153, B: Copyright_LorriVik_g136).
 internal static class _g153
 {
 	public static string _g158(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
@@ -382,25 +356,15 @@ internal static class _g153
 	public static int Copyright_LorriVik_g161(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int Copyright_LorriVik_g166(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static bool _g172(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
-	public static int Copyright_LorriVik_g181(string text, int openIndex) => Brackets.IndexOfCloseBracket(text, openIndex);
 	public static int _g183(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
 }
 
 internal static class Copyright_LorriVik_g136
 {
 	public static string Copyright_LorriVik_g141(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
-	public static string _g142(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string _g142(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static int _g144(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int _g149(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static bool _g155(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
 	public static int _g164(string text, int openIndex) => Brackets.IndexOfCloseBracket(text, openIndex);
 	public static int Copyright_LorriVik_g166(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);
-}
-
-internal static class _g148
-{
-	public static string _g154(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
-	public static int Copyright_LorriVik_g156(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
-	public static int Copyright_LorriVik_g161(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 }

@@ -2,6 +2,7 @@ global using ExpressionOptions = OperandOptions;
 global using ExpressionBoundary = OperandOptions;
 global using _g2693 = OperandOptions;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 internal enum OperandOptions
@@ -178,39 +179,27 @@ internal static class ExpressionParser
 	// Whether the text is more than one operand, so that a member access needs it in parentheses.
 	public static bool NeedsParentheses(string text) => GetOperandAfter(text, -1, OperandOptions.None) != text.Trim();
 
-	// "java.util.Map<K, V>" -> "java.util.Map"
-	public static string WithoutGenerics(string typeName)
-	{
-		for (int open = typeName.IndexOf('<'); open > -1; open = typeName.IndexOf('<'))
-		{
-			int close = Brackets.FindClosingAngle(typeName, open);
-			if (close == -1)
-				break;
-			typeName = typeName.Remove(open, close + 1 - open);
-		}
-		return typeName.Trim();
-	}
-
-	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
-	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB type arguments "(Of K, V)" likewise).
+	// "Map<K, V>[]" -> "Map", "<K, V>", "[]" (VB "Dictionary(Of K, V)()" likewise).
 	public static void SplitType(string text, out string typeName, out string typeArguments, out string arraySuffix)
 	{
 		typeName = text.Trim();
 		typeArguments = arraySuffix = "";
-		if (typeName.EndsWith("]") && Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1) > 0)
+		while (typeName.EndsWith("]") || typeName.EndsWith(")"))
 		{
-			int start = Brackets.IndexOfBracketGroupStart(typeName, typeName.Length - 1);
-			arraySuffix = typeName.Substring(start);
-			typeName = typeName.Substring(0, start).TrimEnd();
+			int open = Brackets.FindOpening(typeName, typeName.Length - 1);
+			if (open < 1 || typeName.Substring(open).StartsWith("(Of ", StringComparison.OrdinalIgnoreCase))
+				break;
+			arraySuffix = typeName.Substring(open) + arraySuffix;
+			typeName = typeName.Substring(0, open).TrimEnd();
 		}
-		int open = typeName.IndexOf('<');
-		if (open == -1 && typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase) > -1)
-			open = typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase);
-		int close = Brackets.FindClosing(typeName, open);
+		int start = typeName.IndexOf('<');
+		if (start == -1)
+			start = typeName.IndexOf("(Of ", StringComparison.OrdinalIgnoreCase);
+		int close = Brackets.FindClosing(typeName, start);
 		if (close > -1)
 		{
-			typeArguments = typeName.Substring(open, close + 1 - open);
-			typeName = typeName.Substring(0, open).TrimEnd();
+			typeArguments = typeName.Substring(start, close + 1 - start);
+			typeName = typeName.Substring(0, start).TrimEnd();
 		}
 	}
 
@@ -228,6 +217,10 @@ internal static class ExpressionParser
 		return open;
 	}
 
+	// Whether a name that is no keyword stands before index, so that a bracket group at index belongs to it.
+	internal static bool IsNameBefore(string text, int index) => IsNameEnd(text, SkipSpacesBack(text, index - 1));
+
+	// Whether a name that is no keyword ends at index, so that a bracket group after it belongs to it ("foo (x)").
 	private static bool IsNameEnd(string text, int index)
 	{
 		string name = Identifiers.IdentifierBefore(text, index);
@@ -259,13 +252,80 @@ internal static class ExpressionParser
 }
 
 // The obfuscated build's copy of ExpressionParser.
-internal static class _g2695
+internal static partial class _g2695
 {
-	public static string _g2744(string typeName) => ExpressionParser.WithoutGenerics(typeName);
 	public static int _g2734(string text, int index, string memberName, out string arguments) => ExpressionParser.FindArgumentList(text, index, memberName, out arguments);
 	public static void Copyright_LorriVik_g2736(string text, out string typeName, out string typeArguments, out string arraySuffix) => ExpressionParser.SplitType(text, out typeName, out typeArguments, out arraySuffix);
 	public static string _g2760(string text, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(text, index, options);
 	public static string Copyright_LorriVik_g2761(string text, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(text, index, options);
 	public static bool _g2770(string text) => ExpressionParser.NeedsParentheses(text);
 	public static string _g2785(string text, int memberStart) => ExpressionParser.GetQualifier(text, memberStart);
+}
+
+internal static class ParseUtil
+{
+	// The letter of the escape sequence for a \uXXXX code ("000A" -> 'n'), or '\0' if it has none.
+	public static char GetEscapeLetter(string hexDigits)
+	{
+		switch (hexDigits.ToUpperInvariant())
+		{
+			case "0000": return '0';
+			case "0008": return 'b';
+			case "0009": return 't';
+			case "000A": return 'n';
+			case "000C": return 'f';
+			case "000D": return 'r';
+			case "0022": return '"';
+			case "0027": return '\'';
+			case "005C": return '\\';
+			default: return '\0';
+		}
+	}
+
+	// A cast "(Type) operand" at the '(' at openIndex; castExpression is the text after the ')' up to the operand's end.
+	public static bool TryParseCast(ref string line, int openIndex, out int closeIndex, out string castType, out string castExpression)
+	{
+		castType = castExpression = "";
+		closeIndex = Brackets.FindClosing(line, openIndex);
+		if (closeIndex == -1 || ExpressionParser.IsNameBefore(line, openIndex))
+			return false;
+		string type = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
+		ExpressionParser.SplitType(type, out string typeName, out _, out _);
+		if (!Identifiers.IsQualifiedName(typeName))
+			return false;
+		int operandStart = closeIndex + 1;
+		while (operandStart < line.Length && char.IsWhiteSpace(line[operandStart]))
+			operandStart++;
+		// after a cast to a reference type, '+' and '-' are binary operators
+		if (operandStart >= line.Length || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
+			return false;
+		string operand = ExpressionParser.GetOperandAfter(line, closeIndex, OperandOptions.None);
+		if (operand.Length == 0)
+			return false;
+		castType = type;
+		castExpression = line.Substring(closeIndex + 1, operandStart + operand.Length - closeIndex - 1);
+		return true;
+	}
+
+	// The first line of the brace block that closes on endLine.
+	public static int FindBlockStart(List<string> lines, int endLine)
+	{
+		int depth = 0;
+		for (int i = endLine; i >= 0; i--)
+		{
+			string line = lines[i];
+			for (int c = 0; c < line.Length; c++)
+			{
+				if (line[c] == '"' || line[c] == '\'')
+					c = Brackets.SkipLiteral(line, c) - 1;
+				else if (line[c] == '}')
+					depth++;
+				else if (line[c] == '{')
+					depth--;
+			}
+			if (depth <= 0)
+				return i;
+		}
+		return -1;
+	}
 }
