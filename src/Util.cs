@@ -114,7 +114,7 @@ internal static class Util
 					{
 						vbType = CastFunctions.TypeOf(functionName);
 					}
-					CallConverter converter = new CallConverter(vbType, vbType, "", "", new ConversionContext());
+					CallConverter converter = new CallConverter(vbType, vbType, "", "", new ConversionObject());
 					converter.Replace(ref line, "", ref position, ref afterCall, "");
 				}
 			}
@@ -151,7 +151,7 @@ internal static class Util
 							Expressions.SplitType(CodeText.ReplaceCode(CodeText.ReplaceCode(castArguments[1].Trim(), "[", "(", true, false, true), "]", ")", true, false, true), out javaType, out genericPart, out arrayPart);
 							CastFunctions.AdjustSuffixes(ref genericPart, ref arrayPart);
 							string vbType = TypeMapping.ToVb(javaType);
-							CallConverter converter = new CallConverter(javaType, vbType, genericPart, arrayPart, new ConversionContext());
+							CallConverter converter = new CallConverter(javaType, vbType, genericPart, arrayPart, new ConversionObject());
 							converter.Replace(ref line, "", ref position, ref afterCall, "");
 						}
 					}
@@ -2225,7 +2225,7 @@ internal static class Util
 						if (Expressions.TryGetCreationBounds(ref line, ref newIndex, ref argumentsParen, out expressionStart, out expressionEnd))
 						{
 							string vbType = TypeMapping.ToVb(typeName);
-							CallConverter converter = new CallConverter(typeName, vbType, genericPart, "", new ConversionContext());
+							CallConverter converter = new CallConverter(typeName, vbType, genericPart, "", new ConversionObject());
 							int afterExpression = expressionEnd + 1;
 							converter.Replace(ref line, "", ref expressionStart, ref afterExpression, "");
 						}

@@ -1,5 +1,4 @@
 global using CallConverter = Variable;
-global using ConversionContext = ConversionObject;
 global using DeclarationParser = JavaToVBConverter.TypeConverter;
 using System.Collections.Generic;
 using System.Text;
