@@ -14,6 +14,12 @@ internal static class TypeConversion
 		return asIndex == -1 ? "" : parameter.Substring(asIndex + " As ".Length).Trim();
 	}
 
+	/// <summary>A declaration initialized from a map's keySet()/values() (or an enumerator) takes the .NET collection view type.</summary>
+	public static void AdjustArrayInitializer(ref string type, ref string typeArguments, ref string initializer) => _g1854.AdjustEnumeratedCollectionType(ref type, ref typeArguments, ref initializer);
+
+	/// <summary>catch (A | B e) -> Catch e As Exception When TypeOf e Is A OrElse TypeOf e Is B.</summary>
+	public static void ConvertMultiCatch(ref string line, string catchParameters) => _g1854._g2005(ref line, catchParameters);
+
 	public static string PropertyNameFromAccessor(string accessorName, AccessorPrefix prefix) => SpecialConversions.GetPropertyName(accessorName, (PropertyAccessorPrefix)prefix);
 
 	public static void RegisterProperty(string propertyName, string fileName) => ConversionPasses.AddRemovableAccessor(propertyName, fileName);
