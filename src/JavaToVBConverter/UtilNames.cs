@@ -37,6 +37,10 @@ internal static partial class ExpressionRules
 	public static void ExtractAssignments(ref string line, StringBuilder output, List<string> lines, ref int lineIndex, ref bool declarationsAdded) =>
 		ConversionUtil.ExtractAssignmentsWithinExpressions(ref line, output, lines, ref lineIndex, ref declarationsAdded);
 
+	/// <summary>A loop update statement's ++/-- as VB compound assignments (no lines are added for them).</summary>
+	public static void ConvertIncrement(ref string statement, ref List<string> extraLines, bool allowInlineIf) =>
+		ConversionUtil.ConvertIncrementDecrement(ref statement, null, -1, null, out _);
+
 	/// <summary>A header whose name (before the parameter list) is a type name: a constructor.</summary>
 	public static bool LooksLikeConstructor(string header)
 	{
