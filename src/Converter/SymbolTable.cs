@@ -78,6 +78,26 @@ internal sealed partial class _g3827
         return FindType(name) != null;
     }
 
+    public bool IsTypeName(string name) => IsKnownType(name);
+
+    public bool TryFindType(string name, int arity, out TypeSymbol type)
+    {
+        type = FindType(name, arity);
+        return type != null;
+    }
+
+    private static readonly HashSet<string> boxedPrimitives = new HashSet<string> { "Boolean", "Byte", "Character", "Short", "Integer", "Long", "Float", "Double" };
+
+    // A Java wrapper of a primitive ("Integer", "java.lang.Integer"): as a declared type it holds null too.
+    public bool IsBoxedPrimitive(string typeName)
+    {
+        return boxedPrimitives.Contains(typeName.StartsWith("java.lang.", StringComparison.Ordinal) ? typeName.Substring("java.lang.".Length) : typeName);
+    }
+
+    public bool _g1843(string typeName) => IsBoxedPrimitive(typeName);
+
+    public bool _g1862(string typeName) => IsBoxedPrimitive(typeName);
+
     public bool IsEnumType(string name)
     {
         TypeSymbol type = FindType(name);

@@ -1,5 +1,6 @@
 global using _g2460 = TypeSymbol;
 global using _g203 = TypeKind;
+global using TypeDefinition = TypeSymbol;
 
 using System.Collections.Generic;
 
