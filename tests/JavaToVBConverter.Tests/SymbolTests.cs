@@ -1,9 +1,10 @@
 using SymbolTable = _g3827;
 using UnsupportedCommentsPass = ConversionPass;
+using System;
 using System.Collections.Generic;
 using Xunit;
 
-public class SymbolTests
+public class SymbolTests : IDisposable
 {
 	private const string Source = @"package shapes;
 
@@ -39,6 +40,9 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 	class Edge { }
 }
 ";
+
+	// the table is one for the program: other tests find it empty
+	public void Dispose() => SymbolTable.Current.Reset();
 
 	private static void RunPasses(string code, string fileName)
 	{
