@@ -1,9 +1,10 @@
 using SymbolTable = _g3827;
 using UnsupportedCommentsPass = ConversionPass;
+using System;
 using System.Collections.Generic;
 using Xunit;
 
-public class SymbolTests
+public class SymbolTests : IDisposable
 {
 	private const string Source = @"package shapes;
 
@@ -40,6 +41,9 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 }
 ";
 
+	// the table is one for the program: other tests find it empty
+	public void Dispose() => SymbolTable.Current.Reset();
+
 	private static void RunPasses(string code, string fileName)
 	{
 		bool isClassFile = extraPartExtraction.IsClassFile(code);
@@ -56,6 +60,8 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(table.IsKnownType("shapes.Shape"));
 		Assert.True(table.IsKnownType("Named"));
 		Assert.False(table.IsKnownType("shapes.Circle"));
+		Assert.True(table.TryFindType("Shape", 0, out TypeSymbol shape) && shape.FullName == "shapes.Shape" && shape.IsAbstract);
+		Assert.True(table.IsBoxedPrimitive("java.lang.Integer") && table.IsBoxedPrimitive("Character") && !table.IsBoxedPrimitive("int"));
 		Assert.True(table.FindType("shapes.Shape.Edge").IsInnerClass);
 		Assert.False(table.FindType("shapes.Shape.Part").IsInnerClass);
 
