@@ -77,10 +77,17 @@ public class LibraryLayerTests
 	[Fact]
 	public void InheritedCollectionMethodsAreQualified()
 	{
-		App.CurrentConversion = App.JavaToCSharpConversion;
-		string code = "if (size() > 0) add(x); other.add(y); push(z);";
-		CollectionMethodMapper.ConvertMethodCalls(ref code, "java.util.ArrayList");
-		Assert.Equal("if (this.size() > 0) this.add(x); other.add(y); push(z);", code);
+		try
+		{
+			App.CurrentConversion = App.JavaToCSharpConversion;
+			string code = "if (size() > 0) add(x); other.add(y); push(z);";
+			CollectionMethodMapper.ConvertMethodCalls(ref code, "java.util.ArrayList");
+			Assert.Equal("if (this.size() > 0) this.add(x); other.add(y); push(z);", code);
+		}
+		finally
+		{
+			App.CurrentConversion = App.JavaToVBConversion;
+		}
 	}
 
 	[Fact]
