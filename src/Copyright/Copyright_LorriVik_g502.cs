@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds data about a given file.
 /// </summary>
-internal class FileData
+internal partial class FileData
 {
 	/// <summary>
 	/// Gets the encoding of the file, which can be important later (if it's updated) when saving the file again.

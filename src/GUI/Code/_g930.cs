@@ -1,3 +1,5 @@
+global using IgnoreMessages = CompareForm;
+
 using System.Collections.Generic;
 
 internal class CompareForm : BaseForm

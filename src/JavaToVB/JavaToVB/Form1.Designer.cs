@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace JavaToVBConverter
 {
 	// The main window: the Java source pane and the converted VB pane.
-	internal class Form1 : Form
+	internal partial class Form1 : Form
 	{
 		public static Form1 CodeEditor { get; private set; }
 		public static bool ConvertSynchronously { get; set; }
@@ -38,6 +38,7 @@ namespace JavaToVBConverter
 			MainMenuStrip = new MenuStrip();
 			MainMenuStrip.Items.Add(CreateOptionsMenu());
 			Controls.Add(MainMenuStrip);
+			InitializeProgressArea();
 
 			CodeEditor = this;
 		}

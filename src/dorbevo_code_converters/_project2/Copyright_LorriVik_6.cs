@@ -62,8 +62,8 @@ internal static class FolderConverter
 			System.Collections.Generic.List<string> createdFolders = new System.Collections.Generic.List<string>();
 			_g902._g919(sourceFolder, targetFolder, sourceFolder, targetFolder, createdFolders);
 			_g3488 job = new _g3488(sourceFiles, sourceFolder, targetFolder);
-			_g3525._g3530(job);
-			int convertedCount = job._g3493;
+			ConversionRunner.Run(job);
+			int convertedCount = job.LineCount;
 			if (App._g69)
 			{
 				if (_g3068._g3072)

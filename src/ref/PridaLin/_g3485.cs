@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-public class FolderConverter
+internal class _g3488 : ConversionProcessor
 {
-    public event Action<string> StartingPass;
-    public event Action<string> UpdateProgress;
     public event Action<int> UpdateProgressBarMinValue;
-    public event Action<int> UpdateProgressBarValue;
 
     private readonly List<string> _files;
     private readonly string _sourceFolder;
@@ -14,14 +11,14 @@ public class FolderConverter
 
     public int LineCount { get; private set; }
 
-    public FolderConverter(List<string> files, string sourceFolder, string targetFolder)
+    public _g3488(List<string> files, string sourceFolder, string targetFolder)
     {
         this._sourceFolder = sourceFolder;
         this._targetFolder = targetFolder;
         this._files = files;
     }
 
-    public int FileCount => _files.Count;
+    public override int TotalFilesCountForProgress => _files.Count;
 
     private void LoadFiles(Dictionary<string, _g497> files)
     {
@@ -35,7 +32,7 @@ public class FolderConverter
         }
     }
 
-    public void Convert()
+    public override void Process()
     {
         var files = new Dictionary<string, _g497>();
         LoadFiles(files);

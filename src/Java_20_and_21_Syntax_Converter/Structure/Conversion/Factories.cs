@@ -282,7 +282,7 @@ internal static class ConversionRunner
 
                 if (originalFiles.Count > 0)
                 {
-                    if (App.SingleFile || App.SingleSnippet || App.RevisionControl || App.GitHub || App.ConversionsForAnotherApp)
+                    if (App.SingleFile || App.SingleSnippet || App.RevisionControl || App.GitHub || App.ConversionsForAnotherApp || App.TargetIsDotNet)
                     {
                         for (int i = 0; i < originalFiles.Count; i++)
                         {
