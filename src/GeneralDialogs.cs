@@ -26,4 +26,5 @@ internal static class _g3090
 	public static void Copyright_LorriVik_g3091(string message) => GeneralDialogs.InformationOK(message);
 	public static void Copyright_LorriVik_g3091(IWin32Window owner, string message) => GeneralDialogs.InformationOK(owner, message);
 	public static void Copyright_LorriVik_g3096(string message) => GeneralDialogs.InformationOK(message);
+	public static void _g3097() => GeneralDialogs.InformationOK(App.FreeEditionLimitMessage);
 }

@@ -260,9 +260,37 @@ internal static class App
 		CurrentFileName = "";
 		OriginalLine = "";
 		CurrentLine = "";
+		_g0 = false;
 	}
 
 	public static void Copyright_LorriVik_g86() => Reset();
+
+	#endregion
+
+	#region Free edition
+
+	// The free edition converts the first FreeEditionLineLimit code lines of each snippet or file; samples are exempt.
+	public const int FreeEditionLineLimit = 100;
+
+	public static readonly bool LineLimitActive = true;
+	public static bool IsLineLimited => LineLimitActive;
+
+	// Set when the last conversion stopped at the line limit.
+	public static bool _g0;
+
+	public static bool CheckLineLimit(int lineNumber, System.Text.StringBuilder output)
+	{
+		if (lineNumber <= FreeEditionLineLimit)
+			return false;
+
+		output.Append("\r\n" + CommentPrefix + " " + FreeEditionLimitMessage);
+		_g0 = true;
+		return true;
+	}
+
+	public static bool LineLimitReached(int lineNumber, System.Text.StringBuilder output) => CheckLineLimit(lineNumber, output);
+
+	public static string FreeEditionLimitMessage => "The free edition converts only the first " + FreeEditionLineLimit + " lines of code: the rest was not converted.";
 
 	#endregion
 
