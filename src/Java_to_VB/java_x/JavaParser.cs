@@ -1,6 +1,5 @@
 global using _g1669 = JavaParser;
 global using Copyright_LorriVik_g1680 = JavaParser;
-global using StatementConverter = JavaParser;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
@@ -80,7 +79,6 @@ internal static class JavaParser
 
 	public static string Copyright_LorriVik_g1676(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
 	public static string Copyright_LorriVik_g1687(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
-	public static string ConvertStatements(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
 
 	private static void ResetFile()
 	{
