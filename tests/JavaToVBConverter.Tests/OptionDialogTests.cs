@@ -100,6 +100,26 @@ public class OptionDialogTests : IDisposable
 		Assert.Equal(!before, stored());
 	}
 
+	[Fact]
+	public void ARenamingTagThatIsNoIdentifierIsRefused()
+	{
+XX, dialog =>
+		{
+			Find<TextBox>(dialog, "txtConflictRenamingTag").Text = "my tag";
+			Find<CheckBox>(dialog, "chkPromoteTypesToPublic").Checked = true;
+			OK(dialog);
+			Assert.True(dialog.Visible);
+			Cancel(dialog);
+		}, message =>
+		{
+			refused = true;
+			message.Close();
+		});
+		Assert.True(refused);
+		Assert.NotEqual("my tag", Options._g223._g255);
+		Assert.False(Options.DotNetTargetOptions.PromoteTypesToPublic);
+	}
+
 	private static Action<Form> Enter(string text) => addDialog =>
 	{
 		addDialog.Controls.OfType<TextBox>().Single().Text = text;
