@@ -103,7 +103,8 @@ public class OptionDialogTests : IDisposable
 	[Fact]
 	public void ARenamingTagThatIsNoIdentifierIsRefused()
 	{
-XX, dialog =>
+		bool refused = false;
+		RunFromOptionsMenu("Miscellaneous Options...", dialog =>
 		{
 			Find<TextBox>(dialog, "txtConflictRenamingTag").Text = "my tag";
 			Find<CheckBox>(dialog, "chkPromoteTypesToPublic").Checked = true;
