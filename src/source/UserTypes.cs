@@ -6,6 +6,8 @@ internal static class UserTypes
 
 	internal class TypeNames
 	{
-		public bool Contains(string name) => SymbolTable.Current.IsKnownType(name) || TorbeLio._omitTypes.Exists(omitted => omitted == name || omitted.EndsWith("." + name));
+		public bool Contains(string name) => SymbolTable.Current.IsKnownType(name) || IsOmitted(name);
 	}
+
+	public static bool IsOmitted(string name) => TorbeLio._omitTypes.Exists(omitted => omitted == name || omitted.EndsWith("." + name));
 }

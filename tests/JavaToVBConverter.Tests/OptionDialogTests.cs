@@ -136,6 +136,8 @@ public class OptionDialogTests : IDisposable
 			OK(dialog);
 		}, Enter("java.util.Date"));
 		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+		Assert.Equal("java.util.Date", TypeConverter.ConvertTypeName("java.util.Date"));
+		Assert.Equal("Date", TypeConverter.ConvertTypeName("Date"));
 
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{
@@ -144,6 +146,7 @@ public class OptionDialogTests : IDisposable
 			Cancel(dialog);
 		}, Enter("java.util.UUID"));
 		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+		Assert.Equal("System.Guid", TypeConverter.ConvertTypeName("java.util.UUID"));
 	}
 
 	[Fact]

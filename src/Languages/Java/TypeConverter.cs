@@ -64,6 +64,8 @@ namespace JavaToVBConverter
 		public static string ConvertTypeName(string javaType)
 		{
 			string name = javaType.Replace("@", "");
+			if (UserTypes.IsOmitted(name))
+				return javaType;
 			if (primitiveTypes.TryGetValue(name, out string converted) || classNames.TryGetValue(name, out converted))
 				return converted;
 			return javaType;
