@@ -100,6 +100,27 @@ public class OptionDialogTests : IDisposable
 		Assert.Equal(!before, stored());
 	}
 
+	[Fact]
+	public void ARenamingTagThatIsNoIdentifierIsRefused()
+	{
+		bool refused = false;
+		RunFromOptionsMenu("Miscellaneous Options...", dialog =>
+		{
+			Find<TextBox>(dialog, "txtConflictRenamingTag").Text = "my tag";
+			Find<CheckBox>(dialog, "chkPromoteTypesToPublic").Checked = true;
+			OK(dialog);
+			Assert.True(dialog.Visible);
+			Cancel(dialog);
+		}, message =>
+		{
+			refused = true;
+			message.Close();
+		});
+		Assert.True(refused);
+		Assert.NotEqual("my tag", Options._g223._g255);
+		Assert.False(Options.DotNetTargetOptions.PromoteTypesToPublic);
+	}
+
 	private static Action<Form> Enter(string text) => addDialog =>
 	{
 		addDialog.Controls.OfType<TextBox>().Single().Text = text;
@@ -115,6 +136,8 @@ public class OptionDialogTests : IDisposable
 			OK(dialog);
 		}, Enter("java.util.Date"));
 		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+		Assert.Equal("java.util.Date", TypeConverter.ConvertTypeName("java.util.Date"));
+		Assert.Equal("Date", TypeConverter.ConvertTypeName("Date"));
 
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{
@@ -123,6 +146,7 @@ public class OptionDialogTests : IDisposable
 			Cancel(dialog);
 		}, Enter("java.util.UUID"));
 		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
+		Assert.Equal("System.Guid", TypeConverter.ConvertTypeName("java.util.UUID"));
 	}
 
 	[Fact]
