@@ -3,9 +3,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using JavaToVBConverter.Java.Parser;
-using JavaToVBConverter.Java.Tree;
-using JavaToVBConverter.Shared;
 
 #endregion
 
