@@ -41,7 +41,11 @@ namespace JavaToVBConverter
 			InitializeProgressArea();
 
 			CodeEditor = this;
+			AddSnippetCommands();
 		}
+
+		// the snippet conversion's commands and the samples menu, in Form1.Snippet.cs
+		partial void AddSnippetCommands();
 
 		private ToolStripMenuItem CreateOptionsMenu()
 		{

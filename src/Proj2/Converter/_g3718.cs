@@ -2,44 +2,9 @@ using System.Windows.Forms;
 using System;
 static internal class _g3718
 {
-    static readonly System.ComponentModel.BackgroundWorker conversionWorker;
-    static _g3497 pendingConversion;
-    static _g3718()
-    {
-        conversionWorker = new System.ComponentModel.BackgroundWorker();
-        conversionWorker.WorkerReportsProgress = true;
-        conversionWorker.WorkerSupportsCancellation = true;
-        conversionWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(ConversionWorker_DoWork);
-    }
-    private static void ConversionWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
-    {
-        pendingConversion.Copyright_LorriVik_g3496();
-    }
     static public void _g3530(_g3497 conversion)
     {
-        _g3068.Copyright_LorriVik_g3081 = true;
-        try
-        {
-            pendingConversion = conversion;
-            if (_g3068._g3072)
-            {
-                pendingConversion.Copyright_LorriVik_g3496();
-                return;
-            }
-            else
-            {
-                conversionWorker.RunWorkerAsync();
-                while (conversionWorker.IsBusy)
-                {
-                    System.Windows.Forms.Application.DoEvents();
-                    System.Threading.Thread.Sleep(1);
-                }
-            }
-        }
-        finally
-        {
-            _g3068.Copyright_LorriVik_g3081 = false;
-        }
+        ConversionRunner.Run(conversion);
     }
     static public void _g3719(string fileName, string results)
     {
