@@ -48,15 +48,13 @@ namespace JavaToVBConverter
 		public static bool UnitTesting => ConvertSynchronously;
 		public static bool _g3072 { get => ConvertSynchronously; set => ConvertSynchronously = value; }
 
-		// A conversion is running; Cancel is offered while it runs, and a conversion that starts is not cancelled.
+		// A conversion is running; Cancel is offered while it runs.
 		public static bool Busy
 		{
 			get => App._modifying;
 			set
 			{
 				App._modifying = value;
-				if (value)
-					App._canceled = false;
 				if (Current != null)
 					Current._cancelButton.Enabled = value;
 			}
