@@ -57,6 +57,7 @@ public enum ConversionIssue
     FallThroughFromNonEmptyCase,
     ConstructorDeclaredOutsideOfClass,
     ReplaceUnknownWithDllName,
+    ImportStaticStatementCannotBeConverted,
     LocalClasses,
     LibraryIsSpecifiedInDllImportAttribute
 }
