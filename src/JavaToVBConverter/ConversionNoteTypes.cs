@@ -1,3 +1,4 @@
+global using StatusType = CommentKind;
 global using ConversionStatus = ConversionIssue;
 global using NoteKind = ConversionWarning;
 global using NoteType = ConversionWarning;
@@ -8,17 +9,10 @@ global using ProblemType = ConversionIssue;
 global using _g347 = StatusMessageInfo;
 global using OutputBlock = StatusMessageInfo;
 global using ProblemDescription = StatusMessageInfo;
-global using _g2189 = StatusType;
-global using OutputKind = StatusType;
-global using ProblemSeverity = StatusType;
-global using WarningType = StatusType;
-
-internal enum StatusType
-{
-	ToDo,
-	Warning,
-	Note
-}
+global using _g2189 = CommentKind;
+global using OutputKind = CommentKind;
+global using ProblemSeverity = CommentKind;
+global using WarningType = CommentKind;
 
 internal class StatusMessageInfo
 {
