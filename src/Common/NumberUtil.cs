@@ -1,4 +1,5 @@
 global using NumberHelper = NumberUtil;
+global using NumericLiterals = NumberUtil;
 
 using System;
 using System.Globalization;
@@ -69,15 +70,34 @@ internal static class NumberUtil
 		return length;
 	}
 
+	// The Parse methods give 0 for a literal that does not fit the type (TypeInference widens by comparing them).
 	public static int ParseInt(string literal)
 	{
-		return int.Parse(literal.Replace("_", ""), CultureInfo.InvariantCulture);
+		int.TryParse(literal.Replace("_", ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out int value);
+		return value;
 	}
 
 	public static long ParseLong(string literal)
 	{
-		return long.Parse(literal.TrimEnd('L', 'l').Replace("_", ""), CultureInfo.InvariantCulture);
+		long.TryParse(literal.TrimEnd('L', 'l').Replace("_", ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out long value);
+		return value;
 	}
+
+	public static ulong ParseUnsignedLong(string literal)
+	{
+		ulong.TryParse(literal.TrimEnd('L', 'l', 'U', 'u').Replace("_", ""), NumberStyles.None, CultureInfo.InvariantCulture, out ulong value);
+		return value;
+	}
+
+	public static double ParseDouble(string literal)
+	{
+		double.TryParse(literal.TrimEnd('D', 'd', 'F', 'f').Replace("_", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out double value);
+		return value;
+	}
+
+	/// <summary>True for a decimal literal with a fraction, an exponent or a float/double suffix (not hex).</summary>
+	public static bool IsFloatingPointLiteral(string literal) =>
+		IsNumericLiteral(literal, out PrimitiveType type) && (type == PrimitiveType.Float || type == PrimitiveType.Double);
 
 	/// <summary>The type of a hex literal ("0x" and digits) under C#'s rules; overflow if it does not fit 64 bits.</summary>
 	public static PrimitiveType GetHexLiteralType(string literal, out bool overflow)

@@ -1,3 +1,4 @@
+global using CodeElement = TypeSymbol;
 global using _g2460 = TypeSymbol;
 global using _g203 = TypeKind;
 global using TypeDefinition = TypeSymbol;

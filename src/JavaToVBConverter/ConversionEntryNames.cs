@@ -1,6 +1,5 @@
 global using Copyright_LorriVik_g3616 = HelperClass;
 global using ExtraHelperClass = RectangularArrayHelper;
-global using RectangularArrays = RectangularArrayHelper;
 using JavaToVBConverter;
 
 /// <summary>The names the program's conversion path uses for the stage 2 passes.</summary>

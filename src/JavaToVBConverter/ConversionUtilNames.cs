@@ -25,10 +25,12 @@ internal static partial class ExpressionMethods
 	public static string RemoveEnclosingParentheses(string text)
 	{
 		text = text.Trim();
-		while (text.StartsWith("(") && Parentheses.FindClosing(text, 0) == text.Length - 1)
+		while (IsWrappedInParentheses(text))
 			text = text.Substring(1, text.Length - 2).Trim();
 		return text;
 	}
+
+	public static bool IsWrappedInParentheses(string text) => text.StartsWith("(") && Parentheses.FindClosing(text, 0) == text.Length - 1;
 
 	/// <summary>Where the condition of the ternary at questionMark starts: after an assignment, an open bracket, a comma, Return or the indentation.</summary>
 	public static void IdentifyConditionStart(string line, int questionMark, bool stopAtAssignment, out int start)

@@ -1,3 +1,5 @@
+global using InterpolatedStrings = Parsing;
+global using VerbatimStrings = Parsing;
 using System;
 using System.Linq;
 
@@ -16,6 +18,9 @@ internal static class Parsing
 	public static string Repeat(int count, string text) => LineText.Repeat(count, text);
 	public static bool IsStringLiteral(string text) => LineText.IsQuotedString(text);
 	public static bool IsCharLiteral(string text) => LineText.IsCharLiteral(text);
+	// $"..." and @"..."
+	public static bool IsInterpolatedString(string text) => text.Length > 2 && text[0] == '$' && IsStringLiteral(text.Substring(1));
+	public static bool IsVerbatimString(string text) => text.Length > 2 && text[0] == '@' && IsStringLiteral(text.Substring(1));
 
 	public static bool EqualsIgnoreCase(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 

@@ -1,6 +1,6 @@
 global using HelperClassKind = HelperClass;
 global using Helper = HelperClass;
-global using ConversionNoteKey = ConversionStatus;
+global using ConversionNoteKey = ConversionIssue;
 
 // CoreClassMethodConverter's and FilesIOConverter's names for HelperClassManager.SetRequired.
 static class HelperClassTracker
