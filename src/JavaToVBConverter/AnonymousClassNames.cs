@@ -7,7 +7,7 @@ internal static partial class OuterClassAccess
 {
 	public static string OuterInstanceName => AnonymousTypes.OuterInstanceName;
 
-	public static void GetInitializerStatements(List<string> lines, int index, List<string> statements) => AnonymousTypes.ConvertLocalTypeBody(lines, index, statements);
+	public static void GetInitializerStatements(List<string> lines, int index, List<string> statements) => _g1687._g1708(lines, index, statements);
 }
 
 internal static class CodeLines

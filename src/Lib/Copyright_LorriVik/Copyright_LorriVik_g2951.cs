@@ -8,6 +8,7 @@ internal static class Copyright_LorriVik_g2951
     public static bool Copyright_LorriVik_g3016(BasicType type) => TypeInference.IsPrimitiveType(type);
     public static BasicType _g3022(string typeName) => TypeInference.GetBasicType(typeName);
     public static bool _g3025(string typeName) => TypeInference.IsPrimitiveType(typeName);
+    public static string _g3027(BasicType type) => TypeInference.GetTargetTypeName(type);
     public static BasicType Copyright_LorriVik_g3031(string expression) => TypeInference.GetExpressionBasicType(expression);
     public static bool _g3043(BasicType fromType, BasicType toType) => TypeInference.CanConvertImplicitly(fromType, toType);
     public static string _g3047(string typeName, int arity) => TypeInference.GetFullTypeName(typeName, arity);

@@ -1,4 +1,4 @@
-internal static class TypeInference
+internal static partial class TypeInference
 {
     private static readonly System.Collections.Generic.Dictionary<string, BasicType> cplusTypes = new System.Collections.Generic.Dictionary<string, BasicType>();
     private static readonly System.Collections.Generic.Dictionary<string, BasicType> pythonTypes = new System.Collections.Generic.Dictionary<string, BasicType>();
