@@ -6,8 +6,6 @@ internal static class TypeMembers
 	public static void ReplaceOptional(ref string line, string typeArguments, string expression, ref int start, ref int end) => _g1854.Copyright_LorriVik_g2006(ref line, typeArguments, expression, ref start, ref end);
 	public static void ReplaceDisposable(ref string line, int end) => _g1854._g1940(ref line, end);
 	public static void ReplaceString(ref string line, string expression, ref int start, ref int end) => _g1854.Copyright_LorriVik_g1991(ref line, expression, ref start, ref end);
-	public static void ReplaceDecimal(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigDecimalMethods(ref line, expression, ref start, ref end);
-	public static void ReplaceBigInteger(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigIntegerMethods(ref line, expression, ref start, ref end);
 	public static void ReplaceException(ref string line, string expression, ref int start, ref int end) => _g1854._g1990(ref line, expression, ref start, ref end);
 	public static void ReplaceStringBuilder(ref string line, string expression, int start, int end) => ConversionUtility.stringBuilderClassMethodsToVB(ref line, expression, start, end);
 	public static void ReplaceList(ref string line, string expression, ref int start, ref int end, string typeArguments, bool isIList) => _g1854.ConvertListMethods(ref line, expression, ref start, ref end, typeArguments, isIList);
