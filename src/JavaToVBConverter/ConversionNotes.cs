@@ -106,22 +106,36 @@ internal static class ConversionNotes
 	/// <summary>Writes the queued notes of the current line as comment lines.</summary>
 	public static void Flush(StringBuilder output)
 	{
+		foreach (var noteLine in TakeNoteLines(App.OriginalLine ?? ""))
+			AppendLine(output, noteLine);
+	}
+
+	/// <summary>Stage 1: the queued notes of lines[index] go in as comment lines before it; count is how many.</summary>
+	public static void InsertNotes(List<string> lines, int index, out int count)
+	{
+		var noteLines = TakeNoteLines(lines[index]);
+		lines.InsertRange(index, noteLines);
+		count = noteLines.Count;
+	}
+
+	private static List<string> TakeNoteLines(string originalLine)
+	{
 		EndNote();
-		if (pending.Count == 0)
-			return;
-		var indentation = LineText.GetIndentation(App.OriginalLine ?? "");
+		var noteLines = new List<string>();
+		var indentation = LineText.GetIndentation(originalLine);
 		var originalLineWritten = false;
 		foreach (var message in pending)
 		{
-			AppendLine(output, indentation + App.CommentPrefix + Prefix(message.Type) + message.Text);
+			noteLines.Add(indentation + App.CommentPrefix + Prefix(message.Type) + message.Text);
 			Count(message.Type);
-			if (message.ShowOriginalLine && !originalLineWritten && (App.OriginalLine ?? "").Trim().Length > 0)
+			if (message.ShowOriginalLine && !originalLineWritten && originalLine.Trim().Length > 0)
 			{
-				AppendLine(output, indentation + App.CommentPrefix + "ORIGINAL LINE: " + App.OriginalLine.Trim());
+				noteLines.Add(indentation + App.CommentPrefix + "ORIGINAL LINE: " + originalLine.Trim());
 				originalLineWritten = true;
 			}
 		}
 		pending.Clear();
+		return noteLines;
 	}
 
 	/// <summary>Writes the messages of the given kind now, not waiting for the end of the line.</summary>
@@ -184,6 +198,8 @@ internal static class ConversionNotes
 
 	// names of the obfuscated copy
 	public static void _g2204() => Reset();
+	public static void _g2205() => BeginLine();
+	public static void _g2209(List<string> lines, int index, out int count) => InsertNotes(lines, index, out count);
 	public static void _g2213(ConversionStatus kind) => Add(kind);
 	public static void _g2213(StatusType type, string text)
 	{

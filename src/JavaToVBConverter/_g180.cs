@@ -1,3 +1,5 @@
+global using _g199 = CodeOrigin;
+
 internal enum CodeOrigin
 {
 	UserCode,
