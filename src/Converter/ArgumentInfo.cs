@@ -1,3 +1,5 @@
+global using Copyright_LorriVik_g3646 = ArgumentInfo;
+
 // A parameter of a declared method, or the declared type of a field or method result.
 internal sealed class ArgumentInfo
 {
@@ -15,4 +17,15 @@ internal sealed class ArgumentInfo
         ArraySuffix = arraySuffix;
         IsParamArray = isParamArray;
     }
+
+    // the symbol table's header records (_g3689.cs) also keep the parameter's type as a conversion object
+    public ConversionObject TypeReference { get; }
+
+    public ArgumentInfo(string name, string typeName, string genericArguments, string arraySuffix, ConversionObject typeReference, bool isParamArray)
+        : this(name, typeName, genericArguments, arraySuffix, isParamArray)
+    {
+        TypeReference = typeReference;
+    }
+
+    public string _g139 => TypeName;
 }

@@ -50,6 +50,8 @@ internal class TypeSymbol
         get { return IsNested && Kind == TypeKind.ClassType && !Modifiers.Contains("static"); }
     }
 
+    public bool _g2465 => IsInnerClass;
+
     // an explicitly declared constructor without parameters
     public bool HasDefaultConstructor
     {

@@ -465,7 +465,7 @@ internal sealed partial class _g3827 : _g1824
         externalTypes[typeName].Add(external);
     }
 
-    public void _g3764(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3764(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2607.Count == 0)
             return;
@@ -478,7 +478,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3839(ref string code, int position, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3839(ref string code, int position, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2607.Count == 0)
             return;
@@ -500,7 +500,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3765(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3765(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2607.Count == 0)
             return;
@@ -522,13 +522,13 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void Copyright_LorriVik_g3766(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void Copyright_LorriVik_g3766(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         foreach (Copyright_LorriVik_g3761 variable in Copyright_LorriVik_g2606)
             variable.Copyright_LorriVik_g3766(ref code, context, option, mode);
     }
 
-    public void _g3840(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3840(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2608.Count == 0)
             return;
@@ -556,7 +556,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3742(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3742(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2470.Count == 0)
             return;
@@ -571,7 +571,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3743(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3743(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2470.Count == 0)
             return;
@@ -593,7 +593,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void Copyright_LorriVik_g3841(ref string code, Copyright_LorriVik_g3651._g3652 mode, string context, bool option)
+    public void Copyright_LorriVik_g3841(ref string code, JavaToVBConverter.ConversionPasses.ConversionState mode, string context, bool option)
     {
         if (_g2470.Count > 0)
         {
@@ -674,7 +674,7 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3842(ref string code, string context, bool option, Copyright_LorriVik_g3651._g3652 mode)
+    public void _g3842(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
         if (_g2609.Count == 0)
             return;

@@ -105,7 +105,7 @@ class _g3725 : Copyright_LorriVik_g2446
     {
         _g1910 = _g3688._g3689._g2407;
     }
-    public bool Copyright_LorriVik_g3741(ref string code, string context, ref int index, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public bool Copyright_LorriVik_g3741(ref string code, string context, ref int index, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         string args;
         string body;
@@ -120,14 +120,14 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         return false;
     }
-    public void _g3742(ref string code, string context, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public void _g3742(ref string code, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (_g2525.Copyright_LorriVik_g2571(code, Copyright_LorriVik_g506, 0, false, true) > -1)
         {
             UpdateAllCalls(ref code, Copyright_LorriVik_g506, Copyright_LorriVik_g201.ClassLevel, context, strict, state, false, 0);
         }
     }
-    public void _g3743(ref string code, string globalContext, string classContext, int indent, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public void _g3743(ref string code, string globalContext, string classContext, int indent, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (_g322)
         {
@@ -156,7 +156,7 @@ class _g3725 : Copyright_LorriVik_g2446
             }
         }
     }
-    public bool _g3744(ref string code, int index, string context, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public bool _g3744(ref string code, int index, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         string args;
         string body;
@@ -169,7 +169,7 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         return false;
     }
-    public bool _g3745(ref string code, ref int index, string baseClassName, string context, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public bool _g3745(ref string code, ref int index, string baseClassName, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         string args;
         string body;
@@ -183,7 +183,7 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         return false;
     }
-    public bool Copyright_LorriVik_g3746(ref string code, string memberName, int startIndex, string context, bool strict, Copyright_LorriVik_g3651._g3652 state)
+    public bool Copyright_LorriVik_g3746(ref string code, string memberName, int startIndex, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (_g322 && Copyright_LorriVik_g836.Length > 0)
         {
@@ -200,7 +200,7 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         return false;
     }
-    private void UpdateAllCalls(ref string code, string memberName, Copyright_LorriVik_g201 scope, string context, bool strict, Copyright_LorriVik_g3651._g3652 state, bool qualifyWithImport, int indent)
+    private void UpdateAllCalls(ref string code, string memberName, Copyright_LorriVik_g201 scope, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent)
     {
         int start = -1;
         while ((start = _g2525.Copyright_LorriVik_g2571(code, memberName, start + 1, false, true)) > -1)
@@ -223,7 +223,7 @@ class _g3725 : Copyright_LorriVik_g2446
             }
         }
     }
-    private bool UpdateCall(ref string code, string memberName, string qualifier, string argumentText, string context, Copyright_LorriVik_g201 scope, Copyright_LorriVik_g3651._g3652 state, bool qualifyWithImport, int indent, ref int argumentIndex, ref int index, ref int length)
+    private bool UpdateCall(ref string code, string memberName, string qualifier, string argumentText, string context, Copyright_LorriVik_g201 scope, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent, ref int argumentIndex, ref int index, ref int length)
     {
         if (_g3729 != null)
         {
