@@ -1,5 +1,5 @@
 // The obfuscated callers' name for ConditionHelper.
-internal static class _g354
+internal static partial class _g354
 {
     public static void _g383(ref string text, ref int variableIndex, ref int index) => ConditionHelper.AdjustCountComparison(ref text, ref variableIndex, ref index);
 }
