@@ -73,20 +73,35 @@ internal static class NumberUtil
 	// The Parse methods give 0 for a literal that does not fit the type (TypeInference widens by comparing them).
 	public static int ParseInt(string literal)
 	{
-		int.TryParse(literal.Replace("_", ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out int value);
+		string digits = literal.Replace("_", "");
+		NumberStyles style = IntegerStyle(ref digits);
+		int.TryParse(digits, style, CultureInfo.InvariantCulture, out int value);
 		return value;
 	}
 
 	public static long ParseLong(string literal)
 	{
-		long.TryParse(literal.TrimEnd('L', 'l').Replace("_", ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out long value);
+		string digits = literal.TrimEnd('L', 'l').Replace("_", "");
+		NumberStyles style = IntegerStyle(ref digits);
+		long.TryParse(digits, style, CultureInfo.InvariantCulture, out long value);
 		return value;
 	}
 
 	public static ulong ParseUnsignedLong(string literal)
 	{
-		ulong.TryParse(literal.TrimEnd('L', 'l', 'U', 'u').Replace("_", ""), NumberStyles.None, CultureInfo.InvariantCulture, out ulong value);
+		string digits = literal.TrimEnd('L', 'l', 'U', 'u').Replace("_", "");
+		NumberStyles style = IntegerStyle(ref digits);
+		ulong.TryParse(digits, style, CultureInfo.InvariantCulture, out ulong value);
 		return value;
+	}
+
+	// a hex literal loses its prefix and is read as hex digits
+	private static NumberStyles IntegerStyle(ref string digits)
+	{
+		if (!IsHexLiteral(digits))
+			return NumberStyles.AllowLeadingSign;
+		digits = digits.Substring(2);
+		return NumberStyles.AllowHexSpecifier;
 	}
 
 	public static double ParseDouble(string literal)
