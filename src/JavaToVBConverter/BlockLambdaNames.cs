@@ -21,12 +21,9 @@ internal static class TargetSyntax
 
 internal static class StatementConverter
 {
-	/// <summary>Statements converted on their own (the nested main pass); it reports no indentation change.</summary>
-	public static string ConvertStatements(string code, out int indentChange, bool nested, bool trackIndentation, string fileName, bool insideMethod)
-	{
-		indentChange = 0;
-		return ConversionPasses.MainPass(code, nested, trackIndentation, null, insideMethod, fileName);
-	}
+	/// <summary>A one-line lambda body through stage 1, nested in the file being converted (its state is kept).</summary>
+	public static string ConvertStatements(string code, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) =>
+		JavaParser.ProcessCode(code, out lineCount, isSnippet, flag, fileName, isNested);
 }
 
 internal static class StatementInfo
