@@ -5,8 +5,7 @@ using System.Diagnostics;
 /// </summary>
 internal static class HelpDocument
 {
-	// VersionInfo.WebsiteUrl (Program_Files/Main/Coding/Version.cs, not in the build: it needs TraceLog and EmbeddedStrings)
-	private const string WebsiteUrl = "https://www.converter-vendor.example";
+	private static string WebsiteUrl => Converter_Java.Program_Files.Main.Coding.VersionInfo.WebsiteUrl;
 
 	public static void ShowHelp(string topic)
 	{

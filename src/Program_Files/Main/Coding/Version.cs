@@ -95,7 +95,7 @@ namespace Converter_Java.Program_Files.Main.Coding
 		{
 			get
 			{
-				return "https://www.converter-vendor.example";
+				return TorbeLio.GetStringSetting("Website address", "http://localhost");
 			}
 		}
 
