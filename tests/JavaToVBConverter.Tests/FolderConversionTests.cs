@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using JavaToVBConverter;
 using Xunit;
 
-public class FolderConversionTests : IDisposable
+public partial class FolderConversionTests : IDisposable
 {
 	private readonly string _userFolder = TorbeLio._g2949;
 	private readonly string _folder = Path.Combine(Path.GetTempPath(), "folder-tests-" + Guid.NewGuid().ToString("N"));

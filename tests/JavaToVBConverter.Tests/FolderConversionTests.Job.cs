@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using JavaToVBConverter;
+using Xunit;
+
+// The tests of the folder conversion itself (FolderConverter.ConvertFolder), built once it compiles.
+public partial class FolderConversionTests
+{
+	[Fact]
+	public void ConvertingAFolderWritesEachJavaFileAsVbAtTheMirroredPath()
+	{
+		WriteFile("java/shapes/Circle.java", "public class Circle {\n    private double radius;\n    public double getRadius() {\n        return radius;\n    }\n}\n");
+		WriteFile("java/shapes/Square.java", "public class Square {\n    private int side;\n}\n");
+		ConvertFolder("java");
+		string circle = File.ReadAllText(Path.Combine(_folder, "vb/shapes/Circle.vb"));
+		string square = File.ReadAllText(Path.Combine(_folder, "vb/shapes/Square.vb"));
+		Assert.Contains("Public Class Circle", circle);
+		Assert.Contains("As Double", circle);
+		Assert.Contains("Public Class Square", square);
+		Assert.DoesNotContain("{", square);
+	}
+
+	// Converts with the batch flag: synchronously, without the summary's exit; a check that fails clears the flag to show its message.
+	private void ConvertFolder(string source, params Action<Form>[] steps)
+	{
+		bool batch = Form1.ConvertSynchronously;
+		Form1.ConvertSynchronously = true;
+		try
+		{
+			Run(window => FolderConverter.ConvertFolder(Path.Combine(_folder, source), Path.Combine(_folder, "vb"), true), steps);
+		}
+		finally
+		{
+			Form1.ConvertSynchronously = batch;
+		}
+	}
+
+	[Fact]
+	public void FolderChecksGiveTheirMessages()
+	{
+		ConvertFolder("missing", box => Assert.Equal("The Java source folder specified was not found.", MessageText(box)));
+		WriteFile("text/readme.txt", "no code");
+		ConvertFolder("text", box => Assert.Equal("No Java source files were found in the folder specified.", MessageText(box)));
+	}
+
+	[Fact]
+	public void WithTheCopyOptionOnNonCodeFilesAreCopiedToTheMirroredPath()
+	{
+		Options._g223.Copyright_LorriVik_g236 = true;
+		WriteFile("java/A.java", "class A {\n}\n");
+		WriteFile("java/docs/readme.txt", "read me");
+		ConvertFolder("java");
+		Assert.Equal("read me", File.ReadAllText(Path.Combine(_folder, "vb/docs/readme.txt")));
+		Assert.False(File.Exists(Path.Combine(_folder, "vb/A.java")));
+	}
+}
