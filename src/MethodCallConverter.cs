@@ -46,7 +46,7 @@ internal static class MethodCallConverter
 		{
 			if (App._g69)
 				return;
-			if (position > 0 && (text[position - 1] == '.' || IsIdentifierChar(text[position - 1])))
+			if (position > 0 && (text[position - 1] == '.' || Identifiers.IsIdentifierChar(text[position - 1])))
 				continue;
 			int open = position + method.Length;
 			if (ArgumentCount(text, open, out _) == argumentCount)
@@ -139,7 +139,7 @@ internal static class MethodCallConverter
 		if (index < 0 || index + 1 + member.Length > text.Length || text[index] != '.' || string.CompareOrdinal(text, index + 1, member, 0, member.Length) != 0)
 			return false;
 		int after = index + 1 + member.Length;
-		return !IsIdentifierChar(member[member.Length - 1]) || after == text.Length || !IsIdentifierChar(text[after]);
+		return !Identifiers.IsIdentifierChar(member[member.Length - 1]) || after == text.Length || !Identifiers.IsIdentifierChar(text[after]);
 	}
 
 	// The number of arguments in the parentheses opening at "open", or -1 when they don't close.
@@ -152,5 +152,4 @@ internal static class MethodCallConverter
 		return arguments.Trim().Length == 0 ? 0 : _g2525._g2570(arguments, ',', false).Length;
 	}
 
-	private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '$';
 }

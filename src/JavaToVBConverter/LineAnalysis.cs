@@ -100,17 +100,16 @@ internal static class LineAnalysis
 	}
 
 	private static bool StartsWithWord(string text, string word) =>
-		text.StartsWith(word) && (text.Length == word.Length || !IsIdentifierChar(text[word.Length]));
+		text.StartsWith(word) && (text.Length == word.Length || !Identifiers.IsIdentifierChar(text[word.Length]));
 
 	private static bool ContainsWord(string text, string word) => LineText.IndexOfWord(text, word, 0, true) > -1;
 
-	private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '$';
 
 	private static string LastIdentifier(string text)
 	{
 		text = text.TrimEnd();
 		var start = text.Length;
-		while (start > 0 && (IsIdentifierChar(text[start - 1]) || text[start - 1] == '@'))
+		while (start > 0 && (Identifiers.IsIdentifierChar(text[start - 1]) || text[start - 1] == '@'))
 			start--;
 		return text.Substring(start);
 	}
@@ -124,7 +123,7 @@ internal static class LineAnalysis
 		while (start < line.Length && line[start] == ' ')
 			start++;
 		var end = start;
-		while (end < line.Length && IsIdentifierChar(line[end]))
+		while (end < line.Length && Identifiers.IsIdentifierChar(line[end]))
 			end++;
 		return line.Substring(start, end - start);
 	}
