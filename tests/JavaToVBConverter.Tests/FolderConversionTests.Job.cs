@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using JavaToVBConverter;
 using Xunit;
+using static MainWindowDriver;
 
 // The tests of the folder conversion itself (FolderConverter.ConvertFolder), built once it compiles.
 public partial class FolderConversionTests
@@ -39,9 +40,17 @@ public partial class FolderConversionTests
 	[Fact]
 	public void FolderChecksGiveTheirMessages()
 	{
-		ConvertFolder("missing", box => Assert.Equal("The Java source folder specified was not found.", MessageText(box)));
+		ConvertFolder("missing", box =>
+		{
+			Assert.Equal("The Java source folder specified was not found.", MessageText(box));
+			box.Close();
+		});
 		WriteFile("text/readme.txt", "no code");
-		ConvertFolder("text", box => Assert.Equal("No Java source files were found in the folder specified.", MessageText(box)));
+		ConvertFolder("text", box =>
+		{
+			Assert.Equal("No Java source files were found in the folder specified.", MessageText(box));
+			box.Close();
+		});
 	}
 
 	[Fact]

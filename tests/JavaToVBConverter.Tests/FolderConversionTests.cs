@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using JavaToVBConverter;
 using Xunit;
+using static MainWindowDriver;
 
 public partial class FolderConversionTests : IDisposable
 {
@@ -33,45 +32,6 @@ public partial class FolderConversionTests : IDisposable
 		return path;
 	}
 
-	// Runs a command of the shown main window; each step acts on the next dialog that opens, and closes it.
-	private static void Run(Action<Form1> command, params Action<Form>[] steps)
-	{
-		ExceptionDispatchInfo error = null;
-		var handled = new List<Form>();
-		int next = 0;
-		DateTime deadline = DateTime.Now.AddSeconds(30);
-		using (Form1 window = Program.CreateMainWindow())
-		using (var timer = new Timer { Interval = 50 })
-		{
-			window.Show();
-			timer.Tick += (sender, e) =>
-			{
-				Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-				if (top == window)
-					return;
-				if (error != null || DateTime.Now > deadline || handled.Contains(top) || next == steps.Length)
-				{
-					top.Close();
-					return;
-				}
-				handled.Add(top);
-				Action<Form> step = steps[next++];
-				try { step(top); }
-				catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
-				top.Close();
-			};
-			timer.Start();
-			command(window);
-		}
-		error?.Throw();
-		Assert.Equal(steps.Length, next);
-	}
-
-	private static T Find<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
-
-	// the text of a message box (Mono draws it, no control holds it)
-	private static string MessageText(Form box) => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-
 	[Fact]
 	public void RemainingMessagesListTheConvertedFilesWithMessageLinesAndTheirLines()
 	{
@@ -85,12 +45,17 @@ public partial class FolderConversionTests : IDisposable
 			Assert.Contains(withToDo + Environment.NewLine + "    2: 'TODO TASK: Java labels are not converted:", listed);
 			Assert.Contains(withWarning + Environment.NewLine + "    2: 'WARNING: an unsigned right shift", listed);
 			Assert.DoesNotContain(withoutMessages, listed);
+			dialog.Close();
 		});
 
 		File.Delete(withToDo);
 		File.Delete(withWarning);
 		Run(window => ConversionRunner.ShowRemainingMessages(Path.Combine(_folder, "converted")),
-			box => Assert.Equal("There are no remaining conversion messages for this item.", MessageText(box)));
+			box =>
+			{
+				Assert.Equal("There are no remaining conversion messages for this item.", MessageText(box));
+				box.Close();
+			});
 	}
 
 	[Fact]
@@ -107,6 +72,7 @@ public partial class FolderConversionTests : IDisposable
 			Find<ComboBox>(dialog, "cboFiles").SelectedIndex = 1;
 			Assert.Equal("class B {}", Find<RichTextBox>(dialog, "txtOriginal").Text);
 			Assert.Equal("Class B\nEnd Class", Find<RichTextBox>(dialog, "txtConverted").Text);
+			dialog.Close();
 		});
 	}
 }

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using JavaToVBConverter;
 using Xunit;
+using static MainWindowDriver;
 
 public class OptionDialogTests : IDisposable
 {
@@ -23,46 +23,6 @@ public class OptionDialogTests : IDisposable
 		if (Directory.Exists(_folder))
 			Directory.Delete(_folder, true);
 	}
-
-	// Opens the main window's Options menu item; each step acts on the next dialog that opens (a step that opens
-	// a dialog of its own waits for the next step to close it).
-	private static void RunFromOptionsMenu(string item, params Action<Form>[] steps)
-	{
-		ExceptionDispatchInfo error = null;
-		var handled = new List<Form>();
-		int next = 0;
-		DateTime deadline = DateTime.Now.AddSeconds(30);
-		using (Form1 window = Program.CreateMainWindow())
-		using (var timer = new Timer { Interval = 50 })
-		{
-			window.Show();
-			timer.Tick += (sender, e) =>
-			{
-				Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-				if (top == window)
-					return;
-				if (error != null || DateTime.Now > deadline)
-					top.Close();
-				else if (!handled.Contains(top) && next < steps.Length)
-				{
-					handled.Add(top);
-					Action<Form> step = steps[next++];
-					top.BeginInvoke((Action)(() =>
-					{
-						try { step(top); }
-						catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
-					}));
-				}
-			};
-			timer.Start();
-			var options = (ToolStripMenuItem)window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(menu => menu.Text == "&Options");
-			options.DropDownItems.Cast<ToolStripItem>().Single(menu => menu.Text == item).PerformClick();
-		}
-		error?.Throw();
-		Assert.Equal(steps.Length, next);
-	}
-
-	private static T Find<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
 
 	private static void OK(Form dialog) => ((Button)dialog.AcceptButton).PerformClick();
 
