@@ -232,22 +232,22 @@ internal partial class Variable : Namespace
 		if (baseType != null)
 		{
 			string baseTypeName = TypeNames.ToNetType(baseType.Name);
-			ClassifyType(baseTypeName, baseType.TypeArgumentCount);
+			ClassifyType(baseTypeName, baseType.GenericArguments.Count);
 			ClassInfo baseClassInfo;
-			if (!Strings.StartsWithOrdinal(baseTypeName, "System.") && !Strings.StartsWithOrdinal(baseTypeName, "java.") && ConversionData.Classes.TryGetClass(baseType.Name, baseType.TypeArgumentCount, out baseClassInfo))
+			if (!Strings.StartsWithOrdinal(baseTypeName, "System.") && !Strings.StartsWithOrdinal(baseTypeName, "java.") && ConversionData.Classes.TryGetClass(baseType.Name, baseType.GenericArguments.Count, out baseClassInfo))
 			{
 				HashSet<TypeReference> implementedTypes = new HashSet<TypeReference>();
-				ConversionData.Classes.CollectImplementedTypes(baseClassInfo.Name, baseClassInfo.TypeArgumentCount, implementedTypes);
+				ConversionData.Classes.CollectImplementedTypes(baseClassInfo.Name, baseClassInfo.Arity, implementedTypes);
 				foreach (TypeReference implementedType in implementedTypes)
 				{
 					string implementedTypeName = TypeNames.ToNetType(implementedType.Name);
-					ClassifyType(implementedTypeName, implementedType.TypeArgumentCount);
+					ClassifyType(implementedTypeName, implementedType.GenericArguments.Count);
 				}
 				if (App.IsCancelled)
 				{
 					return;
 				}
-				ClassifyBaseTypes(baseClassInfo.BaseType, baseClassInfo.Name, baseClassInfo.TypeArgumentCount, true);
+				ClassifyBaseTypes(baseClassInfo.BaseType, baseClassInfo.Name, baseClassInfo.Arity, true);
 			}
 		}
 		if (isKnownClass)
@@ -257,7 +257,7 @@ internal partial class Variable : Namespace
 			foreach (TypeReference relatedType in relatedTypes)
 			{
 				string relatedTypeName = TypeNames.ToNetType(relatedType.Name);
-				ClassifyType(relatedTypeName, relatedType.TypeArgumentCount);
+				ClassifyType(relatedTypeName, relatedType.GenericArguments.Count);
 			}
 		}
 	}
