@@ -28,4 +28,9 @@ internal sealed class ArgumentInfo
     }
 
     public string _g139 => TypeName;
+
+    public string Copyright_LorriVik_g141 => GenericArguments;
+
+    // a copy of the parameter (the readable copies call it Clone)
+    public ArgumentInfo _g197 => (ArgumentInfo)MemberwiseClone();
 }

@@ -1,4 +1,5 @@
 global using Copyright_LorriVik_g201 = SearchScope;
+global using ReferenceScope = SearchScope;
 using System.Collections.Generic;
 
 /// <summary>How far a search over converted VB lines may go: the current method, the current type, or the whole file.</summary>

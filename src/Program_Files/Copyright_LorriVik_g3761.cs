@@ -2,12 +2,12 @@ global using Copyright_LorriVik_g3761 = ImportedMember;
 using System;
 using System.Collections.Generic;
 
-class ImportedMember : MemberInfoBase
+partial class ImportedMember : MemberInfoBase
 {
     private readonly string replacementName;
     public readonly bool IsMarked;
 
-    public TypeMapping Mapping {get; private set;}
+    public Variable Mapping {get; private set;}
     public ImportContainer Owner { get; private set; }
     public string Alias { get; private set; }
 
@@ -16,7 +16,7 @@ class ImportedMember : MemberInfoBase
         this.IsMarked = isMarked;
 		this.replacementName = replacement;
         SetOwner(owner, alias);
-        this.Mapping = new TypeMapping(typeName, packageIdentifier, typeQualifiers, typeArguments, new PackageInfo(packageIdentifier, typeQualifiers));
+        this.Mapping = new Variable(typeName, packageIdentifier, typeQualifiers, typeArguments, new ConversionObject(packageIdentifier, typeQualifiers));
 
 	}
 	public new ImportedMember Parent
@@ -39,7 +39,7 @@ class ImportedMember : MemberInfoBase
         this.Owner = owner;
         this.Alias = alias;
     }
-    public bool ConvertGlobalReference(ref string line, string className, ref int index, bool inExpression, ConversionContext.State state)
+    public bool ConvertGlobalReference(ref string line, string className, ref int index, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (this.QualifierName.Length > 0 && ReferenceFinder.IsReference(line, this.Name, index, ReferenceScope.Global, this.IsMember, this.IsStaticMember, this.Arguments, this.ArgumentTypes, out string explicitInterface, className, out int start, out int end, inExpression, CodeOrigin.UserCode, false))
         {
@@ -48,14 +48,14 @@ class ImportedMember : MemberInfoBase
         }
         return false;
     }
-    public void ConvertClassReferences(ref string line, string className, bool inExpression, ConversionContext.State state)
+    public void ConvertClassReferences(ref string line, string className, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (StringHelper.FindIdentifier(line, this.Name, 0, false, true) > -1)
         {
             this.ConvertReferences(ref line, ReferenceScope.ClassLevel, className, inExpression, state, false, 0);
         }
     }
-    public void ConvertMemberReferences(ref string line, string globalClassName, string className, int nestingDepth, bool inExpression, ConversionContext.State state)
+    public void ConvertMemberReferences(ref string line, string globalClassName, string className, int nestingDepth, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (CodeConverter.Current.IsSpecialProperty(this.Name))
         {
@@ -84,14 +84,14 @@ class ImportedMember : MemberInfoBase
             }
         }
     }
-    public void ConvertLocalReferences(ref string line, string className, bool inExpression, ConversionContext.State state)
+    public void ConvertLocalReferences(ref string line, string className, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
         if (StringHelper.FindMethodGroup(line, this.Name, 0, true) > -1)
         {
             this.ConvertReferences(ref line, ReferenceScope.Local, className, inExpression, state, false, 0);
         }
     }
-    private void ConvertReferences(ref string line, ReferenceScope scope, string className, bool inExpression, ConversionContext.State state, bool addOuterQualifier, int nestingDepth)
+    private void ConvertReferences(ref string line, ReferenceScope scope, string className, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state, bool addOuterQualifier, int nestingDepth)
     {
         int index = -1;
         while ((index = StringHelper.FindIdentifier(line, this.Name, index + 1, false, true)) > -1)
@@ -114,7 +114,7 @@ class ImportedMember : MemberInfoBase
             }
         }
     }
-    private void ConvertReference(ref string line, string className, string explicitInterface, ReferenceScope scope, ConversionContext.State state, bool addOuterQualifier, int nestingDepth, ref int start, ref int index, ref int end)
+    private void ConvertReference(ref string line, string className, string explicitInterface, ReferenceScope scope, JavaToVBConverter.ConversionPasses.ConversionState state, bool addOuterQualifier, int nestingDepth, ref int start, ref int index, ref int end)
     {
         int temp = start;
         this.Mapping.Qualify(ref line, explicitInterface, ref start, ref end, "");
@@ -198,7 +198,7 @@ class ImportedMember : MemberInfoBase
 					TypeNameParser.Parse(newNames[index], out string newClass, out string typeQualifiers, out string argList);
 					string newPackageIdentifier = PackageNames.GetIdentifier(newClass);
 					QualifierHelper.Normalize(ref typeQualifiers, ref argList);
-                    this.Mapping = new TypeMapping(newClass, newPackageIdentifier, typeQualifiers, argList, new PackageInfo());
+                    this.Mapping = new Variable(newClass, newPackageIdentifier, typeQualifiers, argList, new ConversionObject());
 
 					break;
                 }
