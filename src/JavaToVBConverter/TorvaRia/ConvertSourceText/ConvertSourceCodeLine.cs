@@ -118,7 +118,7 @@ namespace JavaToVBConverter
             }
             else if (isComparerType)
             {
-                if (_g1873._g1983(ref expression, _g317, Copyright_LorriVik_g2371))
+                if (_g1854.ConvertComparatorLambda(ref expression, _g317, Copyright_LorriVik_g2371))
                 {
                     return true;
                 }
