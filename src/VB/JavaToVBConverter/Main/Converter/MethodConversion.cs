@@ -1,3 +1,5 @@
+global using NumTypes = PrimitiveType;
+
 // ConversionUtility's names for the member-call rewrites MethodCallConverter does.
 internal static class MethodConversion
 {

@@ -280,9 +280,9 @@ namespace JavaToVBConverter
 					{
 						string length;
 						NumTypes n, n2;
-						if (NumericLiterals.LiteralToNumType(arguments[0].Trim(), out n) && n == NumTypes.Int && NumericLiterals.LiteralToNumType(arguments[1].Trim(), out n2) && n2 == NumTypes.Int)
+						if (NumericLiterals.IsNumericLiteral(arguments[0].Trim(), out n) && n == NumTypes.Int && NumericLiterals.IsNumericLiteral(arguments[1].Trim(), out n2) && n2 == NumTypes.Int)
 						{
-							length = (NumericLiterals.parseInt(arguments[1].Trim()) - NumericLiterals.parseInt(arguments[0].Trim())).ToString();
+							length = (NumericLiterals.ParseInt(arguments[1].Trim()) - NumericLiterals.ParseInt(arguments[0].Trim())).ToString();
 						}
 						else if (arguments[0].Trim() == "0")
 						{
@@ -317,9 +317,9 @@ namespace JavaToVBConverter
 					{
 						string length;
 						NumTypes n, n2;
-						if (NumericLiterals.LiteralToNumType(arguments[0].Trim(), out n) && n == NumTypes.Int && NumericLiterals.LiteralToNumType(arguments[1].Trim(), out n2) && n2 == NumTypes.Int)
+						if (NumericLiterals.IsNumericLiteral(arguments[0].Trim(), out n) && n == NumTypes.Int && NumericLiterals.IsNumericLiteral(arguments[1].Trim(), out n2) && n2 == NumTypes.Int)
 						{
-							length = (NumericLiterals.parseInt(arguments[1].Trim()) - NumericLiterals.parseInt(arguments[0].Trim())).ToString();
+							length = (NumericLiterals.ParseInt(arguments[1].Trim()) - NumericLiterals.ParseInt(arguments[0].Trim())).ToString();
 						}
 						else if (arguments[0].Trim() == "0")
 						{
@@ -629,7 +629,7 @@ namespace JavaToVBConverter
 						{
 							string arg = ParenUtility.getArguments(@output, openParenIndex, position);
 							string newArg;
-							if (NumericLiterals.isNumericLiteral(arg))
+							if (NumericLiterals.IsNumericLiteral(arg, out _))
 							{
 								newArg = "-" + arg;
 							}
