@@ -208,4 +208,19 @@ internal static class ConversionNotes
 	}
 	public static void Copyright_LorriVik_g2201(out int toDoCount, out int warningCount, out int noteCount) => GetCounts(out toDoCount, out warningCount, out noteCount);
 	public static string Copyright_LorriVik_g2221 => Summary;
+
+	/// <summary>Every note the converter can write, one comment line each: shown when the source asks for the notes.</summary>
+	public static string _g2224()
+	{
+		var listing = new StringBuilder();
+		foreach (var message in Messages.Values)
+			AppendLine(listing, App.CommentPrefix + Prefix(message.Type) + message.Text);
+		return listing.ToString();
+	}
+
+	// The source texts that ask for the notes: the first two also keep them on for later conversions (App._g82).
+	public static string _g2232() => "notes on";
+	public static string _g2233() => "// notes on";
+	public static string _g2234() => "notes";
+	public static string _g2235() => "// notes";
 }

@@ -19,6 +19,6 @@ internal class _g3497 : ConversionProcessor
 
     public override void Process()
     {
-        Copyright_LorriVik_g3501 = Converter.Convert(code, isSample, fileName);
+        Copyright_LorriVik_g3501 = JavaToVBConverter.Converter.Convert(code, isSample, fileName);
     }
 }
