@@ -73,7 +73,7 @@ namespace JavaToVBConverter
 
 			if (MethodConversion.tryConvertMethod(ref @output, afterMethodNameIndex, "getName()", "FullName"))
 			{
-				ErrorReport.Add(ConversionNotes.TypeFullNameNotEquivalentToJavaClassName);
+				ConversionNotes.Add(ConversionIssue.TypeFullNameNotEquivalentToJavaClassName);
 				int fullNameEnd = afterMethodNameIndex + ".FullName".Length;
 				JavaType tempObject2 = new JavaType("String", "String", "", "", new JavaTypeArguments());
 				tempObject2.tryConvertVariableDeclaration(ref @output, "", ref i, ref fullNameEnd, "");
@@ -81,7 +81,7 @@ namespace JavaToVBConverter
 			}
 			if (MethodConversion.tryConvertMethod(ref @output, afterMethodNameIndex, "getCanonicalName()", "FullName"))
 			{
-				ErrorReport.Add(ConversionNotes.TypeFullNameNotEquivalentToJavaClassCanonicalName);
+				ConversionNotes.Add(ConversionIssue.TypeFullNameNotEquivalentToJavaClassCanonicalName);
 				int canonicalNameEnd = afterMethodNameIndex + ".FullName".Length;
 				JavaType tempObject3 = new JavaType("String", "String", "", "", new JavaTypeArguments());
 				tempObject3.tryConvertVariableDeclaration(ref @output, "", ref i, ref canonicalNameEnd, "");
@@ -238,7 +238,7 @@ namespace JavaToVBConverter
 			}
 			if (i < @output.Length && extStr.wordAt(@output, i, ".reverse(", false, true, true))
 			{
-				ErrorReport.Add(ConversionNotes.NoDoNetStringBuilderReverse);
+				ConversionNotes.Add(ConversionIssue.NoDoNetStringBuilderReverse);
 				return;
 			}
 			if (MethodConversion.tryConvertMethod(ref @output, i, "append(\"\\r\\n\")", "AppendLine()"))
