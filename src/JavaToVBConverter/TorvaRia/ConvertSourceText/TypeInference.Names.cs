@@ -1,0 +1,8 @@
+// _g3917's names for TypeInference (Copyright_LorriVik_g2981; its members are numbered 94 past Copyright_LorriVik_g2951's).
+internal static partial class TypeInference
+{
+    public static bool _g3098(string expression) => NumberUtil.IsIntegerLiteral(expression.Trim());
+    public static bool _g3104(BasicType type) => IsNumericType(type);
+    public static BasicType _g3117(string typeName) => GetBasicType(typeName);
+    public static bool _g3152(string typeName) => IsNullableTypeName(typeName);
+}

@@ -1,0 +1,5 @@
+// _g3917's name for the first type argument (the element type of a Nullable).
+internal static class _g1657
+{
+    public static string _g1672(string typeArguments) => Generics.FirstTypeArgument(typeArguments);
+}
