@@ -620,7 +620,7 @@ internal sealed partial class _g3827 : _g1824
                     {
                         foreach (_g3725 property in baseMembers)
                         {
-                            if (property._g322 && property._g3745(ref code, ref myBaseNewIndex, _g3688._g3689._g3707, context, option, mode))
+                            if (property._g322 && property._g3745(ref code, ref myBaseNewIndex, baseName, context, option, mode))
                                 break;
                         }
                     }
