@@ -1,3 +1,4 @@
+global using Formatting = Options.Formatting;
 using System.Collections.Generic;
 using System.Text;
 
@@ -13,6 +14,7 @@ namespace Options
 		public static bool JoinContinuedLines => VBTargetOptions.SingleLineIfStatements;
 		public static bool LoopVariableAfterNext => VBTargetOptions.IncludeNextTags;
 		public static string FileHeader => Custom.Header;
+		public static string Indent => global::Indentation.Unit;
 
 		public static void HandleBlankLines(string line, List<string> lines, int index, ref int insertIndex, StringBuilder output) => VBTargetOptions.AddGenerousLineSpacing(line, lines, index, ref insertIndex, output);
 		public static void Apply(ref string line, List<string> lines, int index) => Custom.ApplyReplacements(ref line, lines, index);

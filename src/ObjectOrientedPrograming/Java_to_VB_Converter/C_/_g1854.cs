@@ -252,7 +252,7 @@ internal static partial class _g1854
         return false;
     }
 
-    private static void _g2004(ref string line, string name, ref int index, int searchStart)
+    internal static void _g2004(ref string line, string name, ref int index, int searchStart)
     {
         int openParenIndex = line.IndexOf('(', searchStart);
         if (openParenIndex > -1)
