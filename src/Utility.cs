@@ -71,7 +71,7 @@ internal partial class Variable : Namespace
 		bool isKnownClass;
 		TypeReference baseType;
 		bool isSystemType;
-		TypeKind typeKind;
+		BasicType typeKind;
 		if (_hasTypeArguments)
 		{
 			string typeArguments = JavaTypeArguments;
@@ -154,15 +154,15 @@ internal partial class Variable : Namespace
 		{
 			_isNumeric = true;
 		}
-		else if (typeKind == TypeKind.Object)
+		else if (typeKind == BasicType.Object)
 		{
 			_isObject = true;
 		}
-		else if (typeKind == TypeKind.String)
+		else if (typeKind == BasicType.String)
 		{
 			_isString = true;
 		}
-		else if (typeKind == TypeKind.Char)
+		else if (typeKind == BasicType.Char)
 		{
 			_isChar = true;
 		}
@@ -201,7 +201,7 @@ internal partial class Variable : Namespace
 		{
 			_isRandom = true;
 		}
-		else if (typeKind == TypeKind.None)
+		else if (typeKind == BasicType.None)
 		{
 			ClassifyType(Type, TypeArgumentCount);
 			if (!isSystemType && !Strings.StartsWithOrdinal(Type, "java."))
@@ -215,7 +215,7 @@ internal partial class Variable : Namespace
 		{
 			_elementVariable = new Variable(JavaType, Type, JavaTypeArguments, "", _conversion);
 		}
-		else if (typeKind == TypeKind.None)
+		else if (typeKind == BasicType.None)
 		{
 			BuildItemVariable();
 		}
