@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+
+// The call matcher (CallMatcher.TryMatch, ReferenceFinder.TryResolveReference in the readable copies).
+internal static class Copyright_LorriVik_g2126
+{
+    // Does the name at index in code refer to this member? It must be a whole word, qualified as the scope allows
+    // (class level: unqualified, Me/MyBase/MyClass or the class; global: qualified, a shared member by its class),
+    // and, when strict, called with an argument count the options allow. qualifier and argumentText return the text
+    // before the name's dot and inside its parentheses; start and end span the whole reference (end exclusive).
+    // The meaning of arguments, argumentTypes, context, origin, parameters, flag1 and flag2 is not known; they are not read.
+    public static bool _g2133(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string qualifier, out string argumentText, string context, out int start, out int end, _g320 options, bool strict, _g199 origin, List<Copyright_LorriVik_g3646> parameters, bool flag1, bool flag2)
+    {
+        qualifier = "";
+        argumentText = "";
+        start = index;
+        end = index;
+        if (index < 0 || index + name.Length > code.Length || string.CompareOrdinal(code, index, name, 0, name.Length) != 0)
+        {
+            return false;
+        }
+        int nameEnd = index + name.Length;
+        if (nameEnd < code.Length && IsIdentifierChar(code[nameEnd]) || index > 0 && IsIdentifierChar(code[index - 1]))
+        {
+            return false;
+        }
+        if (index > 0 && code[index - 1] == '.')
+        {
+            start = index - 1;
+            while (start > 0 && (IsIdentifierChar(code[start - 1]) || code[start - 1] == '.'))
+            {
+                start--;
+            }
+            qualifier = code.Substring(start, index - 1 - start);
+        }
+        string simpleClassName = className == null ? "" : className.Substring(className.LastIndexOf('.') + 1);
+        bool byClass = qualifier.Length > 0 && (qualifier == className || qualifier == simpleClassName);
+        bool byOwnInstance = qualifier == "Me" || qualifier == "MyBase" || qualifier == "MyClass";
+        if (name.IndexOf('.') > -1 && qualifier.Length > 0)
+        {
+            return false;
+        }
+        if (scope == Copyright_LorriVik_g201.Global)
+        {
+            if (qualifier.Length == 0 || byOwnInstance || isShared && !byClass)
+            {
+                return false;
+            }
+        }
+        else if (qualifier.Length > 0 && !byOwnInstance && !(isShared && byClass))
+        {
+            return false;
+        }
+        int count = 0;
+        end = nameEnd;
+        int open = nameEnd;
+        while (open < code.Length && code[open] == ' ')
+        {
+            open++;
+        }
+        if (open < code.Length && code[open] == '(')
+        {
+            int close = Parentheses.FindClosing(code, open);
+            if (close < 0)
+            {
+                return false;
+            }
+            argumentText = code.Substring(open + 1, close - open - 1);
+            count = argumentText.Trim().Length == 0 ? 0 : LineText.SplitTopLevel(argumentText, ',', true).Length;
+            end = close + 1;
+        }
+        if (strict && options != null)
+        {
+            if (count < options.MinArguments || !options._g328 && count > options.MaxArguments)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_';
+}
