@@ -32,4 +32,6 @@ internal static class TypeMembers
 	public static void ReplaceCollection(ref string line, string expression, string typeArguments, int start, int end) => _g1854._g1938(ref line, expression, typeArguments, start, end);
 	public static void ReplaceOutputStream(ref string line, int start, int end, bool isWriter) => _g1854.ConvertOutputStreamCall(ref line, start, end, isWriter);
 	public static void ReplaceInputStream(ref string line, int start, int end, bool isReader) => _g1854.ConvertInputStreamCall(ref line, start, end, isReader);
+	public static void ReplaceDecimal(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigDecimalMethods(ref line, expression, ref start, ref end);
+	public static void ReplaceBigInteger(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigIntegerMethods(ref line, expression, ref start, ref end);
 }
