@@ -15,4 +15,5 @@ internal static class ValueTypeUtil
 	public static bool TryGetVariableType(string expression, out string typeName, out string genericArguments, out string arraySuffix, bool deepSearch, bool useTargetLanguage) => TypeInference.TryGetExpressionType(expression, out typeName, out genericArguments, out arraySuffix, deepSearch, useTargetLanguage);
 	public static BasicType GetTypeFromName(string typeName) => TypeInference.GetBasicType(typeName);
 	public static BasicType GetValueType(string expression) => TypeInference.GetExpressionBasicType(expression);
+	public static bool IsValueType(string typeName) => TypeInference.IsValueTypeKeyword(typeName);
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The stack of type frames (classes, interfaces, enums) the converter is inside, innermost last.
 /// </summary>
-internal class TypeContext
+internal partial class TypeContext
 {
 	public static TypeContext Current { get; } = new();
 	public static TypeContext _g3689 => Current;
