@@ -6,7 +6,7 @@ using System.Collections.Generic;
 internal static class BlockHelper
 {
 	/// <summary>The change in brace depth over a line, braces in literals and comments not counted.</summary>
-	private static int BraceBalance(string line)
+	internal static int BraceBalance(string line)
 	{
 		if (line.TrimStart().StartsWith(App.CommentPrefix))
 			return 0;
