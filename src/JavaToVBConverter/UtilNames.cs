@@ -23,6 +23,21 @@ internal static partial class Expressions
 	public static void InsertStatement(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
 	                                   string originalStatement, string comment) =>
 		ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref openedBlock, originalStatement, comment);
+
+	/// <summary>Whether a VB Const can hold the value: no object creation, array initializer or call (a name, not a keyword such as CInt, before '(').</summary>
+	public static bool IsConstantExpression(string value)
+	{
+		var text = value.Trim();
+		if (text.Length == 0 || LineText.IndexOf(text, '{', 0) > -1 || LineText.IndexOfWord(text, VbKeywords.New, 0, false) > -1)
+			return false;
+		for (var open = LineText.IndexOf(text, '(', 0); open > -1; open = LineText.IndexOf(text, '(', open + 1))
+		{
+			var name = open == 0 ? "" : Identifiers.IdentifierBefore(text, open - 1);
+			if (name.Length > 0 && !Keywords.IsVBKeyword(name))
+				return false;
+		}
+		return true;
+	}
 }
 
 internal static partial class ExpressionRules
