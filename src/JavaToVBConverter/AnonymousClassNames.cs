@@ -50,6 +50,9 @@ internal static partial class DeclarationAnalyzer
 
 	public static string GetMethodName(string line) => LineAnalysis.GetMethodName(line);
 
+	/// <summary>A user interface, or a library interface known to the converter (the functional ones).</summary>
+	public static bool IsInterface(string typeName) => SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName);
+
 	/// <summary>The (first) name a field declaration declares.</summary>
 	public static string GetFieldName(string line)
 	{
