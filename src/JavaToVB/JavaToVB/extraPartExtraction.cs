@@ -2,6 +2,7 @@ global using _g1720 = extraPartExtraction;
 global using SourceInfo = extraPartExtraction;
 
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 // The symbol passes between stage 1 and stage 2: read-only scans of the Java-shaped code that fill SymbolTable.Current.
@@ -668,28 +669,8 @@ internal static partial class extraPartExtraction
 	}
 
 	// Splits at separators outside (), [], {} and <>.
-	internal static List<string> SplitTopLevel(string text, char separator)
-	{
-		List<string> parts = new List<string>();
-		int depth = 0;
-		int start = 0;
-		for (int i = 0; i < text.Length; i++)
-		{
-			char c = text[i];
-			if (c == '(' || c == '[' || c == '{' || c == '<')
-				depth++;
-			else if (c == ')' || c == ']' || c == '}' || c == '>' && (i == 0 || text[i - 1] != '-'))
-				depth--;
-			else if (c == separator && depth == 0)
-			{
-				parts.Add(text.Substring(start, i - start).Trim());
-				start = i + 1;
-			}
-		}
-		if (text.Trim().Length > 0)
-			parts.Add(text.Substring(start).Trim());
-		return parts;
-	}
+	internal static List<string> SplitTopLevel(string text, char separator) =>
+		text.Trim().Length == 0 ? new List<string>() : Brackets.SplitOutside(text, separator, true).Select(part => part.Trim()).ToList();
 
 	private static int IndexOfTopLevel(string text, char wanted)
 	{
