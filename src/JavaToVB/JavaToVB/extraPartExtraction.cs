@@ -688,19 +688,11 @@ internal static partial class extraPartExtraction
 		return -1;
 	}
 
+	// the closing bracket of the one at open; an unclosed bracket runs to the end of the text
 	private static int MatchingClose(string text, int open)
 	{
-		char opening = text[open];
-		char closing = opening == '<' ? '>' : opening == '[' ? ']' : opening == '{' ? '}' : ')';
-		int depth = 0;
-		for (int i = open; i < text.Length; i++)
-		{
-			if (text[i] == opening)
-				depth++;
-			else if (text[i] == closing && --depth == 0)
-				return i;
-		}
-		return text.Length - 1;
+		int close = Brackets.FindClosing(text, open);
+		return close > -1 ? close : text.Length - 1;
 	}
 
 	private static string LeadingIdentifier(string text)
