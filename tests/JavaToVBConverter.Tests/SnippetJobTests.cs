@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using JavaToVBConverter;
+using Xunit;
+using static MainWindowDriver;
+
+// The snippet job from the main window: Convert, the samples of the source pane's menu, Save, and the free edition's line limit.
+public class SnippetJobTests : IDisposable
+{
+	private readonly string _userFolder = TorbeLio._g2949;
+	private readonly string _folder = Path.Combine(Path.GetTempPath(), "snippet-tests-" + Guid.NewGuid().ToString("N"));
+
+	public SnippetJobTests()
+	{
+		TorbeLio._g2949 = Path.Combine(_folder, "settings");
+		Directory.CreateDirectory(_folder);
+		Form1.ConvertSynchronously = true;
+	}
+
+	public void Dispose()
+	{
+		Form1.ConvertSynchronously = false;
+		TorbeLio._g2949 = _userFolder;
+		Directory.Delete(_folder, true);
+	}
+
+	private static string Normalized(string code) => code.Replace("\r\n", "\n").Trim();
+
+	// Types the source into the main window, runs its Convert command and gives what the converted pane shows.
+	private static string ConvertInWindow(string source, params Action<Form>[] steps)
+	{
+		string converted = null;
+		Run(window =>
+		{
+			window.SourceText = source;
+			window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&Convert").PerformClick();
+			converted = window.ConvertedText;
+		}, steps);
+		return converted;
+	}
+
+	[Fact]
+	public void ConvertCommandShowsTheVbOfTheSource()
+	{
+		string converted = ConvertInWindow("class Foo\r\n{\r\n\tvoid run()\r\n\t{\r\n\t\tSystem.out.println(\"hi\");\r\n\t}\r\n}");
+
+		Assert.Contains("Friend Class Foo", converted);
+		Assert.Contains("Console.WriteLine(\"hi\")", converted);
+		Assert.Contains("End Class", converted);
+	}
+
+	[Fact]
+	public void ConvertCommandAsksForCodeWhenTheSourceIsEmpty()
+	{
+		string converted = ConvertInWindow("  ", box =>
+		{
+			Assert.Equal("Enter some Java code to convert.", MessageText(box));
+			box.Close();
+		});
+
+		Assert.Equal("", converted);
+	}
+
+	public static IEnumerable<object[]> OracleSamples => Enum.GetValues(typeof(global::Sample)).Cast<object>().Select(sample => new[] { sample });
+
+	[Theory]
+	[MemberData(nameof(OracleSamples))]
+	public void EachSampleConvertsToItsTarget(object sample)
+	{
+		global::Samples.GetSourceAndTarget((global::Sample)sample, out string source, out string target);
+
+		Assert.Equal(Normalized(target), Normalized(Converter.Convert(source, true, "")));
+	}
+
+	[Fact]
+	public void ChoosingASampleFromTheSourceMenuShowsItAndItsConversion()
+	{
+		string source = null, converted = null;
+		Run(window =>
+		{
+			ContextMenuStrip menu = AllControls(window).Select(control => control.ContextMenuStrip).First(strip => strip != null);
+			menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Interfaces").PerformClick();
+			source = window.SourceText;
+			converted = window.ConvertedText;
+		});
+
+		Assert.StartsWith("interface IFoo", source);
+		Assert.Contains("Friend Interface IFoo", converted);
+		Assert.Contains("Implements IFoo.InterfaceMethod", converted);
+	}
+
+	private static IEnumerable<Control> AllControls(Control parent) => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+
+	[Fact]
+	public void SaveWritesTheCodeKeepsTheEarlierFileAsBakAndRemembersTheFolder()
+	{
+		string path = Path.Combine(_folder, "Foo.vb");
+		_g3718._g3719(path, "Friend Class Foo\nEnd Class");
+		_g3718._g3719(path, "Friend Class Bar\nEnd Class");
+
+		Assert.Equal("Friend Class Bar\r\nEnd Class", File.ReadAllText(path));
+		Assert.Equal("Friend Class Foo\r\nEnd Class", File.ReadAllText(path + ".bak"));
+		Assert.Equal(_folder, Copyright_LorriVik_g206._g208);
+	}
+
+	private static string LongSource()
+	{
+		var lines = Enumerable.Range(1, App.FreeEditionLineLimit + 20).Select(n => "\t\tint v" + n + " = " + n + ";");
+		return "class Foo\r\n{\r\n\tvoid run()\r\n\t{\r\n" + string.Join("\r\n", lines) + "\r\n\t}\r\n}";
+	}
+
+	[Fact]
+	public void UserCodeStopsAtTheLineLimitWithTheReasonAndSamplesDoNot()
+	{
+		string last = "v" + (App.FreeEditionLineLimit + 20);
+
+		string user = ConvertInWindow(LongSource(), notice =>
+		{
+			Assert.Equal(App.FreeEditionLimitMessage, MessageText(notice));
+			notice.Close();
+		});
+		Assert.Contains(App.FreeEditionLimitMessage, user);
+		Assert.DoesNotContain(last, user);
+
+		string sample = Converter.Convert(LongSource(), true, "");
+		Assert.DoesNotContain(App.FreeEditionLimitMessage, sample);
+		Assert.Contains(last, sample);
+	}
+}
