@@ -6,7 +6,7 @@ global using TypeDefinition = TypeSymbol;
 using System.Collections.Generic;
 
 // A user type found by the symbol passes, with what stage 2 asks about it (base of the type record Copyright_LorriVik_g3751).
-internal class TypeSymbol
+internal partial class TypeSymbol
 {
     public string Name { get; }
     public string FullName { get; }

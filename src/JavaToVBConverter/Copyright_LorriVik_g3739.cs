@@ -25,6 +25,9 @@ internal static class ConversionPasses
 		public bool HasOverrideAnnotation;
 		public string LastLabel = "";
 		public ReturnTypeConversion ReturnTypeInfo;
+		// TypeTransformer's names: an @Override member of an enum that implements an interface, a static initializer
+		public bool ImplementsInterface => HasOverrideAnnotation;
+		public bool IsStaticConstructor => IsConstructor && IsStaticMethod;
 	}
 
 	public static void Reset()

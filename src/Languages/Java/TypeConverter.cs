@@ -1,7 +1,7 @@
 namespace JavaToVBConverter
 {
 	// Java type names to their .NET (VB) names: the primitives, and the Java library classes that have a .NET counterpart.
-	internal static class TypeConverter
+	internal static partial class TypeConverter
 	{
 		private static readonly System.Collections.Generic.Dictionary<string, string> primitiveTypes = new System.Collections.Generic.Dictionary<string, string>
 		{

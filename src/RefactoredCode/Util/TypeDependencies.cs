@@ -205,6 +205,19 @@ internal static class TypeDependencies
 		return StaticImports.ContainsKey(name);
 	}
 
+	public static string GetStaticImportContainer(string member)
+	{
+		foreach (KeyValuePair<string, StaticImportMembers> staticImport in StaticImports)
+		{
+			if (staticImport.Value.Contains(member))
+			{
+				return staticImport.Key;
+			}
+		}
+
+		return "";
+	}
+
 	public static void AddStaticImportFieldOrMethodSignature(string container, string member)
 	{
 		if (container == null || container.Length == 0)

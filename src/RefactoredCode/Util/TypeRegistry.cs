@@ -1,0 +1,148 @@
+global using TypeInfo = TypeSymbol;
+global using TypeCategory = TypeKind;
+using System.Collections.Generic;
+
+/// <summary>
+/// The names AnonymousInnerClasses, TypeTransformer and TypeDependencies use for the symbol table (types, fields, methods,
+/// locals in scope) and for the type stack (the type being converted).
+/// </summary>
+internal class TypeRegistry
+{
+	public static TypeRegistry Instance { get; } = new TypeRegistry();
+
+	public string CurrentTypePath => TypeContext.Current.FullName;
+
+	public string GetCurrentTypeName() => TypeContext.Current.GetName();
+
+	public List<MemberSymbol> KnownFields => TypeContext.Current.KnownFields;
+
+	public List<string> KnownMethods => TypeContext.Current.TypeParameterNames;
+
+	public void EnterMethod(string leadingComments) => TypeContext.Current.SetLeadingComments(leadingComments);
+
+	public void ExitMethod() => TypeContext.Current.ResetMethod();
+
+	public void RegisterType(string name, List<string> typeParameters, Dictionary<string, List<string>> constraints, TypeKind kind, bool isFinal, bool isStatic, bool isAnonymous,
+	                         List<string> interfaces, HashSet<BaseTypeReference> extendedTypes) =>
+		TypeContext.Current.Begin(name, typeParameters, constraints, kind, isFinal, isStatic, isAnonymous, interfaces, extendedTypes);
+
+	public TypeInfo FindType(string name, int arity = -1) => SymbolTable.Current.FindType(name, arity);
+
+	public bool TryFindType(string name, int arity, out TypeInfo type) => SymbolTable.Current.TryFindType(name, arity, out type);
+
+	public void AddType(string name, TypeInfo type) =>
+		SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
+
+	public void LoadTypeMembers(string qualifiedName, string name, List<string> typeArguments, string containingClassName, int arity, List<string> importedNamespaces, string package) =>
+		SymbolTable.Current.AddInheritedMembers(qualifiedName);
+
+	public void AddField(string name, bool isStatic, bool isFinal, string typeName, string declaredType, bool isTransient, bool isVolatile, string typeArguments, string arraySuffix,
+	                     string qualifiedType, string value) =>
+		SymbolTable.Current.Copyright_LorriVik_g3831(name, isStatic, isFinal, typeName, declaredType, isTransient, isVolatile, typeArguments, arraySuffix, qualifiedType, value);
+
+	public void AddMethod(string header, string name, string className, bool excludeFromIndex, bool isStatic, bool keepConstructor, bool isFinal) =>
+		SymbolTable.Current._g3832(header, name, className, excludeFromIndex, isStatic, keepConstructor, isFinal);
+
+	/// <summary>The methods of that name ("Type.method") the type declares, as "name(parameter types)".</summary>
+	public bool TryGetMethodOverloads(string qualifiedName, out List<string> overloads)
+	{
+		overloads = null;
+		int lastDot = qualifiedName.LastIndexOf('.');
+		TypeInfo type = lastDot > 0 ? FindType(qualifiedName.Substring(0, lastDot)) : TypeContext.Current.Depth > 0 ? FindType(TypeContext.Current.FullName) : null;
+		if (type == null)
+			return false;
+		string methodName = qualifiedName.Substring(lastDot + 1);
+		foreach (MemberSymbol member in type.Members)
+		{
+			if (member.Kind != MemberKind.Method || member.Name != methodName)
+				continue;
+			overloads ??= new List<string>();
+			overloads.Add(methodName + "(" + string.Join(", ", member.Parameters.ConvertAll(parameter => parameter.TypeName + parameter.GenericArguments + parameter.ArraySuffix)) + ")");
+		}
+		return overloads != null;
+	}
+
+	/// <summary>The locals in scope that the statements (from firstIndex on) use: an anonymous class made a nested class gets them as fields.</summary>
+	public bool FindLiveVariables(List<string> statements, int firstIndex, List<LiveVariable> liveVariables)
+	{
+		foreach (ImportedMember local in SymbolTable.Current.LocalsInScope)
+		{
+			if (liveVariables.Exists(variable => variable.Name == local.Name))
+				continue;
+			for (int i = firstIndex; i < statements.Count; i++)
+			{
+				if (LineText.IndexOfWord(statements[i], local.Name, 0, true) > -1)
+				{
+					liveVariables.Add(new LiveVariable(local.Name, TypeContext.Current.GetName(), local.Mapping));
+					break;
+				}
+			}
+		}
+		return liveVariables.Count > 0;
+	}
+
+	/// <summary>
+	/// References to the enclosing instance go through its field: "Outer.this" and the bare instance members of the enclosing type.
+	/// Inside the body of an anonymous class being made a nested class, the current type is an enclosing type too.
+	/// </summary>
+	public void ChangeToOuterClassGetter(ref string line, bool insideNewClass)
+	{
+		List<string> enclosingNames = new List<string>(TypeContext.Current.EnclosingNames);
+		if (insideNewClass)
+			enclosingNames.Add(TypeContext.Current.GetName());
+		if (enclosingNames.Count == 0)
+			return;
+		foreach (string typeName in enclosingNames)
+			line = LineText.ReplaceWord(line, typeName + ".this", OuterClassAccess.OuterInstanceName, false, true);
+
+		string fullName = TypeContext.Current.FullName;
+		TypeInfo enclosingType = insideNewClass ? FindType(fullName) : TypeContext.Current.IsInnerClass ? FindType(fullName.Substring(0, fullName.LastIndexOf('.'))) : null;
+		if (enclosingType == null)
+			return;
+		foreach (MemberSymbol member in enclosingType.Members)
+		{
+			if (member.IsStatic || member.IsConstructor)
+				continue;
+			int index = -1;
+			while ((index = LineText.IndexOfWord(line, member.Name, index + 1, true)) > -1)
+			{
+				if (Identifiers.FollowsDot(line, index))
+					continue;
+				line = line.Insert(index, OuterClassAccess.OuterInstanceName + ".");
+				index += OuterClassAccess.OuterInstanceName.Length + 1;
+			}
+		}
+	}
+
+	/// <summary>Bare uses of statically imported members are qualified by their type ("max(" -> "Math.max(").</summary>
+	public void ApplyStaticImports(ref string line, bool insideNewClass)
+	{
+		for (int i = 0; i < line.Length; i++)
+		{
+			if (line[i] == '"' || line[i] == '\'')
+			{
+				int end = line[i] == '"' ? LineText.FindStringLiteralEnd(line, i) : LineText.FindCharLiteralEnd(line, i);
+				if (end == -1)
+					return;
+				i = end;
+				continue;
+			}
+			if (!Identifiers.IsIdentifierStart(line[i]) || i > 0 && Identifiers.IsIdentifierChar(line[i - 1]))
+				continue;
+			string word = Identifiers.ReadIdentifier(line, i);
+			string container = Identifiers.FollowsDot(line, i) ? "" : TypeDependencies.GetStaticImportContainer(word);
+			if (container.Length > 0)
+			{
+				line = line.Insert(i, container + ".");
+				i += container.Length + 1;
+			}
+			i += word.Length - 1;
+		}
+	}
+}
+
+internal sealed partial class _g3827
+{
+	// the locals and parameters in scope, innermost last
+	public List<ImportedMember> LocalsInScope => Copyright_LorriVik_g2606;
+}
