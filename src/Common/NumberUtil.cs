@@ -127,6 +127,9 @@ internal static class NumberUtil
 		return value <= long.MaxValue ? PrimitiveType.Long : PrimitiveType.UnsignedLong;
 	}
 
+	/// <summary>A numeric literal with an optional sign ("-1", "+2.5f").</summary>
+	public static bool IsNumericExpression(string expression, out PrimitiveType type) => IsNumericLiteral(expression.Trim().TrimStart('-', '+').TrimStart(), out type);
+
 	/// <summary>True if text is one numeric literal; type is its type from the suffix and value.</summary>
 	public static bool IsNumericLiteral(string text, out PrimitiveType type)
 	{

@@ -9,6 +9,9 @@ internal static class ImportResolver
 
 	public static void Reset() => ImportedNames.Clear();
 
+	/// <summary>The imported packages and types, as written after "import".</summary>
+	public static List<string> Imports => ImportedNames;
+
 	public static bool IsImported(string name) => ImportedNames.Contains(name);
 
 	public static void AddImport(string name) => AddImport(name, out _);
