@@ -16,4 +16,13 @@ internal static class ValueTypeUtil
 	public static BasicType GetTypeFromName(string typeName) => TypeInference.GetBasicType(typeName);
 	public static BasicType GetValueType(string expression) => TypeInference.GetExpressionBasicType(expression);
 	public static bool IsValueType(string typeName) => TypeInference.IsValueTypeKeyword(typeName);
+	// a VB type as its keyword names it ("Integer?" -> "Integer", "System.Boolean" -> "Boolean")
+	public static string NormalizeTypeName(string typeName)
+	{
+		typeName = typeName.Trim().TrimEnd('?');
+		BasicType type = TypeInference.GetBasicType(typeName);
+		if (type == BasicType.None)
+			type = TypeInference.GetBasicTypeFromSystemName(typeName);
+		return type == BasicType.None ? typeName : TypeInference.GetTargetTypeName(type);
+	}
 }

@@ -5,5 +5,6 @@ namespace Java_to_CSharp
 	{
 		public static bool IsReservedWord(string word) => Keywords.IsKeyword(word);
 		public static bool IsKeyword(string word) => Keywords.IsKeyword(word);
+		public static bool IsTypeKeyword(string word) => TypeInference.GetBasicType(word) != BasicType.None;
 	}
 }
