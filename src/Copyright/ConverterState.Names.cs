@@ -5,3 +5,51 @@ internal static partial class TypeInference
 {
     public static void Copyright_LorriVik_g171() => ClearCaches();
 }
+
+// The other names ConverterState resets by (classes placed by the obfuscated numbering, see the report of r5types).
+// _g780: next to _g775 (JavaConvertServices): the program's type references.
+internal static class _g780
+{
+    public static void Copyright_LorriVik_g86() => JavaConvertServices.InitializeProgramReferences();
+}
+
+// _g2047: next to _g2036 (the warnings): the queued conversion notes.
+internal static class _g2047
+{
+    public static void Copyright_LorriVik_g86() => ConversionNotes.Reset();
+}
+
+// _g1700: the members _g1702-_g1708 (anonymous classes, lambda parameters, initializer blocks): the anonymous classes.
+internal static class _g1700
+{
+    public static void Copyright_LorriVik_g1706() => AnonymousInnerClasses.ClearData();
+}
+
+// _g879: inside the import registry's numbers (_g875): the imports.
+internal static class _g879
+{
+    public static void Copyright_LorriVik_g86() => ImportResolver.Reset();
+}
+
+// _g890: holds the static-import record _g892 (_g893-_g900): the static imports and the types they bring.
+internal static class _g890
+{
+    public static void Copyright_LorriVik_g86() => TypeDependencies.ClearData();
+
+    public static void Copyright_LorriVik_g901() => TypeDependencies.Initialize();
+}
+
+// _g3504: after the snippet job _g3497: what the converted snippet needs ("var" needs Option Infer), and its numeric literals.
+internal static class _g3504
+{
+    public static void _g3512() => SnippetAnalysis.Reset();
+
+    public static void _g3513() => SnippetAnalysis.RequireOptionInfer();
+
+    public static bool Copyright_LorriVik_g3561(ref string expression)
+    {
+        string original = expression;
+        NumberUtil.FixNumericLiterals(ref expression);
+        return expression != original;
+    }
+}

@@ -43,6 +43,8 @@ internal static class SnippetAnalysis
 
 	public static void Reset() => NeedsOptionInfer = false;
 
+	public static void RequireOptionInfer() => NeedsOptionInfer = true;
+
 	public static void Record(string line)
 	{
 		var text = line.Trim();

@@ -704,7 +704,7 @@ static partial class Search
             if (!Brackets.IsInsidePair(header, extendsPos, PairKind.Angle))
             {
                 string baseType = header.Substring(extendsPos + JavaKeywords.Extends.Length).Trim();
-                baseClass = ExpressionConverter.ConvertExpression(baseType, -1, ConversionOptions.None);
+                baseClass = ExpressionConverter.ConvertExpression(baseType, -1, OperandOptions.None);
                 header = header.Substring(0, extendsPos).TrimEnd();
             }
         }
