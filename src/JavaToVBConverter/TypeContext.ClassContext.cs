@@ -11,6 +11,8 @@ internal partial class TypeContext
 
 	public string CurrentPackage => Namespace;
 
+	public List<string> ImportedNamespaces => ImportResolver.Imports;
+
 	public string CurrentTypeParameters => ClassTypeParameters.Count == 0 ? "" : "<" + string.Join(", ", ClassTypeParameters) + ">";
 
 	public string GetCurrentClassName() => GetName();

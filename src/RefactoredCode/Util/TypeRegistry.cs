@@ -30,8 +30,22 @@ internal class TypeRegistry
 
 	public bool TryFindType(string name, int arity, out TypeInfo type) => SymbolTable.Current.TryFindType(name, arity, out type);
 
-	public void AddType(string name, TypeInfo type) =>
+	// the base class registered for the anonymous class about to be added, and that of the anonymous class being converted
+	private TypeInfo pendingBaseType;
+	private TypeInfo anonymousBaseType;
+
+	/// <summary>The base class of the anonymous class that is added next: what it declares or inherits is the class's own, not the enclosing instance's.</summary>
+	public void RegisterBaseType(TypeInfo baseType) => pendingBaseType = baseType;
+
+	public void AddType(string name, TypeInfo type)
+	{
 		SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
+		anonymousBaseType = pendingBaseType;
+		pendingBaseType = null;
+	}
+
+	private bool IsInheritedByAnonymousClass(string memberName) =>
+		anonymousBaseType != null && (anonymousBaseType.Members.Exists(member => member.Name == memberName) || anonymousBaseType.BaseClassMembers.Exists(member => member.Name == memberName));
 
 	public void LoadTypeMembers(string qualifiedName, string name, List<string> typeArguments, string containingClassName, int arity, List<string> importedNamespaces, string package) =>
 		SymbolTable.Current.AddInheritedMembers(qualifiedName);
@@ -101,7 +115,7 @@ internal class TypeRegistry
 			return;
 		foreach (MemberSymbol member in enclosingType.Members)
 		{
-			if (member.IsStatic || member.IsConstructor)
+			if (member.IsStatic || member.IsConstructor || insideNewClass && IsInheritedByAnonymousClass(member.Name))
 				continue;
 			int index = -1;
 			while ((index = LineText.IndexOfWord(line, member.Name, index + 1, true)) > -1)

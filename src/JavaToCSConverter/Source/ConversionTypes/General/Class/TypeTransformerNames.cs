@@ -66,18 +66,9 @@ internal class TypeAnalyzer
 {
 	public static TypeAnalyzer Instance { get; } = new TypeAnalyzer();
 
-	/// <summary>
-	/// An enum with members besides its constants (fields, methods, constructors) becomes a class; it is abstract when a
-	/// member is abstract (constants with their own bodies).
-	/// </summary>
-	public bool IsClassLikeEnum(string qualifiedName, out bool isAbstract, out bool hasStaticInitialization)
-	{
-		TypeSymbol type = SymbolTable.Current.FindType(qualifiedName);
-		List<MemberSymbol> members = type == null ? new List<MemberSymbol>() : type.Members.FindAll(member => !(member.IsStatic && member.ReturnType != null && member.ReturnType.TypeName == type.FullName));
-		isAbstract = members.Exists(member => member.IsAbstract);
-		hasStaticInitialization = members.Exists(member => member.IsConstructor && member.IsStatic);
-		return members.Count > 0;
-	}
+	// an enum constructed with arguments or with constant bodies becomes a class (the symbol table's type record tells)
+	public bool IsClassLikeEnum(string qualifiedName, out bool isAbstract, out bool hasStaticInitialization) =>
+		SymbolTable.Current.Copyright_LorriVik_g3856(qualifiedName, out isAbstract, out hasStaticInitialization);
 
 	public void RegisterFields(ref string line, string className, bool isDeclaration, ConversionPasses.ConversionState state, List<DeclaredField> fields) =>
 		SymbolTable.Current.ReplaceFieldAccess(ref line, className, isDeclaration, state, fields);
