@@ -1,3 +1,5 @@
+global using VBNamespaceImports = RequiredImports;
+
 // The names FilesIOConverter (another build's slice of _g1854) uses for helpers the build has under other names.
 internal static class CSToVBConverter
 {

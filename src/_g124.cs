@@ -24,4 +24,5 @@ internal static partial class _g2695
 {
 	public static string _g2744(string typeName) => LineParsing.StripGenerics(typeName);
 	public static int _g2748(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
+	public static bool _g2765(string line) => LineParsing.IsVariableDeclaration(line);
 }

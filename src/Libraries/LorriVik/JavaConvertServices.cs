@@ -682,7 +682,7 @@ internal static class JavaConvertServices
 
         string converted = ConvertToIdiomaticSyntax(propertyCasedPropertyName, PrivateFieldIdiomaticCasing);
 
-        if (JavaConvertServices.LeadingUnderscoreForPrivateFields && !converted.Contains('_') && !converted.Contains('@'))
+        if (JavaConvertServices.LeadingUnderscoreForPrivateFields && !converted.Contains("_") && !converted.Contains("@"))
             converted = "_" + converted;
 
         if (converted.TrimStart('@') != propertyCasedPropertyName)
@@ -722,7 +722,7 @@ internal static class JavaConvertServices
 
         string converted = ConvertToIdiomaticSyntax(propertyCasedPropertyName, FieldIdiomaticCasing);
 
-        if (JavaConvertServices.LeadingUnderscoreForPublicFields && !converted.Contains('_') && !converted.Contains('@'))
+        if (JavaConvertServices.LeadingUnderscoreForPublicFields && !converted.Contains("_") && !converted.Contains("@"))
             converted = "_" + converted;
 
         if (converted.TrimStart('@') != propertyCasedPropertyName)

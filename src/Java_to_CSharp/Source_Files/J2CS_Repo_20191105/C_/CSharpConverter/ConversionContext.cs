@@ -1,5 +1,5 @@
 // What the code being converted declares, as the library conversions ask about it.
-internal static class ConversionContext
+internal static partial class ConversionContext
 {
     public static readonly DeclaredNameSet DeclaredNames = new DeclaredNameSet();
 
