@@ -81,7 +81,7 @@ internal class TypeRegistry
 	{
 		foreach (ImportedMember local in SymbolTable.Current.LocalsInScope)
 		{
-			if (liveVariables.Exists(variable => variable.Name == local.Name))
+			if (local.Mapping == null || liveVariables.Exists(variable => variable.Name == local.Name))
 				continue;
 			for (int i = firstIndex; i < statements.Count; i++)
 			{
@@ -120,12 +120,27 @@ internal class TypeRegistry
 			int index = -1;
 			while ((index = LineText.IndexOfWord(line, member.Name, index + 1, true)) > -1)
 			{
-				if (Identifiers.FollowsDot(line, index))
+				if (Identifiers.FollowsDot(line, index) || IsDeclaredAt(line, index))
 					continue;
 				line = line.Insert(index, OuterClassAccess.OuterInstanceName + ".");
 				index += OuterClassAccess.OuterInstanceName.Length + 1;
 			}
 		}
+	}
+
+	private static readonly HashSet<string> ExpressionKeywords = new HashSet<string> { "return", "throw", "else", "case", "assert", "yield", "do" };
+
+	// the name is declared here ("void run(", "List<T> items"): a member of the class being written, not of the enclosing one
+	private static bool IsDeclaredAt(string line, int index)
+	{
+		int i = index - 1;
+		while (i >= 0 && line[i] == ' ')
+			i--;
+		if (i < 0)
+			return false;
+		if (line[i] == '>' || line[i] == ']')
+			return true;
+		return Identifiers.IsIdentifierChar(line[i]) && !ExpressionKeywords.Contains(Identifiers.IdentifierBefore(line, i));
 	}
 
 	/// <summary>Bare uses of statically imported members are qualified by their type ("max(" -> "Math.max(").</summary>
