@@ -39,6 +39,12 @@ internal static class _g890
     public static void Copyright_LorriVik_g901() => TypeDependencies.Initialize();
 }
 
+// _g1833: the class before the symbol table's base (_g1845 in this numbering, _g1824 in the built one), as _g1812 is: the rectangular-array helpers.
+internal static class _g1833
+{
+    public static void Copyright_LorriVik_g86() => RectangularArrayHelper.Reset();
+}
+
 // _g3504: after the snippet job _g3497: what the converted snippet needs ("var" needs Option Infer), and its numeric literals.
 internal static class _g3504
 {
