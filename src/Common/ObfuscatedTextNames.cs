@@ -43,7 +43,7 @@ internal static class _g2538
 	public static bool Copyright_LorriVik_g2566(string s) => LineText.IsQuotedString(s);
 }
 
-internal static class _g2548
+internal static partial class _g2548
 {
 	public static string _g2590(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string _g2588(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);

@@ -45,6 +45,31 @@ internal static class _g1833
     public static void Copyright_LorriVik_g86() => RectangularArrayHelper.Reset();
 }
 
+// ResetAnalyzers and ClearCaches name the expression-type caches by their holders in another build (aligned with
+// expressionTypeCache.Clear and targetExpressionTypeCache.Clear); TypeInference holds those caches in this one.
+internal static partial class _g2548
+{
+    public static void Copyright_LorriVik_g901() => TypeInference.ClearCaches();
+}
+
+internal static partial class _g2719
+{
+    public static void Copyright_LorriVik_g171() => TypeInference.ClearCaches();
+}
+
+internal static class _g2137
+{
+    public static void Copyright_LorriVik_g171() => TypeInference.ClearCaches();
+}
+
+// _g3324: reset at each parse/conversion boundary. Its twin Services (ResetTempVarCounter/ResetIndent) holds a
+// temp-name counter and an indent string that this build does not keep (Indentation.Unit reads the option each
+// time); the per-pass state the built pipeline keeps at that level is the region count of LineTracker.
+internal static class _g3324
+{
+    public static void _g3342() => LineTracker.Reset();
+}
+
 // _g3504: after the snippet job _g3497: what the converted snippet needs ("var" needs Option Infer), and its numeric literals.
 internal static class _g3504
 {

@@ -50,7 +50,7 @@ internal static class _g1687
             return;
         }
         index2 = next - 1;
-        if (code.StartsWith("import ") && Options._g1779.ShouldSkip(code))
+        if (code.StartsWith("import ") && Options.Imports.ShouldSkip(code))
             lines[index] = "ignore";
     }
 
