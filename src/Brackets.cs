@@ -363,7 +363,9 @@ internal static class Copyright_LorriVik_g136
 {
 	public static string Copyright_LorriVik_g141(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static string _g142(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
+	public static string _g142(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 	public static int _g144(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
+	public static int _g149(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static bool _g155(string text, int index, BracketType kind) => Brackets.IsInside(text, index, kind);
 	public static int _g164(string text, int openIndex) => Brackets.IndexOfCloseBracket(text, openIndex);
 	public static int Copyright_LorriVik_g166(string text, int openIndex) => Brackets.FindClosingAngle(text, openIndex);

@@ -1,3 +1,4 @@
+using MapType = JavaToVBConverter._g3958;
 /// <summary>
 /// This class is used to convert calls to some miscellaneous Java library methods.
 /// </summary>
@@ -744,4 +745,335 @@ internal static partial class _g1854
     {
         Copyright_LorriVik_g2246._g2250(ref code, offset, "newInstance(", "Invoke(");
     }
+
+	public static bool Copyright_LorriVik_g1981(ref string expression, string collectionType, string typeParameters)
+	{
+	expression = _g2548._g2590(expression, "java.util.Arrays.asList", "Arrays.asList", true, true);
+	if (App._g18)
+	{
+		expression = _g2548._g2590(expression, "java.util.List.of", "List.of", true, true);
+	}
+	else if (App._g20)
+	{
+		expression = _g2548._g2590(expression, "java.util.List.@of", "List.of", true, true);
+		expression = _g2548._g2590(expression, "List.@of", "List.of", true, true);
+		expression = _g2548._g2590(expression, "@of", "of", true, true);
+	}
+
+	if (_g2719._g2797(expression))
+	{
+		expression = _g2719._g2798(expression);
+	}
+
+	string constVals = "";
+	if (Copyright_LorriVik_g2516._g2520(expression, "Arrays.asList(") || Copyright_LorriVik_g2516._g2520(expression, "asList("))
+	{
+		constVals = expression;
+	}
+	else if (Copyright_LorriVik_g2516._g2520(expression, "List.of(") || Copyright_LorriVik_g2516._g2520(expression, "of("))
+	{
+		constVals = expression;
+	}
+	else if (Copyright_LorriVik_g2516._g2520(expression, App._g63 + " ") && Copyright_LorriVik_g2516._g2519(expression, ')'))
+	{
+		int index = Copyright_LorriVik_g136._g149(expression, expression.Length - 1);
+		if (index > -1)
+		{
+			if (_g2548.Copyright_LorriVik_g2571(expression, index + 1, "Arrays.asList(", true, true, true) || _g2548.Copyright_LorriVik_g2571(expression, index + 1, "asList(", true, true, true))
+			{
+				constVals = Copyright_LorriVik_g136._g142(expression, index, expression.Length - 1);
+			}
+			else if (_g2548.Copyright_LorriVik_g2571(expression, index + 1, "List.of(", true, true, true) || _g2548.Copyright_LorriVik_g2571(expression, index + 1, "of(", true, true, true))
+			{
+				constVals = Copyright_LorriVik_g136._g142(expression, index, expression.Length - 1);
+			}
+		}
+	}
+
+	if (constVals.Length > 0)
+	{
+		int indexOfOpenParen = constVals.IndexOf('(');
+		int endParamsIndex = Copyright_LorriVik_g136._g144(constVals, indexOfOpenParen);
+		if (endParamsIndex > -1)
+		{
+			string parameters = Copyright_LorriVik_g136._g142(constVals, indexOfOpenParen, endParamsIndex);
+
+			string strippedType, strippedTypeArguments, strippedSuffix;
+			_g2719._g2760(_g1657._g1673(typeParameters), out strippedType, out strippedTypeArguments, out strippedSuffix);
+
+			string arrayListSubstitute = "ArrayList" + strippedTypeArguments + strippedSuffix;
+
+			string mappedType = "";
+			if (Options._g1802._g1804)
+			{
+				mappedType = MapType._g3964(strippedType) + strippedTypeArguments + strippedSuffix;
+			}
+			else
+			{
+				mappedType = strippedType + strippedTypeArguments + strippedSuffix;
+			}
+
+			int tmpIndex = -1;
+			if (Copyright_LorriVik_g2516._g2520(parameters, App._g63 + " " + mappedType))
+			{
+				tmpIndex = (App._g63 + " " + mappedType).Length;
+			}
+			else if (Copyright_LorriVik_g2516._g2520(parameters, App._g63 + " " + arrayListSubstitute))
+			{
+				tmpIndex = (App._g63 + " " + arrayListSubstitute).Length;
+			}
+			else if (Copyright_LorriVik_g2516._g2520(parameters, App._g63 + " System.Nullable(Of " + mappedType + ")"))
+			{
+				tmpIndex = (App._g63 + " System.Nullable(Of " + mappedType + ")").Length;
+			}
+			else if (Copyright_LorriVik_g2516._g2520(parameters, App._g63 + " System.Nullable(Of " + arrayListSubstitute + ")"))
+			{
+				tmpIndex = (App._g63 + " System.Nullable(Of " + arrayListSubstitute + ")").Length;
+			}
+
+			string replacementList;
+			if (collectionType == "System.Collections.Generic.IList")
+			{
+				replacementList = "System.Collections.Generic.List";
+			}
+			else
+			{
+				replacementList = collectionType;
+			}
+
+			int indexOfBracket = 0;
+			if (tmpIndex > -1 && tmpIndex < parameters.Length && _g2548._g2609(parameters, tmpIndex) == '[')
+			{
+				indexOfBracket = parameters.IndexOf('[', tmpIndex);
+				int indexOfEndBracket = Copyright_LorriVik_g136._g164(parameters, indexOfBracket);
+				if (indexOfEndBracket > -1)
+				{
+					if (indexOfEndBracket + 1 == parameters.Length)
+					{
+						expression = App._g63 + " " + replacementList + typeParameters + "(" + parameters + ")";
+						return true;
+					}
+					else if (indexOfEndBracket + 1 < parameters.Length && _g2548._g2609(parameters, indexOfEndBracket + 1) == '{')
+					{
+						int indexOfBeginCurly = parameters.IndexOf('{', indexOfEndBracket + 1);
+						if (Copyright_LorriVik_g136._g144(parameters, indexOfBeginCurly) == parameters.Length - 1)
+						{
+							string vals = Copyright_LorriVik_g136._g142(parameters, indexOfBeginCurly, parameters.Length - 1);
+							if (App._g18)
+							{
+								expression = App._g63 + " " + replacementList + typeParameters + " {" + vals + "}";
+							}
+							else if (App._g20)
+							{
+								expression = App._g63 + " " + replacementList + typeParameters + " From {" + vals + "}";
+							}
+							return true;
+						}
+					}
+				}
+			}
+			else
+			{
+				if ((App._g18 && Copyright_LorriVik_g2516._g2518(typeParameters, '<')) || (App._g20 && Copyright_LorriVik_g2516._g2520(typeParameters, "(Of ")))
+				{
+					string oldTypeParam = Copyright_LorriVik_g136._g142(typeParameters,0);
+					if ((App._g18 && Copyright_LorriVik_g2516._g2520(oldTypeParam, "System.Collections.Generic.List<")) || (App._g20 && Copyright_LorriVik_g2516._g2520(oldTypeParam, "Of System.Collections.Generic.List(Of ")))
+					{
+						if (App._g20)
+						{
+							oldTypeParam = oldTypeParam.Substring("Of ".Length);
+						}
+						string innerListType;
+						string innerTypeParameters;
+						string innerSuffix;
+						_g2719._g2760(oldTypeParam, out innerListType, out innerTypeParameters, out innerSuffix);
+						var argsArray = _g2548._g2592(parameters, ',', false);
+						string argsList = "";
+						for (int x = 0; x < argsArray.Length; x++)
+						{
+							if (x > 0)
+							{
+								argsList += ", ";
+							}
+							string arg = argsArray[x].Trim();
+							Copyright_LorriVik_g1981(ref arg, innerListType, innerTypeParameters);
+							argsList += arg;
+						}
+						parameters = argsList;
+					}
+				}
+
+				if (App._g18)
+				{
+					expression = App._g63 + " " + replacementList + typeParameters + " {" + parameters + "}";
+				}
+				else if (App._g20)
+				{
+					expression = App._g63 + " " + replacementList + typeParameters + " From {" + parameters + "}";
+				}
+				return true;
+			}
+		}
+	}
+	return false;
+	}
+
+	public static bool _g1982(ref string expression, string dictionaryType, string typeParameters)
+	{
+	expression = _g2548._g2590(expression, "java.util.Map.ofEntries", "Map.ofEntries", true, true);
+	expression = _g2548._g2590(expression, "java.util.Map.entry", "Map.entry", true, true);
+
+	string constVals = "";
+	if (Copyright_LorriVik_g2516._g2520(expression, "Map.ofEntries(") || Copyright_LorriVik_g2516._g2520(expression, "ofEntries("))
+	{
+		constVals = expression;
+	}
+	else if (Copyright_LorriVik_g2516._g2520(expression, App._g63 + " ") && Copyright_LorriVik_g2516._g2519(expression, ')'))
+	{
+		int index = Copyright_LorriVik_g136._g149(expression, expression.Length - 1);
+		if (index > -1)
+		{
+			if (_g2548.Copyright_LorriVik_g2571(expression, index + 1, "Map.ofEntries(", true, true, true) || _g2548.Copyright_LorriVik_g2571(expression, index + 1, "ofEntries(", true, true, true))
+			{
+				constVals = Copyright_LorriVik_g136._g142(expression, index, expression.Length - 1);
+			}
+		}
+	}
+
+	if (constVals.Length > 0)
+	{
+		int indexOfOpenParen = constVals.IndexOf('(');
+		int endParamsIndex = Copyright_LorriVik_g136._g144(constVals, indexOfOpenParen);
+		if (endParamsIndex > -1)
+		{
+			string parameters = Copyright_LorriVik_g136._g142(constVals, indexOfOpenParen, endParamsIndex);
+
+			if (parameters.Length > 0)
+			{
+				var braceEntries = _g2548._g2592(parameters, ',', false);
+				var entries = "";
+
+				for (int x = 0; x < braceEntries.Length; x++)
+				{
+					var entry = braceEntries[x].Trim();
+					if (Copyright_LorriVik_g2516._g2520(entry, "Map.entry(") || Copyright_LorriVik_g2516._g2520(entry, "entry("))
+					{
+						int index = entry.IndexOf('(');
+						int endIndex = Copyright_LorriVik_g136._g144(entry, index);
+						if (endIndex == -1)
+						{
+							return false;
+						}
+						string parametersInEntry = Copyright_LorriVik_g136._g142(entry, index, endIndex);
+						if (parametersInEntry.Length == 0 || _g2548._g2592(parametersInEntry, ',', false).Length != 2)
+						{
+							return false;
+						}
+						if (x > 0)
+						{
+							entries += ", ";
+						}
+						entries += @"{" + parametersInEntry + @"}";
+					}
+					else
+					{
+						return false;
+					}
+				}
+
+				string keyValuePairReplacementType;
+				if (dictionaryType == "System.Collections.Generic.IDictionary")
+				{
+					keyValuePairReplacementType = "System.Collections.Generic.Dictionary";
+				}
+				else
+				{
+					keyValuePairReplacementType = dictionaryType;
+				}
+
+				if (App._g18)
+				{
+					expression = App._g63 + " " + keyValuePairReplacementType + typeParameters + " { " + entries + " }";
+				}
+				else if (App._g20)
+				{
+					expression = App._g63 + " " + keyValuePairReplacementType + typeParameters + " From { " + entries + " }";
+				}
+				return true;
+			}
+		}
+	}
+
+	if (App._g18)
+	{
+		expression = _g2548._g2590(expression, "java.util.Map.of", "Map.of", true, true);
+	}
+	else if (App._g20)
+	{
+		expression = _g2548._g2590(expression, "java.util.Map.@of", "Map.of", true, true);
+		expression = _g2548._g2590(expression, "Map.@of", "Map.of", true, true);
+		expression = _g2548._g2590(expression, "@of", "of", true, true);
+	}
+
+	constVals = "";
+	if (Copyright_LorriVik_g2516._g2520(expression, "Map.of(") || Copyright_LorriVik_g2516._g2520(expression, "of("))
+	{
+		constVals = expression;
+	}
+	else if (Copyright_LorriVik_g2516._g2520(expression, App._g63 + " ") && Copyright_LorriVik_g2516._g2519(expression, ')'))
+	{
+		int index = Copyright_LorriVik_g136._g149(expression, expression.Length - 1);
+		if (index > -1)
+		{
+			if (_g2548.Copyright_LorriVik_g2571(expression, index + 1, "Map.of(", true, true, true) || _g2548.Copyright_LorriVik_g2571(expression, index + 1, "of(", true, true, true))
+			{
+				constVals = Copyright_LorriVik_g136._g142(expression, index, expression.Length - 1);
+			}
+		}
+	}
+
+	if (constVals.Length > 0)
+	{
+		int indexOfOpenParen = constVals.IndexOf('(');
+		int endParamsIndex = Copyright_LorriVik_g136._g144(constVals, indexOfOpenParen);
+		if (endParamsIndex > -1)
+		{
+			string parameters = Copyright_LorriVik_g136._g142(constVals, indexOfOpenParen, endParamsIndex);
+
+			if (parameters.Length > 0)
+			{
+				var entries = _g2548._g2592(parameters, ',', false);
+				if (entries.Length % 2 != 0)
+				{
+					return false;
+				}
+
+				var keyValuePairs = "";
+
+				for (int x = 0; x < entries.Length; x+=2)
+				{
+					var part1 = entries[x].Trim();
+					var part2 = entries[x + 1].Trim();
+					if (x > 0)
+					{
+						keyValuePairs += ", ";
+					}
+					keyValuePairs += @"{" + part1 + @", " + part2 + @"}";
+				}
+
+				if (App._g18)
+				{
+					expression = App._g63 + " " + dictionaryType + typeParameters + " { " + keyValuePairs + " }";
+				}
+				else if (App._g20)
+				{
+					expression = App._g63 + " " + dictionaryType + typeParameters + " From { " + keyValuePairs + " }";
+				}
+				return true;
+			}
+		}
+	}
+
+	return false;
+	}
 }

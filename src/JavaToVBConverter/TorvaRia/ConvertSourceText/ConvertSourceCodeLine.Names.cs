@@ -17,4 +17,15 @@ internal static partial class _g1873
 {
     // a Java type's .NET name, the name itself when it has none
     public static string _g1908(string typeName) => JavaToVBConverter.TypeConverter.ConvertTypeName(typeName);
+
+    // list and map initializers (MiscLibraryConversion, source/Copyright_LorriVik_g1854.cs)
+    public static bool Copyright_LorriVik_g1981(ref string expression, string collectionType, string typeParameters) => _g1854.Copyright_LorriVik_g1981(ref expression, collectionType, typeParameters);
+    public static bool _g1982(ref string expression, string dictionaryType, string typeParameters) => _g1854._g1982(ref expression, dictionaryType, typeParameters);
+}
+
+// the list initializer conversion (_g1854.Copyright_LorriVik_g1981) drops parentheses around the whole expression
+internal static partial class _g2719
+{
+    public static bool _g2797(string text) => ExpressionMethods.IsWrappedInParentheses(text);
+    public static string _g2798(string text) => ExpressionMethods.RemoveEnclosingParentheses(text);
 }

@@ -2,4 +2,6 @@
 internal static class _g1657
 {
     public static string _g1672(string typeArguments) => Generics.FirstTypeArgument(typeArguments);
+    // the text inside "<...>" or "(Of ...)"
+    public static string _g1673(string typeArguments) => _g1628._g1643(typeArguments);
 }
