@@ -28,6 +28,9 @@ internal static class ConversionPasses
 		// TypeTransformer's names: an @Override member of an enum that implements an interface, a static initializer
 		public bool ImplementsInterface => HasOverrideAnnotation;
 		public bool IsStaticConstructor => IsConstructor && IsStaticMethod;
+		// lines inside a method body of an enum are converted as any method's, not as enum members
+		public bool IgnoreContent => InsideMethod;
+		public readonly TypeHeader Header = new();
 	}
 
 	public static void Reset()

@@ -73,3 +73,9 @@ internal class TypeAnalyzer
 	public void RegisterFields(ref string line, string className, bool isDeclaration, ConversionPasses.ConversionState state, List<DeclaredField> fields) =>
 		SymbolTable.Current.ReplaceFieldAccess(ref line, className, isDeclaration, state, fields);
 }
+
+/// <summary>ConversionState.Header: a type header starts the type-scoped state afresh, as the main pass's HandleClassHeader does.</summary>
+internal class TypeHeader
+{
+	public void Reset() => ScopeTracker.ResetType();
+}
