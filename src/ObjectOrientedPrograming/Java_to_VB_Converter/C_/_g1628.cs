@@ -1,5 +1,5 @@
 // Generic-argument helpers of the library layer.
-internal static class _g1628
+internal static partial class _g1628
 {
     // The type arguments inside "<...>" or "(Of ...)"; other text comes back trimmed.
     public static string _g1643(string typeArguments)
