@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using JavaToVBConverter;
 
 // Variable's names (Utility.cs) for the member conversions of each .NET type: the _g1854 layer and ConversionUtility hold them.
@@ -32,6 +33,43 @@ internal static class TypeMembers
 	public static void ReplaceCollection(ref string line, string expression, string typeArguments, int start, int end) => _g1854._g1938(ref line, expression, typeArguments, start, end);
 	public static void ReplaceOutputStream(ref string line, int start, int end, bool isWriter) => _g1854.ConvertOutputStreamCall(ref line, start, end, isWriter);
 	public static void ReplaceInputStream(ref string line, int start, int end, bool isReader) => _g1854.ConvertInputStreamCall(ref line, start, end, isReader);
+	private static readonly List<MemberReplacementInfo> GuidMembers = new List<MemberReplacementInfo> { new MemberReplacementInfo("compareTo", "CompareTo", 1, false) };
+
+	public static void ReplaceGuid(ref string line, string expression, ref int start, ref int end)
+	{
+		if (!MemberReplacements.TryReplace(ref line, GuidMembers, expression, ref start, ref end, out _))
+			CommonMembers.ReplaceObjectMembers(ref line, expression, "", ref start, ref end);
+	}
+
+	// the conversion function of each Java wrapper's "xxxValue()"
+	private static readonly Dictionary<string, string> ValueConversions = new Dictionary<string, string>
+	{
+		{"intValue", "CInt"}, {"longValue", "CLng"}, {"shortValue", "CShort"}, {"byteValue", "CSByte"}, {"doubleValue", "CDbl"}, {"floatValue", "CSng"},
+		{"booleanValue", "CBool"}, {"charValue", "CChar"}
+	};
+
+	private static readonly Dictionary<string, string> ConversionTypes = new Dictionary<string, string>
+	{
+		{"CInt", "Integer"}, {"CLng", "Long"}, {"CShort", "Short"}, {"CSByte", "SByte"}, {"CDbl", "Double"}, {"CSng", "Single"}, {"CBool", "Boolean"}, {"CChar", "Char"}
+	};
+
+	// A Java wrapper (Integer, Double, ...) that became the .NET value type typeName (StandardTypeNode.IsConverted):
+	// "x.intValue()" is x itself for an Integer, "CInt(x)" for another type; compareTo keeps its meaning as CompareTo.
+	public static bool ReplaceConvertedTypeMembers(ref string line, string typeName, string expression, int start, int end)
+	{
+		if (end >= line.Length || line[end] != '.')
+			return false;
+		string member = Identifiers.IdentifierAt(line, end + 1);
+		if (ValueConversions.TryGetValue(member, out string function) && MethodCallConverter.ReplaceMemberCall(ref line, end, member + "()", ""))
+		{
+			line = line.Remove(end, 1);
+			if (ConversionTypes[function] != typeName)
+				line = line.Substring(0, start) + function + "(" + line.Substring(start, end - start) + ")" + line.Substring(end);
+			return true;
+		}
+		return MethodCallConverter.ReplaceMethodName(ref line, end, "compareTo", "CompareTo", 1);
+	}
+
 	public static void ReplaceDecimal(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigDecimalMethods(ref line, expression, ref start, ref end);
 	public static void ReplaceBigInteger(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigIntegerMethods(ref line, expression, ref start, ref end);
 }

@@ -39,6 +39,22 @@ internal static class MemberReplacements
 		}
 	}
 
+	/// <summary>The member at end (just after the expression) that one of the replacements names: ".name(args)" -> ".NetName(args)" or ".NetName".</summary>
+	public static bool TryReplace(ref string line, List<MemberReplacementInfo> replacements, string expression, ref int start, ref int end, out MemberReplacementInfo replaced)
+	{
+		foreach (var replacement in replacements)
+		{
+			if (replacement.IsProperty ? MethodCallConverter.ReplaceMemberCall(ref line, end, replacement.JavaName + "()", replacement.NetName)
+			                           : MethodCallConverter.ReplaceMethodName(ref line, end, replacement.JavaName, replacement.NetName, replacement.ParameterCount))
+			{
+				replaced = replacement;
+				return true;
+			}
+		}
+		replaced = null;
+		return false;
+	}
+
 	/// <summary>In the finished VB: "x.Length()" -> "x.Length".</summary>
 	public static void FinishMembers(ref string line)
 	{

@@ -252,6 +252,30 @@ internal static class Generics
 
 	public static string FirstTypeArgument(string typeArguments) => TypeArgumentAt(typeArguments, 0);
 
+	/// <summary>The type of a container's items: the last argument ("&lt;K, V&gt;" -> "V", "(Of T)" -> "T").</summary>
+	public static string GetItemTypeArgument(string typeArguments)
+	{
+		var arguments = GenericParameters.ParseArguments(typeArguments);
+		return arguments.Count == 0 ? "" : arguments[arguments.Count - 1].Trim();
+	}
+
+	/// <summary>The type of a cast "(Type)" (with requireParentheses) or "Type" given with the expression: the Java type, type arguments and array suffix become the cast's.</summary>
+	public static bool TryGetCastType(string castExpression, ConversionObject conversion, string context, ref string javaType, ref string javaTypeArguments, ref string arraySuffix, bool requireParentheses)
+	{
+		var cast = castExpression.Trim();
+		if (cast.StartsWith("(") && Brackets.FindClosing(cast, 0) == cast.Length - 1)
+			cast = cast.Substring(1, cast.Length - 2).Trim();
+		else if (requireParentheses)
+			return false;
+		Types.SplitType(cast, out var typeName, out var typeArguments, out var suffix);
+		if (!Identifiers.IsQualifiedName(typeName) || (typeName == javaType && typeArguments == javaTypeArguments && suffix == arraySuffix))
+			return false;
+		javaType = typeName;
+		javaTypeArguments = typeArguments;
+		arraySuffix = suffix;
+		return true;
+	}
+
 	/// <summary>"(Of K, V)" -> "K, V".</summary>
 	public static string GetTypeArguments(string typeArguments) => string.Join(", ", GenericParameters.ParseArguments(typeArguments));
 }

@@ -709,7 +709,7 @@ internal static partial class extraPartExtraction
 	}
 
 	// Stage 1 may already have written generic arguments as "(Of T)": read them as "<T>".
-	private static string NormalizeGenerics(string text)
+	internal static string NormalizeGenerics(string text)
 	{
 		if (text.IndexOf("(Of ") == -1)
 			return text;
