@@ -1,6 +1,7 @@
 global using Copyright_LorriVik_g116 = RequiredImports;
 global using UsingAdditions = RequiredImports;
 global using _g3205 = RequiredImports;
+global using TypeRecorder = RequiredImports;
 
 // The .NET types the converted code refers to, for the imports it then needs.
 internal static class RequiredImports
@@ -12,6 +13,7 @@ internal static class RequiredImports
 	public static void AddType(string typeName) => types.Add(typeName);
 	public static void _g119(string typeName) => AddType(typeName);
 	public static void Add(string typeName) => AddType(typeName);
+	public static void Record(string typeName) => AddType(typeName);
 	public static void Clear() => types.Clear();
 	public static void _g3207() => Clear();
 	public static void _g3212(string typeName) => AddType(typeName);

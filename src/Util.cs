@@ -1683,7 +1683,7 @@ internal static class Util
 			return;
 		}
 		Statements.SplitAssignment(initializer, true, out counter, out counterType, out startValue);
-		if (TypeInference.Classify(counterType) == TypeCategory.Date)
+		if (TypeInference.Classify(counterType) == BasicType.Date)
 		{
 			notConvertible = true;
 			return;

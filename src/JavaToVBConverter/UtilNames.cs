@@ -20,6 +20,14 @@ internal static partial class Expressions
 
 	public static LineContext BlockKindOf(string line) => ExpressionMethods.CreateLineContext(line);
 
+	/// <summary>The object creation "New T(args)" at newIndex: from "New" to the arguments' ')'; not an array creation ("New T(n) {...}").</summary>
+	public static bool TryGetCreationBounds(ref string line, ref int newIndex, ref int argumentsParen, out int expressionStart, out int expressionEnd)
+	{
+		expressionStart = newIndex;
+		expressionEnd = Brackets.FindClosing(line, argumentsParen);
+		return expressionEnd > -1 && LineText.NextNonSpaceChar(line, expressionEnd + 1) != '{';
+	}
+
 	public static void InsertStatement(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
 	                                   string originalStatement, string comment) =>
 		ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref openedBlock, originalStatement, comment);
@@ -176,6 +184,13 @@ internal static partial class Modifiers
 internal static partial class TypeMapping
 {
 	public static string ToVb(string javaType) => TypeConversion.ConvertType(javaType);
+
+	/// <summary>The stream placeholders stage 1 writes ("System.IO.FileStream_Output") become their .NET types.</summary>
+	public static string ConvertSpecialTypes(string line)
+	{
+		KnownClasses.KnownClassesTranslateStreamTypes(ref line);
+		return line;
+	}
 }
 
 internal static class NameMarkers
