@@ -43,7 +43,7 @@ internal static partial class KnownClasses
 	private static readonly Dictionary<string, string> unicodeCategories;
 	private static readonly List<string> hexStringMethods;
 	private static readonly List<string> emptyCollectionMethods;
-	private static readonly List<string> durationUnits;
+	internal static readonly List<string> durationUnits;
 	private static readonly List<string> streamSources;
 	private static readonly HashSet<string> streamMethods;
 	private static string errMsg;
