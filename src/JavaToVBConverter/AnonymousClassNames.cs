@@ -16,6 +16,8 @@ internal static class CodeLines
 
 	public static string GetTypeNameWithoutGenerics(string typeName) => LineParsing.StripGenerics(typeName);
 
+	public static void SplitTypeAndArguments(string type, out string typeName, out string typeArguments) => LineParsing.SplitGenericType(type, out typeName, out typeArguments);
+
 	/// <summary>A string, char, numeric or keyword literal.</summary>
 	public static bool IsLiteral(string text)
 	{
