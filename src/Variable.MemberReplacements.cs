@@ -8,15 +8,14 @@ internal partial class Variable
 		{ "java.lang.reflect.Field", new List<MemberReplacementInfo> { new MemberReplacementInfo("getName", "Name", 0, true), new MemberReplacementInfo("getType", "FieldType", 0, true), new MemberReplacementInfo("get", "GetValue", 1, false), new MemberReplacementInfo("set", "SetValue", 2, false) } },
 		{ "java.lang.reflect.Method", new List<MemberReplacementInfo> { new MemberReplacementInfo("getName", "Name", 0, true), new MemberReplacementInfo("getReturnType", "ReturnType", 0, true), new MemberReplacementInfo("getDeclaringClass", "DeclaringType", 0, true) } },
 		{ "java.lang.Cloneable", new List<MemberReplacementInfo> { new MemberReplacementInfo("clone", "Clone", 0, false) } },
-		{ "java.lang.Iterable", new List<MemberReplacementInfo> { new MemberReplacementInfo("iterator", "GetEnumerator", 0, false) } },
-		{ "java.lang.Runnable", new List<MemberReplacementInfo> { new MemberReplacementInfo("run", "Invoke", 0, false) } }
+		{ "java.lang.Iterable", new List<MemberReplacementInfo> { new MemberReplacementInfo("iterator", "GetEnumerator", 0, false) } }
 	};
 
 	// The replacements of the Java type, or of the library class a user class extends; null when there are none.
 	private static List<MemberReplacementInfo> GetMemberReplacements(string javaType, string javaTypeArguments, TypeReference baseType)
 	{
 		List<MemberReplacementInfo> replacements;
-		if (FindMemberReplacements(javaType, out replacements))
+		if (!SymbolTable.Current.IsKnownType(javaType) && FindMemberReplacements(javaType, out replacements))
 		{
 			return replacements;
 		}
