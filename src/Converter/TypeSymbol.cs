@@ -15,6 +15,8 @@ internal class TypeSymbol
     public bool IsNested { get; }
     public bool IsPublic { get; }
     public int Arity { get; set; }
+    // the names of its type parameters ("T" of "class Box<T>")
+    public List<string> TypeParameters { get; } = new List<string>();
     public string SourceFile { get; set; } = "";
     public BaseTypeReference BaseType { get; set; }
     public List<BaseTypeReference> Interfaces { get; } = new List<BaseTypeReference>();

@@ -255,7 +255,9 @@ internal static partial class extraPartExtraction
 		// types nested in an interface are static
 		if (declaration.OwnerKind == TypeKind.InterfaceType && !headerModifiers.Contains("static"))
 			headerModifiers.Add("static");
-		table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
+		TypeSymbol declared = table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
+		GenericParameters.Parse(declaration.Text, out List<string> typeParameters, out _);
+		declared.TypeParameters.AddRange(typeParameters);
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
