@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class VariableMemberTests : System.IDisposable
+{
+	public void Dispose() => _g3827.Current.Reset();
+
+	[Fact]
+	public void TypeArgumentsAndCastSuffixesChangeForm()
+	{
+		string typeArguments = "<String, List<Integer>[]>";
+		TypeArgumentConversion.Convert(ref typeArguments, false);
+		Assert.Equal("(Of String, System.Collections.Generic.IList(Of Integer)())", typeArguments);
+		typeArguments = "<? extends Number, ?>";
+		TypeArgumentConversion.Convert(ref typeArguments, true);
+		Assert.Equal("(Of Number, Object)", typeArguments);
+
+		string castArguments = "(Of String, List(Of Integer))", arraySuffix = "(,)";
+		CastFunctions.AdjustSuffixes(ref castArguments, ref arraySuffix);
+		Assert.Equal(("<String, List<Integer>>", "[,]"), (castArguments, arraySuffix));
+	}
+
+	[Fact]
+	public void MembersRenamedInDotNetAreReplacedAtTheExpressionEnd()
+	{
+		var replacements = new List<MemberReplacementInfo> { new MemberReplacementInfo("getName", "Name", 0, true), new MemberReplacementInfo("get", "GetValue", 1, false) };
+		string line = "x = f.getName() + f.get(o, p) + f.get(o)";
+		int start = 4, end = 5;
+		Assert.True(MemberReplacements.TryReplace(ref line, replacements, "f", ref start, ref end, out MemberReplacementInfo replaced));
+		Assert.Equal(("x = f.Name + f.get(o, p) + f.get(o)", "Name"), (line, replaced.NetName));
+		start = end = line.IndexOf(".get(");
+		Assert.False(MemberReplacements.TryReplace(ref line, replacements, "f", ref start, ref end, out _));
+		start = end = line.LastIndexOf(".get(");
+		Assert.True(MemberReplacements.TryReplace(ref line, replacements, "f", ref start, ref end, out _));
+		Assert.EndsWith("f.GetValue(o)", line);
+	}
+
+	[Fact]
+	public void UserClassesKnowTheirTypeParametersAndTheTypesTheyImplement()
+	{
+		string code = "package p;\ninterface Shape extends Comparable<Shape> { }\nclass Base { }\nclass Box<K, V extends Shape> extends Base implements Shape { }\n";
+		foreach (ConversionPass pass in new[] { ConversionPass.TypesAndStaticMembers, ConversionPass.BaseClasses, ConversionPass.Members })
+			extraPartExtraction.HandleUnsupportedComments(code, pass, false, "Box.java", "");
+
+		Assert.Equal(new[] { "K", "V" }, _g3827.Current.FindType("p.Box").TypeParameters);
+		var related = new HashSet<BaseTypeReference>();
+		ConversionData.Classes.CollectRelatedTypes("Box", 2, related);
+		Assert.Equal(new[] { "Base", "Shape", "Comparable" }, new List<BaseTypeReference>(related).ConvertAll(type => type.Name));
+	}
+}
