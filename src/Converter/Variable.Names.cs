@@ -6,5 +6,11 @@ internal partial class Variable
 
 	public string _g139 => JavaType;
 
+	// the type arguments as declared (LiveVariable's field declaration)
+	public string Generics => JavaTypeArguments;
+
+	// a user type's full name, another type's Java name
+	public string FullName => SymbolTable.Current.FindType(JavaType, TypeArgumentCount)?.FullName ?? JavaType;
+
 	public void Qualify(ref string line, string context, ref int start, ref int end, string castExpression) => Replace(ref line, context, ref start, ref end, castExpression);
 }
