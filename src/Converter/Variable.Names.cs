@@ -6,9 +6,6 @@ internal partial class Variable
 
 	public string _g139 => JavaType;
 
-	// the type arguments as declared (LiveVariable's field declaration)
-	public string Generics => JavaTypeArguments;
-
 	// a user type's full name, another type's Java name
 	public string FullName => SymbolTable.Current.FindType(JavaType, TypeArgumentCount)?.FullName ?? JavaType;
 

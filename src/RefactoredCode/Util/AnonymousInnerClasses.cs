@@ -638,9 +638,9 @@ internal static class AnonymousInnerClasses
 			{
 				ClassContext.Instance.EnterClass(className, null, null, TypeKind.ClassType);
 
-				string fieldDeclaration = liveVariable.Type.Name + liveVariable.Type.Generics + liveVariable.Type.ArraySuffix + " " + liveVariable.Name;
+				string fieldDeclaration = liveVariable.Type.Name + liveVariable.Type.JavaTypeArguments + liveVariable.Type.ArraySuffix + " " + liveVariable.Name;
 
-				TypeRegistry.Instance.AddField(liveVariable.Name, true, true, liveVariable.ContainingClassName, liveVariable.Type.Name, false, false, liveVariable.Type.Generics, liveVariable.Type.ArraySuffix, liveVariable.Type.FullName, "");
+				TypeRegistry.Instance.AddField(liveVariable.Name, true, true, liveVariable.ContainingClassName, liveVariable.Type.Name, false, false, liveVariable.Type.JavaTypeArguments, liveVariable.Type.ArraySuffix, liveVariable.Type.FullName, "");
 
 				ClassContext.Instance.ExitClass();
 
