@@ -20,6 +20,14 @@ internal static partial class Expressions
 
 	public static LineContext BlockKindOf(string line) => ExpressionMethods.CreateLineContext(line);
 
+	/// <summary>The object creation "New T(args)" at newIndex: from "New" to the arguments' ')'; not an array creation ("New T(n) {...}").</summary>
+	public static bool TryGetCreationBounds(ref string line, ref int newIndex, ref int argumentsParen, out int expressionStart, out int expressionEnd)
+	{
+		expressionStart = newIndex;
+		expressionEnd = Brackets.FindClosing(line, argumentsParen);
+		return expressionEnd > -1 && LineText.NextNonSpaceChar(line, expressionEnd + 1) != '{';
+	}
+
 	public static void InsertStatement(ref string line, LineContext context, StringBuilder output, string statement, List<string> lines, int lineIndex, ref bool openedBlock,
 	                                   string originalStatement, string comment) =>
 		ExpressionMethods.InsertStatementBefore(ref line, context, output, statement, lines, lineIndex, ref openedBlock, originalStatement, comment);
@@ -176,6 +184,13 @@ internal static partial class Modifiers
 internal static partial class TypeMapping
 {
 	public static string ToVb(string javaType) => TypeConversion.ConvertType(javaType);
+
+	/// <summary>The stream placeholders stage 1 writes ("System.IO.FileStream_Output") become their .NET types.</summary>
+	public static string ConvertSpecialTypes(string line)
+	{
+		KnownClasses.KnownClassesTranslateStreamTypes(ref line);
+		return line;
+	}
 }
 
 internal static class NameMarkers
@@ -251,6 +266,30 @@ internal static class Generics
 	}
 
 	public static string FirstTypeArgument(string typeArguments) => TypeArgumentAt(typeArguments, 0);
+
+	/// <summary>The type of a container's items: the last argument ("&lt;K, V&gt;" -> "V", "(Of T)" -> "T").</summary>
+	public static string GetItemTypeArgument(string typeArguments)
+	{
+		var arguments = GenericParameters.ParseArguments(typeArguments);
+		return arguments.Count == 0 ? "" : arguments[arguments.Count - 1].Trim();
+	}
+
+	/// <summary>The type of a cast "(Type)" (with requireParentheses) or "Type" given with the expression: the Java type, type arguments and array suffix become the cast's.</summary>
+	public static bool TryGetCastType(string castExpression, ConversionObject conversion, string context, ref string javaType, ref string javaTypeArguments, ref string arraySuffix, bool requireParentheses)
+	{
+		var cast = castExpression.Trim();
+		if (cast.StartsWith("(") && Brackets.FindClosing(cast, 0) == cast.Length - 1)
+			cast = cast.Substring(1, cast.Length - 2).Trim();
+		else if (requireParentheses)
+			return false;
+		Types.SplitType(cast, out var typeName, out var typeArguments, out var suffix);
+		if (!Identifiers.IsQualifiedName(typeName) || (typeName == javaType && typeArguments == javaTypeArguments && suffix == arraySuffix))
+			return false;
+		javaType = typeName;
+		javaTypeArguments = typeArguments;
+		arraySuffix = suffix;
+		return true;
+	}
 
 	/// <summary>"(Of K, V)" -> "K, V".</summary>
 	public static string GetTypeArguments(string typeArguments) => string.Join(", ", GenericParameters.ParseArguments(typeArguments));

@@ -255,7 +255,9 @@ internal static partial class extraPartExtraction
 		// types nested in an interface are static
 		if (declaration.OwnerKind == TypeKind.InterfaceType && !headerModifiers.Contains("static"))
 			headerModifiers.Add("static");
-		table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
+		TypeSymbol declared = table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
+		GenericParameters.Parse(declaration.Text, out List<string> typeParameters, out _);
+		declared.TypeParameters.AddRange(typeParameters);
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
@@ -709,7 +711,7 @@ internal static partial class extraPartExtraction
 	}
 
 	// Stage 1 may already have written generic arguments as "(Of T)": read them as "<T>".
-	private static string NormalizeGenerics(string text)
+	internal static string NormalizeGenerics(string text)
 	{
 		if (text.IndexOf("(Of ") == -1)
 			return text;
