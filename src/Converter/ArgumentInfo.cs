@@ -1,12 +1,12 @@
 global using Copyright_LorriVik_g3646 = ArgumentInfo;
 
 // A parameter of a declared method, or the declared type of a field or method result.
-internal sealed class ArgumentInfo
+internal sealed partial class ArgumentInfo
 {
     public string Name { get; }
-    public string TypeName { get; }
-    public string GenericArguments { get; }
-    public string ArraySuffix { get; }
+    public string TypeName { get; private set; }
+    public string GenericArguments { get; private set; }
+    public string ArraySuffix { get; private set; }
     public bool IsParamArray { get; }
 
     public ArgumentInfo(string name, string typeName, string genericArguments, string arraySuffix, bool isParamArray)
@@ -25,6 +25,14 @@ internal sealed class ArgumentInfo
         : this(name, typeName, genericArguments, arraySuffix, isParamArray)
     {
         TypeReference = typeReference;
+    }
+
+    // the parameter's type after a rename of types (_g3725._g3749 works on a copy)
+    public void _g3649(string typeName, string genericArguments, string arraySuffix)
+    {
+        TypeName = typeName;
+        GenericArguments = genericArguments;
+        ArraySuffix = arraySuffix;
     }
 
     public string _g139 => TypeName;

@@ -24,6 +24,8 @@ internal class TypeSymbol
     // filled by the BaseClassMembers pass: the members of the base classes, nearest first
     public List<MemberSymbol> BaseClassMembers { get; } = new List<MemberSymbol>();
     public bool HasInstanceInitializers { get; set; }
+    // stage 2 met a constructor of the type's own
+    public bool HasConstructor { get; set; }
 
     public TypeSymbol(string name, string fullName, TypeKind kind, List<string> modifiers, bool isNested, bool isPublic)
     {
@@ -34,6 +36,15 @@ internal class TypeSymbol
         IsNested = isNested;
         IsPublic = isPublic;
     }
+
+    // A static field (or enum constant) met while converting; the type knows it as a member.
+    public void _g2459(string name, bool isArray, CodeOrigin origin)
+    {
+        if (!Members.Exists(member => member.Name == name && member.Kind != MemberKind.Method))
+            Members.Add(new MemberSymbol(name, MemberKind.NonPrivateField, FullName, false, true, false, false, new ArgumentInfo("", Kind == TypeKind.EnumType ? FullName : "", "", isArray ? "[]" : "", false), new List<ArgumentInfo>()));
+    }
+
+    public void Add(string name, bool isArray, CodeOrigin origin) => _g2459(name, isArray, origin);
 
     public TypeKind _g2374
     {

@@ -25,6 +25,8 @@ internal static class ConversionPasses
 		public bool HasOverrideAnnotation;
 		public string LastLabel = "";
 		public ReturnTypeConversion ReturnTypeInfo;
+		public ImportTracker CurrentClass => Imports;
+		public ImportTracker Copyright_LorriVik_g3661 => Imports;
 	}
 
 	public static void Reset()

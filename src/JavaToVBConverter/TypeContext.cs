@@ -238,4 +238,10 @@ internal partial class TypeContext
 	public List<string> _g3707 => BaseTypeArguments;
 	public List<string> _g2388 => ClassTypeParameters;
 	public List<string> _g2378 => MethodTypeParameters;
+	// the namespace qualifier of the current type's names ("pkg." or "")
+	public string Copyright_LorriVik_g2401 => namespaceName.Length > 0 ? namespaceName + "." : "";
+	// the current type as code outside it names it: its enclosing types and its own name ("Outer.Inner")
+	public string _g2398() => string.Join(".", frames.ConvertAll(frame => frame.Name));
+	// ImportedMember's name for the base type (its members are qualified like the class's own)
+	public string ModuleName => BaseTypeName;
 }

@@ -1,3 +1,4 @@
+global using Copyright_LorriVik_g3631 = VariableDeclarationParser;
 using System;
 using System.Collections.Generic;
 
@@ -259,6 +260,8 @@ internal static class VariableDeclarationParser
     /// <summary>
     /// Gets the location of the parameters portion of the given initialization expression; returns -1 if none found.
     /// </summary>
+    public static int _g3633(string expression) => GetParametersPosition(expression);
+
     public static int GetParametersPosition(string expression)
     {
         int openParen = -1;

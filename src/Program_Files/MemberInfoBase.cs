@@ -33,6 +33,12 @@ internal abstract class MemberInfoBase
         IsStaticMember = currentClass;
     }
 
+    // a method record's parameter count and parameter types; a field or local has none
+    public int Arguments => this is Copyright_LorriVik_g2446 method ? method._g1914 : 0;
+    public string ArgumentTypes => this is Copyright_LorriVik_g2446 method && method._g2449 != null ? string.Join(",", method._g2449.ConvertAll(parameter => parameter.TypeName + parameter.ArraySuffix)) : "";
+    public int _g2440 => Arguments;
+    public string _g2439 => ArgumentTypes;
+
     public string Copyright_LorriVik_g506 => Name;
     public bool _g324 => IsMember;
     public bool _g2437 => IsGlobal;

@@ -1,5 +1,5 @@
 // Declaration-header helpers of the obfuscated build.
-internal static class _g3587
+internal static partial class _g3587
 {
 	// The type named in a Javadoc link target ("Type#member(...)") becomes its .NET name; with convertParameterTypes,
 	// so do the parameter types.

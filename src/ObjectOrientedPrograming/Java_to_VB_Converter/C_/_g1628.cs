@@ -1,5 +1,5 @@
 // Generic-argument helpers of the library layer.
-internal static class _g1628
+internal static partial class _g1628
 {
     // The type arguments inside "<...>" or "(Of ...)"; other text comes back trimmed.
     public static string _g1643(string typeArguments)
@@ -11,4 +11,7 @@ internal static class _g1628
             return text.Substring(4, text.Length - 5).Trim();
         return text;
     }
+
+    // Type arguments as VB writes them: "<String>" or "String" becomes "(Of String)".
+    public static string _g1642(string typeArguments) => GenericParameters.FormatArguments(_g1643(typeArguments));
 }

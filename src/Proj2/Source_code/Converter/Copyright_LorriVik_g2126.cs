@@ -1,3 +1,5 @@
+global using ReferenceFinder = Copyright_LorriVik_g2126;
+
 using System.Collections.Generic;
 
 // The call matcher (CallMatcher.TryMatch, ReferenceFinder.TryResolveReference in the readable copies).
@@ -79,4 +81,7 @@ internal static class Copyright_LorriVik_g2126
     }
 
     private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_';
+
+    // ImportedMember's form (Copyright_LorriVik_g3761.cs): the qualifier comes back as explicitInterface
+    public static bool IsReference(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, _g199 origin, bool flag) => _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false);
 }

@@ -8,6 +8,10 @@ abstract class Copyright_LorriVik_g2446 : MemberInfoBase
     // the index of the trailing parameter array, -1 without one
     public readonly int _g327;
 
+    // passed on to the call matcher (Copyright_LorriVik_g2126._g2133 flag1, flag2)
+    public bool _g2447 { get; }
+    public bool _g2448 { get; }
+
     public List<Copyright_LorriVik_g3646> _g2449 { get; protected set; }
 
     // the parameter count
@@ -16,10 +20,12 @@ abstract class Copyright_LorriVik_g2446 : MemberInfoBase
     // how a call to this member is matched: its argument count (at least the fixed parameters with a parameter array)
     public _g320 _g1915 => new _g320(Copyright_LorriVik_g321, _g322, false, _g1914 > 0, _g327 > -1 ? _g327 : _g1914, _g1914, _g327 > -1, _g324);
 
-    protected Copyright_LorriVik_g2446(string name, bool isConstructor, bool isShared, bool unused1, string className, string currentClass, bool hasReturnType, bool isOverloaded, bool unused2, int startIndex, int endIndex, List<Copyright_LorriVik_g3646> parameters, bool hasParamArray)
+    protected Copyright_LorriVik_g2446(string name, bool isConstructor, bool isShared, bool matchFlag1, string className, string currentClass, bool hasReturnType, bool isOverloaded, bool matchFlag2, int startIndex, int endIndex, List<Copyright_LorriVik_g3646> parameters, bool hasParamArray)
         : base(name, isConstructor, isShared, className, currentClass)
     {
         Copyright_LorriVik_g321 = hasReturnType;
+        _g2447 = matchFlag1;
+        _g2448 = matchFlag2;
         _g2449 = parameters;
         _g327 = hasParamArray && parameters != null && parameters.Count > 0 ? parameters.Count - 1 : -1;
     }
