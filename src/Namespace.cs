@@ -17,6 +17,9 @@ internal abstract class Namespace
 	public bool IsEnum { get; protected set; }
 	public bool IsGenericContainer { get; protected set; }
 	public bool IsIndexable { get; protected set; }
+	// the enumerator conversion's (Copyright_LorriVik_g3636.cs) names: the .NET type, and whether the declaration named one ("var" does not)
+	public string TypeName => Type;
+	public bool IsResolved => Type.Length > 0 && JavaType != "var";
 
 	// The user class of this name and arity, when the symbol passes found one.
 	protected void GetClassInfo(out ClassInfo classInfo, out bool isKnownClass)

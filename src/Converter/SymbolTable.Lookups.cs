@@ -7,7 +7,7 @@ global using DeclaredIdentifier = ImportedMember;
 // ImportedMember's (Copyright_LorriVik_g3761.cs) names for the table and the type context
 global using CodeConverter = _g3827;
 global using ConversionSettings = TypeContext;
-global using QualifierHelper = CastTypes;
+global using QualifierHelper = _g3370;
 
 using System;
 using System.Collections.Generic;
@@ -246,8 +246,10 @@ internal static partial class _g1628
     }
 }
 
-// the method records' (_g3725.cs) name for CastTypes.Normalize (type arguments and array suffix of a renamed type)
+// the records' (_g3725.cs, ImportedMember) names for CastTypes.Normalize (type arguments and array suffix of a renamed type)
 internal static class _g3370
 {
     public static void _g3377(ref string typeArguments, ref string arraySuffix) => CastTypes.Normalize(ref typeArguments, ref arraySuffix);
+
+    public static void Normalize(ref string typeArguments, ref string arraySuffix) => CastTypes.Normalize(ref typeArguments, ref arraySuffix);
 }
