@@ -82,11 +82,12 @@ internal sealed partial class _g3827
         return classMembers.Find(method => method.Copyright_LorriVik_g506 == name && (method._g1914 == argumentCount || method._g327 > -1 && argumentCount >= method._g327));
     }
 
-    // A local or parameter of that name in any case is in scope: VB reads an unqualified member of that name as the
-    // local, so the member needs its qualifier; the local is not declared twice.
+    // A local or parameter whose name differs from that one only in case: VB reads an unqualified member of that name
+    // as the local, so the member needs its qualifier; such a local is not declared a second time.
+    // (A local of exactly that name hides the member in Java too, and needs nothing.)
     public bool _g2642(string name)
     {
-        return Copyright_LorriVik_g2606.Exists(local => string.Equals(local.Copyright_LorriVik_g506, name, StringComparison.OrdinalIgnoreCase));
+        return Copyright_LorriVik_g2606.Exists(local => local.Copyright_LorriVik_g506 != name && string.Equals(local.Copyright_LorriVik_g506, name, StringComparison.OrdinalIgnoreCase));
     }
 
     // the renamed name of a member is a type's name: an unqualified use needs its qualifier
@@ -98,10 +99,11 @@ internal sealed partial class _g3827
         return Copyright_LorriVik_g2606.Exists(local => string.Equals(local.Copyright_LorriVik_g3731, name, StringComparison.OrdinalIgnoreCase));
     }
 
-    // a renamed member whose old or new name a local uses (in any case): an unqualified use needs its qualifier
+    // a member renamed to newName: a local takes the new name (in any case) or the old one in another case, so an
+    // unqualified use needs its qualifier
     public bool _g2645(string name, string newName)
     {
-        return Copyright_LorriVik_g2606.Exists(local => string.Equals(local.Copyright_LorriVik_g506, name, StringComparison.OrdinalIgnoreCase) || string.Equals(local.Copyright_LorriVik_g506, newName, StringComparison.OrdinalIgnoreCase));
+        return _g2642(name) || Copyright_LorriVik_g2606.Exists(local => string.Equals(local.Copyright_LorriVik_g506, newName, StringComparison.OrdinalIgnoreCase));
     }
 
     // The member of the current type of that name takes the kind the field declaration gives it.
@@ -133,7 +135,9 @@ internal sealed partial class _g3827
         return false;
     }
 
-    // Creations of an inner (non-static) user class get the enclosing instance as first argument, as its constructors take it.
+    // Creations of an inner (non-static) user class get the enclosing instance as first argument, as its constructors
+    // take it: "new Inner(a)" passes Me (or, inside another inner class, its own outer instance); "outer.new Inner(a)"
+    // becomes "new Inner(outer, a)".
     public void FixTypeNames(ref string line, bool inDeclaration)
     {
         int index = -1;
@@ -145,7 +149,7 @@ internal sealed partial class _g3827
             string name = Identifiers.QualifiedNameAt(line, nameStart);
             if (name.Length == 0)
                 continue;
-            TypeSymbol type = FindType(ResolveTypeName(name, _g3688._g3689._g2407));
+            TypeSymbol type = FindType(ResolveTypeName(name, _g3688._g3689._g2399));
             if (type == null || !type.IsInnerClass)
                 continue;
 
@@ -158,20 +162,38 @@ internal sealed partial class _g3827
             string arguments = line.Substring(open + 1).TrimStart();
             if (arguments.StartsWith(AnonymousTypes.OuterInstanceName) || arguments.StartsWith("Me,") || arguments.StartsWith("this,"))
                 continue;
-            // inside another inner class of the same outer class, the enclosing instance is its own outer instance
-            string enclosing = CurrentTypeInfo != null && CurrentTypeInfo.IsInnerClass && CurrentTypeInfo.FullName != type.FullName.Substring(0, Math.Max(0, type.FullName.LastIndexOf('.'))) ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
-            bool noArguments = arguments.StartsWith(")");
-            line = line.Insert(open + 1, enclosing + (noArguments ? "" : ", "));
+
+            string enclosing;
+            if (Identifiers.FollowsDot(line, index))
+            {
+                int dot = line.LastIndexOf('.', index);
+                enclosing = Identifiers.LastQualifiedName(line, dot - 1);
+                if (enclosing.Length == 0)
+                    continue;
+                int enclosingStart = dot - enclosing.Length;
+                line = line.Remove(enclosingStart, index - enclosingStart);
+                int removed = index - enclosingStart;
+                index -= removed;
+                open -= removed;
+            }
+            else
+            {
+                string outerName = type.FullName.Substring(0, Math.Max(0, type.FullName.LastIndexOf('.')));
+                enclosing = CurrentTypeInfo != null && CurrentTypeInfo.IsInnerClass && CurrentTypeInfo.FullName != outerName ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
+            }
+            line = line.Insert(open + 1, enclosing + (arguments.StartsWith(")") ? "" : ", "));
         }
     }
 
-    // An unqualified call of a method of the current type (or its bases) that a local names in another case: VB would
-    // read it as the local, so the call gets "Me.".
+    // An unqualified call of a method of the current type or its bases that a local names (in any case): VB would read
+    // it as the local, so the call gets "Me." (or the class for a static method).
     public void FixVariableCase(ref string line, bool inDeclaration)
     {
         if (CurrentTypeInfo == null)
             return;
-        foreach (MemberSymbol method in CurrentTypeInfo.Members)
+        List<MemberSymbol> methods = new List<MemberSymbol>(CurrentTypeInfo.Members);
+        methods.AddRange(CurrentTypeInfo.BaseClassMembers);
+        foreach (MemberSymbol method in methods)
         {
             if (method.Kind != MemberKind.Method || method.IsConstructor || !Copyright_LorriVik_g2606.Exists(local => string.Equals(local.Copyright_LorriVik_g506, method.Name, StringComparison.OrdinalIgnoreCase)))
                 continue;
