@@ -82,6 +82,11 @@ internal static class Copyright_LorriVik_g2126
 
     private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_';
 
-    // ImportedMember's form (Copyright_LorriVik_g3761.cs): the qualifier comes back as explicitInterface
-    public static bool IsReference(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, _g199 origin, bool flag) => _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false);
+    // ImportedMember's form (Copyright_LorriVik_g3761.cs, a field or local): the qualifier comes back as explicitInterface.
+    // An unqualified name that a local in scope declares is the local, not a field of the class.
+    public static bool IsReference(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, _g199 origin, bool flag)
+    {
+        return _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false)
+            && !(scope == Copyright_LorriVik_g201.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689._g3847(name));
+    }
 }
