@@ -55,19 +55,30 @@ internal sealed partial class _g3827
             if (Copyright_LorriVik_g2606[i].Copyright_LorriVik_g506 == name)
                 return Copyright_LorriVik_g2606[i];
         }
+        return FindField(name);
+    }
+
+    private ImportedMember FindField(string name)
+    {
         if (_g2607.TryGetValue(_g3688._g3689._g2407, out List<ImportedMember> classFields))
             return classFields.Find(field => field.Copyright_LorriVik_g506 == name);
         return null;
     }
 
-    // Whether the qualifier of a member call is a declared local, parameter or field (its type then decides the call's conversion).
-    public bool _g2622(string qualifier)
+    // a plain name, or "this.name" (a field only)
+    private ImportedMember FindDeclared(string expression)
     {
-        string name = qualifier.Trim();
-        if (name.StartsWith("this."))
+        string name = expression.Trim();
+        bool fieldOnly = name.StartsWith("this.");
+        if (fieldOnly)
             name = name.Substring(5);
-        return Identifiers.IsIdentifier(name) && FindIdentifier(name) != null;
+        if (!Identifiers.IsIdentifier(name))
+            return null;
+        return fieldOnly ? FindField(name) : FindIdentifier(name);
     }
+
+    // Whether the qualifier of a member call is a declared local, parameter or field (its type then decides the call's conversion).
+    public bool _g2622(string qualifier) => FindDeclared(qualifier) != null;
 
     // The method of the current class that "name(arguments)" calls, by name and argument count.
     public _g3725 _g2690(string call)
