@@ -1,4 +1,3 @@
-
 // TypeInference's questions to the symbol table: the declared type of a local or a field of the current class.
 internal sealed partial class _g3827
 {
