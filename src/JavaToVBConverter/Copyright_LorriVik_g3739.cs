@@ -27,6 +27,9 @@ internal static class ConversionPasses
 		public ReturnTypeConversion ReturnTypeInfo;
 		public ImportTracker CurrentClass => Imports;
 		public ImportTracker Copyright_LorriVik_g3661 => Imports;
+		// TypeTransformer's names: an @Override member of an enum that implements an interface, a static initializer
+		public bool ImplementsInterface => HasOverrideAnnotation;
+		public bool IsStaticConstructor => IsConstructor && IsStaticMethod;
 	}
 
 	public static void Reset()
