@@ -25,6 +25,8 @@ internal static class ConversionPasses
 		public bool HasOverrideAnnotation;
 		public string LastLabel = "";
 		public ReturnTypeConversion ReturnTypeInfo;
+		public ImportTracker CurrentClass => Imports;
+		public ImportTracker Copyright_LorriVik_g3661 => Imports;
 		// TypeTransformer's names: an @Override member of an enum that implements an interface, a static initializer
 		public bool ImplementsInterface => HasOverrideAnnotation;
 		public bool IsStaticConstructor => IsConstructor && IsStaticMethod;

@@ -11,4 +11,7 @@ internal static partial class _g1628
             return text.Substring(4, text.Length - 5).Trim();
         return text;
     }
+
+    // Type arguments as VB writes them: "<String>" or "String" becomes "(Of String)".
+    public static string _g1642(string typeArguments) => GenericParameters.FormatArguments(_g1643(typeArguments));
 }
