@@ -8,22 +8,22 @@ using System.Collections.Generic;
 // obfuscated members call for tables and methods that its readable slices hold.
 internal static partial class _g1854
 {
-	// The tables, with the contents KnownClasses (Language/KnownClasses.cs, another build that stays out) gives them.
-	internal static readonly Dictionary<string, string> Copyright_LorriVik_g1926 = new Dictionary<string, string> { {"toString", "ToString"}, {"equals", "Equals"}, {"hashCode", "GetHashCode"} };
-	internal static readonly Dictionary<string, string> _g1927 = new Dictionary<string, string> { {"endsWith", "EndsWith"}, {"indexOf", "IndexOf"}, {"lastIndexOf", "LastIndexOf"}, {"split", "Split"}, {"startsWith", "StartsWith"}, {"substring", "Substring"}, {"toCharArray", "ToCharArray"}, {"toLowerCase", "ToLower"}, {"toUpperCase", "ToUpper"}, {"trim", "Trim"} };
-	private static readonly List<string> _g1933 = new List<string> { "Byte", "Short", "Integer", "Long", "Double", "Float" };
-	private static readonly List<string> Copyright_LorriVik_g1936 = new List<string> { "notify", "notifyAll", "wait" };
-	private static readonly Dictionary<string, string> _g1944 = new Dictionary<string, string> { {"COMBINING_SPACING_MARK", "SpacingCombiningMark"}, {"CONNECTOR_PUNCTUATION", "ConnectorPunctuation"}, {"CONTROL", "Control"}, {"CURRENCY_SYMBOL", "CurrencySymbol"}, {"DASH_PUNCTUATION", "DashPunctuation"}, {"DECIMAL_DIGIT_NUMBER", "DecimalDigitNumber"}, {"ENCLOSING_MARK", "EnclosingMark"}, {"END_PUNCTUATION", "ClosePunctuation"}, {"FINAL_QUOTE_PUNCTUATION", "FinalQuotePunctuation"}, {"FORMAT", "Format"}, {"INITIAL_QUOTE_PUNCTUATION", "InitialQuotePunctuation"}, {"LETTER_NUMBER", "LetterNumber"}, {"LINE_SEPARATOR", "LineSeparator"}, {"LOWERCASE_LETTER", "LowercaseLetter"}, {"MATH_SYMBOL", "MathSymbol"}, {"MODIFIER_LETTER", "ModifierLetter"}, {"MODIFIER_SYMBOL", "ModifierSymbol"}, {"NON_SPACING_MARK", "NonSpacingMark"}, {"OTHER_LETTER", "OtherLetter"}, {"OTHER_NUMBER", "OtherNumber"}, {"OTHER_PUNCTUATION", "OtherPunctuation"}, {"OTHER_SYMBOL", "OtherSymbol"}, {"PARAGRAPH_SEPARATOR", "ParagraphSeparator"}, {"PRIVATE_USE", "PrivateUse"}, {"SPACE_SEPARATOR", "SpaceSeparator"}, {"START_PUNCTUATION", "OpenPunctuation"}, {"SURROGATE", "Surrogate"}, {"TITLECASE_LETTER", "TitlecaseLetter"}, {"UNASSIGNED", "OtherNotAssigned"}, {"UPPERCASE_LETTER", "UppercaseLetter"} };
-	private static readonly Dictionary<string, string> _g1878 = new Dictionary<string, string> { {"isDigit", "IsDigit"}, {"isHighSurrogate", "IsHighSurrogate"}, {"isISOControl", "IsControl"}, {"isLetter", "IsLetter"}, {"isLetterOrDigit", "IsLetterOrDigit"}, {"isLowerCase", "IsLower"}, {"isLowSurrogate", "IsLowSurrogate"}, {"isSurrogatePair", "IsSurrogatePair"}, {"isUpperCase", "IsUpper"}, {"isWhitespace", "IsWhiteSpace"}, {"toLowerCase", "ToLower"}, {"toString", "ToString"}, {"toUpperCase", "ToUpper"} };
-	private static readonly Dictionary<string, string> _g1877 = new Dictionary<string, string> { {"abs", "Abs"}, {"acos", "Acos"}, {"asin", "Asin"}, {"atan", "Atan"}, {"atan2", "Atan2"}, {"cbrt", "Cbrt"}, {"ceil", "Ceiling"}, {"copySign", "CopySign"}, {"cos", "Cos"}, {"cosh", "Cosh"}, {"exp", "Exp"}, {"floor", "Floor"}, {"IEEEremainder", "IEEERemainder"}, {"log", "Log"}, {"log10", "Log10"}, {"max", "Max"}, {"min", "Min"}, {"pow", "Pow"}, {"scalb", "ScaleB"}, {"signum", "Sign"}, {"sin", "Sin"}, {"sinh", "Sinh"}, {"sqrt", "Sqrt"}, {"tan", "Tan"}, {"tanh", "Tanh"} };
-	private static readonly List<string> Copyright_LorriVik_g1956 = new List<string> { "Integer.toHexString", "Long.toHexString" };
-	private static readonly List<string> _g1968 = new List<string> { "emptySet", "emptyList", "emptyMap" };
-	private static readonly List<string> Copyright_LorriVik_g2011 = new List<string> { ".stream()", ".parallelStream()", "java.util.Arrays.stream(", "Arrays.stream(", "java.util.stream.IntStream.range(", "IntStream.range(", "java.util.stream.DoubleStream.range(", "DoubleStream.range(", "java.util.stream.LongStream.range(", "LongStream.range(" };
-	private static readonly HashSet<string> _g2012 = new HashSet<string> { "allMatch", "anyMatch", "average", "collect", "concat", "count", "distinct", "filter", "findAny", "findFirst", "forEach", "limit", "map", "mapToInt", "mapToLong", "mapToDouble", "max", "min", "noneMatch", "parallel", "reduce", "skip", "sorted", "sum", "toArray" };
+	// the tables KnownClasses (Language/KnownClasses.cs) holds
+	internal static Dictionary<string, string> Copyright_LorriVik_g1926 => KnownClasses.objectMethods;
+	internal static Dictionary<string, string> _g1927 => KnownClasses.stringMethods;
+	private static List<string> _g1933 => KnownClasses.numericWrapperTypes;
+	private static List<string> Copyright_LorriVik_g1936 => KnownClasses.threadWaitMethods;
+	private static Dictionary<string, string> _g1944 => KnownClasses.unicodeCategories;
+	private static Dictionary<string, string> _g1878 => KnownClasses.characterMethods;
+	private static Dictionary<string, string> _g1877 => KnownClasses.mathMethods;
+	private static List<string> Copyright_LorriVik_g1956 => KnownClasses.hexStringMethods;
+	private static List<string> _g1968 => KnownClasses.emptyCollectionMethods;
+	private static List<string> Copyright_LorriVik_g2011 => KnownClasses.streamSources;
+	private static HashSet<string> _g2012 => KnownClasses.streamMethods;
 	// the markers of methods that stage 2 turns into properties (normal, abstract, interface; get and set)
-	internal const string _g1867 = "JavaToDotNetTempPropertyGet", _g1868 = "JavaToDotNetTempPropertySet";
-	internal const string _g1869 = "JavaToDotNetTempAbstractPropertyGet", _g1870 = "JavaToDotNetTempAbstractPropertySet";
-	internal const string Copyright_LorriVik_g1871 = "JavaToDotNetTempInterfacePropertyGet", _g1872 = "JavaToDotNetTempInterfacePropertySet";
+	internal const string _g1867 = KnownClasses.JavaToDotNetTempPropertyGet, _g1868 = KnownClasses.JavaToDotNetTempPropertySet;
+	internal const string _g1869 = KnownClasses.JavaToDotNetTempAbstractPropertyGet, _g1870 = KnownClasses.JavaToDotNetTempAbstractPropertySet;
+	internal const string Copyright_LorriVik_g1871 = KnownClasses.JavaToDotNetTempInterfacePropertyGet, _g1872 = KnownClasses.JavaToDotNetTempInterfacePropertySet;
 
 	// Java primitives that "new" may wrap (they become System.Nullable).
 	private static readonly string[] _g1932 = { "boolean", "byte", "char", "short", "int", "long", "float", "double" };

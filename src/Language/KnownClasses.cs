@@ -29,23 +29,23 @@ internal static partial class KnownClasses
 	private static readonly Dictionary<string, List<string>> classTokens;
 	private static readonly Dictionary<string, KnownClassInfo> knownClassInfos;
 	private static readonly Dictionary<string, string> shortClassNames;
-	private static readonly Dictionary<string, string> mathMethods;
-	private static readonly Dictionary<string, string> characterMethods;
+	internal static readonly Dictionary<string, string> mathMethods;
+	internal static readonly Dictionary<string, string> characterMethods;
 	private static readonly List<BigDecimalArithmeticMethodInfo> bigDecimalMethods;
 	private static readonly List<BigArithmeticMethodInfo> bigIntegerMethods;
 	private static readonly List<string> setTypes;
 	private static List<KnownGenericMethodInfo> knownGenericMethods;
-	private static readonly Dictionary<string, string> objectMethods;
-	private static readonly Dictionary<string, string> stringMethods;
+	internal static readonly Dictionary<string, string> objectMethods;
+	internal static readonly Dictionary<string, string> stringMethods;
 	private static readonly List<string> wrapperTypes;
-	private static readonly List<string> numericWrapperTypes;
-	private static readonly List<string> threadWaitMethods;
-	private static readonly Dictionary<string, string> unicodeCategories;
-	private static readonly List<string> hexStringMethods;
-	private static readonly List<string> emptyCollectionMethods;
+	internal static readonly List<string> numericWrapperTypes;
+	internal static readonly List<string> threadWaitMethods;
+	internal static readonly Dictionary<string, string> unicodeCategories;
+	internal static readonly List<string> hexStringMethods;
+	internal static readonly List<string> emptyCollectionMethods;
 	internal static readonly List<string> durationUnits;
-	private static readonly List<string> streamSources;
-	private static readonly HashSet<string> streamMethods;
+	internal static readonly List<string> streamSources;
+	internal static readonly HashSet<string> streamMethods;
 	private static string errMsg;
 
 	static KnownClasses()
@@ -422,18 +422,18 @@ internal static partial class KnownClasses
 
 	public static void KnownClassesTranslateStreamTypes(ref string text)
 	{
-		text = StringHelper.Replace(text, KnownClasses.FileStream_Output, "FileStream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.FileStream_Input, "FileStream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.MemoryStream_Output, "MemoryStream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.MemoryStream_Input, "MemoryStream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.Stream_Output, "Stream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.Stream_Input, "Stream", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamWriter_BufferedWriter, "StreamWriter", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamWriter_OutputStreamWriter, "StreamWriter", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamWriter_FileWriter, "StreamWriter", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamReader_BufferedReader, "StreamReader", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamReader_OutputStreamReader, "StreamReader", true, true);
-		text = StringHelper.Replace(text, KnownClasses.StreamReader_FileReader, "StreamReader", true, true);
+		text = StringHelper.Replace(text, KnownClasses.FileStream_Output, "FileStream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.FileStream_Input, "FileStream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.MemoryStream_Output, "MemoryStream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.MemoryStream_Input, "MemoryStream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.Stream_Output, "Stream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.Stream_Input, "Stream", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamWriter_BufferedWriter, "StreamWriter", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamWriter_OutputStreamWriter, "StreamWriter", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamWriter_FileWriter, "StreamWriter", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamReader_BufferedReader, "StreamReader", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamReader_OutputStreamReader, "StreamReader", false, true);
+		text = StringHelper.Replace(text, KnownClasses.StreamReader_FileReader, "StreamReader", false, true);
 	}
 
 	public static void KnownClassesUpdateKnownGenericMethods(ref string genericMethodsText, bool excludeClassType)
