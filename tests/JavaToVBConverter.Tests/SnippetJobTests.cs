@@ -27,7 +27,8 @@ public class SnippetJobTests : IDisposable
 		Directory.Delete(_folder, true);
 	}
 
-	private static string Normalized(string code) => code.Replace("\r\n", "\n").Trim();
+	// line by line, without trailing spaces or the line-ending style
+	private static string Normalized(string code) => string.Join("\n", code.Replace("\r\n", "\n").Trim().Split('\n').Select(line => line.TrimEnd()));
 
 	// Types the source into the main window, runs its Convert command and gives what the converted pane shows.
 	private static string ConvertInWindow(string source, params Action<Form>[] steps)
@@ -72,7 +73,7 @@ public class SnippetJobTests : IDisposable
 	{
 		global::Samples.GetSourceAndTarget((global::Sample)sample, out string source, out string target);
 
-		Assert.Equal(Normalized(target), Normalized(Converter.Convert(source, true, "")));
+		Assert.Equal(Normalized(target), Normalized(ConvertInWindow(source)));
 	}
 
 	[Fact]
