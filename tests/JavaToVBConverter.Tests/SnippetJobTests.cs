@@ -100,6 +100,7 @@ public class SnippetJobTests : IDisposable
 	public void SaveWritesTheCodeKeepsTheEarlierFileAsBakAndRemembersTheFolder()
 	{
 		string path = Path.Combine(_folder, "Foo.vb");
+		Form1.ConvertSynchronously = false; // in batch mode a save ends the program
 		_g3718._g3719(path, "Friend Class Foo\nEnd Class");
 		_g3718._g3719(path, "Friend Class Bar\nEnd Class");
 
