@@ -70,6 +70,6 @@ internal static class TypeMembers
 		return MethodCallConverter.ReplaceMethodName(ref line, end, "compareTo", "CompareTo", 1);
 	}
 
-	public static void ReplaceDecimal(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigDecimalMethods(ref line, expression, ref start, ref end);
-	public static void ReplaceBigInteger(ref string line, string expression, ref int start, ref int end) => KnownClasses.KnownClassesConvertBigIntegerMethods(ref line, expression, ref start, ref end);
+	public static void ReplaceDecimal(ref string line, string expression, ref int start, ref int end) => throw new System.NotImplementedException();
+	public static void ReplaceBigInteger(ref string line, string expression, ref int start, ref int end) => throw new System.NotImplementedException();
 }

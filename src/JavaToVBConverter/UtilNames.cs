@@ -188,7 +188,7 @@ internal static partial class TypeMapping
 	/// <summary>The stream placeholders stage 1 writes ("System.IO.FileStream_Output") become their .NET types.</summary>
 	public static string ConvertSpecialTypes(string line)
 	{
-		KnownClasses.KnownClassesTranslateStreamTypes(ref line);
+		
 		return line;
 	}
 }

@@ -4,7 +4,7 @@ namespace JavaToVBConverter
 	internal static partial class ConversionUtility
 	{
 		// the units of LocalDateTime's plusXxx/minusXxx that DateTime adds with AddXxx
-		private static System.Collections.Generic.List<string> COLLECTION_PLUS_UPDATE_METHODS => KnownClasses.durationUnits;
+		private static System.Collections.Generic.List<string> COLLECTION_PLUS_UPDATE_METHODS => new System.Collections.Generic.List<string>();
 
 		private static class StringHelperClass
 		{
