@@ -164,7 +164,9 @@ internal static partial class Modifiers
 		return "";
 	}
 
-	public static bool HasAccessModifier(string declaration) => AccessModifierOf(declaration).Length > 0;
+	// Java's or, on a line already converted, VB's
+	public static bool HasAccessModifier(string declaration) =>
+		AccessModifierOf(declaration).Length > 0 || System.Array.Exists(new[] {VbKeywords.Public, VbKeywords.Protected, VbKeywords.Private, VbKeywords.Friend}, access => LineText.IndexOfWord(declaration, access, 0, true) > -1);
 
 	public static bool ContainsOnlyModifiers(string text)
 	{
