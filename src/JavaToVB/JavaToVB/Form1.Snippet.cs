@@ -21,7 +21,7 @@ namespace JavaToVBConverter
 			MainMenuStrip.Items.Insert(1, convertItem);
 			MainMenuStrip.MenuActivate += (sender, e) => convertItem.Enabled = saveItem.Enabled = _snippetCommandsEnabled;
 
-			_sourceMenu.ItemClicked += (sender, e) => SampleMenu.SampleMenu_Click(true, (string)e.ClickedItem.Tag);
+			_sourceMenu.ItemAdded += (sender, e) => e.Item.Click += (item, args) => SampleMenu.SampleMenu_Click(true, (string)e.Item.Tag);
 			SampleMenu.InitializeSampleMenu();
 		}
 
