@@ -1,6 +1,7 @@
 global using _g1669 = JavaParser;
 global using Copyright_LorriVik_g1680 = JavaParser;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 // Stage 1: walks a Java file and converts its library calls, types and Java-only constructs through the _g1854 layer,
@@ -47,6 +48,7 @@ internal static class JavaParser
 
 		var lines = new List<string>(LineText.SplitLines(source));
 		_g1854._g2023(lines);
+		PutBracesOnOwnLines(lines);
 		if (!isNested)
 			CollectImports(lines);
 
@@ -96,6 +98,32 @@ internal static class JavaParser
 		TypeDependencies.ClearData();
 		RectangularArrayHelper.Reset();
 		TypeInference.ClearCaches();
+	}
+
+	// Stage 2 reads a block's braces on lines of their own: "header {" and "} else {" are split. An array
+	// initializer's brace and a do-while's "} while (...);" stay.
+	private static void PutBracesOnOwnLines(List<string> lines)
+	{
+		for (int index = 0; index < lines.Count; index++)
+		{
+			string line = lines[index];
+			int commentIndex = LineText.IndexOfOutsideStrings(line, "//", 0, false, true);
+			string comment = commentIndex > -1 ? " " + line.Substring(commentIndex) : "";
+			string text = (commentIndex > -1 ? line.Substring(0, commentIndex) : line).Trim();
+			string indentation = LineText.GetIndentation(line);
+			string rest = text.Length > 1 && text[0] == '}' ? text.Substring(1).TrimStart() : "";
+			if (rest.Length > 0 && char.IsLetter(rest[0]) && !rest.StartsWith("while"))
+			{
+				lines[index] = indentation + "}";
+				lines.Insert(index + 1, indentation + rest + comment);
+			}
+			else if (text.Length > 1 && text.EndsWith("{") && "=],({".IndexOf(text.Substring(0, text.Length - 1).TrimEnd().LastOrDefault()) == -1)
+			{
+				lines[index] = indentation + text.Substring(0, text.Length - 1).TrimEnd() + comment;
+				lines.Insert(index + 1, indentation + "{");
+				index++;
+			}
+		}
 	}
 
 	// The imports and static imports that the library conversions ask about.
