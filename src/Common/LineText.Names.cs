@@ -17,26 +17,26 @@ using System.Collections.Generic;
 /// </summary>
 internal static partial class LineText
 {
-	// StartsWithAt: text at index (wholeWord, skipWhitespace, caseSensitive)
-	public static bool StartsWith(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	// StartsWithAt: text at index (skipWhitespace, wholeWord, caseSensitive)
+	public static bool StartsWith(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool StartsWith(string s, int index, char c, bool skipWhitespace) => StartsWithAt(s, index, c, skipWhitespace);
-	public static bool MatchesAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool MatchesAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool MatchesAt(string s, int index, char c, bool skipWhitespace) => StartsWithAt(s, index, c, skipWhitespace);
-	public static bool NextNonWhiteSpaceStartsWith(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool NextNonWhiteSpaceStartsWith(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool NextNonWhiteSpaceStartsWith(string s, int index, char c, bool skipWhitespace) => StartsWithAt(s, index, c, skipWhitespace);
-	public static bool FollowedBy(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool FollowedBy(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool FollowedBy(string s, int index, char c, bool skipWhitespace) => StartsWithAt(s, index, c, skipWhitespace);
-	public static bool IsIdentifierAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool IsWordAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool ContainsAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool SubstringAtIndexEquals(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool startsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool wordAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool IsIdentifierAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool IsWordAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool ContainsAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool SubstringAtIndexEquals(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool startsWithAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool wordAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 
 	// EndsWithAt: text ending at index
-	public static bool MatchesBefore(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => EndsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool PrecededBy(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => EndsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool EqualsIgnoreCaseInNeighborhood(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => EndsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool MatchesBefore(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool PrecededBy(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool EqualsIgnoreCaseInNeighborhood(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 
 	// IndexOf outside literals
 	public static int IndexOfOutsideStrings(string s, string text, int start, bool wordStart, bool caseSensitive) => IndexOf(s, text, start, wordStart, caseSensitive);

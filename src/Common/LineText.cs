@@ -163,7 +163,7 @@ internal static partial class LineText
 	}
 
 	/// <summary>True if text starts at index; skipWhitespace ignores whitespace at index and at the start of text.</summary>
-	public static bool StartsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
+	public static bool StartsWithAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive)
 	{
 		if (skipWhitespace)
 		{
@@ -177,12 +177,12 @@ internal static partial class LineText
 
 	public static bool StartsWithAt(string s, int index, char c, bool skipWhitespace)
 	{
-		return StartsWithAt(s, index, c.ToString(), false, skipWhitespace, true);
+		return StartsWithAt(s, index, c.ToString(), skipWhitespace, false, true);
 	}
 
 	/// <summary>True if text ends at index (a negative index counts from the end of s); skipWhitespace ignores
 	/// whitespace at index and at the end of text.</summary>
-	public static bool EndsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
+	public static bool EndsWithAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive)
 	{
 		if (index < 0)
 			index += s.Length;

@@ -8,9 +8,9 @@ internal static class _g2525
 	public static string _g2568(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string _g2567(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => LineText.ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
 	public static string Copyright_LorriVik_g2566(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);
-	public static bool _g2549(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool _g2549(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool _g2549(string s, int index, char c, bool skipWhitespace) => LineText.StartsWithAt(s, index, c, skipWhitespace);
-	public static bool _g2550(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.EndsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool _g2550(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static int _g2572(string s, string word, int start, bool caseSensitive) => LineText.IndexOfWord(s, word, start, caseSensitive);
 	public static int Copyright_LorriVik_g2576(string s, string word, int start, bool caseSensitive) => LineText.LastIndexOfWord(s, word, start, caseSensitive);
 	public static int Copyright_LorriVik_g2571(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
@@ -36,8 +36,8 @@ internal static class _g2538
 	public static string[] _g2582(string s, char separator, bool trimParts) => LineText.SplitOutsideBrackets(s, separator, trimParts);
 	public static int _g2584(string s, string text, int start, bool caseSensitive) => LineText.IndexOf(s, text, start, caseSensitive);
 	public static int _g2583(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
-	public static bool Copyright_LorriVik_g2561(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
-	public static bool _g2562(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.EndsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool Copyright_LorriVik_g2561(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
+	public static bool _g2562(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static char Copyright_LorriVik_g2601(string s, int index) => LineText.PreviousNonSpaceChar(s, index);
 	public static string Copyright_LorriVik_g2556(string line) => LineText.GetIndentation(line);
 	public static bool Copyright_LorriVik_g2566(string s) => LineText.IsQuotedString(s);
@@ -47,7 +47,7 @@ internal static partial class _g2548
 {
 	public static string _g2590(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string _g2588(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);
-	public static bool Copyright_LorriVik_g2571(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.StartsWithAt(s, index, text, wholeWord, skipWhitespace, caseSensitive);
+	public static bool Copyright_LorriVik_g2571(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool Copyright_LorriVik_g2571(string s, int index, char c, bool skipWhitespace) => LineText.StartsWithAt(s, index, c, skipWhitespace);
 	public static int _g2594(string s, string word, int start, bool caseSensitive) => LineText.IndexOfWord(s, word, start, caseSensitive);
 	public static int _g2593(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);

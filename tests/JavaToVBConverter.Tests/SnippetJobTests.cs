@@ -54,6 +54,16 @@ public class SnippetJobTests : IDisposable
 	}
 
 	[Fact]
+	public void BracesOnTheHeaderLineConvertAsBracesOnTheirOwnLines()
+	{
+		string ownLines = ConvertInWindow("class A\r\n{\r\n\tint f(int x)\r\n\t{\r\n\t\tif (x > 0)\r\n\t\t{\r\n\t\t\treturn 1;\r\n\t\t}\r\n\t\telse\r\n\t\t{\r\n\t\t\treturn 0;\r\n\t\t}\r\n\t}\r\n}");
+		string headerLines = ConvertInWindow("class A {\r\n\tint f(int x) {\r\n\t\tif (x > 0) {\r\n\t\t\treturn 1;\r\n\t\t} else {\r\n\t\t\treturn 0;\r\n\t\t}\r\n\t}\r\n}");
+
+		Assert.Contains("\t\tIf x > 0 Then\r\n\t\t\tReturn 1\r\n\t\tElse\r\n\t\t\tReturn 0\r\n\t\tEnd If", ownLines);
+		Assert.Equal(ownLines, headerLines);
+	}
+
+	[Fact]
 	public void ConvertCommandAsksForCodeWhenTheSourceIsEmpty()
 	{
 		string converted = ConvertInWindow("  ", box =>

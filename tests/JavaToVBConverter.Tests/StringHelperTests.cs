@@ -9,7 +9,9 @@ public class StringHelperTests
 		Assert.Equal(10, LineText.IndexOfWord("format(); for (;;)", "for", 0, true));
 		Assert.Equal("a.GetEnumerator(); b", LineText.ReplaceText("a.iterator(); b", ".iterator()", ".GetEnumerator()", true, false, true));
 		Assert.True(LineText.StartsWithAt("  class A", 0, "class", true, true, true));
-		Assert.False(LineText.StartsWithAt("classic()", 0, "class", true, false, true));
+		Assert.False(LineText.StartsWithAt("classic()", 0, "class", false, true, true));
+		// (skipWhitespace, wholeWord, caseSensitive): the passes find keywords on indented lines
+		Assert.True(LineText.StartsWithAt("\t\telse", 0, "else", true, false, true));
 		Assert.True(LineText.EndsWithAt("x = @Deprecated  ", -1, "@Deprecated", true, true, true));
 		// a qualified replacement does not match the tail of a longer qualified name
 		Assert.Equal("System.Func s; java.util.function.Supplier t", LineText.ReplaceWord("Supplier s; java.util.function.Supplier t", "Supplier", "System.Func", true, true));

@@ -9,9 +9,9 @@ internal static class Parsing
 	public static int IndexOfCode(string text, string value, int start, bool wordStart, bool caseSensitive) => LineText.IndexOfCode(text, value, start, wordStart, caseSensitive);
 	public static int IndexOfCode(string text, char value, int start) => LineText.IndexOfCode(text, value, start);
 	public static int IndexOfWord(string text, string word, int start, bool caseSensitive) => LineText.IndexOfWord(text, word, start, caseSensitive);
-	public static bool MatchesAt(string text, int index, string value, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.MatchesAt(text, index, value, wholeWord, skipWhitespace, caseSensitive);
+	public static bool MatchesAt(string text, int index, string value, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.MatchesAt(text, index, value, skipWhitespace, wholeWord, caseSensitive);
 	public static bool MatchesAt(string text, int index, char value, bool skipWhitespace) => LineText.MatchesAt(text, index, value, skipWhitespace);
-	public static bool MatchesBefore(string text, int index, string value, bool wholeWord, bool skipWhitespace, bool caseSensitive) => LineText.MatchesBefore(text, index, value, wholeWord, skipWhitespace, caseSensitive);
+	public static bool MatchesBefore(string text, int index, string value, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.MatchesBefore(text, index, value, skipWhitespace, wholeWord, caseSensitive);
 	public static string[] SplitCode(string text, char separator, bool trimParts) => LineText.SplitCode(text, separator, trimParts);
 	public static char NextNonSpace(string text, int index) => LineText.NextNonSpaceChar(text, index);
 	public static char PreviousNonSpace(string text, int index) => LineText.PreviousNonSpaceChar(text, index);
