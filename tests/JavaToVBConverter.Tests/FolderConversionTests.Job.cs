@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using JavaToVBConverter;
 using Xunit;
@@ -63,4 +64,35 @@ public partial class FolderConversionTests
 		Assert.Equal("read me", File.ReadAllText(Path.Combine(_folder, "vb/docs/readme.txt")));
 		Assert.False(File.Exists(Path.Combine(_folder, "vb/A.java")));
 	}
+
+	[Fact]
+	public void CancelDuringAFolderConversionStopsIt()
+	{
+		for (int n = 0; n < 40; n++)
+			WriteFile("java/C" + n + ".java", "class C" + n + "\n{\n\tint f(int x)\n\t{\n\t\treturn x + " + n + ";\n\t}\n}\n");
+		Run(window =>
+		{
+			Button cancel = AllButtons(window).Single(button => button.Text == "Cancel");
+			var clicker = new Timer { Interval = 1 };
+			clicker.Tick += (sender, e) =>
+			{
+				if (cancel.Enabled)
+				{
+					clicker.Stop();
+					cancel.PerformClick();
+				}
+			};
+			clicker.Start();
+			FolderConverter.ConvertFolder(Path.Combine(_folder, "java"), Path.Combine(_folder, "vb"), false, true);
+			clicker.Dispose();
+		}, box =>
+		{
+			Assert.Equal("The folder conversion was cancelled.", MessageText(box));
+			box.Close();
+		});
+		Assert.True(Directory.GetFiles(Path.Combine(_folder, "vb")).Length < 40);
+	}
+
+	private static System.Collections.Generic.IEnumerable<Button> AllButtons(Control parent) =>
+		parent.Controls.Cast<Control>().SelectMany(child => (child is Button button ? new[] { button } : new Button[0]).Concat(AllButtons(child)));
 }
