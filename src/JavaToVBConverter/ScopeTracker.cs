@@ -12,7 +12,12 @@ internal static class ScopeTracker
 
 	public static void ResetType() => TypeReplacements.Reset();
 
-	public static void ResetMethod() => TypeContext.Current.ResetMethod();
+	/// <summary>The method's type parameters and its locals (parameters included) end with it.</summary>
+	public static void ResetMethod()
+	{
+		TypeContext.Current.ResetMethod();
+		SymbolTable.Current._g3933();
+	}
 
 	/// <summary>A note text left open by the previous line is queued, not continued.</summary>
 	public static void BeginLine() => ConversionNotes.EndNote();
