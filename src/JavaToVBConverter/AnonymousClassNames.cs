@@ -69,15 +69,19 @@ internal static class Blocks
 
 	public static bool IsClosingBrace(string line) => line.Trim().TrimEnd(';') == "}";
 
-	/// <summary>The lines inside the block opened at or after index (its braces left out).</summary>
+	/// <summary>The lines inside the block opened at or after index (its braces left out); the block, braces included, is left as "ignore".</summary>
 	public static void GetStatementsInsideBraces(List<string> lines, int index, List<string> statements)
 	{
 		var end = BlockHelper.FindBlockEnd(lines, index);
 		var open = index;
 		while (open < lines.Count && lines[open].IndexOf('{') == -1)
 			open++;
-		for (var i = open + 1; i < end; i++)
-			statements.Add(lines[i]);
+		for (var i = open; i <= end; i++)
+		{
+			if (i > open && i < end && lines[i] != "ignore")
+				statements.Add(lines[i]);
+			lines[i] = "ignore";
+		}
 	}
 
 	public static bool IsMethodDeclaration(string line, List<string> lines, int index) =>
