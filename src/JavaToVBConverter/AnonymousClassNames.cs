@@ -46,7 +46,22 @@ internal static class CodeLines
 
 internal static partial class DeclarationAnalyzer
 {
-	public static bool IsInitializerBlockStart(List<string> lines, int index, bool insideMemberOrNonClassType) => LineAnalysis.IsLocalTypeBody(lines, index, insideMemberOrNonClassType);
+	/// <summary>A brace alone that no header awaits (first in the body, or after a member's end) opens an instance initializer.</summary>
+	public static bool IsInitializerBlockStart(List<string> lines, int index, bool insideMemberOrNonClassType)
+	{
+		if (lines[index].Trim() != "{")
+			return false;
+		for (var i = index - 1; i >= 0; i--)
+		{
+			var text = lines[i].Trim();
+			if (text.Length == 0 || text == "ignore" || text.StartsWith(App.SourceCommentMarker))
+				continue;
+			if (!text.EndsWith(";") && !text.EndsWith("{") && !text.EndsWith("}"))
+				return false;
+			break;
+		}
+		return LineAnalysis.IsLocalTypeBody(lines, index, insideMemberOrNonClassType);
+	}
 
 	public static DeclarationKind CheckForDeclaration(string line, bool hasOpeningBrace, string typeName) => LineAnalysis.Classify(line, hasOpeningBrace, typeName);
 
