@@ -50,9 +50,9 @@ internal class TypeRegistry
 	public void LoadTypeMembers(string qualifiedName, string name, List<string> typeArguments, string containingClassName, int arity, List<string> importedNamespaces, string package) =>
 		SymbolTable.Current.AddInheritedMembers(qualifiedName);
 
-	public void AddField(string name, bool isStatic, bool isFinal, string typeName, string declaredType, bool isTransient, bool isVolatile, string typeArguments, string arraySuffix,
-	                     string qualifiedType, string value) =>
-		SymbolTable.Current.Copyright_LorriVik_g3831(name, isStatic, isFinal, typeName, declaredType, isTransient, isVolatile, typeArguments, arraySuffix, qualifiedType, value);
+	public void AddField(string name, bool stillPublic, bool isPublic, string className, string vbType, bool isConstant, bool isStatic, string genericSuffix, string arraySuffix,
+	                     string javaType, string propertyName) =>
+		SymbolTable.Current.RegisterField(name, stillPublic, isPublic, className, vbType, isConstant, isStatic, genericSuffix, arraySuffix, javaType, propertyName);
 
 	public void AddMethod(string header, string name, string className, bool excludeFromIndex, bool isStatic, bool keepConstructor, bool isFinal) =>
 		SymbolTable.Current._g3832(header, name, className, excludeFromIndex, isStatic, keepConstructor, isFinal);
