@@ -209,6 +209,13 @@ internal static class AnonymousTypes
 
 		for (var i = classOpenLine + 1; i <= headerIndex; i++)
 			lines[i] = "ignore";
+		// the method's level goes with its header: the body stands where a block lambda's would
+		var removedIndentation = LineText.GetIndentation(lines[bodyOpen]).Length - LineText.GetIndentation(lines[classOpenLine]).Length;
+		for (var i = bodyOpen; i <= bodyClose; i++)
+		{
+			if (lines[i] != "ignore")
+				lines[i] = LineText.RemoveIndentation(lines[i], removedIndentation);
+		}
 		var closeLine = lines[classCloseLine];
 		var afterClassBrace = closeLine.Substring(closeLine.IndexOf('}') + 1);
 		lines[bodyClose] = lines[bodyClose].TrimEnd() + closingText + afterClassBrace;
