@@ -296,7 +296,7 @@ internal static class AnonymousInnerClasses
 		string trailingCode = "";
 		Stack<BracketType> openBrackets = Brackets.GetUnclosedBrackets(line, line.Length);
 
-		if (openBrackets.Count > 0)
+		if (openBrackets.Count > 0 && lines[closingBraceLine].Trim() == "}")
 		{
 			int nextLine = CodeLines.NextNonBlankLine(lines, closingBraceLine + 1);
 			if (nextLine > -1)
