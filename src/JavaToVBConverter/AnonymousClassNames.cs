@@ -73,7 +73,11 @@ internal static partial class DeclarationAnalyzer
 	/// <summary>The (first) name a field declaration declares.</summary>
 	public static string GetFieldName(string line)
 	{
-		Search.GetVariableDeclarationDetails(line.Trim().TrimEnd(';'), true, out _, out _, out _, out var names, out _, out _, out _, out _, out _, out _, out _, out _);
+		// Search knows the target's modifiers only: the Java ones go first
+		var text = line.Trim().TrimEnd(';');
+		for (var space = text.IndexOf(' '); space > 0 && Modifiers.ContainsOnlyModifiers(text.Substring(0, space)); space = text.IndexOf(' '))
+			text = text.Substring(space + 1).TrimStart();
+		Search.GetVariableDeclarationDetails(text, true, out _, out _, out _, out var names, out _, out _, out _, out _, out _, out _, out _, out _);
 		return names != null && names.Count > 0 ? names[0] : "";
 	}
 }
