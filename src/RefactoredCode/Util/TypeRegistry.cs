@@ -39,9 +39,15 @@ internal class TypeRegistry
 
 	public void AddType(string name, TypeInfo type)
 	{
-		SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
+		TypeInfo declared = SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
 		anonymousBaseType = pendingBaseType;
 		pendingBaseType = null;
+		// the anonymous class inherits its base class's members (its methods then override them)
+		if (anonymousBaseType != null)
+		{
+			declared.BaseType = new BaseTypeReference(anonymousBaseType.Name, anonymousBaseType.FullName, anonymousBaseType.Name, "");
+			SymbolTable.Current.AddInheritedMembers(declared.FullName);
+		}
 	}
 
 	private bool IsInheritedByAnonymousClass(string memberName) =>
