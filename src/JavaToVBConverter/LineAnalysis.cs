@@ -192,7 +192,7 @@ internal static class LineAnalysis
 		returnTypeName = "";
 		parameterText = "";
 		var members = SymbolTable.Current.GetMembers(LineParsing.StripGenerics(name));
-		if (members == null)
+		if (members == null || SymbolTable.Current.FindType(LineParsing.StripGenerics(name)).Kind != TypeKind.InterfaceType)
 			return false;
 		MemberSymbol single = null;
 		foreach (var member in members)
