@@ -82,21 +82,30 @@ internal class TypeRegistry
 		return overloads != null;
 	}
 
-	/// <summary>The locals in scope that the statements (from firstIndex on) use: an anonymous class made a nested class gets them as fields.</summary>
+	/// <summary>
+	/// The locals in scope that the statements (from firstIndex on) use: an anonymous class made a nested class gets them as fields.
+	/// A name the statements declare themselves (a parameter or local of the class's methods) hides the local.
+	/// </summary>
 	public bool FindLiveVariables(List<string> statements, int firstIndex, List<LiveVariable> liveVariables)
 	{
 		foreach (ImportedMember local in SymbolTable.Current.LocalsInScope)
 		{
 			if (local.Mapping == null || liveVariables.Exists(variable => variable.Name == local.Name))
 				continue;
-			for (int i = firstIndex; i < statements.Count; i++)
+			bool used = false;
+			bool declared = false;
+			for (int i = firstIndex; i < statements.Count && !declared; i++)
 			{
-				if (LineText.IndexOfWord(statements[i], local.Name, 0, true) > -1)
+				for (int index = LineText.IndexOfWord(statements[i], local.Name, 0, true); index > -1 && !declared; index = LineText.IndexOfWord(statements[i], local.Name, index + 1, true))
 				{
-					liveVariables.Add(new LiveVariable(local.Name, TypeContext.Current.GetName(), local.Mapping));
-					break;
+					if (IsDeclaredAt(statements[i], index))
+						declared = true;
+					else if (!Identifiers.FollowsDot(statements[i], index))
+						used = true;
 				}
 			}
+			if (used && !declared)
+				liveVariables.Add(new LiveVariable(local.Name, TypeContext.Current.GetName(), local.Mapping));
 		}
 		return liveVariables.Count > 0;
 	}
