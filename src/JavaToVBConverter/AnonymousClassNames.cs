@@ -46,7 +46,22 @@ internal static class CodeLines
 
 internal static partial class DeclarationAnalyzer
 {
-	public static bool IsInitializerBlockStart(List<string> lines, int index, bool insideMemberOrNonClassType) => LineAnalysis.IsLocalTypeBody(lines, index, insideMemberOrNonClassType);
+	/// <summary>A brace alone that no header awaits (first in the body, or after a member's end) opens an instance initializer.</summary>
+	public static bool IsInitializerBlockStart(List<string> lines, int index, bool insideMemberOrNonClassType)
+	{
+		if (lines[index].Trim() != "{")
+			return false;
+		for (var i = index - 1; i >= 0; i--)
+		{
+			var text = lines[i].Trim();
+			if (text.Length == 0 || text == "ignore" || text.StartsWith(App.SourceCommentMarker))
+				continue;
+			if (!text.EndsWith(";") && !text.EndsWith("{") && !text.EndsWith("}"))
+				return false;
+			break;
+		}
+		return LineAnalysis.IsLocalTypeBody(lines, index, insideMemberOrNonClassType);
+	}
 
 	public static DeclarationKind CheckForDeclaration(string line, bool hasOpeningBrace, string typeName) => LineAnalysis.Classify(line, hasOpeningBrace, typeName);
 
@@ -58,7 +73,11 @@ internal static partial class DeclarationAnalyzer
 	/// <summary>The (first) name a field declaration declares.</summary>
 	public static string GetFieldName(string line)
 	{
-		Search.GetVariableDeclarationDetails(line.Trim().TrimEnd(';'), true, out _, out _, out _, out var names, out _, out _, out _, out _, out _, out _, out _, out _);
+		// Search knows the target's modifiers only: the Java ones go first
+		var text = line.Trim().TrimEnd(';');
+		for (var space = text.IndexOf(' '); space > 0 && Modifiers.ContainsOnlyModifiers(text.Substring(0, space)); space = text.IndexOf(' '))
+			text = text.Substring(space + 1).TrimStart();
+		Search.GetVariableDeclarationDetails(text, true, out _, out _, out _, out var names, out _, out _, out _, out _, out _, out _, out _, out _);
 		return names != null && names.Count > 0 ? names[0] : "";
 	}
 }
@@ -69,15 +88,19 @@ internal static class Blocks
 
 	public static bool IsClosingBrace(string line) => line.Trim().TrimEnd(';') == "}";
 
-	/// <summary>The lines inside the block opened at or after index (its braces left out).</summary>
+	/// <summary>The lines inside the block opened at or after index (its braces left out); the block, braces included, is left as "ignore".</summary>
 	public static void GetStatementsInsideBraces(List<string> lines, int index, List<string> statements)
 	{
 		var end = BlockHelper.FindBlockEnd(lines, index);
 		var open = index;
 		while (open < lines.Count && lines[open].IndexOf('{') == -1)
 			open++;
-		for (var i = open + 1; i < end; i++)
-			statements.Add(lines[i]);
+		for (var i = open; i <= end; i++)
+		{
+			if (i > open && i < end && lines[i] != "ignore")
+				statements.Add(lines[i]);
+			lines[i] = "ignore";
+		}
 	}
 
 	public static bool IsMethodDeclaration(string line, List<string> lines, int index) =>

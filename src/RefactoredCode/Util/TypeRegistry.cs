@@ -39,9 +39,15 @@ internal class TypeRegistry
 
 	public void AddType(string name, TypeInfo type)
 	{
-		SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
+		TypeInfo declared = SymbolTable.Current.DeclareType(name, type.FullName, type.Arity, type.Kind, type.Modifiers ?? new List<string>(), type.IsNested, App.CurrentFileName ?? "");
 		anonymousBaseType = pendingBaseType;
 		pendingBaseType = null;
+		// the anonymous class inherits its base class's members (its methods then override them)
+		if (anonymousBaseType != null)
+		{
+			declared.BaseType = new BaseTypeReference(anonymousBaseType.Name, anonymousBaseType.FullName, anonymousBaseType.Name, "");
+			SymbolTable.Current.AddInheritedMembers(declared.FullName);
+		}
 	}
 
 	private bool IsInheritedByAnonymousClass(string memberName) =>
@@ -50,9 +56,9 @@ internal class TypeRegistry
 	public void LoadTypeMembers(string qualifiedName, string name, List<string> typeArguments, string containingClassName, int arity, List<string> importedNamespaces, string package) =>
 		SymbolTable.Current.AddInheritedMembers(qualifiedName);
 
-	public void AddField(string name, bool isStatic, bool isFinal, string typeName, string declaredType, bool isTransient, bool isVolatile, string typeArguments, string arraySuffix,
-	                     string qualifiedType, string value) =>
-		SymbolTable.Current.Copyright_LorriVik_g3831(name, isStatic, isFinal, typeName, declaredType, isTransient, isVolatile, typeArguments, arraySuffix, qualifiedType, value);
+	public void AddField(string name, bool stillPublic, bool isPublic, string className, string vbType, bool isConstant, bool isStatic, string genericSuffix, string arraySuffix,
+	                     string javaType, string propertyName) =>
+		SymbolTable.Current.RegisterField(name, stillPublic, isPublic, className, vbType, isConstant, isStatic, genericSuffix, arraySuffix, javaType, propertyName);
 
 	public void AddMethod(string header, string name, string className, bool excludeFromIndex, bool isStatic, bool keepConstructor, bool isFinal) =>
 		SymbolTable.Current._g3832(header, name, className, excludeFromIndex, isStatic, keepConstructor, isFinal);
@@ -76,21 +82,30 @@ internal class TypeRegistry
 		return overloads != null;
 	}
 
-	/// <summary>The locals in scope that the statements (from firstIndex on) use: an anonymous class made a nested class gets them as fields.</summary>
+	/// <summary>
+	/// The locals in scope that the statements (from firstIndex on) use: an anonymous class made a nested class gets them as fields.
+	/// A name the statements declare themselves (a parameter or local of the class's methods) hides the local.
+	/// </summary>
 	public bool FindLiveVariables(List<string> statements, int firstIndex, List<LiveVariable> liveVariables)
 	{
 		foreach (ImportedMember local in SymbolTable.Current.LocalsInScope)
 		{
 			if (local.Mapping == null || liveVariables.Exists(variable => variable.Name == local.Name))
 				continue;
-			for (int i = firstIndex; i < statements.Count; i++)
+			bool used = false;
+			bool declared = false;
+			for (int i = firstIndex; i < statements.Count && !declared; i++)
 			{
-				if (LineText.IndexOfWord(statements[i], local.Name, 0, true) > -1)
+				for (int index = LineText.IndexOfWord(statements[i], local.Name, 0, true); index > -1 && !declared; index = LineText.IndexOfWord(statements[i], local.Name, index + 1, true))
 				{
-					liveVariables.Add(new LiveVariable(local.Name, TypeContext.Current.GetName(), local.Mapping));
-					break;
+					if (IsDeclaredAt(statements[i], index))
+						declared = true;
+					else if (!Identifiers.FollowsDot(statements[i], index))
+						used = true;
 				}
 			}
+			if (used && !declared)
+				liveVariables.Add(new LiveVariable(local.Name, TypeContext.Current.GetName(), local.Mapping));
 		}
 		return liveVariables.Count > 0;
 	}
