@@ -28,6 +28,8 @@ internal partial class TypeSymbol
     public bool HasInstanceInitializers { get; set; }
     // stage 2 met a constructor of the type's own
     public bool HasConstructor { get; set; }
+    // annotated @FunctionalInterface: becomes a delegate when the option says so
+    public bool IsFunctionalInterface { get; set; }
 
     public TypeSymbol(string name, string fullName, TypeKind kind, List<string> modifiers, bool isNested, bool isPublic)
     {

@@ -185,15 +185,16 @@ internal static class LineAnalysis
 		return LibraryFunctionalInterfaces.Contains(simpleName) || IsFunctionalInterface(name, out _, out _, out _);
 	}
 
-	/// <summary>A user interface with exactly one abstract method; its name, return type ("" for none) and parameter text.</summary>
+	/// <summary>A user interface annotated @FunctionalInterface with exactly one abstract method; its name, return type ("" for none) and parameter text.</summary>
 	public static bool IsFunctionalInterface(string name, out string methodName, out string returnTypeName, out string parameterText)
 	{
 		methodName = "";
 		returnTypeName = "";
 		parameterText = "";
-		var members = SymbolTable.Current.GetMembers(LineParsing.StripGenerics(name));
-		if (members == null)
+		var type = SymbolTable.Current.FindType(LineParsing.StripGenerics(name));
+		if (type == null || !type.IsFunctionalInterface)
 			return false;
+		var members = type.Members.FindAll(member => member.Kind == MemberKind.Method);
 		MemberSymbol single = null;
 		foreach (var member in members)
 		{

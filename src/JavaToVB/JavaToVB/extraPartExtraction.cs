@@ -26,6 +26,8 @@ internal static partial class extraPartExtraction
 		public string Owner = "";
 		public TypeKind OwnerKind = TypeKind.None;
 		public string Package = "";
+		// a type header annotated @FunctionalInterface
+		public bool IsFunctional;
 	}
 
 	private sealed class Frame
@@ -258,6 +260,7 @@ internal static partial class extraPartExtraction
 		TypeSymbol declared = table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
 		GenericParameters.Parse(declaration.Text, out List<string> typeParameters, out _);
 		declared.TypeParameters.AddRange(typeParameters);
+		declared.IsFunctionalInterface = declaration.IsFunctional;
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
@@ -369,7 +372,8 @@ internal static partial class extraPartExtraction
 				}
 				else if (IsTypeHeader(statement))
 				{
-					Declaration type = new Declaration { Kind = DeclarationKind.Type, Text = statement, Owner = owner, OwnerKind = ownerKind, Package = package };
+					Declaration type = new Declaration { Kind = DeclarationKind.Type, Text = statement, Owner = owner, OwnerKind = ownerKind, Package = package,
+						IsFunctional = System.Text.RegularExpressions.Regex.IsMatch(text.Substring(start, i - start), @"@\s*(java\.lang\.)?FunctionalInterface\b") };
 					result.Add(type);
 					ParseTypeHeader(statement, out TypeKind kind, out _, out _, out _, out _, out _);
 					frames.Push(new Frame { TypeName = TypeFullName(type), Kind = kind, ExpectConstants = kind == TypeKind.EnumType });
