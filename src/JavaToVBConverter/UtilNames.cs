@@ -64,11 +64,12 @@ internal static partial class ExpressionRules
 	public static void ConvertIncrement(ref string statement, ref List<string> extraLines, bool allowInlineIf) =>
 		ConversionUtil.ConvertIncrementDecrement(ref statement, null, -1, null, out _);
 
-	/// <summary>A header whose name (before the parameter list) is a type name: a constructor.</summary>
+	/// <summary>A header outside a type with two words before the parameter list is a constructor when the first is an access modifier, not a result type ("Public Foo(", not "void Foo(").</summary>
 	public static bool LooksLikeConstructor(string header)
 	{
-		var name = LineAnalysis.GetMethodName(header);
-		return name.Length > 0 && char.IsUpper(name[0]);
+		var parenIndex = header.IndexOf('(');
+		var words = parenIndex == -1 ? new string[0] : header.Substring(0, parenIndex).Split(new[] {' ', '\t'}, System.StringSplitOptions.RemoveEmptyEntries);
+		return words.Length == 2 && Modifiers.HasAccessModifier(words[0]);
 	}
 
 	/// <summary>An expression that can stand as a statement: an assignment, an increment or decrement, an object creation.</summary>
