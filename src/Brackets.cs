@@ -72,7 +72,7 @@ internal static class Brackets
 				if (--depth == 0)
 					return i;
 			}
-			else if (!IsTypeChar(c))
+			else if (!IsTypeChar(text, i))
 				return -1;
 		}
 		return -1;
@@ -93,7 +93,7 @@ internal static class Brackets
 				if (--depth == 0)
 					return i;
 			}
-			else if (!IsTypeChar(c))
+			else if (!IsTypeChar(text, i))
 				return -1;
 		}
 		return -1;
@@ -310,6 +310,10 @@ internal static class Brackets
 	}
 
 	private static bool IsTypeChar(char c) => char.IsLetterOrDigit(c) || char.IsWhiteSpace(c) || "_$.,?[]".IndexOf(c) > -1;
+
+	// a single '&' joins the bounds of a type parameter ("T extends A & B"); "&&" is the operator
+	private static bool IsTypeChar(string text, int i) =>
+		IsTypeChar(text[i]) || text[i] == '&' && (i == 0 || text[i - 1] != '&') && (i + 1 == text.Length || text[i + 1] != '&');
 
 	private static char CloseOf(char open) => open switch { '(' => ')', '[' => ']', '{' => '}', '<' => '>', _ => '\0' };
 
