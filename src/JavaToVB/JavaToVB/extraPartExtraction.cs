@@ -60,7 +60,8 @@ internal static partial class extraPartExtraction
 			return;
 
 		SymbolTable table = SymbolTable.Current;
-		foreach (Declaration declaration in Scan(code))
+		List<Declaration> declarations = Scan(code);
+		foreach (Declaration declaration in declarations)
 		{
 			switch (pass)
 			{
@@ -94,6 +95,8 @@ internal static partial class extraPartExtraction
 					break;
 			}
 		}
+		if (pass == UnsupportedCommentsPass.TypesAndStaticMembers)
+			RecordEnumDetails(table, declarations);
 	}
 
 	public static bool _g1725(string code) => IsClassFile(code);
@@ -261,6 +264,41 @@ internal static partial class extraPartExtraction
 		GenericParameters.Parse(declaration.Text, out List<string> typeParameters, out _);
 		declared.TypeParameters.AddRange(typeParameters);
 		declared.IsFunctionalInterface = declaration.IsFunctional;
+	}
+
+	// An enum whose constants take constructor arguments or have bodies becomes a class (the type record tells stage 2),
+	// with what that class needs: a static initializer of its own, abstract methods.
+	private static void RecordEnumDetails(SymbolTable table, List<Declaration> declarations)
+	{
+		foreach (Declaration declaration in declarations)
+		{
+			if (declaration.Kind != DeclarationKind.Type || !ParseTypeHeader(declaration.Text, out TypeKind kind, out _, out _, out _, out _, out _) || kind != TypeKind.EnumType)
+				continue;
+			string fullName = TypeFullName(declaration);
+			bool hasArguments = false, hasBody = false, hasStaticInitializer = false, hasAbstractMethod = false;
+			foreach (Declaration member in declarations)
+			{
+				if (member.Owner != fullName)
+					continue;
+				if (member.Kind == DeclarationKind.EnumConstants)
+				{
+					foreach (string constant in SplitTopLevel(member.Text, ','))
+					{
+						string rest = constant.Substring(LeadingIdentifier(constant).Length).TrimStart();
+						hasArguments |= rest.StartsWith("(");
+						if (rest.StartsWith("("))
+							rest = rest.Substring(MatchingClose(rest, 0) + 1).TrimStart();
+						hasBody |= rest.StartsWith("{");
+					}
+				}
+				else if (member.Kind == DeclarationKind.Initializer)
+					hasStaticInitializer |= member.Text == "static";
+				else if (member.Kind == DeclarationKind.Method)
+					hasAbstractMethod |= StripModifiers(member.Text, out _).Contains("abstract");
+			}
+			if (table.FindType(fullName) is Copyright_LorriVik_g3751 type)
+				type._g3757(hasArguments, hasBody, hasStaticInitializer, hasAbstractMethod);
+		}
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
