@@ -31,6 +31,8 @@ internal class ImportTracker : BypassTypeConversion
 
 	public void RequireInterop() => add_Using_System_Runtime_InteropServices();
 
+	public void RequireGenericCollections() => _addUsing_System_Collections_Generic();
+
 	public string BuildImports(StringBuilder output) => _getUsingsOutput(output);
 }
 

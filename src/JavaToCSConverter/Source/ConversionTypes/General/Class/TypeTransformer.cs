@@ -108,7 +108,7 @@ namespace JavaToVBConverter
 					{
 						if (statementType == StatementType.Other)
 						{
-							OnOtherInsideEnumBodyInEnumConst(statement, result, hasSpecificClassBody, isLambdaInEnumConst, ref statementEndingComment);
+							OnOtherInsideEnumBodyInEnumConst(statement, result, hasSpecificClassBody, isLambdaInEnumConst, ref statementEndingComment, context);
 							lineHandled = true;
 							return;
 						}
@@ -342,7 +342,7 @@ namespace JavaToVBConverter
 			}
 		}
 
-		private void OnOtherInsideEnumBodyInEnumConst(string statement, StringBuilder result, bool foundSpecificClassBody, bool isLambdaInEnumConst, ref string statementEndingComment)
+		private void OnOtherInsideEnumBodyInEnumConst(string statement, StringBuilder result, bool foundSpecificClassBody, bool isLambdaInEnumConst, ref string statementEndingComment, ConversionPasses.ConversionState context)
 		{
 			bool endsConstantList = TextHelper.EndsWithChar(statement, ';');
 			string indent = StringFunctions.GetIndentation(statement);
@@ -389,12 +389,13 @@ namespace JavaToVBConverter
 			}
 			if (endsConstantList)
 			{
-				WriteEnumInfrastructure(result, indent);
+				WriteEnumInfrastructure(result, indent, context);
 			}
 		}
 
-		private void WriteEnumInfrastructure(StringBuilder result, string indent)
+		private void WriteEnumInfrastructure(StringBuilder result, string indent, ConversionPasses.ConversionState context)
 		{
+			context.Imports.RequireGenericCollections();
 			result.Append("\r\n");
 			result.Append("\r\n" + indent + "Private Shared ReadOnly valueList As New List(Of " + type + ")()");
 			if (!hasStaticInitialization)
