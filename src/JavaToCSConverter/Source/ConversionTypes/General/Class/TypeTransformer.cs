@@ -363,23 +363,26 @@ namespace JavaToVBConverter
 			}
 			else
 			{
-				statement = statement.TrimEnd(new char[]{',', ';', ' '});
-				if (TextHelper.EndsWithChar(statement, ')'))
+				// a line may hold several constants ("RED(1), GREEN(2);")
+				foreach (string part in Brackets.SplitOutside(statement.TrimEnd(new char[]{',', ';', ' '}), ',', false))
 				{
-					foundConstantWithCtorArgs = true;
-					int closeIndex = statement.Length - 1;
-					int openIndex = BracketHelper.FindMatchingOpenParen(statement, closeIndex);
-					string arguments = BracketHelper.GetTextBetween(statement, openIndex, closeIndex);
-					string constantName = statement.Substring(0, openIndex).Trim();
-					constants.Add(constantName);
-					string declaration = ConversionPasses.MainPass("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
-					result.Append("\r\n" + indent + declaration.Trim());
-				}
-				else
-				{
-					string constantName = statement.Trim();
-					constants.Add(constantName);
-					result.Append("\r\n" + indent + "Public Shared ReadOnly " + constantName + " As New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ")");
+					string constant = part.Trim();
+					if (TextHelper.EndsWithChar(constant, ')'))
+					{
+						foundConstantWithCtorArgs = true;
+						int closeIndex = constant.Length - 1;
+						int openIndex = BracketHelper.FindMatchingOpenParen(constant, closeIndex);
+						string arguments = BracketHelper.GetTextBetween(constant, openIndex, closeIndex);
+						string constantName = constant.Substring(0, openIndex).Trim();
+						constants.Add(constantName);
+						string declaration = ConversionPasses.MainPass("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
+						result.Append("\r\n" + indent + declaration.Trim());
+					}
+					else
+					{
+						constants.Add(constant);
+						result.Append("\r\n" + indent + "Public Shared ReadOnly " + constant + " As New " + type + "(\"" + constant + "\", InnerEnum." + constant + ")");
+					}
 				}
 				if (statementEndingComment.Length > 0)
 				{
