@@ -359,7 +359,7 @@ namespace JavaToVBConverter
 					ConversionNotes.Write(result, NoteType.EnumMemberLambdaInConstructorCall_JavaSource);
 				}
 				CommentConverter.ConvertToComment(ref statement);
-				result.Append("\r\n" + App.LineCommentPrefix + statement);
+				result.Append("\r\n" + statement);
 			}
 			else
 			{
