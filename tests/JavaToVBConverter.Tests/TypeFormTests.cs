@@ -13,6 +13,7 @@ interface Fn { void run(); }
 interface Plain { void run(); }
 
 enum Simple { A, B }
+enum Level { LOW, HIGH; boolean isHigh() { return this == HIGH; } }
 enum Planet { MERCURY(1.0), VENUS(2.0); private final double mass; Planet(double mass) { this.mass = mass; } }
 enum Op {
 	PLUS { int apply(int a, int b) { return a + b; } };
@@ -42,11 +43,12 @@ enum Op {
 	}
 
 	[Fact]
-	public void EnumsWithConstructorArgumentsOrConstantBodiesAreClassLike()
+	public void EnumsWithMembersOrConstantBodiesAreClassLike()
 	{
 		RunPasses();
 		SymbolTable table = SymbolTable.Current;
 		Assert.False(table.Copyright_LorriVik_g3856("Simple"));
+		Assert.True(table.Copyright_LorriVik_g3856("Level"));
 		Assert.True(table.Copyright_LorriVik_g3856("Planet", out bool isAbstract, out bool hasStaticInitializer));
 		Assert.False(isAbstract || hasStaticInitializer);
 		Assert.True(table.Copyright_LorriVik_g3856("Op", out isAbstract, out hasStaticInitializer));

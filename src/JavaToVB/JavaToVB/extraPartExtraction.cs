@@ -266,8 +266,9 @@ internal static partial class extraPartExtraction
 		declared.IsFunctionalInterface = declaration.IsFunctional;
 	}
 
-	// An enum whose constants take constructor arguments or have bodies becomes a class (the type record tells stage 2),
-	// with what that class needs: a static initializer of its own, abstract methods.
+	// An enum with members besides its constants (fields, methods, constructors: constructor arguments need one) or with
+	// constant bodies becomes a class (the type record tells stage 2), with what that class needs: a static initializer
+	// of its own, abstract methods.
 	private static void RecordEnumDetails(SymbolTable table, List<Declaration> declarations)
 	{
 		foreach (Declaration declaration in declarations)
@@ -275,7 +276,7 @@ internal static partial class extraPartExtraction
 			if (declaration.Kind != DeclarationKind.Type || !ParseTypeHeader(declaration.Text, out TypeKind kind, out _, out _, out _, out _, out _) || kind != TypeKind.EnumType)
 				continue;
 			string fullName = TypeFullName(declaration);
-			bool hasArguments = false, hasBody = false, hasStaticInitializer = false, hasAbstractMethod = false;
+			bool hasMembers = false, hasBody = false, hasStaticInitializer = false, hasAbstractMethod = false;
 			foreach (Declaration member in declarations)
 			{
 				if (member.Owner != fullName)
@@ -285,19 +286,23 @@ internal static partial class extraPartExtraction
 					foreach (string constant in SplitTopLevel(member.Text, ','))
 					{
 						string rest = constant.Substring(LeadingIdentifier(constant).Length).TrimStart();
-						hasArguments |= rest.StartsWith("(");
+						hasMembers |= rest.StartsWith("("); // arguments need a constructor
 						if (rest.StartsWith("("))
 							rest = rest.Substring(MatchingClose(rest, 0) + 1).TrimStart();
 						hasBody |= rest.StartsWith("{");
 					}
 				}
-				else if (member.Kind == DeclarationKind.Initializer)
-					hasStaticInitializer |= member.Text == "static";
-				else if (member.Kind == DeclarationKind.Method)
-					hasAbstractMethod |= StripModifiers(member.Text, out _).Contains("abstract");
+				else
+				{
+					hasMembers = true;
+					if (member.Kind == DeclarationKind.Initializer)
+						hasStaticInitializer |= member.Text == "static";
+					else if (member.Kind == DeclarationKind.Method)
+						hasAbstractMethod |= StripModifiers(member.Text, out _).Contains("abstract");
+				}
 			}
 			if (table.FindType(fullName) is Copyright_LorriVik_g3751 type)
-				type._g3757(hasArguments, hasBody, hasStaticInitializer, hasAbstractMethod);
+				type._g3757(hasMembers, hasBody, hasStaticInitializer, hasAbstractMethod);
 		}
 	}
 
