@@ -26,6 +26,8 @@ internal static partial class extraPartExtraction
 		public string Owner = "";
 		public TypeKind OwnerKind = TypeKind.None;
 		public string Package = "";
+		// a type header annotated @FunctionalInterface
+		public bool IsFunctional;
 	}
 
 	private sealed class Frame
@@ -58,7 +60,8 @@ internal static partial class extraPartExtraction
 			return;
 
 		SymbolTable table = SymbolTable.Current;
-		foreach (Declaration declaration in Scan(code))
+		List<Declaration> declarations = Scan(code);
+		foreach (Declaration declaration in declarations)
 		{
 			switch (pass)
 			{
@@ -92,6 +95,8 @@ internal static partial class extraPartExtraction
 					break;
 			}
 		}
+		if (pass == UnsupportedCommentsPass.TypesAndStaticMembers)
+			RecordEnumDetails(table, declarations);
 	}
 
 	public static bool _g1725(string code) => IsClassFile(code);
@@ -258,6 +263,47 @@ internal static partial class extraPartExtraction
 		TypeSymbol declared = table.DeclareType(name, TypeFullName(declaration), arity, kind, headerModifiers, declaration.Owner.Length > 0, fileName);
 		GenericParameters.Parse(declaration.Text, out List<string> typeParameters, out _);
 		declared.TypeParameters.AddRange(typeParameters);
+		declared.IsFunctionalInterface = declaration.IsFunctional;
+	}
+
+	// An enum with members besides its constants (fields, methods, constructors: constructor arguments need one) or with
+	// constant bodies becomes a class (the type record tells stage 2), with what that class needs: a static initializer
+	// of its own, abstract methods.
+	private static void RecordEnumDetails(SymbolTable table, List<Declaration> declarations)
+	{
+		foreach (Declaration declaration in declarations)
+		{
+			if (declaration.Kind != DeclarationKind.Type || !ParseTypeHeader(declaration.Text, out TypeKind kind, out _, out _, out _, out _, out _) || kind != TypeKind.EnumType)
+				continue;
+			string fullName = TypeFullName(declaration);
+			bool hasMembers = false, hasBody = false, hasStaticInitializer = false, hasAbstractMethod = false;
+			foreach (Declaration member in declarations)
+			{
+				if (member.Owner != fullName)
+					continue;
+				if (member.Kind == DeclarationKind.EnumConstants)
+				{
+					foreach (string constant in SplitTopLevel(member.Text, ','))
+					{
+						string rest = constant.Substring(LeadingIdentifier(constant).Length).TrimStart();
+						hasMembers |= rest.StartsWith("("); // arguments need a constructor
+						if (rest.StartsWith("("))
+							rest = rest.Substring(MatchingClose(rest, 0) + 1).TrimStart();
+						hasBody |= rest.StartsWith("{");
+					}
+				}
+				else
+				{
+					hasMembers = true;
+					if (member.Kind == DeclarationKind.Initializer)
+						hasStaticInitializer |= member.Text == "static";
+					else if (member.Kind == DeclarationKind.Method)
+						hasAbstractMethod |= StripModifiers(member.Text, out _).Contains("abstract");
+				}
+			}
+			if (table.FindType(fullName) is Copyright_LorriVik_g3751 type)
+				type._g3757(hasMembers, hasBody, hasStaticInitializer, hasAbstractMethod);
+		}
 	}
 
 	private static void SetBaseTypes(SymbolTable table, Declaration declaration)
@@ -369,7 +415,8 @@ internal static partial class extraPartExtraction
 				}
 				else if (IsTypeHeader(statement))
 				{
-					Declaration type = new Declaration { Kind = DeclarationKind.Type, Text = statement, Owner = owner, OwnerKind = ownerKind, Package = package };
+					Declaration type = new Declaration { Kind = DeclarationKind.Type, Text = statement, Owner = owner, OwnerKind = ownerKind, Package = package,
+						IsFunctional = System.Text.RegularExpressions.Regex.IsMatch(text.Substring(start, i - start), @"@\s*(java\.lang\.)?FunctionalInterface\b") };
 					result.Add(type);
 					ParseTypeHeader(statement, out TypeKind kind, out _, out _, out _, out _, out _);
 					frames.Push(new Frame { TypeName = TypeFullName(type), Kind = kind, ExpectConstants = kind == TypeKind.EnumType });
