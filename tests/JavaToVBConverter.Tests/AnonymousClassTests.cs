@@ -17,7 +17,8 @@ public class AnonymousClassTests : IDisposable
 	[Fact]
 	public void AnonymousClassesBecomeLambdasOrNestedClassesThatTakeTheirBodies()
 	{
-		string[] lines = Convert(@"public interface Functional
+		string[] lines = Convert(@"@FunctionalInterface
+public interface Functional
 {
 	void method();
 }
