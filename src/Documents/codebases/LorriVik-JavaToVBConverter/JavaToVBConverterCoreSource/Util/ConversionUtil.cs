@@ -3173,7 +3173,7 @@ static class ConversionUtil
                                     int declarationBracketEnd = StringUtil.IndexOfEndOfBracketSection(line, declarationBracket);
                                     if (upperBounds.Length == 0)
                                         upperBounds = "-1";
-                                    else if (!MaskedStringUtil.ContainsText(upperBounds, ", "))
+                                    else if (upperBounds.Trim(',', ' ').Length == 0)
                                     {
                                         upperBounds = upperBounds.Replace(",", "-1,");
                                         upperBounds += "-1";
