@@ -80,10 +80,10 @@ namespace JavaToVBConverter
 				return false;
 			rest = declaration.Substring(typeName.Length);
 			string trimmed = rest.TrimStart();
-			if (trimmed.StartsWith("<"))
+			if (trimmed.StartsWith("<") || trimmed.StartsWith("(Of "))
 			{
-				int open = rest.IndexOf('<');
-				int close = Brackets.FindClosingAngle(rest, open);
+				int open = rest.IndexOf(trimmed[0]);
+				int close = trimmed[0] == '<' ? Brackets.FindClosingAngle(rest, open) : Parentheses.FindClosing(rest, open);
 				if (close > -1)
 				{
 					typeArguments = rest.Substring(open, 1 + close - open);
