@@ -11,7 +11,7 @@ internal class BypassTypeConversion
     {
         _spliteratorImplemented = false;
 
-        if (App.TargetLanguageIndex == LanguageIDs.C_Sharp)
+        if (App.SourceLanguageIndex == LanguageIDs.Visual_Basic)
         {
             _typeDataList = new List<TypeData>()
             {
@@ -19,7 +19,7 @@ internal class BypassTypeConversion
             new TypeData("System.Windows.Forms",new List<string>(){"MessageBox","DialogResult"})
             };
         }
-        else if (App.TargetLanguageIndex == LanguageIDs.Visual_Basic)
+        else if (App.SourceLanguageIndex == LanguageIDs.C_Sharp)
         {
             _typeDataList = new List<TypeData>()
             {
