@@ -161,7 +161,7 @@ internal class TypeConversionSet
 
 			// skip if part of a namespace
 			int endPos = startPos + _JavaName.Length;
-			if (endPos >= inputCode.Length || StringFunctions.CharAt(inputCode, endPos) != '.')
+			if ((endPos >= inputCode.Length || StringFunctions.CharAt(inputCode, endPos) != '.') && !Identifiers.FollowsDot(inputCode, startPos))
 			{
 				// a type of the same name declared in the code is not converted
 				if (UserTypes.DeclaredTypeNames.Contains(_JavaName))
