@@ -141,6 +141,8 @@ internal static class JavaParser
 
 		// types: the functional interfaces first, since they write primitive type arguments
 		_g1854._g2010(ref line);
+		foreach (TypeConversionSet conversion in JavaToVBConverter.TypeConverter.ClassConversions)
+			conversion.Convert(ref line);
 		_g1854._g2008(ref line);
 
 		// library calls

@@ -47,6 +47,9 @@ namespace JavaToVBConverter
 
 		private static readonly System.Collections.Generic.Dictionary<string, string> classNames = new System.Collections.Generic.Dictionary<string, string>();
 
+		// the classes as stage 1 converts their Java names in a line
+		public static readonly System.Collections.Generic.List<TypeConversionSet> ClassConversions = new System.Collections.Generic.List<TypeConversionSet>();
+
 		static TypeConverter()
 		{
 			for (int i = 0; i < classes.GetLength(0); i++)
@@ -57,6 +60,7 @@ namespace JavaToVBConverter
 				shortName = char.IsUpper(shortName[0]) ? shortName : javaName.Substring(javaName.LastIndexOf('.') + 1);
 				if (!classNames.ContainsKey(shortName))
 					classNames.Add(shortName, classes[i, 1]);
+				ClassConversions.Add(new TypeConversionSet(javaName.Substring(0, javaName.Length - shortName.Length - 1), javaName, shortName, classes[i, 1]));
 			}
 		}
 
