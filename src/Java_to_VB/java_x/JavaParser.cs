@@ -141,8 +141,6 @@ internal static class JavaParser
 
 		// types: the functional interfaces first, since they write primitive type arguments
 		_g1854._g2010(ref line);
-		foreach (TypeConversionSet conversion in JavaToVBConverter.TypeConverter.ClassConversions)
-			conversion.Convert(ref line);
 		_g1854._g2008(ref line);
 
 		// library calls
@@ -153,6 +151,9 @@ internal static class JavaParser
 		_g1854._g1935(ref line);
 		_g1854._g1937(ref line);
 		FilesIOConverter.ConvertIO(ref line);
+		// the Java class names the library conversions leave (they read the Java names) become .NET names
+		foreach (TypeConversionSet conversion in JavaToVBConverter.TypeConverter.ClassConversions)
+			conversion.Convert(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertClassLiterals(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertGetTypeCalls(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertReflectionCalls(ref line);

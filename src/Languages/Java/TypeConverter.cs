@@ -42,7 +42,13 @@ namespace JavaToVBConverter
 			{ "java.lang.NumberFormatException", "System.FormatException" }, { "java.lang.IllegalStateException", "System.InvalidOperationException" },
 			{ "java.lang.ClassCastException", "System.InvalidCastException" }, { "java.lang.NullPointerException", "System.NullReferenceException" },
 			{ "java.lang.UnsupportedOperationException", "System.NotSupportedException" }, { "java.lang.IllegalArgumentException", "System.ArgumentException" },
-			{ "java.lang.OutOfMemoryError", "System.OutOfMemoryException" }, { "java.lang.NoSuchMethodError", "System.MissingMethodException" }
+			{ "java.lang.OutOfMemoryError", "System.OutOfMemoryException" }, { "java.lang.NoSuchMethodError", "System.MissingMethodException" },
+			{ "java.io.FileOutputStream", "System.IO.FileStream_Output" }, { "java.io.FileInputStream", "System.IO.FileStream_Input" },
+			{ "java.io.ByteArrayOutputStream", "System.IO.MemoryStream_Output" }, { "java.io.ByteArrayInputStream", "System.IO.MemoryStream_Input" },
+			{ "java.io.OutputStream", "System.IO.Stream_Output" }, { "java.io.InputStream", "System.IO.Stream_Input" },
+			{ "java.io.BufferedWriter", "System.IO.StreamWriter_BufferedWriter" }, { "java.io.OutputStreamWriter", "System.IO.StreamWriter_OutputStreamWriter" },
+			{ "java.io.FileWriter", "System.IO.StreamWriter_FileWriter" }, { "java.io.BufferedReader", "System.IO.StreamReader_BufferedReader" },
+			{ "java.io.InputStreamReader", "System.IO.StreamReader_OutputStreamReader" }, { "java.io.FileReader", "System.IO.StreamReader_FileReader" }
 		};
 
 		private static readonly System.Collections.Generic.Dictionary<string, string> classNames = new System.Collections.Generic.Dictionary<string, string>();
