@@ -7,7 +7,7 @@ internal sealed partial class _g3827
 		typeName = type == null ? "" : type.JavaType;
 		genericArguments = type == null ? "" : type.JavaTypeArguments;
 		arraySuffix = type == null ? "" : type.ArrayDimensions;
-		return type != null;
+		return type != null || JavaParser.TryGetVariableType(expression, out typeName, out genericArguments, out arraySuffix);
 	}
 
 	// the same in .NET names

@@ -33,6 +33,7 @@ internal static class JavaParser
 	private static readonly HashSet<string> namespaceImports = new HashSet<string>();
 	private static readonly List<TypeFrame> types = new List<TypeFrame>();
 	private static int braceDepth;
+	private static bool converting;
 
 	public static string ProcessCode(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested)
 	{
@@ -50,6 +51,7 @@ internal static class JavaParser
 		if (!isNested)
 			CollectImports(lines);
 
+		converting = true;
 		for (int index = 0; index < lines.Count; index++)
 		{
 			if (App.Cancelled)
@@ -64,6 +66,8 @@ internal static class JavaParser
 			_g2190._g2209(lines, index, out int added);
 			index += added;
 		}
+		converting = false;
+		TypeInference.ClearCaches(); // the types found for stage 1's variables are not stage 2's answers
 
 		if (!isNested)
 		{
@@ -96,6 +100,18 @@ internal static class JavaParser
 		TypeDependencies.ClearData();
 		RectangularArrayHelper.Reset();
 		TypeInference.ClearCaches();
+	}
+
+	// The Java type of a variable the file declares, while stage 1 converts it (the symbol table has the locals only in stage 2).
+	public static bool TryGetVariableType(string name, out string javaType, out string typeArguments, out string arrayDimensions)
+	{
+		javaType = typeArguments = arrayDimensions = "";
+		if (!converting || !variables.TryGetValue(name.Trim(), out DeclaredVariable variable))
+			return false;
+		javaType = variable.JavaType;
+		typeArguments = variable.TypeArguments;
+		arrayDimensions = variable.ArrayDimensions;
+		return true;
 	}
 
 	// The imports and static imports that the library conversions ask about.
