@@ -23,7 +23,7 @@ internal static class StringReplacements
 	public static void RestoreStrings(ref string text) => text = text.Replace(ConversionUtil.TEMP_AMPERSAND_COMMENT, "&");
 }
 
-/// <summary>Array declarators after brackets became parentheses: "Integer ()" -> "Integer()".</summary>
+/// <summary>Array declarators after brackets became parentheses: "Integer ()" -> "Integer()"; initializer lists "{1,2}" -> "{1, 2}".</summary>
 internal static class ArraySyntax
 {
 	public static void Finish(ref string line)
@@ -33,6 +33,13 @@ internal static class ArraySyntax
 		{
 			if (char.IsLetterOrDigit(line[index - 1]) || line[index - 1] == ')')
 				line = line.Remove(index, 1);
+		}
+		index = -1;
+		while ((index = LineText.IndexOf(line, ',', index + 1)) > -1)
+		{
+			var before = line.Substring(0, index);
+			if (index + 1 < line.Length && !char.IsWhiteSpace(line[index + 1]) && LineText.Count(before, '{') > LineText.Count(before, '}'))
+				line = line.Insert(index + 1, " ");
 		}
 	}
 }
