@@ -34,6 +34,7 @@ internal static class JavaParser
 	private static readonly HashSet<string> namespaceImports = new HashSet<string>();
 	private static readonly List<TypeFrame> types = new List<TypeFrame>();
 	private static int braceDepth;
+	private static bool converting;
 
 	public static string ProcessCode(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested)
 	{
@@ -52,6 +53,7 @@ internal static class JavaParser
 		if (!isNested)
 			CollectImports(lines);
 
+		converting = true;
 		for (int index = 0; index < lines.Count; index++)
 		{
 			if (App.Cancelled)
@@ -66,6 +68,8 @@ internal static class JavaParser
 			_g2190._g2209(lines, index, out int added);
 			index += added;
 		}
+		converting = false;
+		TypeInference.ClearCaches(); // the types found for stage 1's variables are not stage 2's answers
 
 		if (!isNested)
 		{
@@ -126,6 +130,18 @@ internal static class JavaParser
 		}
 	}
 
+	// The Java type of a variable the file declares, while stage 1 converts it (the symbol table has the locals only in stage 2).
+	public static bool TryGetVariableType(string name, out string javaType, out string typeArguments, out string arrayDimensions)
+	{
+		javaType = typeArguments = arrayDimensions = "";
+		if (!converting || !variables.TryGetValue(name.Trim(), out DeclaredVariable variable))
+			return false;
+		javaType = variable.JavaType;
+		typeArguments = variable.TypeArguments;
+		arrayDimensions = variable.ArrayDimensions;
+		return true;
+	}
+
 	// The imports and static imports that the library conversions ask about.
 	private static void CollectImports(List<string> lines)
 	{
@@ -179,6 +195,9 @@ internal static class JavaParser
 		_g1854._g1935(ref line);
 		_g1854._g1937(ref line);
 		FilesIOConverter.ConvertIO(ref line);
+		// the Java class names the library conversions leave (they read the Java names) become .NET names
+		foreach (TypeConversionSet conversion in JavaToVBConverter.TypeConverter.ClassConversions)
+			conversion.Convert(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertClassLiterals(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertGetTypeCalls(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertReflectionCalls(ref line);
