@@ -76,7 +76,7 @@ public class SnippetJobTests : IDisposable
 	}
 
 	// the samples whose conversion matches its target (the README names the others)
-	public static IEnumerable<object[]> OracleSamples => new[] { "Casting", "FunctionalInterfaces", "GenericMethods" }.Select(name => new object[] { name });
+	public static IEnumerable<object[]> OracleSamples => new[] { "Arrays", "Casting", "Collections", "FileHandling", "FunctionalInterfaces", "GenericMethods", "Switch" }.Select(name => new object[] { name });
 
 	[Theory]
 	[MemberData(nameof(OracleSamples))]
