@@ -90,7 +90,14 @@ static partial class Search
 			line = match.Groups[1].Value + match.Groups[2].Value + ".Length = " + match.Groups[3].Value.Trim();
 	}
 
-	public static void ConvertStringConcatenation(ref string line) => ConversionUtil.ConvertStringConcatenation(ref line);
+	// The '&' it writes for '+' stands as the placeholder that the main pass turns back into '&' after the operator
+	// conversion (which turns Java's own '&' into And).
+	public static void ConvertStringConcatenation(ref string line)
+	{
+		var marked = line.Replace('&', '\u0001');
+		ConversionUtil.ConvertStringConcatenation(ref marked);
+		line = marked.Replace("&", ConversionUtil.TEMP_AMPERSAND_COMMENT).Replace('\u0001', '&');
+	}
 
 	public static void ConvertInstanceOf(ref string line) => Util.ConvertInstanceOf(ref line, null, null, -1, null);
 
