@@ -159,9 +159,9 @@ internal class TypeConversionSet
 			if (App.StopConverting)
 				return;
 
-			// skip if part of a namespace
+			// skip if part of a namespace or of a qualified name
 			int endPos = startPos + _JavaName.Length;
-			if (endPos >= inputCode.Length || StringFunctions.CharAt(inputCode, endPos) != '.')
+			if ((endPos >= inputCode.Length || StringFunctions.CharAt(inputCode, endPos) != '.') && (startPos == 0 || inputCode[startPos - 1] != '.'))
 			{
 				// a type of the same name declared in the code is not converted
 				if (UserTypes.DeclaredTypeNames.Contains(_JavaName))

@@ -47,4 +47,23 @@ public class VariableMemberTests : System.IDisposable
 		ConversionData.Classes.CollectRelatedTypes("Box", 2, related);
 		Assert.Equal(new[] { "Base", "Shape", "Comparable" }, new List<BaseTypeReference>(related).ConvertAll(type => type.Name));
 	}
+
+	[Fact]
+	public void StageOneGivesLibraryTypesTheirDotNetNamesAndConvertsTheMembersOfFields()
+	{
+		string conversion = App.CurrentConversion;
+		App.CurrentConversion = App.JavaToCSharpConversion;
+		try
+		{
+			string code = JavaParser.ProcessCode("class Foo\r\n{\r\n\tprivate java.util.HashMap<String, Integer> counts;\r\n\tint size()\r\n\t{\r\n\t\treturn counts.size();\r\n\t}\r\n}",
+				out _, true, false, "Foo.java", false);
+
+			Assert.Contains("private System.Collections.Generic.Dictionary<String, Integer> counts;", code);
+			Assert.Contains("return counts.Count;", code);
+		}
+		finally
+		{
+			App.CurrentConversion = conversion;
+		}
+	}
 }

@@ -169,6 +169,8 @@ internal static class JavaParser
 
 		// types: the functional interfaces first, since they write primitive type arguments
 		_g1854._g2010(ref line);
+		foreach (TypeConversionSet typeConversion in TypeConversions)
+			typeConversion.Convert(ref line);
 		_g1854._g2008(ref line);
 
 		// library calls
@@ -192,6 +194,22 @@ internal static class JavaParser
 		var imports = new HashSet<string>();
 		_g1854._g2007(ref line, imports);
 		namespaceImports.UnionWith(imports);
+	}
+
+	// the Java library classes with a .NET counterpart, as KnownClasses knows them
+	private static List<TypeConversionSet> typeConversions;
+	private static List<TypeConversionSet> TypeConversions
+	{
+		get
+		{
+			if (typeConversions == null)
+			{
+				typeConversions = new List<TypeConversionSet>();
+				foreach (KnownClassInfo knownClass in KnownClasses.AllKnownClasses)
+					typeConversions.Add(new TypeConversionSet(knownClass.JavaPackage, knownClass.JavaClassString, knownClass.JavaClassName, knownClass.DotNetClassString));
+			}
+			return typeConversions;
+		}
 	}
 
 	// Follows the types the file declares and registers the typed variables; tells whether the line is a method header.
@@ -231,7 +249,7 @@ internal static class JavaParser
 					AddParameter(parameter);
 		}
 		else if (Declaration.Match(code) is var declaration && declaration.Success && !StatementWords.Contains(declaration.Groups[1].Value) &&
-		         Search.GetVariableDeclarationDetails(code.TrimEnd(';'), true, out _, out _, out string arrayBrackets, out List<string> names, out _, out _,
+		         Search.GetVariableDeclarationDetails(code.Substring(declaration.Groups[1].Index).TrimEnd(';'), true, out _, out _, out string arrayBrackets, out List<string> names, out _, out _,
 			         out string typeArguments, out _, out _, out _, out string javaType, out _))
 		{
 			foreach (string name in names)
