@@ -66,4 +66,21 @@ public class VariableMemberTests : System.IDisposable
 			App.CurrentConversion = conversion;
 		}
 	}
+
+	[Fact]
+	public void ForLoopBoundsOfLiteralsAreComputed()
+	{
+		JavaToVBConverter.Form1.ConvertSynchronously = true;
+		try
+		{
+			string converted = JavaToVBConverter.Converter.Convert("void f()\r\n{\r\n\tfor (int j = 1; j < 9; j++)\r\n\t\tcode;\r\n\tfor (int j = 9; j > 0; j -= 2)\r\n\t\tcode;\r\n}", true, "");
+
+			Assert.Contains("For j As Integer = 1 To 8", converted);
+			Assert.Contains("For j As Integer = 9 To 1 Step -2", converted);
+		}
+		finally
+		{
+			JavaToVBConverter.Form1.ConvertSynchronously = false;
+		}
+	}
 }
