@@ -55,11 +55,12 @@ public class VariableMemberTests : System.IDisposable
 		App.CurrentConversion = App.JavaToCSharpConversion;
 		try
 		{
-			string code = JavaParser.ProcessCode("class Foo\r\n{\r\n\tprivate java.util.HashMap<String, Integer> counts;\r\n\tint size()\r\n\t{\r\n\t\treturn counts.size();\r\n\t}\r\n}",
-				out _, true, false, "Foo.java", false);
+			string code = JavaParser.ProcessCode("class Foo\r\n{\r\n\tprivate java.util.HashMap<String, Integer> counts;\r\n\tint size(java.io.BufferedWriter bw)\r\n\t{\r\n" +
+				"\t\tbw.write(chars, 0, 2);\r\n\t\treturn counts.size();\r\n\t}\r\n}", out _, true, false, "Foo.java", false);
 
 			Assert.Contains("private System.Collections.Generic.Dictionary<String, Integer> counts;", code);
 			Assert.Contains("return counts.Count;", code);
+			Assert.Contains("bw.Write(chars, 0, 2);", code);
 		}
 		finally
 		{

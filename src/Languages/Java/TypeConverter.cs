@@ -68,7 +68,8 @@ namespace JavaToVBConverter
 				return javaType;
 			if (primitiveTypes.TryGetValue(name, out string converted) || classNames.TryGetValue(name, out converted))
 				return converted;
-			return javaType;
+			converted = KnownClasses.KnownClassesGetDotNetName(javaType);
+			return converted.Length > 0 ? converted : javaType;
 		}
 
 		// "Type<Args>[] rest": the type name, its .NET name, the type arguments, the array brackets and the rest.
