@@ -108,7 +108,7 @@ namespace JavaToVBConverter
 					{
 						if (statementType == StatementType.Other)
 						{
-							OnOtherInsideEnumBodyInEnumConst(statement, result, hasSpecificClassBody, isLambdaInEnumConst, ref statementEndingComment);
+							OnOtherInsideEnumBodyInEnumConst(statement, result, hasSpecificClassBody, isLambdaInEnumConst, ref statementEndingComment, context);
 							lineHandled = true;
 							return;
 						}
@@ -342,7 +342,7 @@ namespace JavaToVBConverter
 			}
 		}
 
-		private void OnOtherInsideEnumBodyInEnumConst(string statement, StringBuilder result, bool foundSpecificClassBody, bool isLambdaInEnumConst, ref string statementEndingComment)
+		private void OnOtherInsideEnumBodyInEnumConst(string statement, StringBuilder result, bool foundSpecificClassBody, bool isLambdaInEnumConst, ref string statementEndingComment, ConversionPasses.ConversionState context)
 		{
 			bool endsConstantList = TextHelper.EndsWithChar(statement, ';');
 			string indent = StringFunctions.GetIndentation(statement);
@@ -359,27 +359,30 @@ namespace JavaToVBConverter
 					ConversionNotes.Write(result, NoteType.EnumMemberLambdaInConstructorCall_JavaSource);
 				}
 				CommentConverter.ConvertToComment(ref statement);
-				result.Append("\r\n" + App.LineCommentPrefix + statement);
+				result.Append("\r\n" + statement);
 			}
 			else
 			{
-				statement = statement.TrimEnd(new char[]{',', ';', ' '});
-				if (TextHelper.EndsWithChar(statement, ')'))
+				// a line may hold several constants ("RED(1), GREEN(2);")
+				foreach (string part in Brackets.SplitOutside(statement.TrimEnd(new char[]{',', ';', ' '}), ',', false))
 				{
-					foundConstantWithCtorArgs = true;
-					int closeIndex = statement.Length - 1;
-					int openIndex = BracketHelper.FindMatchingOpenParen(statement, closeIndex);
-					string arguments = BracketHelper.GetTextBetween(statement, openIndex, closeIndex);
-					string constantName = statement.Substring(0, openIndex).Trim();
-					constants.Add(constantName);
-					string declaration = ConversionPasses.MainPass("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
-					result.Append("\r\n" + indent + declaration.Trim());
-				}
-				else
-				{
-					string constantName = statement.Trim();
-					constants.Add(constantName);
-					result.Append("\r\n" + indent + "Public Shared ReadOnly " + constantName + " As New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ")");
+					string constant = part.Trim();
+					if (TextHelper.EndsWithChar(constant, ')'))
+					{
+						foundConstantWithCtorArgs = true;
+						int closeIndex = constant.Length - 1;
+						int openIndex = BracketHelper.FindMatchingOpenParen(constant, closeIndex);
+						string arguments = BracketHelper.GetTextBetween(constant, openIndex, closeIndex);
+						string constantName = constant.Substring(0, openIndex).Trim();
+						constants.Add(constantName);
+						string declaration = ConversionPasses.MainPass("public static final " + type + " " + constantName + " = New " + type + "(\"" + constantName + "\", InnerEnum." + constantName + ", " + arguments + ");", true, false, null, false, "");
+						result.Append("\r\n" + indent + declaration.Trim());
+					}
+					else
+					{
+						constants.Add(constant);
+						result.Append("\r\n" + indent + "Public Shared ReadOnly " + constant + " As New " + type + "(\"" + constant + "\", InnerEnum." + constant + ")");
+					}
 				}
 				if (statementEndingComment.Length > 0)
 				{
@@ -389,12 +392,13 @@ namespace JavaToVBConverter
 			}
 			if (endsConstantList)
 			{
-				WriteEnumInfrastructure(result, indent);
+				WriteEnumInfrastructure(result, indent, context);
 			}
 		}
 
-		private void WriteEnumInfrastructure(StringBuilder result, string indent)
+		private void WriteEnumInfrastructure(StringBuilder result, string indent, ConversionPasses.ConversionState context)
 		{
+			context.Imports.RequireGenericCollections();
 			result.Append("\r\n");
 			result.Append("\r\n" + indent + "Private Shared ReadOnly valueList As New List(Of " + type + ")()");
 			if (!hasStaticInitialization)
