@@ -47,4 +47,41 @@ public class VariableMemberTests : System.IDisposable
 		ConversionData.Classes.CollectRelatedTypes("Box", 2, related);
 		Assert.Equal(new[] { "Base", "Shape", "Comparable" }, new List<BaseTypeReference>(related).ConvertAll(type => type.Name));
 	}
+
+	[Fact]
+	public void StageOneGivesLibraryTypesTheirDotNetNamesAndConvertsTheMembersOfFields()
+	{
+		string conversion = App.CurrentConversion;
+		App.CurrentConversion = App.JavaToCSharpConversion;
+		try
+		{
+			string code = JavaParser.ProcessCode("class Foo\r\n{\r\n\tprivate java.util.HashMap<String, Integer> counts;\r\n\tint size(java.io.BufferedWriter bw)\r\n\t{\r\n" +
+				"\t\tbw.write(chars, 0, 2);\r\n\t\treturn counts.size();\r\n\t}\r\n}", out _, true, false, "Foo.java", false);
+
+			Assert.Contains("private System.Collections.Generic.Dictionary<String, Integer> counts;", code);
+			Assert.Contains("return counts.Count;", code);
+			Assert.Contains("bw.Write(chars, 0, 2);", code);
+		}
+		finally
+		{
+			App.CurrentConversion = conversion;
+		}
+	}
+
+	[Fact]
+	public void ForLoopBoundsOfLiteralsAreComputed()
+	{
+		JavaToVBConverter.Form1.ConvertSynchronously = true;
+		try
+		{
+			string converted = JavaToVBConverter.Converter.Convert("void f()\r\n{\r\n\tfor (int j = 1; j < 9; j++)\r\n\t\tcode;\r\n\tfor (int j = 9; j > 0; j -= 2)\r\n\t\tcode;\r\n}", true, "");
+
+			Assert.Contains("For j As Integer = 1 To 8", converted);
+			Assert.Contains("For j As Integer = 9 To 1 Step -2", converted);
+		}
+		finally
+		{
+			JavaToVBConverter.Form1.ConvertSynchronously = false;
+		}
+	}
 }

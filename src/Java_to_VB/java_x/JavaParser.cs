@@ -250,7 +250,7 @@ internal static class JavaParser
 					AddParameter(parameter);
 		}
 		else if (Declaration.Match(code) is var declaration && declaration.Success && !StatementWords.Contains(declaration.Groups[1].Value) &&
-		         Search.GetVariableDeclarationDetails(code.TrimEnd(';'), true, out _, out _, out string arrayBrackets, out List<string> names, out _, out _,
+		         Search.GetVariableDeclarationDetails(code.Substring(declaration.Groups[1].Index).TrimEnd(';'), true, out _, out _, out string arrayBrackets, out List<string> names, out _, out _,
 			         out string typeArguments, out _, out _, out _, out string javaType, out _))
 		{
 			foreach (string name in names)
