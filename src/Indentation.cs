@@ -2,7 +2,17 @@
 // InitializeInstanceFieldsMethodName) but stays out of the build with its licence-key helpers.
 internal static class Indentation
 {
-	public static string Unit => new string(' ', Options.Current.IndentSize);
+	private static string unit = "\t";
+
+	// The step of the file being converted: a tab, or the option's width of spaces where the source indents with spaces.
+	public static string Unit => unit;
+
+	public static void Follow(string source)
+	{
+		var indented = System.Array.Find(LineText.SplitLines(source), line => line.Trim().Length > 0 && char.IsWhiteSpace(line[0]));
+		unit = indented != null && indented[0] == ' ' ? new string(' ', Options.Current.IndentSize) : "\t";
+	}
+
 	public static string Step => Unit;
 	public const string TempFlagPrefix = "TangibleTempFlag_";
 	public const string InitializerMethodName = "InitializeInstanceFields";

@@ -41,6 +41,7 @@ internal static class JavaParser
 			if (isSnippet)
 				ConverterState.Reset(); // a snippet is the whole conversion; a folder conversion resets once for all its files
 			ResetFile();
+			Indentation.Follow(source);
 			App.IsSnippet = isSnippet;
 			App.CurrentFileName = fileName;
 		}
