@@ -6,7 +6,7 @@ using JavaToVBConverter;
 internal static class CSharpCodeProcessor
 {
 	public static string PreliminaryPass(string code, bool nested, bool trackIndentation, ConversionPasses.ConversionState state, bool insideMethod, string fileName) =>
-		ConversionPasses.MainPass(code, nested, trackIndentation, state, insideMethod, fileName);
+		ConversionPasses.MainPass(LineParsing.ToTargetComments(code), nested, trackIndentation, state, insideMethod, fileName);
 
 	public static string CompleteConversionCode(string code, string fileName, bool suppressLineLimit) => ConversionPasses.FinalPass(code, fileName, suppressLineLimit);
 }
@@ -15,7 +15,7 @@ internal static class CSharpCodeProcessor
 internal static class Copyright_LorriVik_g3651
 {
 	public static string _g3669(string code, bool nested, bool trackIndentation, bool insideMethod, string fileName) =>
-		ConversionPasses.MainPass(code, nested, trackIndentation, null, insideMethod, fileName);
+		ConversionPasses.MainPass(LineParsing.ToTargetComments(code), nested, trackIndentation, null, insideMethod, fileName);
 
 	public static string _g3670(string code, string fileName, bool suppressLineLimit) => ConversionPasses.FinalPass(code, fileName, suppressLineLimit);
 }

@@ -41,6 +41,21 @@ internal static partial class LineParsing
 		}
 	}
 
+	/// <summary>Stage 1 keeps the source's comment marker ("//"); stage 2 reads and writes the target's, so each comment takes it on entry.</summary>
+	public static string ToTargetComments(string code)
+	{
+		if (App.CommentPrefix == App.SourceCommentMarker)
+			return code;
+		var lines = LineText.SplitLines(code);
+		for (var i = 0; i < lines.Length; i++)
+		{
+			var index = LineText.IndexOfOutsideStrings(lines[i], App.SourceCommentMarker, 0, false, true);
+			if (index > -1)
+				lines[i] = lines[i].Substring(0, index) + App.CommentPrefix + lines[i].Substring(index + App.SourceCommentMarker.Length);
+		}
+		return string.Join("\r\n", lines);
+	}
+
 	public static string CommentOutLine(string line) => LineText.GetIndentation(line) + App.CommentPrefix + line.TrimStart();
 
 	/// <summary>"List(Of T)" or "List&lt;T&gt;" -> "List", "(Of T)" / "&lt;T&gt;".</summary>
