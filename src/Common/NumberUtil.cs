@@ -200,9 +200,19 @@ internal static class NumberUtil
 		}
 	}
 
-	/// <summary>The expression one less than size (a VB array upper bound).</summary>
+	/// <summary>The expression one less than size (a VB array upper bound); an integer literal is folded.</summary>
 	public static string SubtractOne(string size)
 	{
+		if (int.TryParse(size, NumberStyles.None, CultureInfo.InvariantCulture, out int number))
+			return (number - 1).ToString(CultureInfo.InvariantCulture);
 		return StringUtil.EndsWith(size, " + 1") ? size.Substring(0, size.Length - 4) : size + " - 1";
+	}
+
+	/// <summary>The expression one more than value; an integer literal is folded.</summary>
+	public static string AddOne(string value)
+	{
+		if (int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out int number) && number < int.MaxValue)
+			return (number + 1).ToString(CultureInfo.InvariantCulture);
+		return StringUtil.EndsWith(value, " - 1") ? value.Substring(0, value.Length - 4) : value + " + 1";
 	}
 }

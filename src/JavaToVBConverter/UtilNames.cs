@@ -302,7 +302,7 @@ internal static class Bounds
 	public static string MinusOne(string value) => NumberUtil.SubtractOne(value);
 
 	/// <summary>The expression one more than value (the bound of "i &gt; n" counting down is n + 1).</summary>
-	public static string PlusOne(string value) => value.EndsWith(" - 1") ? value.Substring(0, value.Length - 4) : value + " + 1";
+	public static string PlusOne(string value) => NumberUtil.AddOne(value);
 }
 
 internal static partial class CastFunctions
