@@ -7,8 +7,9 @@ using System.Linq;
 
 internal enum OperandOptions
 {
+	// the operand of a binary operator: reading backwards, a unary operator before it belongs to it (unary binds tighter)
 	None,
-	// reading backwards, take a unary operator before the operand too
+	// the operand of a unary operator: without one
 	UnaryOps
 }
 
@@ -47,7 +48,7 @@ internal static class ExpressionParser
 				break;
 			i = previous;
 		}
-		if (options == OperandOptions.UnaryOps)
+		if (options == OperandOptions.None && start <= end)
 		{
 			int previous = SkipSpacesBack(text, start - 1);
 			if (previous >= 0 && "!-~".IndexOf(text[previous]) > -1)

@@ -81,56 +81,8 @@ internal static partial class ExpressionRules
 		return assignIndex > 0 && (assignIndex + 1 >= text.Length || text[assignIndex + 1] != '=') && "=!<>".IndexOf(text[assignIndex - 1]) == -1;
 	}
 
-	/// <summary>
-	/// Java's logical and bitwise operators in VB: &amp;&amp; AndAlso, || OrElse, ! and ~ Not, &amp; And, | Or; "x &amp;= y" and
-	/// "x |= y" become assignments (VB's &amp;= concatenates). Runs after != and == are converted.
-	/// </summary>
-	public static void ConvertLogicalOperators(ref string line)
-	{
-		foreach (var (compound, vbOperator) in new[] {("&=", "And"), ("|=", "Or")})
-		{
-			var index = LineText.IndexOfOutsideStrings(line, compound, 0, false, true);
-			if (index > 0 && line[index - 1] != '&' && line[index - 1] != '|')
-			{
-				var target = line.Substring(0, index).Trim();
-				line = LineText.GetIndentation(line) + target + " = " + target + " " + vbOperator + " " + line.Substring(index + 2).Trim();
-			}
-		}
-		line = ReplaceOperator(line, "&&", "AndAlso");
-		line = ReplaceOperator(line, "||", "OrElse");
-		line = ReplaceOperator(line, "&", "And");
-		line = ReplaceOperator(line, "|", "Or");
-		line = ReplacePrefixOperator(line, '!');
-		line = ReplacePrefixOperator(line, '~');
-	}
-
-	private static string ReplaceOperator(string line, string javaOperator, string vbOperator)
-	{
-		var index = -1;
-		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator, index + 1, false, true)) > -1)
-		{
-			var before = line.Substring(0, index).TrimEnd();
-			var after = line.Substring(index + javaOperator.Length).TrimStart();
-			line = before + " " + vbOperator + " " + after;
-			index = before.Length + vbOperator.Length + 1;
-		}
-		return line;
-	}
-
-	private static string ReplacePrefixOperator(string line, char javaOperator)
-	{
-		var index = -1;
-		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator.ToString(), index + 1, false, true)) > -1)
-		{
-			if (index + 1 < line.Length && line[index + 1] == '=')
-				continue;
-			var after = line.Substring(index + 1).TrimStart();
-			var before = line.Substring(0, index);
-			line = before + (before.Length > 0 && !before.EndsWith(" ") && !before.EndsWith("(") ? " " : "") + "Not " + after;
-			index = before.Length + 3;
-		}
-		return line;
-	}
+	/// <summary>Java's logical and bitwise operators in VB (ConversionUtil's operator pass: ^ first, so an Xor operand of Or keeps its parentheses).</summary>
+	public static void ConvertLogicalOperators(ref string line) => ConversionUtil.ConvertOperators(ref line);
 }
 
 internal static partial class Declarations
