@@ -162,10 +162,11 @@ internal static partial class LineText
 		return count;
 	}
 
-	/// <summary>True if text starts at index; skipWhitespace ignores whitespace at index and at the start of text.</summary>
+	/// <summary>True if text starts at index; skipWhitespace ignores whitespace at index and at the start of text. A line's
+	/// indentation never counts: at index 0 the leading whitespace is skipped either way.</summary>
 	public static bool StartsWithAt(string s, int index, string text, bool wholeWord, bool skipWhitespace, bool caseSensitive)
 	{
-		if (skipWhitespace)
+		if (skipWhitespace || index == 0 && text.Length > 0 && !char.IsWhiteSpace(text[0]))
 		{
 			text = text.TrimStart();
 			while (index >= 0 && index < s.Length && char.IsWhiteSpace(s[index]))
