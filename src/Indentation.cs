@@ -9,7 +9,8 @@ internal static class Indentation
 
 	public static void Follow(string source)
 	{
-		var indented = System.Array.Find(LineText.SplitLines(source), line => line.Trim().Length > 0 && char.IsWhiteSpace(line[0]));
+		// the first indented code line (a block comment's " * " lines are aligned with spaces whatever the style)
+		var indented = System.Array.Find(LineText.SplitLines(source), line => line.Trim().Length > 0 && char.IsWhiteSpace(line[0]) && !line.TrimStart().StartsWith("*"));
 		unit = indented != null && indented[0] == ' ' ? new string(' ', Options.Current.IndentSize) : "\t";
 	}
 
