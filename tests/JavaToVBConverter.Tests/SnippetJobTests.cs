@@ -75,8 +75,8 @@ public class SnippetJobTests : IDisposable
 		Assert.Equal("", converted);
 	}
 
-	// the samples whose conversion matches its target (the README names the others)
-	public static IEnumerable<object[]> OracleSamples => new[] { "Arrays", "Casting", "Collections", "FileHandling", "FunctionalInterfaces", "GenericMethods", "Switch" }.Select(name => new object[] { name });
+	// every sample of the oracle (EOF only ends the list)
+	public static IEnumerable<object[]> OracleSamples => Enum.GetNames(typeof(global::Sample)).Where(name => name != "EOF").Select(name => new object[] { name });
 
 	[Theory]
 	[MemberData(nameof(OracleSamples))]
