@@ -27,6 +27,7 @@ namespace JavaToVBConverter
 
 			_sourceBox = CreateCodeBox(false);
 			_sourceBox.ContextMenuStrip = _sourceMenu;
+			_sourceBox.ContextMenu = null; // Mono gives a text box its own edit menu, which would hide the samples
 			_convertedBox = CreateCodeBox(true);
 
 			var panes = new SplitContainer { Dock = DockStyle.Fill };
@@ -79,6 +80,7 @@ namespace JavaToVBConverter
 				ScrollBars = ScrollBars.Both,
 				WordWrap = false,
 				AcceptsTab = true,
+				AcceptsReturn = true,
 				Font = new Font(FontFamily.GenericMonospace, 9.75f)
 			};
 		}
