@@ -13,7 +13,8 @@ public partial class FolderConversionTests
 	public void ConvertingAFolderWritesEachJavaFileAsVbAtTheMirroredPath()
 	{
 		WriteFile("java/shapes/Circle.java", "public class Circle {\n    private double radius;\n    public double getRadius() {\n        return radius;\n    }\n}\n");
-		WriteFile("java/shapes/Square.java", "public class Square {\n    private int side;\n}\n");
+		WriteFile("java/shapes/Square.java", "public class Square extends Shape {\n    private int side;\n}\n");
+		WriteFile("java/Arc.java", "class Arc extends Shape\n{\n\tint angle;\n}\n");
 		ConvertFolder("java");
 		string circle = File.ReadAllText(Path.Combine(_folder, "vb/shapes/Circle.vb"));
 		string square = File.ReadAllText(Path.Combine(_folder, "vb/shapes/Square.vb"));
@@ -21,6 +22,9 @@ public partial class FolderConversionTests
 		Assert.Contains("As Double", circle);
 		Assert.Contains("Public Class Square", square);
 		Assert.DoesNotContain("{", square);
+		// each file's inserted lines follow its own indentation, whichever file stage 1 read last
+		Assert.Contains("\r\n    Inherits Shape\r\n", square);
+		Assert.Contains("\r\n\tInherits Shape\r\n", File.ReadAllText(Path.Combine(_folder, "vb/Arc.vb")));
 	}
 
 	// Converts with the batch flag: synchronously, without the summary's exit; a check that fails clears the flag to show its message.
