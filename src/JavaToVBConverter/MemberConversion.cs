@@ -1,4 +1,4 @@
-global using MethodSignature = ReturnTypeInfo;
+global using MethodSignature = InferredType;
 using System.Collections.Generic;
 using System.Text;
 using JavaToVBConverter;
@@ -59,19 +59,4 @@ internal static class MemberConversion
 	                                  ref bool openBraceAlone, ref bool closingBraceAlone, ref bool switchBreak, ref bool isContinue) =>
 		Util.ConvertSimpleStatement(ref line, false, blocks, out isBraceLine, out startsTry, out startsFinally, out startsElse, out startsDo, out openBraceAlone, out closingBraceAlone,
 			out switchBreak, out isContinue);
-}
-
-/// <summary>The return type of the method being converted, as its header gave it.</summary>
-internal class ReturnTypeInfo
-{
-	public string TypeName { get; }
-	public string GenericPart { get; }
-	public string ArrayPart { get; }
-
-	public ReturnTypeInfo(string typeName, string genericPart, string arrayPart)
-	{
-		TypeName = typeName;
-		GenericPart = genericPart;
-		ArrayPart = arrayPart;
-	}
 }
