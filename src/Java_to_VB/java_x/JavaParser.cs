@@ -50,7 +50,7 @@ internal static class JavaParser
 
 		var lines = new List<string>(LineText.SplitLines(source));
 		_g1854._g2023(lines);
-		PutBracesOnOwnLines(lines);
+		JavaLineShape.Normalize(lines);
 		if (!isNested)
 			CollectImports(lines);
 
@@ -103,32 +103,6 @@ internal static class JavaParser
 		TypeDependencies.ClearData();
 		RectangularArrayHelper.Reset();
 		TypeInference.ClearCaches();
-	}
-
-	// Stage 2 reads a block's braces on lines of their own: "header {" and "} else {" are split. An array
-	// initializer's brace and a do-while's "} while (...);" stay.
-	private static void PutBracesOnOwnLines(List<string> lines)
-	{
-		for (int index = 0; index < lines.Count; index++)
-		{
-			string line = lines[index];
-			int commentIndex = LineText.IndexOfOutsideStrings(line, "//", 0, false, true);
-			string comment = commentIndex > -1 ? " " + line.Substring(commentIndex) : "";
-			string text = (commentIndex > -1 ? line.Substring(0, commentIndex) : line).Trim();
-			string indentation = LineText.GetIndentation(line);
-			string rest = text.Length > 1 && text[0] == '}' ? text.Substring(1).TrimStart() : "";
-			if (rest.Length > 0 && char.IsLetter(rest[0]) && !rest.StartsWith("while"))
-			{
-				lines[index] = indentation + "}";
-				lines.Insert(index + 1, indentation + rest + comment);
-			}
-			else if (text.Length > 1 && text.EndsWith("{") && "=],({".IndexOf(text.Substring(0, text.Length - 1).TrimEnd().LastOrDefault()) == -1)
-			{
-				lines[index] = indentation + text.Substring(0, text.Length - 1).TrimEnd() + comment;
-				lines.Insert(index + 1, indentation + "{");
-				index++;
-			}
-		}
 	}
 
 	// The Java type of a variable the file declares, while stage 1 converts it (the symbol table has the locals only in stage 2).

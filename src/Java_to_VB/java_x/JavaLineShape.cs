@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+
+// Stage 2 reads Java with one statement per line and a block's braces on lines of their own. Each line is cut there
+// ("header {", "} else {", "{ a; b; }", "a; b;"), with the source's indentation one step deeper inside a block.
+// Braces inside an expression stay in their line: an array initializer, and a lambda or anonymous-class body that
+// closes on the same line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
+internal static class JavaLineShape
+{
+	private static readonly Regex AnonymousClassStart = new Regex(@"\bnew\s+[\w.]+\s*(?:<.*>)?\s*$");
+
+	private class Piece
+	{
+		public int Level;
+		public string Text;
+	}
+
+	// the braces open at the end of the previous line: an expression's (inline) or a block's, with the parenthesis depth around it
+	private static readonly Stack<KeyValuePair<bool, int>> braces = new Stack<KeyValuePair<bool, int>>();
+	private static int parentheses;
+
+	public static void Normalize(List<string> lines)
+	{
+		braces.Clear();
+		parentheses = 0;
+		for (int index = 0; index < lines.Count; index++)
+		{
+			string line = lines[index];
+			if (line == "ignore" || line.TrimStart().StartsWith("//"))
+				continue;
+			int commentIndex = LineText.IndexOfOutsideStrings(line, "//", 0, false, true);
+			string code = commentIndex > -1 ? line.Substring(0, commentIndex) : line;
+			List<Piece> pieces = Split(code);
+			if (pieces.Count < 2)
+				continue;
+			string indentation = LineText.GetIndentation(line);
+			int firstLevel = pieces[0].Level;
+			int commented = pieces.FindIndex(piece => piece.Text != "{" && piece.Text != "}");
+			lines.RemoveAt(index);
+			for (int i = 0; i < pieces.Count; i++)
+			{
+				string text = Indent(indentation, pieces[i].Level - firstLevel) + pieces[i].Text;
+				if (commentIndex > -1 && i == (commented > -1 ? commented : 0))
+					text += " " + line.Substring(commentIndex);
+				lines.Insert(index + i, text);
+			}
+			index += pieces.Count - 1;
+		}
+	}
+
+	private static string Indent(string indentation, int steps)
+	{
+		for (; steps > 0; steps--)
+			indentation += Indentation.Unit;
+		for (; steps < 0 && indentation.Length > 0; steps++)
+			indentation = indentation.EndsWith(Indentation.Unit) ? indentation.Substring(0, indentation.Length - Indentation.Unit.Length) : indentation.Substring(0, indentation.Length - 1);
+		return indentation;
+	}
+
+	// The line's statements and block braces, each with its block level relative to the line's start.
+	private static List<Piece> Split(string code)
+	{
+		var pieces = new List<Piece>();
+		var current = new StringBuilder();
+		int level = 0;
+		for (int i = 0; i < code.Length; i++)
+		{
+			char c = code[i];
+			bool inExpression = braces.Count > 0 && braces.Peek().Key;
+			if (c == '"' || c == '\'')
+			{
+				int next = Brackets.SkipLiteral(code, i);
+				current.Append(code, i, next - i);
+				i = next - 1;
+			}
+			else if (c == '/' && i + 1 < code.Length && code[i + 1] == '*')
+			{
+				int end = code.IndexOf("*/", i + 2);
+				int next = end == -1 ? code.Length : end + 2;
+				current.Append(code, i, next - i);
+				i = next - 1;
+			}
+			else if (c == '(' || c == ')')
+			{
+				parentheses = c == '(' ? parentheses + 1 : System.Math.Max(0, parentheses - 1);
+				current.Append(c);
+			}
+			else if (c == '{')
+			{
+				bool inline = inExpression || IsExpressionBrace(code, i, current.ToString());
+				braces.Push(new KeyValuePair<bool, int>(inline, parentheses));
+				if (inline)
+					current.Append(c);
+				else
+				{
+					Add(pieces, current, level);
+					pieces.Add(new Piece { Level = level++, Text = "{" });
+					parentheses = 0;
+				}
+			}
+			else if (c == '}')
+			{
+				bool inline = braces.Count > 0 && braces.Peek().Key;
+				if (braces.Count > 0)
+					parentheses = braces.Pop().Value;
+				if (inline)
+				{
+					current.Append(c);
+					continue;
+				}
+				Add(pieces, current, --level);
+				string rest = code.Substring(i + 1).TrimStart();
+				if (rest.Length == 0 || char.IsLetter(rest[0]) && !Regex.IsMatch(rest, @"^while\b"))
+					pieces.Add(new Piece { Level = level, Text = "}" });
+				else
+					current.Append(c);
+			}
+			else
+			{
+				current.Append(c);
+				if (c == ';' && parentheses == 0 && !inExpression)
+					Add(pieces, current, level);
+			}
+		}
+		Add(pieces, current, level);
+		return pieces;
+	}
+
+	private static void Add(List<Piece> pieces, StringBuilder current, int level)
+	{
+		string text = current.ToString().Trim();
+		current.Clear();
+		if (text.Length > 0)
+			pieces.Add(new Piece { Level = level, Text = text });
+	}
+
+	// An array initializer's brace; a lambda's or anonymous class's body if it closes on this line (one opening a body
+	// that goes on below is cut like a block's: stage 2 reads those bodies from the lines below their header).
+	private static bool IsExpressionBrace(string code, int index, string before)
+	{
+		string text = before.TrimEnd();
+		if (text.Length == 0)
+			return false;
+		if ("=],({".IndexOf(text[text.Length - 1]) > -1)
+			return true;
+		bool body = text.EndsWith("->") || parentheses > 0;
+		if (!body && text.EndsWith(")"))
+		{
+			int open = Brackets.FindOpening(text, text.Length - 1);
+			body = open > 0 && AnonymousClassStart.IsMatch(text.Substring(0, open));
+		}
+		return body && Brackets.FindClosing(code, index) > -1;
+	}
+}
