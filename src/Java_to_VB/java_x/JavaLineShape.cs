@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 // closes on the same line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
 internal static class JavaLineShape
 {
+	private static readonly Regex ControlHeader = new Regex(@"^(?:else\s+)?(?:if|for|while)\s*\(");
 	private static readonly Regex AnonymousClassStart = new Regex(@"\bnew\s+[\w.]+\s*(?:<.*>)?\s*$");
 
 	private class Piece
@@ -132,7 +133,33 @@ internal static class JavaLineShape
 		string text = current.ToString().Trim();
 		current.Clear();
 		if (text.Length > 0)
+			AddStatement(pieces, text, level);
+	}
+
+	// A control statement with its single-statement body on the header's line ("if (x) y;", "else y;") gets the body
+	// on a line of its own, between braces.
+	private static void AddStatement(List<Piece> pieces, string text, int level)
+	{
+		string header = null;
+		var control = ControlHeader.Match(text);
+		if (text.EndsWith(";") && control.Success)
+		{
+			int close = Brackets.FindClosing(text, control.Length - 1);
+			if (close > -1)
+				header = text.Substring(0, close + 1);
+		}
+		else if (text.EndsWith(";") && Regex.IsMatch(text, @"^else\b(?!\s*if\b)"))
+			header = "else";
+		string body = header != null ? text.Substring(header.Length).Trim() : "";
+		if (body.Length == 0 || body == ";")
+		{
 			pieces.Add(new Piece { Level = level, Text = text });
+			return;
+		}
+		pieces.Add(new Piece { Level = level, Text = header });
+		pieces.Add(new Piece { Level = level, Text = "{" });
+		AddStatement(pieces, body, level + 1);
+		pieces.Add(new Piece { Level = level, Text = "}" });
 	}
 
 	// An array initializer's brace; a lambda's or anonymous class's body if it closes on this line (one opening a body
