@@ -38,4 +38,26 @@ public class LineShapeTests : IDisposable
 		Assert.Contains("            If i > 2 Then\r\n                s += i\r\n            End If\r\n        Next i\r\n        If s > 2 Then\r\n            s += n\r\n        ElseIf s < 1 Then\r\n            s -= 1\r\n        Else\r\n            s += 1\r\n        End If", oneLine);
 		Assert.Equal(ownLines, oneLine);
 	}
+
+	[Fact]
+	public void StatementsOnALineAreCutAtTheirSemicolonsOnly()
+	{
+		string oneLine = Convert("class A\n{\n    void f(int n)\n    {\n        int a = 1; String t = \"x; {y}\"; // note; { }\n" +
+		                         "        int[] m = new int[] {1, 2}; for (;;) { a++; }\n        Runnable r = () -> { go(a); go(n); };\n    }\n}");
+		string ownLines = Convert("class A\n{\n    void f(int n)\n    {\n        int a = 1; // note; { }\n        String t = \"x; {y}\";\n" +
+		                          "        int[] m = new int[] {1, 2};\n        for (;;)\n        {\n            a++;\n        }\n        Runnable r = () -> { go(a); go(n); };\n    }\n}");
+
+		Assert.Contains("        Dim a As Integer = 1 ' note; { }\r\n        Dim t As String = \"x; {y}\"\r\n        Dim m() As Integer = {1, 2}\r\n        Do\r\n            a += 1\r\n        Loop", oneLine);
+		Assert.Equal(ownLines, oneLine);
+	}
+
+	// (compared with the text of its conversion written out: a second conversion renames the outer instance field)
+	[Fact]
+	public void AnAnonymousClassOnOneLineConvertsAsOneOnItsOwnLines()
+	{
+		string oneLine = Convert("class A\n{\n    void f()\n    {\n        Base q = new Base() { public void run() { go(1); } };\n    }\n}");
+
+		Assert.Contains("        Dim q As Base = New BaseAnonymousInnerClass(Me)\r\n    End Sub", oneLine);
+		Assert.Contains("        Public Sub run()\r\n            go(1)\r\n        End Sub\r\n    End Class", oneLine);
+	}
 }

@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 
 // Stage 2 reads Java with one statement per line and a block's braces on lines of their own. Each line is cut there
 // ("header {", "} else {", "{ a; b; }", "a; b;"), with the source's indentation one step deeper inside a block.
-// Braces inside an expression stay in their line: an array initializer, and a lambda or anonymous-class body that
-// closes on the same line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
+// Braces inside an expression stay in their line: an array initializer, and a lambda body that closes on the same
+// line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
 internal static class JavaLineShape
 {
 	private static readonly Regex ControlHeader = new Regex(@"^(?:else\s+)?(?:if|for|while)\s*\(");
@@ -162,8 +162,9 @@ internal static class JavaLineShape
 		pieces.Add(new Piece { Level = level, Text = "}" });
 	}
 
-	// An array initializer's brace; a lambda's or anonymous class's body if it closes on this line (one opening a body
-	// that goes on below is cut like a block's: stage 2 reads those bodies from the lines below their header).
+	// An array initializer's brace; a lambda's body if it closes on this line (stage 2 converts a one-line block lambda;
+	// one that goes on below is cut like a block's). An anonymous class's body is a block: stage 2 reads its members
+	// from the lines below its header.
 	private static bool IsExpressionBrace(string code, int index, string before)
 	{
 		string text = before.TrimEnd();
@@ -171,12 +172,12 @@ internal static class JavaLineShape
 			return false;
 		if ("=],({".IndexOf(text[text.Length - 1]) > -1)
 			return true;
-		bool body = text.EndsWith("->") || parentheses > 0;
-		if (!body && text.EndsWith(")"))
+		if (text.EndsWith(")"))
 		{
 			int open = Brackets.FindOpening(text, text.Length - 1);
-			body = open > 0 && AnonymousClassStart.IsMatch(text.Substring(0, open));
+			if (open > 0 && AnonymousClassStart.IsMatch(text.Substring(0, open)))
+				return false;
 		}
-		return body && Brackets.FindClosing(code, index) > -1;
+		return (text.EndsWith("->") || parentheses > 0) && Brackets.FindClosing(code, index) > -1;
 	}
 }
