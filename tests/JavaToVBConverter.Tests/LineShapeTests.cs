@@ -60,4 +60,16 @@ public class LineShapeTests : IDisposable
 		Assert.Contains("        Dim q As Base = New BaseAnonymousInnerClass(Me)\r\n    End Sub", oneLine);
 		Assert.Contains("        Public Sub run()\r\n            go(1)\r\n        End Sub\r\n    End Class", oneLine);
 	}
+
+	[Fact]
+	public void ALabelEndsItsLine()
+	{
+		string oneLine = Convert("class A\n{\n    int f(int n)\n    {\n        outer: for (int i = 0; i < n; i++) { continue outer; }\n        switch (n)\n        {\n" +
+		                         "            case 1: return 1;\n            default: go(n); return 3;\n        }\n    }\n}");
+		string ownLines = Convert("class A\n{\n    int f(int n)\n    {\n        outer:\n        for (int i = 0; i < n; i++)\n        {\n            continue outer;\n        }\n        switch (n)\n        {\n" +
+		                          "            case 1:\n                return 1;\n            default:\n                go(n);\n                return 3;\n        }\n    }\n}");
+
+		Assert.Contains("            Case 1\r\n                Return 1\r\n            Case Else\r\n                go(n)\r\n                Return 3", oneLine);
+		Assert.Equal(ownLines, oneLine);
+	}
 }

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 internal static class JavaLineShape
 {
 	private static readonly Regex ControlHeader = new Regex(@"^(?:else\s+)?(?:if|for|while)\s*\(");
+	private static readonly Regex Label = new Regex(@"^(?:case\b|default\s*:|[A-Za-z_]\w*\s*:)");
 	private static readonly Regex AnonymousClassStart = new Regex(@"\bnew\s+[\w.]+\s*(?:<.*>)?\s*$");
 
 	private class Piece
@@ -125,7 +126,23 @@ internal static class JavaLineShape
 			}
 		}
 		Add(pieces, current, level);
+		IndentCaseBodies(pieces);
 		return pieces;
+	}
+
+	// The statements after a case label cut from its line are one step deeper than the label, up to the next label
+	// (a case's block stays at the label's level).
+	private static void IndentCaseBodies(List<Piece> pieces)
+	{
+		int labelLevel = int.MinValue;
+		foreach (Piece piece in pieces)
+		{
+			bool isCase = Regex.IsMatch(piece.Text, @"^(?:case\b.*|default\s*):$");
+			if (piece.Level < labelLevel || isCase || piece.Level == labelLevel && piece.Text == "{")
+				labelLevel = isCase ? piece.Level : int.MinValue;
+			else if (labelLevel != int.MinValue)
+				piece.Level++;
+		}
 	}
 
 	private static void Add(List<Piece> pieces, StringBuilder current, int level)
@@ -136,10 +153,17 @@ internal static class JavaLineShape
 			AddStatement(pieces, text, level);
 	}
 
-	// A control statement with its single-statement body on the header's line ("if (x) y;", "else y;") gets the body
+	// A label ("case 1:", "default:", "outer:") ends its line. A control statement with its single-statement body on the header's line ("if (x) y;", "else y;") gets the body
 	// on a line of its own, between braces.
 	private static void AddStatement(List<Piece> pieces, string text, int level)
 	{
+		int colon = Label.IsMatch(text) ? LineText.IndexOf(text, ':', 0) : -1;
+		if (colon > -1 && colon + 1 < text.Length && text[colon + 1] != ':' && text.Substring(colon + 1).Trim().Length > 0)
+		{
+			pieces.Add(new Piece { Level = level, Text = text.Substring(0, colon + 1) });
+			AddStatement(pieces, text.Substring(colon + 1).Trim(), level);
+			return;
+		}
 		string header = null;
 		var control = ControlHeader.Match(text);
 		if (text.EndsWith(";") && control.Success)
