@@ -15,9 +15,10 @@ public class LineShapeTests : IDisposable
 	[Fact]
 	public void OneLineBlocksConvertAsBlocksOnTheirOwnLines()
 	{
-		string oneLine = Convert("public class Shop\n{\n    public enum Kind { FOOD, TOOL; }\n    private int qty;\n" +
+		string oneLine = Convert("public class Shop\n{\n    public enum Kind { FOOD, TOOL; }\n    enum Color { RED(1); final int c; Color(int c) { this.c = c; } }\n    private int qty;\n" +
 		                         "    public Shop(int n) { this.qty = n; qty++; }\n    public boolean more() { return qty < 5; }\n}");
-		string ownLines = Convert("public class Shop\n{\n    public enum Kind\n    {\n        FOOD, TOOL;\n    }\n    private int qty;\n" +
+		string ownLines = Convert("public class Shop\n{\n    public enum Kind\n    {\n        FOOD, TOOL;\n    }\n" +
+		                          "    enum Color\n    {\n        RED(1);\n        final int c;\n        Color(int c)\n        {\n            this.c = c;\n        }\n    }\n    private int qty;\n" +
 		                          "    public Shop(int n)\n    {\n        this.qty = n;\n        qty++;\n    }\n" +
 		                          "    public boolean more()\n    {\n        return qty < 5;\n    }\n}");
 
@@ -61,14 +62,17 @@ public class LineShapeTests : IDisposable
 		Assert.Contains("        Public Sub run()\r\n            go(1)\r\n        End Sub\r\n    End Class", oneLine);
 	}
 
+	private const string Arrows = "        switch (n)\n        {\n            case 2 -> go(n > 1 ? 1 : 2);\n        }\n"; // no label: its line stays
+
 	[Fact]
 	public void ALabelEndsItsLine()
 	{
 		string oneLine = Convert("class A\n{\n    int f(int n)\n    {\n        outer: for (int i = 0; i < n; i++) { continue outer; }\n        switch (n)\n        {\n" +
-		                         "            case 1: return 1;\n            default: go(n); return 3;\n        }\n    }\n}");
+		                         "            case 1: return 1;\n            default: go(n); return 3;\n        }\n" + Arrows + "    }\n}");
 		string ownLines = Convert("class A\n{\n    int f(int n)\n    {\n        outer:\n        for (int i = 0; i < n; i++)\n        {\n            continue outer;\n        }\n        switch (n)\n        {\n" +
-		                          "            case 1:\n                return 1;\n            default:\n                go(n);\n                return 3;\n        }\n    }\n}");
+		                          "            case 1:\n                return 1;\n            default:\n                go(n);\n                return 3;\n        }\n" + Arrows + "    }\n}");
 
+		Assert.Contains("go(If(n > 1, 1, 2))", oneLine);
 		Assert.Contains("            Case 1\r\n                Return 1\r\n            Case Else\r\n                go(n)\r\n                Return 3", oneLine);
 		Assert.Equal(ownLines, oneLine);
 	}

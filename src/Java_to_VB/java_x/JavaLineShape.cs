@@ -111,12 +111,12 @@ internal static class JavaLineShape
 					current.Append(c);
 					continue;
 				}
-				Add(pieces, current, --level);
+				Add(pieces, current, level--);
 				string rest = code.Substring(i + 1).TrimStart();
-				if (rest.Length == 0 || char.IsLetter(rest[0]) && !Regex.IsMatch(rest, @"^while\b"))
-					pieces.Add(new Piece { Level = level, Text = "}" });
-				else
+				if (Regex.IsMatch(rest, @"^(?:while\b|[;),.\]])"))
 					current.Append(c);
+				else
+					pieces.Add(new Piece { Level = level, Text = "}" });
 			}
 			else
 			{
@@ -158,7 +158,7 @@ internal static class JavaLineShape
 	private static void AddStatement(List<Piece> pieces, string text, int level)
 	{
 		int colon = Label.IsMatch(text) ? LineText.IndexOf(text, ':', 0) : -1;
-		if (colon > -1 && colon + 1 < text.Length && text[colon + 1] != ':' && text.Substring(colon + 1).Trim().Length > 0)
+		if (colon > -1 && colon + 1 < text.Length && text[colon + 1] != ':' && !text.Substring(0, colon).Contains("->") && text.Substring(colon + 1).Trim().Length > 0)
 		{
 			pieces.Add(new Piece { Level = level, Text = text.Substring(0, colon + 1) });
 			AddStatement(pieces, text.Substring(colon + 1).Trim(), level);
