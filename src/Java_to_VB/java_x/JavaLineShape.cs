@@ -33,10 +33,10 @@ internal static class JavaLineShape
 				continue;
 			int commentIndex = LineText.IndexOfOutsideStrings(line, "//", 0, false, true);
 			string code = commentIndex > -1 ? line.Substring(0, commentIndex) : line;
+			string indentation = LineText.GetIndentation(line);
 			List<Piece> pieces = Split(code);
 			if (pieces.Count < 2)
 				continue;
-			string indentation = LineText.GetIndentation(line);
 			int firstLevel = pieces[0].Level;
 			int commented = pieces.FindIndex(piece => piece.Text != "{" && piece.Text != "}");
 			lines.RemoveAt(index);
@@ -121,7 +121,7 @@ internal static class JavaLineShape
 			else
 			{
 				current.Append(c);
-				if (c == ';' && parentheses == 0 && !inExpression)
+				if (c == ';' && parentheses == 0 && !inExpression && !Regex.IsMatch(current.ToString(), @"^\s*do\b(?!.*\bwhile\s*\()"))
 					Add(pieces, current, level);
 			}
 		}
@@ -153,8 +153,8 @@ internal static class JavaLineShape
 			AddStatement(pieces, text, level);
 	}
 
-	// A label ("case 1:", "default:", "outer:") ends its line. A control statement with its single-statement body on the header's line ("if (x) y;", "else y;") gets the body
-	// on a line of its own, between braces.
+	// A label ("case 1:", "default:", "outer:") ends its line. A control statement with its single-statement body on
+	// the header's line ("if (x) y;", "else y;", "do y; while (x);") gets the body on a line of its own, between braces.
 	private static void AddStatement(List<Piece> pieces, string text, int level)
 	{
 		int colon = Label.IsMatch(text) ? LineText.IndexOf(text, ':', 0) : -1;
@@ -162,6 +162,15 @@ internal static class JavaLineShape
 		{
 			pieces.Add(new Piece { Level = level, Text = text.Substring(0, colon + 1) });
 			AddStatement(pieces, text.Substring(colon + 1).Trim(), level);
+			return;
+		}
+		var doWhile = Regex.Match(text, @"^do\b\s*(.+?;)\s*(while\s*\(.*\)\s*;)$");
+		if (doWhile.Success)
+		{
+			pieces.Add(new Piece { Level = level, Text = "do" });
+			pieces.Add(new Piece { Level = level, Text = "{" });
+			AddStatement(pieces, doWhile.Groups[1].Value, level + 1);
+			pieces.Add(new Piece { Level = level, Text = "} " + doWhile.Groups[2].Value });
 			return;
 		}
 		string header = null;
