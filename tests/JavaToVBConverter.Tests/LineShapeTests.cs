@@ -44,9 +44,9 @@ public class LineShapeTests : IDisposable
 	public void StatementsOnALineAreCutAtTheirSemicolonsOnly()
 	{
 		string oneLine = Convert("class A\n{\n    void f(int n)\n    {\n        int a = 1; String t = \"x; {y}\"; // note; { }\n" +
-		                         "        int[] m = new int[] {1, 2}; for (;;) { a++; }\n        Runnable r = () -> { go(a); go(n); };\n    }\n}");
+		                         "        int[] m = new int[] {1, 2}; for (;;) { a++; }\n        Runnable r = () -> { go(a); go(n); };\n        go(a,\n            n); go(n);\n    }\n}");
 		string ownLines = Convert("class A\n{\n    void f(int n)\n    {\n        int a = 1; // note; { }\n        String t = \"x; {y}\";\n" +
-		                          "        int[] m = new int[] {1, 2};\n        for (;;)\n        {\n            a++;\n        }\n        Runnable r = () -> { go(a); go(n); };\n    }\n}");
+		                          "        int[] m = new int[] {1, 2};\n        for (;;)\n        {\n            a++;\n        }\n        Runnable r = () -> { go(a); go(n); };\n        go(a,\n            n);\n        go(n);\n    }\n}");
 
 		Assert.Contains("        Dim a As Integer = 1 ' note; { }\r\n        Dim t As String = \"x; {y}\"\r\n        Dim m() As Integer = {1, 2}\r\n        Do\r\n            a += 1\r\n        Loop", oneLine);
 		Assert.Equal(ownLines, oneLine);

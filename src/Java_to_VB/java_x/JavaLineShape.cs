@@ -26,6 +26,8 @@ internal static class JavaLineShape
 	{
 		braces.Clear();
 		parentheses = 0;
+		string statementIndentation = ""; // of the line where the statement the line goes on began
+		bool continued = false;
 		for (int index = 0; index < lines.Count; index++)
 		{
 			string line = lines[index];
@@ -34,6 +36,10 @@ internal static class JavaLineShape
 			int commentIndex = LineText.IndexOfOutsideStrings(line, "//", 0, false, true);
 			string code = commentIndex > -1 ? line.Substring(0, commentIndex) : line;
 			string indentation = LineText.GetIndentation(line);
+			if (!continued)
+				statementIndentation = indentation;
+			if (code.Trim().Length > 0)
+				continued = !Regex.IsMatch(code, @"[;{}:]\s*$");
 			List<Piece> pieces = Split(code);
 			if (pieces.Count < 2)
 				continue;
@@ -42,7 +48,7 @@ internal static class JavaLineShape
 			lines.RemoveAt(index);
 			for (int i = 0; i < pieces.Count; i++)
 			{
-				string text = Indent(indentation, pieces[i].Level - firstLevel) + pieces[i].Text;
+				string text = Indent(i == 0 ? indentation : statementIndentation, pieces[i].Level - firstLevel) + pieces[i].Text;
 				if (commentIndex > -1 && i == (commented > -1 ? commented : 0))
 					text += " " + line.Substring(commentIndex);
 				lines.Insert(index + i, text);
