@@ -30,13 +30,13 @@ public class LineShapeTests : IDisposable
 	[Fact]
 	public void ABodyOnTheHeaderLineConvertsAsABlock()
 	{
-		string oneLine = Convert("class A\n{\n    int f(int n)\n    {\n        int s = 0;\n        for (int i = 0; i < n; i++) if (i > 2) s += i;\n" +
+		string oneLine = Convert("class A\n{\n    int f(int n)\n    {\n        int s = 0;\n        for (int i = 0; i < n; i++) if (i > 2) s += i; else s--;\n" +
 		                         "        if (s > 2) s += n; else if (s < 1) s--; else s++;\n        while (s > 9) s /= 2;\n        do s++; while (s < 3);\n        return s;\n    }\n}");
-		string ownLines = Convert("class A\n{\n    int f(int n)\n    {\n        int s = 0;\n        for (int i = 0; i < n; i++)\n        {\n            if (i > 2)\n            {\n                s += i;\n            }\n        }\n" +
+		string ownLines = Convert("class A\n{\n    int f(int n)\n    {\n        int s = 0;\n        for (int i = 0; i < n; i++)\n        {\n            if (i > 2)\n            {\n                s += i;\n            }\n            else\n            {\n                s--;\n            }\n        }\n" +
 		                          "        if (s > 2)\n        {\n            s += n;\n        }\n        else if (s < 1)\n        {\n            s--;\n        }\n        else\n        {\n            s++;\n        }\n" +
 		                          "        while (s > 9)\n        {\n            s /= 2;\n        }\n        do\n        {\n            s++;\n        } while (s < 3);\n        return s;\n    }\n}");
 
-		Assert.Contains("            If i > 2 Then\r\n                s += i\r\n            End If\r\n        Next i\r\n        If s > 2 Then\r\n            s += n\r\n        ElseIf s < 1 Then\r\n            s -= 1\r\n        Else\r\n            s += 1\r\n        End If", oneLine);
+		Assert.Contains("            If i > 2 Then\r\n                s += i\r\n            Else\r\n                s -= 1\r\n            End If\r\n        Next i\r\n        If s > 2 Then\r\n            s += n\r\n        ElseIf s < 1 Then\r\n            s -= 1\r\n        Else\r\n            s += 1\r\n        End If", oneLine);
 		Assert.Equal(ownLines, oneLine);
 	}
 

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 // line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
 internal static class JavaLineShape
 {
-	private static readonly Regex ControlHeader = new Regex(@"^(?:else\s+)?(?:if|for|while)\s*\(");
+	private static readonly Regex ControlHeader = new Regex(@"^(?:else\s+if|if|for|while)\s*\(");
 	private static readonly Regex Label = new Regex(@"^(?:case\b|default\s*:|[A-Za-z_]\w*\s*:)");
 	private static readonly Regex AnonymousClassStart = new Regex(@"\bnew\s+[\w.]+\s*(?:<.*>)?\s*$");
 
@@ -127,7 +127,8 @@ internal static class JavaLineShape
 			else
 			{
 				current.Append(c);
-				if (c == ';' && parentheses == 0 && !inExpression && !Regex.IsMatch(current.ToString(), @"^\s*do\b(?!.*\bwhile\s*\()"))
+				if (c == ';' && parentheses == 0 && !inExpression && !Regex.IsMatch(current.ToString(), @"^\s*do\b(?!.*\bwhile\s*\()") &&
+				    !(ControlHeader.IsMatch(current.ToString().TrimStart()) && Regex.IsMatch(code.Substring(i + 1), @"^\s*else\b")))
 					Add(pieces, current, level);
 			}
 		}
@@ -189,7 +190,8 @@ internal static class JavaLineShape
 		}
 		else if (text.EndsWith(";") && Regex.IsMatch(text, @"^else\b(?!\s*if\b)"))
 			header = "else";
-		string body = header != null ? text.Substring(header.Length).Trim() : "";
+		int bodyEnd = header != null ? StatementEnd(text, header.Length) : 0;
+		string body = header != null ? text.Substring(header.Length, bodyEnd - header.Length).Trim() : "";
 		if (body.Length == 0 || body == ";")
 		{
 			pieces.Add(new Piece { Level = level, Text = text });
@@ -199,6 +201,35 @@ internal static class JavaLineShape
 		pieces.Add(new Piece { Level = level, Text = "{" });
 		AddStatement(pieces, body, level + 1);
 		pieces.Add(new Piece { Level = level, Text = "}" });
+		if (bodyEnd < text.Length)
+			AddStatement(pieces, text.Substring(bodyEnd).Trim(), level); // the else of an if
+	}
+
+	// The end of the statement that starts at index: an if's takes its else (the else of "for (...) if (a) b; else c;"
+	// belongs to the if, in the for's body).
+	private static int StatementEnd(string text, int index)
+	{
+		string rest = text.Substring(index);
+		var control = Regex.Match(rest, @"^\s*(if|for|while)\s*\(");
+		if (control.Success)
+		{
+			int end = StatementEnd(text, Brackets.FindClosing(text, index + control.Length - 1) + 1);
+			var elseWord = Regex.Match(text.Substring(end), @"^\s*else\b");
+			return control.Groups[1].Value == "if" && elseWord.Success ? StatementEnd(text, end + elseWord.Length) : end;
+		}
+		int depth = 0;
+		for (int i = index; i < text.Length; i++)
+		{
+			if (text[i] == '"' || text[i] == '\'')
+				i = Brackets.SkipLiteral(text, i) - 1;
+			else if ("([{".IndexOf(text[i]) > -1)
+				depth++;
+			else if (")]}".IndexOf(text[i]) > -1)
+				depth--;
+			else if (text[i] == ';' && depth <= 0)
+				return i + 1;
+		}
+		return text.Length;
 	}
 
 	// An array initializer's brace; a lambda's body if it closes on this line (stage 2 converts a one-line block lambda;
