@@ -3,7 +3,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 // Stage 2 reads Java with one statement per line and a block's braces on lines of their own. Each line is cut there
-// ("header {", "} else {", "{ a; b; }", "a; b;"), with the source's indentation one step deeper inside a block.
+// ("header {", "} else {", "{ a; b; }", "a; b;", "case 1: a;"), with the source's indentation one step deeper inside
+// a block; a control statement's body on its header's line ("if (x) a;") goes below it between braces.
 // Braces inside an expression stay in their line: an array initializer, and a lambda body that closes on the same
 // line; so do a for header's semicolons, strings and comments, and a do-while's "} while (...);".
 internal static class JavaLineShape
@@ -211,9 +212,10 @@ internal static class JavaLineShape
 	{
 		string rest = text.Substring(index);
 		var control = Regex.Match(rest, @"^\s*(if|for|while)\s*\(");
-		if (control.Success)
+		int close = control.Success ? Brackets.FindClosing(text, index + control.Length - 1) : -1;
+		if (close > -1)
 		{
-			int end = StatementEnd(text, Brackets.FindClosing(text, index + control.Length - 1) + 1);
+			int end = StatementEnd(text, close + 1);
 			var elseWord = Regex.Match(text.Substring(end), @"^\s*else\b");
 			return control.Groups[1].Value == "if" && elseWord.Success ? StatementEnd(text, end + elseWord.Length) : end;
 		}
