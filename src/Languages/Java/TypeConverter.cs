@@ -1,14 +1,8 @@
 namespace JavaToVBConverter
 {
-	// Java type names to their .NET (VB) names: the primitives, and the Java library classes that have a .NET counterpart.
+	// Java type names to their .NET (VB) names (_g3958): the Java library classes that have a .NET counterpart.
 	internal static partial class TypeConverter
 	{
-		private static readonly System.Collections.Generic.Dictionary<string, string> primitiveTypes = new System.Collections.Generic.Dictionary<string, string>
-		{
-			{ "boolean", "Boolean" }, { "int", "Integer" }, { "double", "Double" }, { "char", "Char" },
-			{ "byte", "SByte" }, { "short", "Short" }, { "long", "Long" }, { "float", "Single" }
-		};
-
 		private static readonly System.Collections.Generic.Dictionary<string, string> classNames = new System.Collections.Generic.Dictionary<string, string>();
 
 		// the classes as stage 1 converts their Java names in a line
@@ -28,16 +22,14 @@ namespace JavaToVBConverter
 			}
 		}
 
-		// A name that is neither a primitive nor a mapped class comes back as it is; VB escapes ("java.util.@Date") are ignored.
-		public static string ConvertTypeName(string javaType)
+		// A Java class's .NET name in KnownClasses' table, "" if it has none or the code omits the type; VB escapes ("java.util.@Date") are ignored.
+		public static string GetDotNetClassName(string javaType)
 		{
 			string name = javaType.Replace("@", "");
-			if (UserTypes.IsOmitted(name))
-				return javaType;
-			if (primitiveTypes.TryGetValue(name, out string converted) || classNames.TryGetValue(name, out converted))
-				return converted;
-			return javaType;
+			return !UserTypes.IsOmitted(name) && classNames.TryGetValue(name, out string converted) ? converted : "";
 		}
+
+		public static string ConvertTypeName(string javaType) => _g3958._g3964(javaType);
 
 		// "Type<Args>[] rest": the type name, its .NET name, the type arguments, the array brackets and the rest.
 		public static bool SplitDeclaration(string declaration, out string typeName, out string convertedTypeName, out string typeArguments, out string arrayBrackets, out string rest)

@@ -15,8 +15,8 @@ internal static class _g3352
 // Another build's name for the library layer _g1854.
 internal static partial class _g1873
 {
-    // a Java type's .NET name, the name itself when it has none
-    public static string _g1908(string typeName) => JavaToVBConverter.TypeConverter.ConvertTypeName(typeName);
+    // a Java class's .NET name, "" when it has none
+    public static string _g1908(string typeName) => JavaToVBConverter.TypeConverter.GetDotNetClassName(typeName);
 
     // list and map initializers (MiscLibraryConversion, source/Copyright_LorriVik_g1854.cs)
     public static bool Copyright_LorriVik_g1981(ref string expression, string collectionType, string typeParameters) => _g1854.Copyright_LorriVik_g1981(ref expression, collectionType, typeParameters);
