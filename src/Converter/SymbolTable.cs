@@ -208,7 +208,7 @@ internal sealed partial class _g3827
     // Whether the base type or one of its own bases declares the method (for Overloads).
     public bool BaseTypeHasMethod(string baseTypeName, string methodName)
     {
-        foreach (TypeSymbol type in SelfAndBaseClasses(FindType(baseTypeName)))
+        foreach (TypeSymbol type in SelfAndBases(FindType(baseTypeName), true, false))
         {
             if (type.Members.Exists(member => member.Kind == MemberKind.Method && !member.IsConstructor && !member.IsPrivate && member.Name == methodName))
                 return true;
@@ -216,20 +216,9 @@ internal sealed partial class _g3827
         return false;
     }
 
-    private IEnumerable<TypeSymbol> SelfAndBaseClasses(TypeSymbol type)
+    // The type and its bases (base classes, interfaces or both, theirs included) that the table holds, nearest first, each once.
+    private IEnumerable<TypeSymbol> SelfAndBases(TypeSymbol type, bool baseClasses, bool interfaces)
     {
-        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
-        while (type != null && visited.Add(type))
-        {
-            yield return type;
-            type = type.BaseType == null ? null : FindType(type.BaseType.QualifiedName);
-        }
-    }
-
-    // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
-    public bool TryFindImplementingInterface(string interfaceName, int arity, string methodName, int parameterCount, string signature, string returnSignature, out string declaringType, bool isRecursive)
-    {
-        TypeSymbol type = FindType(interfaceName, arity);
         HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
         Queue<TypeSymbol> pending = new Queue<TypeSymbol>();
         if (type != null)
@@ -240,16 +229,46 @@ internal sealed partial class _g3827
             type = pending.Dequeue();
             if (!visited.Add(type))
                 continue;
+            yield return type;
+            foreach (BaseTypeReference baseType in DirectBases(type, baseClasses, interfaces))
+            {
+                TypeSymbol found = FindType(baseType.QualifiedName);
+                if (found != null)
+                    pending.Enqueue(found);
+            }
+        }
+    }
+
+    private static List<BaseTypeReference> DirectBases(TypeSymbol type, bool baseClasses, bool interfaces)
+    {
+        List<BaseTypeReference> bases = interfaces ? new List<BaseTypeReference>(type.Interfaces) : new List<BaseTypeReference>();
+        if (baseClasses && type.BaseType != null)
+            bases.Add(type.BaseType);
+        return bases;
+    }
+
+    // Whether the type is the base type or derives from it (base classes and interfaces, theirs included).
+    public bool InheritsFrom(string typeName, int arity, string baseTypeName, int baseArity)
+    {
+        foreach (TypeSymbol type in SelfAndBases(FindType(typeName, arity), true, true))
+        {
+            if ((type.FullName == baseTypeName || type.Name == baseTypeName) && type.Arity == baseArity)
+                return true;
+            if (DirectBases(type, true, true).Exists(baseType => baseType.QualifiedName == baseTypeName || baseType.QualifiedName.EndsWith("." + baseTypeName)))
+                return true;
+        }
+        return false;
+    }
+
+    // The interface (or one it extends) that declares the method, for an "Implements I.M" clause; signatures match by parameter count.
+    public bool TryFindImplementingInterface(string interfaceName, int arity, string methodName, int parameterCount, string signature, string returnSignature, out string declaringType, bool isRecursive)
+    {
+        foreach (TypeSymbol type in SelfAndBases(FindType(interfaceName, arity), false, true))
+        {
             if (type.Members.Exists(member => member.Kind == MemberKind.Method && member.Name == methodName && member.ParameterCount == parameterCount))
             {
                 declaringType = type.FullName;
                 return true;
-            }
-            foreach (BaseTypeReference extended in type.Interfaces)
-            {
-                TypeSymbol extendedType = FindType(extended.QualifiedName);
-                if (extendedType != null)
-                    pending.Enqueue(extendedType);
             }
         }
 
@@ -303,7 +322,7 @@ internal sealed partial class _g3827
             return;
 
         type.BaseClassMembers.Clear();
-        foreach (TypeSymbol baseType in SelfAndBaseClasses(type))
+        foreach (TypeSymbol baseType in SelfAndBases(type, true, false))
         {
             if (baseType != type)
                 type.BaseClassMembers.AddRange(baseType.Members.FindAll(member => !member.IsConstructor));
@@ -357,21 +376,9 @@ internal sealed partial class _g3827
     // Whether the type or one of its bases implements java.io.Serializable.
     public bool NeedsSerializable(string fullName, int arity)
     {
-        return IsSerializable(FindType(fullName, arity), new HashSet<TypeSymbol>());
-    }
-
-    private bool IsSerializable(TypeSymbol type, HashSet<TypeSymbol> visited)
-    {
-        if (type == null || !visited.Add(type))
-            return false;
-
-        List<BaseTypeReference> bases = new List<BaseTypeReference>(type.Interfaces);
-        if (type.BaseType != null)
-            bases.Add(type.BaseType);
-
-        foreach (BaseTypeReference baseType in bases)
+        foreach (TypeSymbol type in SelfAndBases(FindType(fullName, arity), true, true))
         {
-            if (baseType.QualifiedName == "Serializable" || baseType.QualifiedName == "java.io.Serializable" || IsSerializable(FindType(baseType.QualifiedName), visited))
+            if (DirectBases(type, true, true).Exists(baseType => baseType.QualifiedName == "Serializable" || baseType.QualifiedName == "java.io.Serializable"))
                 return true;
         }
         return false;

@@ -9,35 +9,7 @@ internal class TypeDatabase
 
     public bool IsStructure(string typeName) => SymbolTable.Current.IsStructureType(typeName);
 
-    /// <summary>Whether the type is the base type or derives from it (base classes and interfaces, theirs included).</summary>
-    public bool InheritsFrom(string typeName, int arity, string baseTypeName, int baseArity)
-    {
-        TypeSymbol type = SymbolTable.Current.FindType(typeName, arity);
-        HashSet<TypeSymbol> visited = new HashSet<TypeSymbol>();
-        Queue<TypeSymbol> pending = new Queue<TypeSymbol>();
-        if (type != null)
-            pending.Enqueue(type);
-        while (pending.Count > 0)
-        {
-            type = pending.Dequeue();
-            if (!visited.Add(type))
-                continue;
-            if ((type.FullName == baseTypeName || type.Name == baseTypeName) && type.Arity == baseArity)
-                return true;
-            List<BaseTypeReference> bases = new List<BaseTypeReference>(type.Interfaces);
-            if (type.BaseType != null)
-                bases.Add(type.BaseType);
-            foreach (BaseTypeReference baseType in bases)
-            {
-                if (baseType.QualifiedName == baseTypeName || baseType.QualifiedName.EndsWith("." + baseTypeName))
-                    return true;
-                TypeSymbol found = SymbolTable.Current.FindType(baseType.QualifiedName);
-                if (found != null)
-                    pending.Enqueue(found);
-            }
-        }
-        return false;
-    }
+    public bool InheritsFrom(string typeName, int arity, string baseTypeName, int baseArity) => SymbolTable.Current.InheritsFrom(typeName, arity, baseTypeName, baseArity);
 
     /// <summary>A local in scope declared with a pointer type ("int* p").</summary>
     public bool IsPointerVariable(string name)
