@@ -134,7 +134,7 @@ internal static class ExpressionParser
 		return WordOperators.Contains(word) ? word : "";
 	}
 
-	// Splits "c ? a : b" at its own '?' and ':' (not those of nested conditionals, brackets or literals).
+	// Splits "c ? a : b" at its own '?' and ':' (not those of nested conditionals, brackets or literals); a closing bracket of an enclosing pair ends it.
 	public static bool TrySplitTernary(string text, out int truePartIndex, out string truePart, out int falsePartIndex, out string falsePart)
 	{
 		truePartIndex = falsePartIndex = -1;
@@ -153,6 +153,8 @@ internal static class ExpressionParser
 					return false;
 				i = close;
 			}
+			else if (c == ')' || c == ']' || c == '}')
+				return false;
 			else if (c == '?' && (i + 1 >= text.Length || (text[i + 1] != '.' && text[i + 1] != '?')) && (i == 0 || text[i - 1] != '<'))
 			{
 				if (question == -1)

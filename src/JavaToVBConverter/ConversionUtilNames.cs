@@ -64,38 +64,8 @@ internal static partial class ExpressionMethods
 	}
 
 	/// <summary>The ':' that belongs to the '?' at questionMark (nested ternaries skipped); -1 if none.</summary>
-	public static int IdentifySeparator(string line, int questionMark)
-	{
-		var nested = 0;
-		var depth = 0;
-		for (var index = questionMark + 1; index < line.Length; index++)
-		{
-			var c = line[index];
-			if (c == '"' || c == '\'')
-			{
-				var end = c == '"' ? LineText.FindStringLiteralEnd(line, index) : LineText.FindCharLiteralEnd(line, index);
-				if (end > -1)
-					index = end;
-			}
-			else if (c == '(' || c == '[')
-				depth++;
-			else if (c == ')' || c == ']')
-			{
-				if (depth == 0)
-					return -1;
-				depth--;
-			}
-			else if (depth == 0 && c == '?')
-				nested++;
-			else if (depth == 0 && c == ':')
-			{
-				if (nested == 0)
-					return index;
-				nested--;
-			}
-		}
-		return -1;
-	}
+	public static int IdentifySeparator(string line, int questionMark) =>
+		ExpressionParser.TrySplitTernary(line.Substring(questionMark), out int truePartIndex, out _, out int falsePartIndex, out _) && truePartIndex == 1 ? questionMark + falsePartIndex - 1 : -1;
 
 	/// <summary>The last index of the expression after the ':' at separator.</summary>
 	public static void IdentifyConditionalEnd(string line, int separator, out int end)
