@@ -67,15 +67,7 @@ internal static class GenericParameters
 		string inner;
 		if (genericText.StartsWith("<"))
 		{
-			var depth = 0;
-			var end = -1;
-			for (var i = 0; i < genericText.Length && end == -1; i++)
-			{
-				if (genericText[i] == '<')
-					depth++;
-				else if (genericText[i] == '>' && --depth == 0)
-					end = i;
-			}
+			var end = Brackets.FindClosingAngle(genericText, 0);
 			if (end == -1)
 				return arguments;
 			inner = genericText.Substring(1, end - 1);
@@ -90,35 +82,9 @@ internal static class GenericParameters
 		else
 			return arguments;
 
-		foreach (var argument in SplitTopLevel(inner))
-		{
-			if (argument.Trim().Length > 0)
-				arguments.Add(argument.Trim());
-		}
+		foreach (var argument in Brackets.SplitOutside(inner, ',', false))
+			arguments.Add(argument.Trim());
 		return arguments;
-	}
-
-	// commas outside <>, () and {}
-	private static List<string> SplitTopLevel(string text)
-	{
-		var items = new List<string>();
-		var depth = 0;
-		var start = 0;
-		for (var i = 0; i < text.Length; i++)
-		{
-			var c = text[i];
-			if (c == '<' || c == '(' || c == '{')
-				depth++;
-			else if (c == '>' || c == ')' || c == '}')
-				depth--;
-			else if (c == ',' && depth == 0)
-			{
-				items.Add(text.Substring(start, i - start));
-				start = i + 1;
-			}
-		}
-		items.Add(text.Substring(start));
-		return items;
 	}
 
 	/// <summary>"(Of T, U)" for the names; "" for none.</summary>
