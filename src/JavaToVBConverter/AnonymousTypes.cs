@@ -47,19 +47,31 @@ internal static class AnonymousTypes
 			return false;
 		while (text.StartsWith("@"))
 		{
-			var end = 1;
-			while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '.'))
-				end++;
-			if (end < text.Length && text[end] == '(')
-			{
-				var close = Parentheses.FindClosing(text, end);
-				if (close == -1)
-					return false;
-				end = close + 1;
-			}
+			var end = AnnotationEnd(text, out _, out _);
+			if (end == -1)
+				return false;
 			text = text.Substring(end).TrimStart();
 		}
 		return text.Length == 0;
+	}
+
+	// The end of the annotation ("@Name" or "@Name(...)") that text starts with, its name and its arguments; -1 if its parentheses do not close.
+	private static int AnnotationEnd(string text, out string name, out string arguments)
+	{
+		var end = 1;
+		while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '.'))
+			end++;
+		name = text.Substring(1, end - 1);
+		arguments = "";
+		if (end < text.Length && text[end] == '(')
+		{
+			var close = Parentheses.FindClosing(text, end);
+			if (close == -1)
+				return -1;
+			arguments = text.Substring(end, close - end + 1);
+			end = close + 1;
+		}
+		return end;
 	}
 
 	/// <summary>
@@ -86,20 +98,9 @@ internal static class AnonymousTypes
 		var attributeList = new List<string>();
 		while (text.StartsWith("@"))
 		{
-			var nameEnd = 1;
-			while (nameEnd < text.Length && (char.IsLetterOrDigit(text[nameEnd]) || text[nameEnd] == '_' || text[nameEnd] == '.'))
-				nameEnd++;
-			var name = text.Substring(1, nameEnd - 1);
-			var arguments = "";
-			var end = nameEnd;
-			if (end < text.Length && text[end] == '(')
-			{
-				var close = Parentheses.FindClosing(text, end);
-				if (close == -1)
-					break;
-				arguments = text.Substring(end, close - end + 1);
-				end = close + 1;
-			}
+			var end = AnnotationEnd(text, out var name, out var arguments);
+			if (end == -1)
+				break;
 			text = text.Substring(end).TrimStart();
 
 			if (name == "Override")
