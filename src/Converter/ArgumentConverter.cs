@@ -22,18 +22,13 @@ internal sealed class ArgumentConverter
 	public bool TryConvert(ref string argument)
 	{
 		string text = argument.Trim();
-		if (parameterTypeArguments.Length > 0 || !IntegralTypes.Contains(parameterType) || !IsCharLiteral(text))
+		if (parameterTypeArguments.Length > 0 || !IntegralTypes.Contains(parameterType) || !LineText.IsCharLiteral(text))
 			return false;
 		argument = "AscW(" + text + ")";
 		return true;
 	}
 
 	public bool _g3823(ref string argument) => TryConvert(ref argument);
-
-	private static bool IsCharLiteral(string text)
-	{
-		return text.Length >= 3 && text[0] == '\'' && text[text.Length - 1] == '\'' && (text.Length == 3 || text[1] == '\\');
-	}
 }
 
 internal sealed partial class ArgumentInfo
