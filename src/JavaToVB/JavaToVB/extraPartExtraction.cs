@@ -744,18 +744,10 @@ internal static partial class extraPartExtraction
 		return close > -1 ? close : text.Length - 1;
 	}
 
-	private static string LeadingIdentifier(string text)
-	{
-		int end = 0;
-		while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_' || text[end] == '$'))
-			end++;
-		return end > 0 && !char.IsDigit(text[0]) ? text.Substring(0, end) : "";
-	}
+	// the identifier the text starts with (none after leading white space)
+	private static string LeadingIdentifier(string text) => text.Length > 0 && Identifiers.IsIdentifierStart(text[0]) ? Identifiers.IdentifierAt(text, 0) : "";
 
-	private static bool IsIdentifier(string word)
-	{
-		return word.Length > 0 && LeadingIdentifier(word) == word;
-	}
+	private static bool IsIdentifier(string word) => Identifiers.IsIdentifier(word);
 
 	// Stage 1 may already have written generic arguments as "(Of T)": read them as "<T>".
 	internal static string NormalizeGenerics(string text)
