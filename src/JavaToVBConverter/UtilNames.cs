@@ -188,22 +188,8 @@ internal static class Statements
 		var start = text.Length;
 		while (start >= 2 && (text.Substring(start - 2, 2) == "[]" || text.Substring(start - 2, 2) == "()"))
 			start -= 2;
-		if (start > 0 && (text[start - 1] == '>' || text[start - 1] == ')'))
-		{
-			var opening = text[start - 1] == '>' ? '<' : '(';
-			var closing = text[start - 1];
-			var depth = 0;
-			for (var i = start - 1; i >= 0; i--)
-			{
-				if (text[i] == closing)
-					depth++;
-				else if (text[i] == opening && --depth == 0)
-				{
-					start = i;
-					break;
-				}
-			}
-		}
+		if (start > 0 && (text[start - 1] == '>' || text[start - 1] == ')') && Brackets.FindOpening(text, start - 1) > -1)
+			start = Brackets.FindOpening(text, start - 1);
 		while (start > 0 && (char.IsLetterOrDigit(text[start - 1]) || text[start - 1] == '_' || text[start - 1] == '.' || text[start - 1] == '$'))
 			start--;
 		return text.Substring(start);
