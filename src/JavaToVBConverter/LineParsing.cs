@@ -121,19 +121,10 @@ internal static partial class LineParsing
 			return -1;
 		if (index < text.Length && text[index] == '<')
 		{
-			var depth = 0;
-			for (; index < text.Length; index++)
-			{
-				if (text[index] == '<')
-					depth++;
-				else if (text[index] == '>' && --depth == 0)
-				{
-					index++;
-					break;
-				}
-			}
-			if (depth != 0)
+			var close = Brackets.FindClosingAngle(text, index);
+			if (close == -1)
 				return -1;
+			index = close + 1;
 		}
 		else if (string.CompareOrdinal(text, index, "(Of ", 0, 4) == 0)
 		{
