@@ -14,7 +14,12 @@ internal static class CodeLines
 {
 	public static int NextNonBlankLine(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
 
-	public static string GetTypeNameWithoutGenerics(string typeName) => LineParsing.StripGenerics(typeName);
+	/// <summary>"System.Collections.Generic.IComparer&lt;T&gt;" -> "IComparer": the short name, without its qualifier and type arguments.</summary>
+	public static string GetTypeNameWithoutGenerics(string typeName)
+	{
+		var name = LineParsing.StripGenerics(typeName);
+		return name.Substring(name.LastIndexOf('.') + 1);
+	}
 
 	public static void SplitTypeAndArguments(string type, out string typeName, out string typeArguments) => LineParsing.SplitGenericType(type, out typeName, out typeArguments);
 

@@ -1,0 +1,37 @@
+using System;
+using System.Linq;
+using JavaToVBConverter;
+using Xunit;
+
+// Anonymous classes of Java library types, which stage 1 has already given their .NET names.
+public class LibraryAnonymousClassTests : IDisposable
+{
+	public LibraryAnonymousClassTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	// the converted lines, without their indentation
+	private static string[] Convert(string source) =>
+		Converter.Convert(source.Replace("\n", "\r\n"), false, "").Replace("\r\n", "\n").Split('\n').Select(line => line.Trim()).ToArray();
+
+	[Fact]
+	public void TheClassIsNamedAfterTheShortNameOfTheType()
+	{
+		string[] lines = Convert(@"class A
+{
+	void f(java.util.List<String> l)
+	{
+		java.util.Collections.sort(l, new java.util.Comparator<String>()
+		{
+			public int compare(String x, String y)
+			{
+				return x.length() - y.length();
+			}
+		});
+	}
+}");
+		Assert.Contains("l.Sort(New IComparerAnonymousInnerClass(Me))", lines);
+		Assert.Contains("Private Class IComparerAnonymousInnerClass", lines);
+		Assert.Contains("Public Sub New(ByVal outerInstance As A)", lines);
+	}
+}
