@@ -15,7 +15,9 @@ internal static class LineAnalysis
 	private static readonly HashSet<string> LibraryFunctionalInterfaces = new()
 	{
 		"Runnable", "Callable", "Comparator", "Supplier", "Consumer", "BiConsumer", "Function", "BiFunction", "Predicate", "BiPredicate",
-		"UnaryOperator", "BinaryOperator", "IntBinaryOperator", "IntUnaryOperator", "IntPredicate", "IntFunction", "ToIntFunction", "ActionListener"
+		"UnaryOperator", "BinaryOperator", "IntBinaryOperator", "IntUnaryOperator", "IntPredicate", "IntFunction", "ToIntFunction", "ActionListener",
+		// the .NET delegates stage 1 gives Runnable and the java.util.function types
+		"ThreadStart", "Func", "Action"
 	};
 
 	public static LineClassification Classify(string line, bool hasOpeningBrace, string typeName)

@@ -34,4 +34,35 @@ public class LibraryAnonymousClassTests : IDisposable
 		Assert.Contains("Private Class IComparerAnonymousInnerClass", lines);
 		Assert.Contains("Public Sub New(ByVal outerInstance As A)", lines);
 	}
+
+	[Fact]
+	public void ATypeThatIsADelegateInDotNetTakesTheLambdaForm()
+	{
+		string[] lines = Convert(@"class A
+{
+	int n;
+	void f()
+	{
+		Runnable q = new Runnable()
+		{
+			public void run()
+			{
+				go(n);
+			}
+		};
+		Thread t = new Thread(new Runnable()
+		{
+			public void run()
+			{
+				go(1);
+			}
+		});
+	}
+}");
+		Assert.Contains("Dim q As ThreadStart = Sub()", lines);
+		Assert.Contains("go(n)", lines);
+		Assert.Contains("Dim t As New Thread(Sub()", lines);
+		Assert.Contains("End Sub)", lines);
+		Assert.DoesNotContain(lines, line => line.Contains("AnonymousInnerClass"));
+	}
 }
