@@ -72,8 +72,17 @@ internal static partial class DeclarationAnalyzer
 
 	public static string GetMethodName(string line) => LineAnalysis.GetMethodName(line);
 
-	/// <summary>A user interface, or a library interface known to the converter (the functional ones).</summary>
-	public static bool IsInterface(string typeName) => SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName);
+	/// <summary>A user interface, or a library interface known to the converter (the functional ones and the .NET ones stage 1 gave a Java interface).</summary>
+	public static bool IsInterface(string typeName) =>
+		SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName) || IsDotNetInterface(typeName);
+
+	// .NET names its interfaces "I" + a capital ("System.Collections.Generic.IComparer")
+	private static bool IsDotNetInterface(string typeName)
+	{
+		var name = LineParsing.StripGenerics(typeName);
+		var shortName = CodeLines.GetTypeNameWithoutGenerics(name);
+		return name.StartsWith("System.") && shortName.Length > 1 && shortName[0] == 'I' && char.IsUpper(shortName[1]);
+	}
 
 	/// <summary>The (first) name a field declaration declares.</summary>
 	public static string GetFieldName(string line)

@@ -36,6 +36,26 @@ public class LibraryAnonymousClassTests : IDisposable
 	}
 
 	[Fact]
+	public void ADotNetInterfaceIsImplementedNotInherited()
+	{
+		string[] lines = Convert(@"class A
+{
+	Iterable<String> f()
+	{
+		return new Iterable<String>()
+		{
+			public java.util.Iterator<String> iterator()
+			{
+				return null;
+			}
+		};
+	}
+}");
+		Assert.Contains("Implements IEnumerable(Of String)", lines);
+		Assert.DoesNotContain(lines, line => line.StartsWith("Inherits"));
+	}
+
+	[Fact]
 	public void ATypeThatIsADelegateInDotNetTakesTheLambdaForm()
 	{
 		string[] lines = Convert(@"class A
