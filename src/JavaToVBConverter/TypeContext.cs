@@ -103,6 +103,12 @@ internal partial class TypeContext
 			LineParsing.SplitGenericType(text.Trim(), out var name, out var genericSuffix);
 			Top.Interfaces.Add(new BaseTypeReference(LastName(name), name, name, genericSuffix));
 			AddCollectionInterfaces(LastName(name), genericSuffix, true);
+			// stage 1 has given a Java library interface its .NET name ("System.Collections.Generic.IComparer" for Comparator)
+			foreach (var known in KnownClasses.AllKnownClasses)
+			{
+				if (known.DotNetClassString == name)
+					AddCollectionInterfaces(known.JavaClassString, genericSuffix, true);
+			}
 		}
 	}
 

@@ -56,6 +56,26 @@ public class LibraryAnonymousClassTests : IDisposable
 	}
 
 	[Fact]
+	public void TheMembersOfADotNetInterfaceImplementItsMembers()
+	{
+		string[] lines = Convert(@"class A
+{
+	void f(java.util.List<String> l)
+	{
+		java.util.Collections.sort(l, new java.util.Comparator<String>()
+		{
+			@Override
+			public int compare(String x, String y)
+			{
+				return 0;
+			}
+		});
+	}
+}");
+		Assert.Contains("Public Function Compare(ByVal x As String, ByVal y As String) As Integer Implements IComparer(Of String).Compare", lines);
+	}
+
+	[Fact]
 	public void ATypeThatIsADelegateInDotNetTakesTheLambdaForm()
 	{
 		string[] lines = Convert(@"class A
