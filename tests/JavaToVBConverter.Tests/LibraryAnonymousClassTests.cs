@@ -52,6 +52,7 @@ public class LibraryAnonymousClassTests : IDisposable
 	}
 }");
 		Assert.Contains("Implements IEnumerable(Of String)", lines);
+		Assert.Contains("Public Function GetEnumerator() As IEnumerator(Of String) Implements IEnumerable(Of String).GetEnumerator", lines);
 		Assert.DoesNotContain(lines, line => line.StartsWith("Inherits"));
 	}
 
