@@ -106,4 +106,25 @@ public class LibraryAnonymousClassTests : IDisposable
 		Assert.Contains("End Sub)", lines);
 		Assert.DoesNotContain(lines, line => line.Contains("AnonymousInnerClass"));
 	}
+
+	[Fact]
+	public void AConversionForgetsTheMembersOfTheClassesOfEarlierConversions()
+	{
+		const string source = @"class A
+{
+	void f(java.util.List<String> l)
+	{
+		java.util.Collections.sort(l, new java.util.Comparator<String>()
+		{
+			public int compare(String x, String y)
+			{
+				return 0;
+			}
+		});
+	}
+}";
+		Convert(source);
+		string[] lines = Convert(source);
+		Assert.Contains("Private ReadOnly outerInstance As A", lines);
+	}
 }

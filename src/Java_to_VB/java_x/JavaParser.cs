@@ -41,7 +41,10 @@ internal static class JavaParser
 		if (!isNested)
 		{
 			if (isSnippet)
+			{
 				ConverterState.Reset(); // a snippet is the whole conversion; a folder conversion resets once for all its files
+				ConverterState.PrepareConversion();
+			}
 			ResetFile();
 			Indentation.Follow(source);
 			App.IsSnippet = isSnippet;
