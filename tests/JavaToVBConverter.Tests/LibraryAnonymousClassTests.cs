@@ -127,4 +127,31 @@ public class LibraryAnonymousClassTests : IDisposable
 		string[] lines = Convert(source);
 		Assert.Contains("Private ReadOnly outerInstance As A", lines);
 	}
+
+	[Fact]
+	public void ABlockLambdaThatReturnsAValueIsAFunction()
+	{
+		string[] lines = Convert(@"class A
+{
+	void f()
+	{
+		java.util.function.Supplier<String> s = new java.util.function.Supplier<String>()
+		{
+			public String get()
+			{
+				return ""a"";
+			}
+		};
+		java.util.function.Consumer<String> c = (String v) ->
+		{
+			if (v == null)
+				return;
+			go(v);
+		};
+	}
+}");
+		Assert.Contains("Dim s As System.Func(Of String) = Function()", lines);
+		Assert.Contains("End Function", lines);
+		Assert.Contains(lines, line => line.StartsWith("Dim c As System.Action(Of String) = Sub("));
+	}
 }
