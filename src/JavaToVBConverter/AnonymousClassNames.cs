@@ -76,12 +76,22 @@ internal static partial class DeclarationAnalyzer
 	public static bool IsInterface(string typeName) =>
 		SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName) || IsDotNetInterface(typeName);
 
-	// .NET names its interfaces "I" + a capital ("System.Collections.Generic.IComparer")
+	// a type of the .NET library ("System.Collections.Generic.IComparer", generic or not) that is an interface
 	private static bool IsDotNetInterface(string typeName)
 	{
 		var name = LineParsing.StripGenerics(typeName);
-		var shortName = CodeLines.GetTypeNameWithoutGenerics(name);
-		return name.StartsWith("System.") && shortName.Length > 1 && shortName[0] == 'I' && char.IsUpper(shortName[1]);
+		if (!name.StartsWith("System."))
+			return false;
+		foreach (var assembly in new[] {typeof(object).Assembly, typeof(System.Uri).Assembly, typeof(System.Linq.Enumerable).Assembly})
+		{
+			for (var arity = 0; arity <= 4; arity++)
+			{
+				var type = assembly.GetType(arity == 0 ? name : name + "`" + arity);
+				if (type != null)
+					return type.IsInterface;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>The (first) name a field declaration declares.</summary>
