@@ -53,6 +53,28 @@ internal static class MainWindowDriver
 		options.DropDownItems.Cast<ToolStripItem>().Single(menu => menu.Text == item).PerformClick();
 	}, steps);
 
+	// Types the source into the main window, runs its Convert command (synchronously) and gives what the converted pane shows.
+	public static string ConvertInWindow(string source, params Action<Form>[] steps)
+	{
+		string converted = null;
+		bool synchronously = Form1.ConvertSynchronously;
+		Form1.ConvertSynchronously = true;
+		try
+		{
+			Run(window =>
+			{
+				window.SourceText = source;
+				window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&Convert").PerformClick();
+				converted = window.ConvertedText;
+			}, steps);
+		}
+		finally
+		{
+			Form1.ConvertSynchronously = synchronously;
+		}
+		return converted;
+	}
+
 	public static T Find<T>(Form dialog, string name) where T : Control => (T)dialog.Controls.Find(name, true).Single();
 
 	// the text of a message box (Mono draws it, no control holds it)

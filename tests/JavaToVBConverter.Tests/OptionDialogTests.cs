@@ -28,18 +28,26 @@ public class OptionDialogTests : IDisposable
 
 	private static void Cancel(Form dialog) => ((Button)dialog.CancelButton).PerformClick();
 
+	// per dialog: a check box, the stored option, a snippet the option concerns, and a line of its VB with the option off and on
 	public static IEnumerable<object[]> CheckBoxOptions => new[]
 	{
-		new object[] { "Miscellaneous Options...", "chkPromoteTypesToPublic", (Func<bool>)(() => Options.DotNetTargetOptions.PromoteTypesToPublic) },
-		new object[] { "Java Class Library to .NET Options...", "chkNullableDateTime", (Func<bool>)(() => Options.Instance.MakeDateTimeNullable) },
-		new object[] { "Accessor and Mutator Method Conversion...", "chkConvertMethodsToProperties", (Func<bool>)(() => Options.Instance.ConvertAccAndMut) }
+		new object[] { "Miscellaneous Options...", "chkPromoteTypesToPublic", (Func<bool>)(() => Options.DotNetTargetOptions.PromoteTypesToPublic),
+			"class Foo\r\n{\r\n}", "Friend Class Foo", "Public Class Foo" },
+		new object[] { "Java Class Library to .NET Options...", "chkConvertHashMapGetToStrictEquivalent", (Func<bool>)(() => Options.Instance.HashMapGetToStrict),
+			"class Foo\r\n{\r\n\tString find(String key)\r\n\t{\r\n\t\tHashMap<String, String> names = new HashMap<String, String>();\r\n\t\treturn names.get(key);\r\n\t}\r\n}",
+			"Return names(key)", "Return names.GetValueOrNull(key)" },
+		new object[] { "Accessor and Mutator Method Conversion...", "chkConvertMethodsToProperties", (Func<bool>)(() => Options.Instance.ConvertAccAndMut),
+			"class Foo\r\n{\r\n\tprivate int x;\r\n\tpublic int getX()\r\n\t{\r\n\t\treturn x;\r\n\t}\r\n}",
+			"Public Overridable Function getX() As Integer", "Public Overridable ReadOnly Property X As Integer" }
 	};
 
+	// The dialog shows the stored option, OK saves the change and the conversion follows it, Cancel leaves it.
 	[Theory]
 	[MemberData(nameof(CheckBoxOptions))]
-	public void DialogShowsTheStoredOptionSavesItOnOKAndKeepsItOnCancel(string item, string checkBox, Func<bool> stored)
+	public void DialogSavesTheOptionOnOKKeepsItOnCancelAndTheConversionFollowsIt(string item, string checkBox, Func<bool> stored, string source, string off, string on)
 	{
 		bool before = stored();
+		Assert.Contains(before ? on : off, ConvertInWindow(source));
 
 		RunFromOptionsMenu(item, dialog =>
 		{
@@ -58,6 +66,7 @@ public class OptionDialogTests : IDisposable
 			Cancel(dialog);
 		});
 		Assert.Equal(!before, stored());
+		Assert.Contains(before ? off : on, ConvertInWindow(source));
 	}
 
 	[Fact]
@@ -87,26 +96,28 @@ public class OptionDialogTests : IDisposable
 		OK(addDialog);
 	};
 
+	// The type added on OK keeps its Java name in the conversion; the one added and cancelled is still converted.
 	[Fact]
-	public void OmittedTypesAreAddedOnOKAndKeptOnCancel()
+	public void OmittedTypesAreAddedOnOKKeptOnCancelAndLeftUnconverted()
 	{
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{
 			Find<Button>(dialog, "cmdAddType").PerformClick();
 			OK(dialog);
-		}, Enter("java.util.Date"));
-		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
-		Assert.Equal("java.util.Date", TypeConverter.ConvertTypeName("java.util.Date"));
-		Assert.Equal("Date", TypeConverter.ConvertTypeName("Date"));
+		}, Enter("java.util.UUID"));
+		Assert.Equal(new[] { "java.util.UUID" }, TorbeLio._omitTypes);
 
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{
-			Assert.Equal(new[] { "java.util.Date" }, Find<ListView>(dialog, "lsvOmitTypes").Items.Cast<ListViewItem>().Select(listed => listed.Text));
+			Assert.Equal(new[] { "java.util.UUID" }, Find<ListView>(dialog, "lsvOmitTypes").Items.Cast<ListViewItem>().Select(listed => listed.Text));
 			Find<Button>(dialog, "cmdAddType").PerformClick();
 			Cancel(dialog);
-		}, Enter("java.util.UUID"));
-		Assert.Equal(new[] { "java.util.Date" }, TorbeLio._omitTypes);
-		Assert.Equal("System.Guid", TypeConverter.ConvertTypeName("java.util.UUID"));
+		}, Enter("java.util.Random"));
+		Assert.Equal(new[] { "java.util.UUID" }, TorbeLio._omitTypes);
+
+		string converted = ConvertInWindow("import java.util.*;\r\nclass Foo\r\n{\r\n\tprivate UUID id;\r\n\tprivate Random random;\r\n}");
+		Assert.Contains("Private id As UUID", converted);
+		Assert.Contains("Private random As System.Random", converted);
 	}
 
 	[Fact]

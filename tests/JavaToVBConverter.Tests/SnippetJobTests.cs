@@ -30,19 +30,6 @@ public class SnippetJobTests : IDisposable
 	// line by line, without trailing spaces or the line-ending style
 	private static string Normalized(string code) => string.Join("\n", code.Replace("\r\n", "\n").Trim().Split('\n').Select(line => line.TrimEnd()));
 
-	// Types the source into the main window, runs its Convert command and gives what the converted pane shows.
-	private static string ConvertInWindow(string source, params Action<Form>[] steps)
-	{
-		string converted = null;
-		Run(window =>
-		{
-			window.SourceText = source;
-			window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&Convert").PerformClick();
-			converted = window.ConvertedText;
-		}, steps);
-		return converted;
-	}
-
 	[Fact]
 	public void ConvertCommandShowsTheVbOfTheSource()
 	{
