@@ -64,11 +64,12 @@ internal static partial class ExpressionRules
 	public static void ConvertIncrement(ref string statement, ref List<string> extraLines, bool allowInlineIf) =>
 		ConversionUtil.ConvertIncrementDecrement(ref statement, null, -1, null, out _);
 
-	/// <summary>A header whose name (before the parameter list) is a type name: a constructor.</summary>
+	/// <summary>A header outside a type with two words before the parameter list is a constructor when the first is an access modifier, not a result type ("Public Foo(", not "void Foo(").</summary>
 	public static bool LooksLikeConstructor(string header)
 	{
-		var name = LineAnalysis.GetMethodName(header);
-		return name.Length > 0 && char.IsUpper(name[0]);
+		var parenIndex = header.IndexOf('(');
+		var words = parenIndex == -1 ? new string[0] : header.Substring(0, parenIndex).Split(new[] {' ', '\t'}, System.StringSplitOptions.RemoveEmptyEntries);
+		return words.Length == 2 && Modifiers.HasAccessModifier(words[0]);
 	}
 
 	/// <summary>An expression that can stand as a statement: an assignment, an increment or decrement, an object creation.</summary>
@@ -81,56 +82,8 @@ internal static partial class ExpressionRules
 		return assignIndex > 0 && (assignIndex + 1 >= text.Length || text[assignIndex + 1] != '=') && "=!<>".IndexOf(text[assignIndex - 1]) == -1;
 	}
 
-	/// <summary>
-	/// Java's logical and bitwise operators in VB: &amp;&amp; AndAlso, || OrElse, ! and ~ Not, &amp; And, | Or; "x &amp;= y" and
-	/// "x |= y" become assignments (VB's &amp;= concatenates). Runs after != and == are converted.
-	/// </summary>
-	public static void ConvertLogicalOperators(ref string line)
-	{
-		foreach (var (compound, vbOperator) in new[] {("&=", "And"), ("|=", "Or")})
-		{
-			var index = LineText.IndexOfOutsideStrings(line, compound, 0, false, true);
-			if (index > 0 && line[index - 1] != '&' && line[index - 1] != '|')
-			{
-				var target = line.Substring(0, index).Trim();
-				line = LineText.GetIndentation(line) + target + " = " + target + " " + vbOperator + " " + line.Substring(index + 2).Trim();
-			}
-		}
-		line = ReplaceOperator(line, "&&", "AndAlso");
-		line = ReplaceOperator(line, "||", "OrElse");
-		line = ReplaceOperator(line, "&", "And");
-		line = ReplaceOperator(line, "|", "Or");
-		line = ReplacePrefixOperator(line, '!');
-		line = ReplacePrefixOperator(line, '~');
-	}
-
-	private static string ReplaceOperator(string line, string javaOperator, string vbOperator)
-	{
-		var index = -1;
-		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator, index + 1, false, true)) > -1)
-		{
-			var before = line.Substring(0, index).TrimEnd();
-			var after = line.Substring(index + javaOperator.Length).TrimStart();
-			line = before + " " + vbOperator + " " + after;
-			index = before.Length + vbOperator.Length + 1;
-		}
-		return line;
-	}
-
-	private static string ReplacePrefixOperator(string line, char javaOperator)
-	{
-		var index = -1;
-		while ((index = LineText.IndexOfOutsideStrings(line, javaOperator.ToString(), index + 1, false, true)) > -1)
-		{
-			if (index + 1 < line.Length && line[index + 1] == '=')
-				continue;
-			var after = line.Substring(index + 1).TrimStart();
-			var before = line.Substring(0, index);
-			line = before + (before.Length > 0 && !before.EndsWith(" ") && !before.EndsWith("(") ? " " : "") + "Not " + after;
-			index = before.Length + 3;
-		}
-		return line;
-	}
+	/// <summary>Java's logical and bitwise operators in VB (ConversionUtil's operator pass: ^ first, so an Xor operand of Or keeps its parentheses).</summary>
+	public static void ConvertLogicalOperators(ref string line) => ConversionUtil.ConvertOperators(ref line);
 }
 
 internal static partial class Declarations
@@ -302,7 +255,7 @@ internal static class Bounds
 	public static string MinusOne(string value) => NumberUtil.SubtractOne(value);
 
 	/// <summary>The expression one more than value (the bound of "i &gt; n" counting down is n + 1).</summary>
-	public static string PlusOne(string value) => value.EndsWith(" - 1") ? value.Substring(0, value.Length - 4) : value + " + 1";
+	public static string PlusOne(string value) => NumberUtil.AddOne(value);
 }
 
 internal static partial class CastFunctions

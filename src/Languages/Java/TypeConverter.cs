@@ -42,10 +42,19 @@ namespace JavaToVBConverter
 			{ "java.lang.NumberFormatException", "System.FormatException" }, { "java.lang.IllegalStateException", "System.InvalidOperationException" },
 			{ "java.lang.ClassCastException", "System.InvalidCastException" }, { "java.lang.NullPointerException", "System.NullReferenceException" },
 			{ "java.lang.UnsupportedOperationException", "System.NotSupportedException" }, { "java.lang.IllegalArgumentException", "System.ArgumentException" },
-			{ "java.lang.OutOfMemoryError", "System.OutOfMemoryException" }, { "java.lang.NoSuchMethodError", "System.MissingMethodException" }
+			{ "java.lang.OutOfMemoryError", "System.OutOfMemoryException" }, { "java.lang.NoSuchMethodError", "System.MissingMethodException" },
+			{ "java.io.FileOutputStream", "System.IO.FileStream_Output" }, { "java.io.FileInputStream", "System.IO.FileStream_Input" },
+			{ "java.io.ByteArrayOutputStream", "System.IO.MemoryStream_Output" }, { "java.io.ByteArrayInputStream", "System.IO.MemoryStream_Input" },
+			{ "java.io.OutputStream", "System.IO.Stream_Output" }, { "java.io.InputStream", "System.IO.Stream_Input" },
+			{ "java.io.BufferedWriter", "System.IO.StreamWriter_BufferedWriter" }, { "java.io.OutputStreamWriter", "System.IO.StreamWriter_OutputStreamWriter" },
+			{ "java.io.FileWriter", "System.IO.StreamWriter_FileWriter" }, { "java.io.BufferedReader", "System.IO.StreamReader_BufferedReader" },
+			{ "java.io.InputStreamReader", "System.IO.StreamReader_OutputStreamReader" }, { "java.io.FileReader", "System.IO.StreamReader_FileReader" }
 		};
 
 		private static readonly System.Collections.Generic.Dictionary<string, string> classNames = new System.Collections.Generic.Dictionary<string, string>();
+
+		// the classes as stage 1 converts their Java names in a line
+		public static readonly System.Collections.Generic.List<TypeConversionSet> ClassConversions = new System.Collections.Generic.List<TypeConversionSet>();
 
 		static TypeConverter()
 		{
@@ -57,6 +66,7 @@ namespace JavaToVBConverter
 				shortName = char.IsUpper(shortName[0]) ? shortName : javaName.Substring(javaName.LastIndexOf('.') + 1);
 				if (!classNames.ContainsKey(shortName))
 					classNames.Add(shortName, classes[i, 1]);
+				ClassConversions.Add(new TypeConversionSet(javaName.Substring(0, javaName.Length - shortName.Length - 1), javaName, shortName, classes[i, 1]));
 			}
 		}
 
@@ -80,10 +90,10 @@ namespace JavaToVBConverter
 				return false;
 			rest = declaration.Substring(typeName.Length);
 			string trimmed = rest.TrimStart();
-			if (trimmed.StartsWith("<"))
+			if (trimmed.StartsWith("<") || trimmed.StartsWith("(Of "))
 			{
-				int open = rest.IndexOf('<');
-				int close = Brackets.FindClosingAngle(rest, open);
+				int open = rest.IndexOf(trimmed[0]);
+				int close = trimmed[0] == '<' ? Brackets.FindClosingAngle(rest, open) : Parentheses.FindClosing(rest, open);
 				if (close > -1)
 				{
 					typeArguments = rest.Substring(open, 1 + close - open);
