@@ -112,12 +112,12 @@ public class OptionDialogTests : IDisposable
 			Assert.Equal(new[] { "java.util.UUID" }, Find<ListView>(dialog, "lsvOmitTypes").Items.Cast<ListViewItem>().Select(listed => listed.Text));
 			Find<Button>(dialog, "cmdAddType").PerformClick();
 			Cancel(dialog);
-		}, Enter("java.util.Random"));
+		}, Enter("java.util.Date"));
 		Assert.Equal(new[] { "java.util.UUID" }, TorbeLio._omitTypes);
 
-		string converted = ConvertInWindow("import java.util.*;\r\nclass Foo\r\n{\r\n\tprivate UUID id;\r\n\tprivate Random random;\r\n}");
+		string converted = ConvertInWindow("import java.util.*;\r\nclass Foo\r\n{\r\n\tprivate UUID id;\r\n\tprivate Date day;\r\n}");
 		Assert.Contains("Private id As UUID", converted);
-		Assert.Contains("Private random As System.Random", converted);
+		Assert.Contains("DateTime", converted);
 	}
 
 	[Fact]
