@@ -142,6 +142,8 @@ internal static partial class LineParsing
 				return -1;
 			index = close + 1;
 		}
+		if (index < text.Length && text[index] == '?') // a nullable structure (stage 1 writes "System.Guid?")
+			index++;
 		while (index + 1 < text.Length && text[index] == '[' && text[index + 1] == ']')
 			index += 2;
 		return index;

@@ -188,6 +188,8 @@ internal static class Statements
 		var start = text.Length;
 		while (start >= 2 && (text.Substring(start - 2, 2) == "[]" || text.Substring(start - 2, 2) == "()"))
 			start -= 2;
+		if (start > 0 && text[start - 1] == '?') // a nullable structure
+			start--;
 		if (start > 0 && (text[start - 1] == '>' || text[start - 1] == ')'))
 		{
 			var opening = text[start - 1] == '>' ? '<' : '(';

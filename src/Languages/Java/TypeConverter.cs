@@ -88,6 +88,8 @@ namespace JavaToVBConverter
 			typeName = NameParser.getTypeName(declaration, 0);
 			if (typeName.Length == 0)
 				return false;
+			if (declaration.Length > typeName.Length && declaration[typeName.Length] == '?') // a nullable structure ("System.Guid?")
+				typeName += "?";
 			rest = declaration.Substring(typeName.Length);
 			string trimmed = rest.TrimStart();
 			if (trimmed.StartsWith("<") || trimmed.StartsWith("(Of "))
