@@ -28,7 +28,7 @@ public class OptionDialogTests : IDisposable
 
 	private static void Cancel(Form dialog) => ((Button)dialog.CancelButton).PerformClick();
 
-	// per dialog: a check box, the stored option, a snippet the option concerns, and a line of its VB with the option off and on
+	// per dialog: a check box, the stored option, a snippet the option concerns, and part of its VB with the option off and on
 	public static IEnumerable<object[]> CheckBoxOptions => new[]
 	{
 		new object[] { "Miscellaneous Options...", "chkPromoteTypesToPublic", (Func<bool>)(() => Options.DotNetTargetOptions.PromoteTypesToPublic),
