@@ -101,6 +101,11 @@ internal sealed partial class _g3827
         return Copyright_LorriVik_g2606.Exists(local => local.Copyright_LorriVik_g506 != name && string.Equals(local.Copyright_LorriVik_g506, name, StringComparison.OrdinalIgnoreCase));
     }
 
+    // The local of that name at that depth, when it is registered again: a lambda's parameter is registered for its line's
+    // conversions (ConversionPasses.RegisterLambdaParameters) and again as Util.ConvertLambdaParameters writes the header.
+    public Copyright_LorriVik_g3761 FindRegistered(string name, int depth) =>
+        Copyright_LorriVik_g2606.Find(local => local.Copyright_LorriVik_g506 == name && local.Copyright_LorriVik_g2481 == depth);
+
     // the renamed name of a member is a type's name: an unqualified use needs its qualifier
     public bool _g2643(string name) => IsKnownType(name);
 

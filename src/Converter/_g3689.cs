@@ -49,6 +49,8 @@ internal sealed partial class _g3827 : _g1824
     {
         if (_g2642(name))
             return null;
+        if (FindRegistered(name, depth) is Copyright_LorriVik_g3761 registered)
+            return registered;
 
         Copyright_LorriVik_g3826 renameReason;
         GetRenameReason(true, name, false, methodName, checkMethodName, depth, out renameReason);

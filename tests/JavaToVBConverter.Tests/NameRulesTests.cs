@@ -1,0 +1,23 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Names through the Convert command's path: VB keywords used as Java names, lambda parameters, library names.
+public class NameRulesTests : IDisposable
+{
+	public NameRulesTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string Convert(string body) =>
+		Converter.Convert(("import java.util.*;\nclass Foo\n{\n" + body + "\n}").Replace("\n", "\r\n"), false, "").Replace("\r\n", "\n");
+
+	[Fact]
+	public void TypedLambdaParameterKeepsItsName()
+	{
+		string vb = Convert("\tvoid each(List<String> items)\n\t{\n\t\titems.forEach((String v) -> System.out.println(v));\n\t}");
+
+		Assert.Contains("(v As String) Console.WriteLine(v)", vb);
+		Assert.DoesNotContain("_Renamed", vb);
+	}
+}
