@@ -20,4 +20,12 @@ public class NameRulesTests : IDisposable
 		Assert.Contains("(v As String) Console.WriteLine(v)", vb);
 		Assert.DoesNotContain("_Renamed", vb);
 	}
+
+	[Fact]
+	public void StringComparisonsOfAStringVariableAreOrdinal()
+	{
+		string vb = Convert("\tboolean f(String s)\n\t{\n\t\treturn s.startsWith(\"a\");\n\t}");
+
+		Assert.Contains("Return s.StartsWith(\"a\", StringComparison.Ordinal)", vb);
+	}
 }

@@ -168,7 +168,6 @@ internal static class JavaParser
 		// library calls
 		TypeFrame type = types.Count > 0 ? types[types.Count - 1] : null;
 		MiscLibraryConversion.ConvertMiscellaneousCalls(ref line, staticImports, type != null && type.Kind == TypeKind.EnumType);
-		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
 		_g1854._g1934(ref line);
 		_g1854._g1935(ref line);
 		_g1854._g1937(ref line);
@@ -184,6 +183,8 @@ internal static class JavaParser
 		if (type != null && type.BaseClass.Length > 0)
 			CollectionMethodMapper.ConvertMethodCalls(ref line, type.BaseClass);
 		ConvertVariableMembers(ref line);
+		// after the typed variables' members, whose conversions (String's with StringComparison.Ordinal) read the Java names it renames
+		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
 
 		AddNamespaces(line);
 		var imports = new HashSet<string>();
