@@ -395,6 +395,8 @@ internal static partial class KnownClasses
 		else if (App.IsVB)
 			KnownClassesAddClass("java.lang.@Error", "System.Exception");
 
+		KnownClassesAddClass("java.io.IOException", "System.IO.IOException");
+		KnownClassesAddClass("java.io.FileNotFoundException", "System.IO.FileNotFoundException");
 		KnownClassesAddClass("java.lang.IndexOutOfBoundsException", "System.IndexOutOfRangeException");
 		KnownClassesAddClass("java.lang.ArrayIndexOutOfBoundsException", "System.IndexOutOfRangeException");
 

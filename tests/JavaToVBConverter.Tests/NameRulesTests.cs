@@ -28,4 +28,13 @@ public class NameRulesTests : IDisposable
 
 		Assert.Contains("Return s.StartsWith(\"a\", StringComparison.Ordinal)", vb);
 	}
+
+	[Fact]
+	public void JavaIoExceptionsAreTheirDotNetClasses()
+	{
+		string vb = Convert("\tvoid f() throws java.io.IOException\n\t{\n\t\tthrow new java.io.FileNotFoundException(\"a\");\n\t}");
+
+		Assert.Contains("Throw New System.IO.FileNotFoundException(\"a\")", vb);
+		Assert.DoesNotContain("java.io", vb.Substring(vb.IndexOf("Sub f")));
+	}
 }
