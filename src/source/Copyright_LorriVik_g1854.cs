@@ -231,6 +231,9 @@ internal static partial class _g1854
         
         if (Copyright_LorriVik_g2951._g3052("UUID", "java.util.UUID"))
             code = _g2525._g2568(code, "UUID.fromString", "System.Guid.Parse", true, true);
+        code = _g2525._g2568(code, "java.util.UUID.randomUUID()", "System.Guid.NewGuid()", true, true);
+        if (Copyright_LorriVik_g2951._g3052("UUID", "java.util.UUID"))
+            code = _g2525._g2568(code, "UUID.randomUUID()", "System.Guid.NewGuid()", true, true);
         
         // BitSet
         int offset = -1;

@@ -37,4 +37,12 @@ public class NameRulesTests : IDisposable
 		Assert.Contains("Throw New System.IO.FileNotFoundException(\"a\")", vb);
 		Assert.DoesNotContain("java.io", vb.Substring(vb.IndexOf("Sub f")));
 	}
+
+	[Fact]
+	public void RandomUuidIsANewGuid()
+	{
+		string vb = Convert("\tObject f()\n\t{\n\t\treturn UUID.randomUUID();\n\t}");
+
+		Assert.Contains("Return System.Guid.NewGuid()", vb);
+	}
 }
