@@ -34,6 +34,9 @@ internal static partial class LineParsing
 	{
 		comment = "";
 		var commentIndex = LineText.IndexOfOutsideStrings(line, App.CommentPrefix, 0, false, true);
+		// a Java char literal ('a') still in the line is no VB comment
+		while (commentIndex > -1 && LineText.FindCharLiteralEnd(line, commentIndex) > -1)
+			commentIndex = LineText.IndexOfOutsideStrings(line, App.CommentPrefix, LineText.FindCharLiteralEnd(line, commentIndex) + 1, false, true);
 		if (commentIndex > 0 && line.Substring(0, commentIndex).Trim().Length > 0)
 		{
 			comment = line.Substring(commentIndex + App.CommentPrefix.Length);

@@ -1,0 +1,22 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Statement forms in VB (char literals, inner classes, try-with-resources, synchronized), through the conversion's path.
+public class StatementFormTests : IDisposable
+{
+	public StatementFormTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string Convert(string java) => Converter.Convert(java.Replace("\n", "\r\n"), false, "");
+
+	[Fact]
+	public void CharLiteralsBecomeVBCharLiterals()
+	{
+		string vb = Convert("class C\n{\n    String f()\n    {\n        char c = 'a';\n        String s = \"\" + c + 'b';\n        return s;\n    }\n}");
+
+		Assert.Contains("        Dim c As Char = \"a\"c\r\n", vb);
+		Assert.Contains("\"b\"c\r\n", vb);
+	}
+}
