@@ -45,6 +45,7 @@ internal sealed partial class _g3827
     {
         userTypes.Clear();
         CurrentTypeInfo = null;
+        Copyright_LorriVik_g76();
     }
 
     public void Copyright_LorriVik_g86() => Reset();
@@ -162,6 +163,17 @@ internal sealed partial class _g3827
             baseTypes.Add(type.BaseType);
         foreach (BaseTypeReference implemented in type.Interfaces)
             baseTypes.Add(implemented);
+    }
+
+    // Stage 2 once the class is the current type: its fields, as the symbol passes found them, become the field records
+    // that qualify their uses (an inner class's use of an outer field goes through its outer instance).
+    public void RegisterFields()
+    {
+        foreach (MemberSymbol field in CurrentTypeInfo == null ? new List<MemberSymbol>() : CurrentTypeInfo.Members)
+        {
+            if ((field.Kind == MemberKind.PrivateField || field.Kind == MemberKind.NonPrivateField) && !Copyright_LorriVik_g3846(field.Name))
+                RegisterField(field.Name, false, !field.IsPrivate, CurrentTypeInfo.Name, field.ReturnType.TypeName, false, field.IsStatic, field.ReturnType.GenericArguments, field.ReturnType.ArraySuffix, field.ReturnType.TypeName, "");
+        }
     }
 
     public BaseTypeReference FindBaseType(string fullName, int arity)

@@ -2243,6 +2243,7 @@ internal static class ConversionPasses
 		TypeContext.Current.SetBaseType(baseName, baseGenericPart);
 		TypeContext.Current.SetBaseTypeArguments(baseName, GenericParameters.ParseArguments(baseGenericPart));
 		TypeContext.Current.SetInterfaces(implementsNames);
+		SymbolTable.Current.RegisterFields();
 
 		TypeReplacements.AddTypeMapping(typeName, GenericParameters.Format(genericParameterNames));
 		if (baseTypeName.Length > 0)

@@ -128,8 +128,9 @@ internal partial class TypeContext
 	/// <summary>Number of open type frames.</summary>
 	public int Depth => frames.Count;
 
-	/// <summary>How deep the current type is nested in other types (0 for a top-level type).</summary>
-	public int NestingLevel => frames.Count > 0 ? frames.Count - 1 : 0;
+	/// <summary>How deep the current type is nested in namespace blocks: a package's block indents each line it converts
+	/// by one more unit than the lines still waiting, so members inserted from a converted line's indentation drop one.</summary>
+	public int NestingLevel => namespaceName.Length > 0 ? 1 : 0;
 
 	/// <summary>Namespace and type names down to the current type, joined with '.'.</summary>
 	public string FullName
@@ -145,12 +146,13 @@ internal partial class TypeContext
 		}
 	}
 
+	/// <summary>The enclosing types, innermost first: the n-th is reached through n outer instances.</summary>
 	public List<string> EnclosingNames
 	{
 		get
 		{
 			var names = new List<string>();
-			for (var i = 0; i < frames.Count - 1; i++)
+			for (var i = frames.Count - 2; i >= 0; i--)
 				names.Add(frames[i].Name);
 			return names;
 		}

@@ -19,4 +19,15 @@ public class StatementFormTests : IDisposable
 		Assert.Contains("        Dim c As Char = \"a\"c\r\n", vb);
 		Assert.Contains("\"b\"c\r\n", vb);
 	}
+
+	[Fact]
+	public void InnerClassReachesOuterFieldsThroughItsOuterInstance()
+	{
+		string vb = Convert("class Outer\n{\n    int x;\n    class Inner\n    {\n        int get(int y)\n        {\n            return x + y;\n        }\n        class Deeper\n        {\n            int z(int x) { return x; }\n            int w() { return x; }\n        }\n    }\n}");
+
+		Assert.Contains("        Public Sub New(ByVal outerInstance As Outer)\r\n            Me.outerInstance = outerInstance\r\n", vb);
+		Assert.Contains("Return outerInstance.x + y\r\n", vb);
+		Assert.Contains("Return x\r\n", vb);
+		Assert.Contains("Return outerInstance.outerInstance.x\r\n", vb);
+	}
 }
