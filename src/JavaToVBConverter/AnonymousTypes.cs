@@ -342,10 +342,12 @@ internal static class AnonymousTypes
 		var bodyClose = BlockHelper.FindBlockEnd(lines, bodyOpen);
 		if (bodyClose == -1)
 			return;
+		// the body's lines are not converted yet: the header's converted line may carry a package block's extra unit
+		indentation = LineText.GetIndentation(lines[bodyOpen]);
 		var firstStatement = LineParsing.NextNonEmptyLine(lines, bodyOpen + 1);
-		var unit = firstStatement > -1 && firstStatement < bodyClose ? LineText.GetIndentation(lines[firstStatement]) : indentation + "\t";
+		var unit = firstStatement > -1 && firstStatement < bodyClose ? LineText.GetIndentation(lines[firstStatement]) : indentation + Indentation.Unit;
 		if (unit.Length <= indentation.Length)
-			unit = indentation + "\t";
+			unit = indentation + Indentation.Unit;
 		var extra = unit.Substring(indentation.Length);
 		for (var i = bodyOpen + 1; i < bodyClose; i++)
 		{
@@ -371,7 +373,7 @@ internal static class AnonymousTypes
 		if (bodyClose == -1)
 			return;
 
-		var memberIndentation = LineText.GetIndentation(lines[bodyOpen]) + "\t";
+		var memberIndentation = LineText.GetIndentation(lines[bodyOpen]) + Indentation.Unit;
 		var firstMember = LineParsing.NextNonEmptyLine(lines, bodyOpen + 1);
 		if (firstMember > -1 && firstMember < bodyClose)
 			memberIndentation = LineText.GetIndentation(lines[firstMember]);

@@ -30,4 +30,13 @@ public class StatementFormTests : IDisposable
 		Assert.Contains("Return x\r\n", vb);
 		Assert.Contains("Return outerInstance.outerInstance.x\r\n", vb);
 	}
+
+	[Fact]
+	public void SynchronizedMethodBodyIsInSyncLockIndentedWithTheFilesUnit()
+	{
+		string vb = Convert("package p;\n\nclass S\n{\n    int count;\n\n    synchronized int total()\n    {\n        return count;\n    }\n\n    class Empty\n    {\n    }\n}");
+
+		Assert.Contains("            SyncLock Me\r\n                Return count\r\n            End SyncLock\r\n        End Function", vb);
+		Assert.DoesNotContain("\t", vb);
+	}
 }
