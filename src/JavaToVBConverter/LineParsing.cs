@@ -144,7 +144,7 @@ internal static partial class LineParsing
 	private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '$' || c == '@';
 
 	private static bool IsStatementKeyword(string word) => word is "return" or "throw" or "new" or "else" or "case" or "goto" or "yield" or "assert" or "break" or "continue"
-		or "Return" or "Throw" or "New" or "Else" or "Case" or "GoTo" or "Dim" or "Const" or "Exit" or "Continue" or "Call" or "RaiseEvent" or "Me" or "MyBase";
+		or "Return" or "Throw" or "New" or "Else" or "Case" or "GoTo" or "Dim" or "Const" or "Exit" or "Continue" or "Call" or "RaiseEvent" or "Me" or "MyBase" or "Using";
 
 	/// <summary>Anything but a plain (possibly qualified) field name: literals, calls, operators.</summary>
 	public static bool IsComplexExpression(string text)

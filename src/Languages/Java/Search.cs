@@ -601,6 +601,8 @@ static partial class Search
                 else if (App.targetIsCSharp)
                     commentsAndHeader = whiteSpaceIndent + "try";
 
+                // the inserted lines are converted later: they take the unconverted line's indentation (a package block adds its unit then)
+                whiteSpaceIndent = JavaSource.GetLineIndent(javaCode[startLinePos]);
                 javaCode.Insert(tryCloseLinePos, whiteSpaceIndent + Formatting.Indent + "}");
                 javaCode.Insert(tryOpenLinePos + 1, whiteSpaceIndent + Formatting.Indent + "{");
                 javaCode.Insert(tryOpenLinePos + 1, whiteSpaceIndent + Formatting.Indent + strMethodToBeReplaced);
