@@ -152,7 +152,7 @@ internal sealed partial class _g3827
     public void FixTypeNames(ref string line, bool inDeclaration)
     {
         int index = -1;
-        while ((index = LineText.IndexOfWord(line, "new", index + 1, true)) > -1)
+        while ((index = LineText.IndexOfWord(line, "new", index + 1, false)) > -1)
         {
             int nameStart = index + 3;
             while (nameStart < line.Length && line[nameStart] == ' ')
@@ -190,7 +190,7 @@ internal sealed partial class _g3827
             else
             {
                 string outerName = type.FullName.Substring(0, Math.Max(0, type.FullName.LastIndexOf('.')));
-                enclosing = CurrentTypeInfo != null && CurrentTypeInfo.IsInnerClass && CurrentTypeInfo.FullName != outerName ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
+                enclosing = _g3688._g3689.IsInnerClass && _g3688._g3689._g2399 != outerName ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
             }
             line = line.Insert(open + 1, enclosing + (arguments.StartsWith(")") ? "" : ", "));
         }
