@@ -23,7 +23,7 @@ public class StatementFormTests : IDisposable
 	[Fact]
 	public void InnerClassReachesOuterFieldsThroughItsOuterInstance()
 	{
-		string vb = Convert("class Outer\n{\n    int x;\n    class Inner\n    {\n        int get(int y)\n        {\n            return x + y;\n        }\n        class Deeper\n        {\n            int z(int x) { return x; }\n            int w() { return x; }\n        }\n        Deeper d() { return new Deeper(); }\n    }\n    Inner make() { return new Inner(); }\n}");
+		string vb = Convert("class Outer\n{\n    int x;\n    class Inner\n    {\n        int get(int y)\n        {\n            return x + y;\n        }\n        class Deeper\n        {\n            int z(int x) { return x; }\n            int w() { return x; }\n        }\n        Deeper d() { return new Deeper(); }\n    }\n    Inner make() { return new Inner(); }\n    void set(int y) { int x = y; this.x = x; }\n}");
 
 		Assert.Contains("        Public Sub New(ByVal outerInstance As Outer)\r\n            Me.outerInstance = outerInstance\r\n", vb);
 		Assert.Contains("Return outerInstance.x + y\r\n", vb);
@@ -31,6 +31,7 @@ public class StatementFormTests : IDisposable
 		Assert.Contains("Return outerInstance.outerInstance.x\r\n", vb);
 		Assert.Contains("Return New Deeper(Me)\r\n", vb);
 		Assert.Contains("Return New Inner(Me)\r\n", vb);
+		Assert.Contains("Me.x = x_Renamed\r\n", vb);
 	}
 
 	[Fact]

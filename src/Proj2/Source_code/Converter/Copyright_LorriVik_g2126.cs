@@ -6,7 +6,7 @@ using System.Collections.Generic;
 internal static class Copyright_LorriVik_g2126
 {
     // Does the name at index in code refer to this member? It must be a whole word, qualified as the scope allows
-    // (class level: unqualified, Me/MyBase/MyClass or the class; global: qualified, a shared member by its class),
+    // (local: unqualified; class level: unqualified, Me/MyBase/MyClass or the class; global: qualified, a shared member by its class),
     // and, when strict, called with an argument count the options allow. qualifier and argumentText return the text
     // before the name's dot and inside its parentheses; start and end span the whole reference (end exclusive).
     // The meaning of arguments, argumentTypes, context, origin, parameters, flag1 and flag2 is not known; they are not read.
@@ -48,7 +48,7 @@ internal static class Copyright_LorriVik_g2126
                 return false;
             }
         }
-        else if (qualifier.Length > 0 && !byOwnInstance && !(isShared && byClass))
+        else if (qualifier.Length > 0 && (scope == Copyright_LorriVik_g201.Local || !byOwnInstance && !(isShared && byClass)))
         {
             return false;
         }
