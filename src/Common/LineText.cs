@@ -43,7 +43,17 @@ internal static partial class LineText
 	}
 
 	/// <summary>True if index lies inside a string or char literal (the opening quote is outside, the closing quote inside).</summary>
-	public static bool IsInsideString(string s, int index)
+	public static bool IsInsideString(string s, int index) => LiteralAround(s, index) > -1;
+
+	/// <summary>True if index lies inside a string literal, not a char literal.</summary>
+	public static bool IsInsideStringLiteral(string s, int index)
+	{
+		int start = LiteralAround(s, index);
+		return start > -1 && s[start] == '"';
+	}
+
+	// the opening quote of the literal index lies in, or -1
+	private static int LiteralAround(string s, int index)
 	{
 		for (int i = 0; i < s.Length && i < index; i++)
 		{
@@ -51,11 +61,11 @@ internal static partial class LineText
 			if (end > -1)
 			{
 				if (index <= end)
-					return true;
+					return i;
 				i = end;
 			}
 		}
-		return false;
+		return -1;
 	}
 
 	public static bool IsQuotedString(string s)

@@ -14,9 +14,9 @@ public class StatementFormTests : IDisposable
 	[Fact]
 	public void CharLiteralsBecomeVBCharLiterals()
 	{
-		string vb = Convert("class C\n{\n    String f()\n    {\n        char c = 'a';\n        String s = \"\" + c + 'b';\n        return s;\n    }\n}");
+		string vb = Convert("class C\n{\n    String f()\n    {\n        char c = 'a', n = '\\n';\n        String s = \"\" + c + 'b';\n        return s;\n    }\n}");
 
-		Assert.Contains("        Dim c As Char = \"a\"c\r\n", vb);
+		Assert.Contains("        Dim c As Char = \"a\"c, n As Char = ControlChars.Lf\r\n", vb);
 		Assert.Contains("\"b\"c\r\n", vb);
 	}
 

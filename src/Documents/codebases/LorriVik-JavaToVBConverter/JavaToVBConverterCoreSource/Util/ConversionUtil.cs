@@ -925,7 +925,7 @@ static class ConversionUtil
             if (line.Length < backslashIndex + 2)
                 return;
 
-            if (!MaskedStringUtil.IsInsideString(line, backslashIndex))
+            if (!MaskedStringUtil.IsInsideStringLiteral(line, backslashIndex))
                 continue;
 
             if (line.Length > backslashIndex + 3 && line.Substring(backslashIndex, 4) == "\\r\\n")
