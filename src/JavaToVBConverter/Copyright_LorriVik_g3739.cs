@@ -531,6 +531,7 @@ internal static class ConversionPasses
 														else if (hasOpeningBrace && LineText.StartsWithAt(convertedScanLine, 0, "Using ", true, false, true))
 														{
 															state.Blocks.Push(new Block(BlockKind.UsingBlock, LineText.GetIndentation(convertedScanLine), state));
+															finished = true;
 														}
 
 														if (!finished)

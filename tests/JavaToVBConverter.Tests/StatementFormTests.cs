@@ -46,9 +46,9 @@ public class StatementFormTests : IDisposable
 	[Fact]
 	public void TryWithResourcesAndCatchIsUsingInsideTry()
 	{
-		string vb = Convert("package p;\n\nclass T\n{\n    void f(Foo r)\n    {\n        try (var w = new Foo(\"x\"))\n        {\n            w.println(1);\n        }\n        catch (Exception e)\n        {\n        }\n        try (r)\n        {\n            r.read();\n        }\n        finally\n        {\n        }\n    }\n}");
+		string vb = Convert("package p;\n\nclass T\n{\n    void f(Foo r)\n    {\n        try (var w = new Foo(\"x\"))\n        {\n            w.println(1);\n        }\n        catch (Exception e)\n        {\n        }\n        try (Foo a = new Foo(\"x\"); Foo g = new Foo(\"y\"))\n        {\n            r.read();\n        }\n        finally\n        {\n        }\n    }\n}");
 
 		Assert.Contains("            Try\r\n                Using w = New Foo(\"x\")\r\n                    w.println(1)\r\n                End Using\r\n            Catch e As Exception\r\n", vb);
-		Assert.Contains("            Try\r\n                Using r\r\n", vb);
+		Assert.Contains("            Try\r\n                Using a As New Foo(\"x\"), g As New Foo(\"y\")\r\n                    r.read()\r\n                End Using\r\n            Finally\r\n", vb);
 	}
 }
