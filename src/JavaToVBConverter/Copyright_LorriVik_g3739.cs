@@ -142,6 +142,7 @@ internal static class ConversionPasses
 				    !LineText.StartsWithAt(convertedScanLine, 0, JavaKeywords.Package, true, true, true))
 				{
 					convertedScanLine = Indentation.Unit + convertedScanLine;
+					App.OriginalLine = convertedScanLine; // the notes before the line take its indentation
 				}
 
 				if (!LineText.StartsWithAt(convertedScanLine, 0, App.CommentPrefix, true, true, true) && convertedScanLine.Trim().Length != 0)

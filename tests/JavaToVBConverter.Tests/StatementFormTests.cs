@@ -51,4 +51,12 @@ public class StatementFormTests : IDisposable
 		Assert.Contains("            Try\r\n                Using w = New Foo(\"x\")\r\n                    w.println(1)\r\n                End Using\r\n            Catch e As Exception\r\n", vb);
 		Assert.Contains("            Try\r\n                Using a As New Foo(\"x\"), g As New Foo(\"y\")\r\n                    r.read()\r\n                End Using\r\n            Finally\r\n", vb);
 	}
+
+	[Fact]
+	public void NotesBeforeALineInAPackageTakeTheLinesIndentation()
+	{
+		string vb = Convert("package p;\n\nclass N\n{\n    void f() throws Exception\n    {\n    }\n}");
+
+		Assert.Contains("\r\n        'ORIGINAL LINE: void f() throws Exception\r\n        Friend Overridable Sub f()\r\n", vb);
+	}
 }
