@@ -298,7 +298,8 @@ internal static class ParseUtil
 		while (operandStart < line.Length && char.IsWhiteSpace(line[operandStart]))
 			operandStart++;
 		// after a cast to a reference type, '+' and '-' are binary operators
-		if (operandStart >= line.Length || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
+		// "(x).member" is a member access on a parenthesized expression, no cast
+		if (operandStart >= line.Length || line[operandStart] == '.' || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
 			return false;
 		string operand = ExpressionParser.GetOperandAfter(line, closeIndex, OperandOptions.None);
 		if (operand.Length == 0)
