@@ -1572,7 +1572,7 @@ internal static class Util
 				if (afterType < line.Length)
 				{
 					string patternVariable = Identifiers.IdentifierAt(line, afterType);
-					if (patternVariable.Length > 0 && !Keywords.IsKeyword(patternVariable))
+					if (patternVariable.Length > 0 && !Keywords.IsKeyword(patternVariable) && !Keywords.IsVBKeyword(patternVariable))
 					{
 						if (state != null && lines != null && lineIndex > -1)
 						{

@@ -14,7 +14,12 @@ internal static partial class Expressions
 
 	public static string WithoutGenerics(string type) => LineParsing.StripGenerics(type);
 
-	public static string ExpressionBefore(string line, int index, OperandOptions options) => ExpressionParser.GetOperandBefore(line, index, options);
+	// Util takes the operand with the spaces up to index ("o " in "o instanceof"): it inserts at index - length
+	public static string ExpressionBefore(string line, int index, OperandOptions options)
+	{
+		int start = line.Substring(0, index).TrimEnd().Length - ExpressionParser.GetOperandBefore(line, index, options).Length;
+		return line.Substring(start, index - start);
+	}
 
 	public static string ExpressionAfter(string line, int index, OperandOptions options) => ExpressionParser.GetOperandAfter(line, index, options);
 

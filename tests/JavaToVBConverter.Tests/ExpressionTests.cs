@@ -19,4 +19,15 @@ public class ExpressionTests : IDisposable
 
 		Assert.Contains("Return DirectCast(o, String).Substring(1)", vb);
 	}
+
+	[Fact]
+	public void InstanceOfBecomesTypeOfIsAndOnlyAPatternVariableGetsANote()
+	{
+		string vb = ConvertMethod("Object o", "if (o instanceof String)\r\n\t\t{\r\n\t\t\treturn \"\";\r\n\t\t}\r\n\t\treturn null;");
+		string pattern = ConvertMethod("Object o", "if (o instanceof String s)\r\n\t\t{\r\n\t\t\treturn s;\r\n\t\t}\r\n\t\treturn null;");
+
+		Assert.Contains("If TypeOf o Is String Then", vb);
+		Assert.DoesNotContain("pattern variable", vb);
+		Assert.Contains("'instanceof' pattern variable could not be converted", pattern);
+	}
 }
