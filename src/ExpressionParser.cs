@@ -290,6 +290,10 @@ internal static class ParseUtil
 		closeIndex = Brackets.FindClosing(line, openIndex);
 		if (closeIndex == -1 || ExpressionParser.IsNameBefore(line, openIndex))
 			return false;
+		// the parameters of a VB lambda ("Function(s) !s.isEmpty()"), no cast
+		string wordBefore = Identifiers.IdentifierBefore(line, openIndex - 1);
+		if (wordBefore == VbKeywords.Function || wordBefore == VbKeywords.Sub)
+			return false;
 		string type = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 		ExpressionParser.SplitType(type, out string typeName, out _, out _);
 		if (!Identifiers.IsQualifiedName(typeName))

@@ -30,4 +30,12 @@ public class ExpressionTests : IDisposable
 		Assert.DoesNotContain("pattern variable", vb);
 		Assert.Contains("'instanceof' pattern variable could not be converted", pattern);
 	}
+
+	[Fact]
+	public void StreamCallsWithLambdasBecomeLinqCallsWithVBLambdas()
+	{
+		string vb = ConvertMethod("List<String> items, Function<String, String> mapper", "return items.stream().map(mapper).filter(s -> !s.isEmpty()).collect(Collectors.toList());");
+
+		Assert.Contains("Return items.Select(mapper).Where(Function(s) Not s.isEmpty()).ToList()", vb);
+	}
 }
