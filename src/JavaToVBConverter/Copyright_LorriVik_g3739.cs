@@ -1602,7 +1602,7 @@ internal static class ConversionPasses
 
 						if (TypeContext.Current.ExplicitCollections.Contains(CollectionInterface.Iterable))
 						{
-							line += " Implements IEnumerator" + TypeContext.Current.CollectionTypeArguments[CollectionInterface.Iterable] + ".GetEnumerator";
+							line += " Implements IEnumerable" + TypeContext.Current.CollectionTypeArguments[CollectionInterface.Iterable] + ".GetEnumerator";
 						}
 					}
 				}

@@ -102,7 +102,7 @@ internal partial class TypeContext
 		{
 			LineParsing.SplitGenericType(text.Trim(), out var name, out var genericSuffix);
 			Top.Interfaces.Add(new BaseTypeReference(LastName(name), name, name, genericSuffix));
-			AddCollectionInterfaces(LastName(name), genericSuffix, true);
+			AddCollectionInterfaces(LastName(JavaToVBConverter.TypeConverter.JavaTypeName(name)), genericSuffix, true);
 		}
 	}
 

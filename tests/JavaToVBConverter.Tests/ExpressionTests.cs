@@ -38,4 +38,13 @@ public class ExpressionTests : IDisposable
 
 		Assert.Contains("Return items.Select(mapper).Where(Function(s) Not s.isEmpty()).ToList()", vb);
 	}
+
+	[Fact]
+	public void CollectionInterfaceMethodsImplementTheirDotNetInterface()
+	{
+		string vb = Converter.Convert("class Bag<T> implements Iterable<T>, Comparable<Bag<T>>\r\n{\r\n\tprivate List<T> items = new ArrayList<T>();\r\n\r\n\t@Override\r\n\tpublic Iterator<T> iterator()\r\n\t{\r\n\t\treturn items.iterator();\r\n\t}\r\n\r\n\tpublic int compareTo(Bag<T> other)\r\n\t{\r\n\t\treturn 0;\r\n\t}\r\n}", false, "");
+
+		Assert.Contains("Function GetEnumerator() As IEnumerator(Of T) Implements IEnumerable(Of T).GetEnumerator", vb);
+		Assert.Contains("Function CompareTo(ByVal other As Bag(Of T)) As Integer Implements IComparable(Of Bag(Of T)).CompareTo", vb);
+	}
 }

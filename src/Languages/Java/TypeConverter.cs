@@ -81,6 +81,15 @@ namespace JavaToVBConverter
 			return javaType;
 		}
 
+		// The Java class stage 1 turned into this .NET name ("System.Collections.Generic.IEnumerable" -> "java.lang.Iterable"), or the name as it is.
+		public static string JavaTypeName(string dotNetName)
+		{
+			for (int i = 0; i < classes.GetLength(0); i++)
+				if (classes[i, 1] == dotNetName)
+					return classes[i, 0];
+			return dotNetName;
+		}
+
 		// "Type<Args>[] rest": the type name, its .NET name, the type arguments, the array brackets and the rest.
 		public static bool SplitDeclaration(string declaration, out string typeName, out string convertedTypeName, out string typeArguments, out string arrayBrackets, out string rest)
 		{
