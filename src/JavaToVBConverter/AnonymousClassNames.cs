@@ -14,7 +14,12 @@ internal static class CodeLines
 {
 	public static int NextNonBlankLine(List<string> lines, int start) => LineParsing.NextNonEmptyLine(lines, start);
 
-	public static string GetTypeNameWithoutGenerics(string typeName) => LineParsing.StripGenerics(typeName);
+	/// <summary>"System.Collections.Generic.IComparer&lt;T&gt;" -> "IComparer": the short name, without its qualifier and type arguments.</summary>
+	public static string GetTypeNameWithoutGenerics(string typeName)
+	{
+		var name = LineParsing.StripGenerics(typeName);
+		return name.Substring(name.LastIndexOf('.') + 1);
+	}
 
 	public static void SplitTypeAndArguments(string type, out string typeName, out string typeArguments) => LineParsing.SplitGenericType(type, out typeName, out typeArguments);
 
@@ -67,8 +72,27 @@ internal static partial class DeclarationAnalyzer
 
 	public static string GetMethodName(string line) => LineAnalysis.GetMethodName(line);
 
-	/// <summary>A user interface, or a library interface known to the converter (the functional ones).</summary>
-	public static bool IsInterface(string typeName) => SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName);
+	/// <summary>A user interface, or a library interface known to the converter (the functional ones and the .NET ones stage 1 gave a Java interface).</summary>
+	public static bool IsInterface(string typeName) =>
+		SymbolTable.Current.HasInterface(LineParsing.StripGenerics(typeName), -1) || LineAnalysis.IsFunctionalInterface(typeName) || IsDotNetInterface(typeName);
+
+	// a type of the .NET library ("System.Collections.Generic.IComparer", generic or not) that is an interface
+	private static bool IsDotNetInterface(string typeName)
+	{
+		var name = LineParsing.StripGenerics(typeName);
+		if (!name.StartsWith("System."))
+			return false;
+		foreach (var assembly in new[] {typeof(object).Assembly, typeof(System.Uri).Assembly, typeof(System.Linq.Enumerable).Assembly})
+		{
+			for (var arity = 0; arity <= 4; arity++)
+			{
+				var type = assembly.GetType(arity == 0 ? name : name + "`" + arity);
+				if (type != null)
+					return type.IsInterface;
+			}
+		}
+		return false;
+	}
 
 	/// <summary>The (first) name a field declaration declares.</summary>
 	public static string GetFieldName(string line)
