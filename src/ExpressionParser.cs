@@ -65,6 +65,17 @@ internal static class ExpressionParser
 	{
 		int start = SkipSpaces(text, index + 1);
 		int i = start;
+		// a VB lambda ("Function(a, b) a.CompareTo(b)") runs to the end of its list or line
+		string word = Identifiers.IdentifierAt(text, start);
+		if ((word == VbKeywords.Function || word == VbKeywords.Sub) && SkipSpaces(text, start + word.Length) < text.Length && text[SkipSpaces(text, start + word.Length)] == '(')
+		{
+			while (i < text.Length && ",)]}".IndexOf(text[i]) == -1)
+			{
+				int next = "([{".IndexOf(text[i]) > -1 ? Brackets.FindClosing(text, i) + 1 : text[i] == '"' ? Brackets.SkipLiteral(text, i) : i + 1;
+				i = next > i ? next : text.Length;
+			}
+			return text.Substring(start, i - start).TrimEnd();
+		}
 		while (i < text.Length && "!-~+".IndexOf(text[i]) > -1)
 			i++;
 		int end = i;

@@ -47,4 +47,12 @@ public class ExpressionTests : IDisposable
 		Assert.Contains("Function GetEnumerator() As IEnumerator(Of T) Implements IEnumerable(Of T).GetEnumerator", vb);
 		Assert.Contains("Function CompareTo(ByVal other As Bag(Of T)) As Integer Implements IComparable(Of Bag(Of T)).CompareTo", vb);
 	}
+
+	[Fact]
+	public void ALambdaAssignedToAComparatorIsWrappedWhole()
+	{
+		string vb = ConvertMethod("", "Comparator<String> c = (a, b) -> a.compareTo(b);\r\n\t\treturn null;");
+
+		Assert.Contains("Dim c As IComparer(Of String) = Comparer(Of String).Create(Function(a, b) a.CompareTo(b))", vb);
+	}
 }
