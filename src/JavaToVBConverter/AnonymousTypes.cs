@@ -245,8 +245,9 @@ internal static class AnonymousTypes
 		ConversionUtil.ConvertStandaloneNew(ref line);
 	}
 
-	/// <summary>Java lambda expressions become VB lambdas (Util.ConvertLambdas).</summary>
-	public static void ProcessLambdas(ref string line) => Util.ConvertLambdas(ref line, null);
+	/// <summary>Casts become VB casts while Java's lambda arrows still stand (ConversionUtil.ConvertCasts keeps "(x) ->" parameters), before the cast
+	/// functions' member conversions (MemberConversion.ConvertCastExpressions) and the operators.</summary>
+	public static void ProcessLambdas(ref string line) => ConversionUtil.ConvertCasts(ref line, null, -1, false);
 
 	/// <summary>"Outer.this" is the enclosing instance of an inner class ("outerInstance"), or the current instance.</summary>
 	public static void ReplaceOuterReferences(ref string line)

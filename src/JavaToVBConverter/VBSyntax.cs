@@ -22,7 +22,7 @@ internal static class VBSyntax
 
 	public static void ConvertAssignments(ref string line) => ConversionUtil.ConvertModulus(ref line);
 
-	public static void ConvertLambdas(ref string line, List<string> lines, int index, bool isCharContext) => ConversionUtil.ConvertCasts(ref line, lines, index, isCharContext);
+	public static void ConvertLambdas(ref string line, List<string> lines, int index, bool isCharContext) => Util.ConvertLambdas(ref line, null);
 
 	public static void FindCompoundAssignments(ref string line, ref List<string> additionalLines, bool allowInlineIf) =>
 		ConversionUtil.FixComparativeConditionalExpressions(ref line, ref additionalLines, allowInlineIf);

@@ -55,4 +55,12 @@ public class ExpressionTests : IDisposable
 
 		Assert.Contains("Dim c As IComparer(Of String) = Comparer(Of String).Create(Function(a, b) a.CompareTo(b))", vb);
 	}
+
+	[Fact]
+	public void ACastsMemberIsConvertedBeforeTheOperators()
+	{
+		string vb = ConvertMethod("Object o", "boolean b = ((String) o).isEmpty();\r\n\t\treturn null;");
+
+		Assert.Contains("Dim b As Boolean = DirectCast(o, String).Length = 0", vb);
+	}
 }
