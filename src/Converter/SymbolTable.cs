@@ -276,20 +276,43 @@ internal sealed partial class _g3827
         return false;
     }
 
-    // Whether "name(arguments)" calls a void method of the current type or of its base classes.
+    // Whether "name(arguments)" calls a void method of the current type or of its base classes, or a void static method of the .NET library.
     public bool IsVoidMethodCall(string call)
     {
         int open = call.IndexOf('(');
-        if (CurrentTypeInfo == null || open < 1 || !call.TrimEnd().EndsWith(")"))
+        if (open < 1 || !call.TrimEnd().EndsWith(")"))
             return false;
 
         string name = call.Substring(0, open).Trim();
         string arguments = call.Substring(open + 1, call.TrimEnd().Length - open - 2);
         int argumentCount = arguments.Trim().Length == 0 ? 0 : extraPartExtraction.SplitTopLevel(arguments, ',').Count;
+        if (IsVoidLibraryCall(name, argumentCount))
+            return true;
+        if (CurrentTypeInfo == null)
+            return false;
         Predicate<MemberSymbol> isCalled = member => member.Kind == MemberKind.Method && !member.IsConstructor && member.Name == name && member.ParameterCount == argumentCount;
 
         MemberSymbol called = CurrentTypeInfo.Members.Find(isCalled) ?? CurrentTypeInfo.BaseClassMembers.Find(isCalled);
         return called != null && called.ReturnType == null;
+    }
+
+    // "System.Console.WriteLine" or, with System imported, "Console.WriteLine": every overload with that many arguments is void
+    private static bool IsVoidLibraryCall(string name, int argumentCount)
+    {
+        int dot = name.LastIndexOf('.');
+        if (dot < 1)
+            return false;
+        string typeName = name.Substring(0, dot), methodName = name.Substring(dot + 1);
+        foreach (var assembly in new[] {typeof(object).Assembly, typeof(Uri).Assembly})
+        {
+            Type type = assembly.GetType(typeName) ?? assembly.GetType("System." + typeName);
+            if (type == null)
+                continue;
+            var overloads = Array.FindAll(type.GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static),
+                method => method.Name == methodName && method.GetParameters().Length == argumentCount);
+            return overloads.Length > 0 && Array.TrueForAll(overloads, method => method.ReturnType == typeof(void));
+        }
+        return false;
     }
 
     // BaseInterfaceMembers pass: the members of the type's interfaces and of the interfaces they extend.

@@ -63,4 +63,13 @@ public class ExpressionTests : IDisposable
 
 		Assert.Contains("Dim b As Boolean = DirectCast(o, String).Length = 0", vb);
 	}
+
+	[Fact]
+	public void ALambdaCallingAVoidLibraryMethodIsASub()
+	{
+		string vb = ConvertMethod("", "Runnable r = () -> System.out.println(\"hi\");\r\n\t\tSupplier<Integer> m = () -> Math.max(1, 2);\r\n\t\treturn null;");
+
+		Assert.Contains("= Sub() Console.WriteLine(\"hi\")", vb);
+		Assert.Contains("= Function() Math.Max(1, 2)", vb);
+	}
 }
