@@ -65,6 +65,17 @@ internal static class ExpressionParser
 	{
 		int start = SkipSpaces(text, index + 1);
 		int i = start;
+		// a VB lambda ("Function(a, b) a.CompareTo(b)") runs to the end of its list or line
+		string word = Identifiers.IdentifierAt(text, start);
+		if ((word == VbKeywords.Function || word == VbKeywords.Sub) && SkipSpaces(text, start + word.Length) < text.Length && text[SkipSpaces(text, start + word.Length)] == '(')
+		{
+			while (i < text.Length && ",)]}".IndexOf(text[i]) == -1)
+			{
+				int next = "([{".IndexOf(text[i]) > -1 ? Brackets.FindClosing(text, i) + 1 : text[i] == '"' ? Brackets.SkipLiteral(text, i) : i + 1;
+				i = next > i ? next : text.Length;
+			}
+			return text.Substring(start, i - start).TrimEnd();
+		}
 		while (i < text.Length && "!-~+".IndexOf(text[i]) > -1)
 			i++;
 		int end = i;
@@ -292,6 +303,10 @@ internal static class ParseUtil
 		closeIndex = Brackets.FindClosing(line, openIndex);
 		if (closeIndex == -1 || ExpressionParser.IsNameBefore(line, openIndex))
 			return false;
+		// the parameters of a VB lambda ("Function(s) !s.isEmpty()"), no cast
+		string wordBefore = Identifiers.IdentifierBefore(line, openIndex - 1);
+		if (wordBefore == VbKeywords.Function || wordBefore == VbKeywords.Sub)
+			return false;
 		string type = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 		ExpressionParser.SplitType(type, out string typeName, out _, out _);
 		if (!Identifiers.IsQualifiedName(typeName))
@@ -300,7 +315,8 @@ internal static class ParseUtil
 		while (operandStart < line.Length && char.IsWhiteSpace(line[operandStart]))
 			operandStart++;
 		// after a cast to a reference type, '+' and '-' are binary operators
-		if (operandStart >= line.Length || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
+		// "(x).member" is a member access on a parenthesized expression, no cast
+		if (operandStart >= line.Length || line[operandStart] == '.' || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
 			return false;
 		string operand = ExpressionParser.GetOperandAfter(line, closeIndex, OperandOptions.None);
 		if (operand.Length == 0)
