@@ -315,8 +315,9 @@ internal static class ParseUtil
 		while (operandStart < line.Length && char.IsWhiteSpace(line[operandStart]))
 			operandStart++;
 		// after a cast to a reference type, '+' and '-' are binary operators
-		// "(x).member" is a member access on a parenthesized expression, no cast
-		if (operandStart >= line.Length || line[operandStart] == '.' || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1))
+		// "(x).member" is a member access on a parenthesized expression, "(x) IsNot y" an operand of a word operator: no cast
+		if (operandStart >= line.Length || line[operandStart] == '.' || (!Keywords.IsKeyword(typeName) && "+-".IndexOf(line[operandStart]) > -1)
+			|| char.IsLetter(ExpressionParser.GetFollowingOperator(line, operandStart, out _).FirstOrDefault()))
 			return false;
 		string operand = ExpressionParser.GetOperandAfter(line, closeIndex, OperandOptions.None);
 		if (operand.Length == 0)

@@ -103,7 +103,11 @@ internal static partial class ExpressionMethods
 	public static bool RequiresConditionalCompilation(string branch) => branch.Trim() is "null" or "Nothing";
 
 	/// <summary>What kind of block header the line is, for statements that must run before it.</summary>
-	public static LineContext CreateLineContext(string line) => LineText.StartsWithAt(line, 0, "ElseIf", true, true, true) ? LineContext.ElseIf : LineContext.NoBlock;
+	public static LineContext CreateLineContext(string line) =>
+		LineText.StartsWithAt(line, 0, "ElseIf", true, true, true) ? LineContext.ElseIf : LineText.StartsWithAt(line, 0, "While", true, true, true) ? LineContext.While : LineContext.NoBlock;
+
+	/// <summary>The statements taken out of a while condition, in VB: the main pass hands them to the loop's block, which runs them again at its end and before each Continue.</summary>
+	public static string LoopConditionStatements = "";
 
 	/// <summary>
 	/// Writes a statement that must run before the line. Before an ElseIf the Else branch is opened for it and the line
@@ -122,6 +126,8 @@ internal static partial class ExpressionMethods
 		}
 		else if (openedBlock)
 			indentation = LineText.GetIndentation(line);
+		else if (context == LineContext.While)
+			LoopConditionStatements += "\r\n" + indentation + Indentation.Unit + statement.Trim();
 		output.Append("\r\n" + indentation + statement.Trim() + (comment.Length > 0 ? " " + App.CommentPrefix + comment : ""));
 	}
 
@@ -136,7 +142,8 @@ internal static partial class ExpressionMethods
 internal enum LineContext
 {
 	NoBlock,
-	ElseIf
+	ElseIf,
+	While
 }
 
 internal static class CommentUtil

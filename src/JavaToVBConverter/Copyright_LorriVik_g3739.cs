@@ -674,6 +674,11 @@ internal static class ConversionPasses
 														}
 
 														MemberConversion.ConvertLambdaBlocks(ref convertedScanLine, analysis, parts, lines, ref currentIndex, out var startsLambdaBlock);
+														if (ExpressionMethods.LoopConditionStatements.Length > 0)
+														{
+															state.Blocks.Peek().SetLoopParts("", "", state.Blocks.Peek().LoopUpdateCode + ExpressionMethods.LoopConditionStatements);
+															ExpressionMethods.LoopConditionStatements = "";
+														}
 														if (startsLambdaBlock)
 														{
 															state.Blocks.Peek().EndHeader();

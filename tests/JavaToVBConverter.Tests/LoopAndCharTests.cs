@@ -1,0 +1,23 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Loops whose condition assigns, outer methods called from inner classes, and char arithmetic, through the conversion's path.
+public class LoopAndCharTests : IDisposable
+{
+	public LoopAndCharTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string Convert(string java) => Converter.Convert(java.Replace("\n", "\r\n"), false, "").Replace("\t", "    ");
+
+	[Fact]
+	public void AssignmentInWhileConditionRunsBeforeTheLoopAndAgainAtEachPassEnd()
+	{
+		string vb = Convert("class R\n{\n    void f(java.io.BufferedReader r)\n    {\n        String line;\n        while ((line = r.readLine()) != null)\n        {\n            if (line.isEmpty())\n                continue;\n            g(line);\n        }\n    }\n    void g(String s) { }\n}");
+
+		Assert.Contains("        line = r.ReadLine()\r\n", vb);
+		Assert.Contains("        Do While (line) IsNot Nothing\r\n            If line.Length = 0 Then\r\n                line = r.ReadLine()\r\n                Continue Do\r\n            End If\r\n" +
+			"            g(line)\r\n            line = r.ReadLine()\r\n        Loop\r\n", vb);
+	}
+}
