@@ -652,6 +652,7 @@ internal static class ConversionPasses
 																isVariableDeclaration | isFieldDeclaration, pendingReplacements);
 															SymbolTable.Current.ReplaceEnumAccess(ref convertedScanLine, className,
 																isVariableDeclaration | isFieldDeclaration, state, pendingReplacements);
+															TypeRegistry.Instance.QualifyOuterMethodCalls(ref convertedScanLine);
 														}
 
 														if (analysis == LineClassification.Other || analysis == LineClassification.FieldDeclaration)

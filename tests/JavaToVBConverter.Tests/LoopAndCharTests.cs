@@ -20,4 +20,13 @@ public class LoopAndCharTests : IDisposable
 		Assert.Contains("        Do While (line) IsNot Nothing\r\n            If line.Length = 0 Then\r\n                line = r.ReadLine()\r\n                Continue Do\r\n            End If\r\n" +
 			"            g(line)\r\n            line = r.ReadLine()\r\n        Loop\r\n", vb);
 	}
+
+	[Fact]
+	public void InnerClassCallsOuterMethodsThroughItsOuterInstance()
+	{
+		string vb = Convert("class Outer\n{\n    int m() { return 1; }\n    int k() { return 2; }\n    class Inner\n    {\n        int k() { return m(); }\n        class Deeper\n        {\n            int w() { return m() * k(); }\n        }\n    }\n}");
+
+		Assert.Contains("Return outerInstance.m()\r\n", vb);
+		Assert.Contains("Return outerInstance.outerInstance.m() * outerInstance.k()\r\n", vb);
+	}
 }

@@ -143,6 +143,40 @@ internal class TypeRegistry
 		}
 	}
 
+	/// <summary>
+	/// Stage 2 in an inner class: a bare call of an instance method of an enclosing type goes through the outer instance, once per level
+	/// ("compute()" -> "outerInstance.compute()"), unless a nearer type (the class itself or its bases included) has a method of that name.
+	/// </summary>
+	public void QualifyOuterMethodCalls(ref string line)
+	{
+		string fullName = TypeContext.Current.FullName;
+		TypeInfo type = FindType(fullName);
+		HashSet<string> nearerNames = new HashSet<string>();
+		string qualifier = "";
+		while (type != null && type.IsInnerClass && fullName.LastIndexOf('.') > 0)
+		{
+			type.Members.ForEach(member => nearerNames.Add(member.Name));
+			type.BaseClassMembers.ForEach(member => nearerNames.Add(member.Name));
+			fullName = fullName.Substring(0, fullName.LastIndexOf('.'));
+			type = FindType(fullName);
+			qualifier += OuterClassAccess.OuterInstanceName + ".";
+			foreach (MemberSymbol member in type == null ? new List<MemberSymbol>() : type.Members)
+			{
+				if (member.Kind != MemberKind.Method || member.IsStatic || member.IsConstructor || nearerNames.Contains(member.Name))
+					continue;
+				int index = -1;
+				while ((index = LineText.IndexOfWord(line, member.Name, index + 1, true)) > -1)
+				{
+					if (!Identifiers.FollowsDot(line, index) && LineText.NextNonSpaceChar(line, index + member.Name.Length) == '(')
+					{
+						line = line.Insert(index, qualifier);
+						index += qualifier.Length;
+					}
+				}
+			}
+		}
+	}
+
 	private static readonly HashSet<string> ExpressionKeywords = new HashSet<string> { "return", "throw", "else", "case", "assert", "yield", "do" };
 
 	// the name is declared here ("void run(", "List<T> items"): a member of the class being written, not of the enclosing one
