@@ -73,9 +73,10 @@ internal static partial class LineText
 		return s.Length > 1 && s[0] == '"' && FindStringLiteralEnd(s, 0) == s.Length - 1;
 	}
 
+	/// <summary>A Java char literal ('x') or a VB one ("x"c).</summary>
 	public static bool IsCharLiteral(string s)
 	{
-		return s.Length > 2 && s[0] == '\'' && FindCharLiteralEnd(s, 0) == s.Length - 1;
+		return s.Length > 2 && (s[0] == '\'' && FindCharLiteralEnd(s, 0) == s.Length - 1 || s[0] == '"' && s[s.Length - 1] == 'c' && FindStringLiteralEnd(s, 0) == s.Length - 2);
 	}
 
 	// boundaries and matching

@@ -91,9 +91,13 @@ static partial class Search
 	}
 
 	// The '&' it writes for '+' stands as the placeholder that the main pass turns back into '&' after the operator
-	// conversion (which turns Java's own '&' into And).
+	// conversion (which turns Java's own '&' into And). Char literals are VB's ("x"c) first: one after a string is
+	// concatenated too, and the char arithmetic (ConvertCharacterLiterals) finds them.
 	public static void ConvertStringConcatenation(ref string line)
 	{
+		line = line.Replace("'\\\\'", "\u0002");
+		ConversionUtil.ConvertCharLiterals(ref line);
+		line = line.Replace("\u0002", "'\\\\'");
 		var marked = line.Replace('&', '\u0001');
 		ConversionUtil.ConvertStringConcatenation(ref marked);
 		line = marked.Replace("&", ConversionUtil.TEMP_AMPERSAND_COMMENT).Replace('\u0001', '&');
@@ -101,7 +105,47 @@ static partial class Search
 
 	public static void ConvertInstanceOf(ref string line) => Util.ConvertInstanceOf(ref line, null, null, -1, null);
 
-	public static void ConvertCharacterLiterals(ref string line) => ConversionUtil.ConvertCharLiteralArithmetic(ref line);
+	/// <summary>Char literals and char variables in arithmetic become their codes (AscW); a char's increment adds to its code ("d = ChrW(AscW(d) + 1)").</summary>
+	public static void ConvertCharacterLiterals(ref string line)
+	{
+		ConversionUtil.ConvertCharLiteralArithmetic(ref line);
+		var index = 0;
+		while (index < line.Length)
+		{
+			if (line[index] == '"')
+			{
+				index = Brackets.SkipLiteral(line, index);
+				if (index < line.Length && line[index] == 'c' && (index + 1 == line.Length || !Identifiers.IsIdentifierChar(line[index + 1])))
+					index++;
+			}
+			else if (Identifiers.IsIdentifierChar(line[index]) && !char.IsDigit(line[index]))
+			{
+				var name = Identifiers.IdentifierAt(line, index);
+				var end = index + name.Length;
+				if (!Identifiers.FollowsDot(line, index) && "(.".IndexOf(LineText.NextNonSpaceChar(line, end)) == -1 && TypeUtil.IsCharVariable(name) && !FollowsString(line, index))
+					ConversionUtil.WrapCharLiteralInAscW(ref line, name, ref index, ref end);
+				index = end;
+			}
+			else
+				index++;
+		}
+	}
+
+	// Java adds from the left: after a string every '+' concatenates ("s + c + d")
+	private static bool FollowsString(string line, int index)
+	{
+		while (LineText.PreviousChar(line, index - 1) == '+')
+		{
+			var plus = line.LastIndexOf('+', index - 1);
+			var operand = ExpressionMethods.TokenBefore(line, plus, OperandOptions.None).Trim();
+			if (operand.Length == 0)
+				return false;
+			if (TypeUtil.GetExpressionType(operand) == PrimitiveTypesEnum.String)
+				return true;
+			index = line.LastIndexOf(operand, plus);
+		}
+		return false;
+	}
 
 	/// <summary>A varargs parameter left by the header conversion ("ByVal x... As T") becomes a ParamArray.</summary>
 	public static void ConvertVarargs(ref string line, bool isMethodHeader)

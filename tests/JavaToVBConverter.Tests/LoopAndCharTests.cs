@@ -29,4 +29,25 @@ public class LoopAndCharTests : IDisposable
 		Assert.Contains("Return outerInstance.m()\r\n", vb);
 		Assert.Contains("Return outerInstance.outerInstance.m() * outerInstance.k()\r\n", vb);
 	}
+
+	[Fact]
+	public void CharArithmeticGoesThroughCharCodes()
+	{
+		string vb = Convert("class C\n{\n    int f(char c, String t)\n    {\n        char d = c;\n        d++;\n        int offset = c - 'a';\n        String s = t + c + d;\n        return offset + d;\n    }\n}");
+
+		Assert.Contains("        d = ChrW(AscW(d) + 1)\r\n", vb);
+		Assert.Contains("Dim offset As Integer = AscW(c) - AscW(\"a\"c)\r\n", vb);
+		Assert.Contains("Dim s As String = t + c + d\r\n", vb);
+		Assert.Contains("Return offset + AscW(d)\r\n", vb);
+	}
+
+	[Fact]
+	public void CharLiteralAfterAStringIsConcatenatedButNotInArithmetic()
+	{
+		string vb = Convert("class C\n{\n    int f(char c)\n    {\n        String s = \"\" + c + 'b';\n        char b = '\\\\';\n        return c - 'a' + 1;\n    }\n}");
+
+		Assert.Contains("Dim s As String = \"\" & c & \"b\"c\r\n", vb);
+		Assert.Contains("Dim b As Char = \"\\\"c\r\n", vb);
+		Assert.Contains("Return AscW(c) - AscW(\"a\"c) + 1\r\n", vb);
+	}
 }

@@ -556,7 +556,7 @@ static class ConversionUtil
             NumberUtil.FixNumericLiterals(ref line);
     }
 
-    private static void ConvertCharLiterals(ref string line)
+    internal static void ConvertCharLiterals(ref string line)
     {
         int quoteIndex = -1;
         while ((quoteIndex = MaskedStringUtil.IndexOf(line, "'", quoteIndex + 1, true, true)) > -1)
@@ -878,7 +878,7 @@ static class ConversionUtil
         while ((quoteIndex = StringExt.IndexOfText(line, "\"c + ", quoteIndex + 1)) > -1)
         {
             int operatorIndex = line.IndexOf('+', quoteIndex + 1);
-            if (!MaskedStringUtil.IsInsideString(line, operatorIndex))
+            if (!MaskedStringUtil.IsInsideString(line, operatorIndex) && MaskedStringUtil.PreviousChar(line, line.LastIndexOf('"', quoteIndex - 2) - 1) == '&')
                 line = MaskedStringUtil.ReplaceSubstring(line, operatorIndex, 1, "&");
         }
 
