@@ -39,6 +39,7 @@ internal static class ConversionPasses
 	{
 		ImportedPackages.Clear();
 		RemovableAccessors.Clear();
+		ExpressionMethods.LoopConditionStatements = "";
 	}
 
 	public static void AddRemovableAccessor(string accessorName, string fileName)
