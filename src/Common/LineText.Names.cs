@@ -77,12 +77,12 @@ internal static partial class LineText
 	public static string ReplaceExpression(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string ReplaceWholeWord(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string ReplaceWordsInLine(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-	public static string Replace(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
-	public static string ReplaceCode(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
-	public static string ReplaceAll(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
-	public static string ReplaceOccurrences(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
-	public static string ReplaceKeyword(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
-	public static string ReplaceInCodeLine(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
+	public static string Replace(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
+	public static string ReplaceCode(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
+	public static string ReplaceAll(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
+	public static string ReplaceOccurrences(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
+	public static string ReplaceKeyword(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
+	public static string ReplaceInCodeLine(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string RemoveLast(string s, char c) => TrimLastChar(s, c);
 
 	// splitting

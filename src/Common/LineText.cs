@@ -215,19 +215,31 @@ internal static partial class LineText
 		return s.Substring(0, start) + text + s.Substring(start + length);
 	}
 
-	/// <summary>Replaces every match outside literals; with qualified, a match preceded by '.' is not a word start.</summary>
-	public static string ReplaceText(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive)
+	/// <summary>Replaces matches outside literals: every match with all (a match preceded by '.' is then no word
+	/// start), else the first (the first-commit callers pass false where the text can stand again later on the line,
+	/// as "for" before "format").</summary>
+	public static string ReplaceText(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive)
+	{
+		return Replace(s, oldText, newText, all, wholeWord, caseSensitive, !all);
+	}
+
+	/// <summary>Replaces every whole-word match outside literals; with qualified, a match preceded by '.' is not a word start.</summary>
+	public static string ReplaceWord(string s, string oldText, string newText, bool qualified, bool caseSensitive)
+	{
+		return Replace(s, oldText, newText, qualified, true, caseSensitive, false);
+	}
+
+	private static string Replace(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive, bool firstOnly)
 	{
 		if (oldText.Length == 0)
 			return s;
 		for (int index = 0; (index = Find(s, oldText, index, false, wholeWord, qualified, caseSensitive)) > -1; index += newText.Length)
+		{
 			s = ReplaceAt(s, index, oldText.Length, newText);
+			if (firstOnly)
+				break;
+		}
 		return s;
-	}
-
-	public static string ReplaceWord(string s, string oldText, string newText, bool qualified, bool caseSensitive)
-	{
-		return ReplaceText(s, oldText, newText, qualified, true, caseSensitive);
 	}
 
 	// splitting

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 internal static class _g2525
 {
 	public static string _g2568(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-	public static string _g2567(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive) => LineText.ReplaceText(s, oldText, newText, qualified, wholeWord, caseSensitive);
+	public static string _g2567(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => LineText.ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string Copyright_LorriVik_g2566(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);
 	public static bool _g2549(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool _g2549(string s, int index, char c, bool skipWhitespace) => LineText.StartsWithAt(s, index, c, skipWhitespace);

@@ -8,6 +8,8 @@ public class StringHelperTests
 		Assert.Equal("x = Final + finalize(final2)", LineText.ReplaceWord("x = final + finalize(final2)", "final", "Final", false, true));
 		Assert.Equal(10, LineText.IndexOfWord("format(); for (;;)", "for", 0, true));
 		Assert.Equal("a.GetEnumerator(); b", LineText.ReplaceText("a.iterator(); b", ".iterator()", ".GetEnumerator()", true, false, true));
+		// without all, the first match only: a keyword before a name that holds it
+		Assert.Equal("For Each (String format : formats)", LineText.ReplaceText("for (String format : formats)", "for", "For Each", false, false, true));
 		Assert.True(LineText.StartsWithAt("  class A", 0, "class", true, true, true));
 		Assert.False(LineText.StartsWithAt("classic()", 0, "class", false, true, true));
 		// (skipWhitespace, wholeWord, caseSensitive): the passes find keywords on indented lines

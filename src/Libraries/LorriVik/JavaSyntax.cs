@@ -27,7 +27,7 @@ internal static class JavaSyntaxText
 
     public static int IndexOfIfNotPartOfWord(this string s, string word, int start) => LineText.IndexOfWord(s, word, start, true);
 
-    public static string Replace(this string s, string oldText, string newText, bool wholeWord, bool caseSensitive) => LineText.ReplaceText(s, oldText, newText, false, wholeWord, caseSensitive);
+    public static string Replace(this string s, string oldText, string newText, bool wholeWord, bool caseSensitive) => LineText.ReplaceText(s, oldText, newText, true, wholeWord, caseSensitive);
 
     // The first index after index where an identifier starts.
     public static int NonLetterIndex_ToRight(this string s, string wordBefore, int index)
