@@ -43,7 +43,17 @@ internal static partial class LineText
 	}
 
 	/// <summary>True if index lies inside a string or char literal (the opening quote is outside, the closing quote inside).</summary>
-	public static bool IsInsideString(string s, int index)
+	public static bool IsInsideString(string s, int index) => LiteralAround(s, index) > -1;
+
+	/// <summary>True if index lies inside a string literal, not a char literal.</summary>
+	public static bool IsInsideStringLiteral(string s, int index)
+	{
+		int start = LiteralAround(s, index);
+		return start > -1 && s[start] == '"';
+	}
+
+	// the opening quote of the literal index lies in, or -1
+	private static int LiteralAround(string s, int index)
 	{
 		for (int i = 0; i < s.Length && i < index; i++)
 		{
@@ -51,11 +61,11 @@ internal static partial class LineText
 			if (end > -1)
 			{
 				if (index <= end)
-					return true;
+					return i;
 				i = end;
 			}
 		}
-		return false;
+		return -1;
 	}
 
 	public static bool IsQuotedString(string s)
@@ -63,9 +73,10 @@ internal static partial class LineText
 		return s.Length > 1 && s[0] == '"' && FindStringLiteralEnd(s, 0) == s.Length - 1;
 	}
 
+	/// <summary>A Java char literal ('x') or a VB one ("x"c).</summary>
 	public static bool IsCharLiteral(string s)
 	{
-		return s.Length > 2 && s[0] == '\'' && FindCharLiteralEnd(s, 0) == s.Length - 1;
+		return s.Length > 2 && (s[0] == '\'' && FindCharLiteralEnd(s, 0) == s.Length - 1 || s[0] == '"' && s[s.Length - 1] == 'c' && FindStringLiteralEnd(s, 0) == s.Length - 2);
 	}
 
 	// boundaries and matching
@@ -204,19 +215,31 @@ internal static partial class LineText
 		return s.Substring(0, start) + text + s.Substring(start + length);
 	}
 
-	/// <summary>Replaces every match outside literals; with qualified, a match preceded by '.' is not a word start.</summary>
-	public static string ReplaceText(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive)
+	/// <summary>Replaces matches outside literals: every match with all (a match preceded by '.' is then no word
+	/// start), else the first (the first-commit callers pass false where the text can stand again later on the line,
+	/// as "for" before "format").</summary>
+	public static string ReplaceText(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive)
+	{
+		return Replace(s, oldText, newText, all, wholeWord, caseSensitive, !all);
+	}
+
+	/// <summary>Replaces every whole-word match outside literals; with qualified, a match preceded by '.' is not a word start.</summary>
+	public static string ReplaceWord(string s, string oldText, string newText, bool qualified, bool caseSensitive)
+	{
+		return Replace(s, oldText, newText, qualified, true, caseSensitive, false);
+	}
+
+	private static string Replace(string s, string oldText, string newText, bool qualified, bool wholeWord, bool caseSensitive, bool firstOnly)
 	{
 		if (oldText.Length == 0)
 			return s;
 		for (int index = 0; (index = Find(s, oldText, index, false, wholeWord, qualified, caseSensitive)) > -1; index += newText.Length)
+		{
 			s = ReplaceAt(s, index, oldText.Length, newText);
+			if (firstOnly)
+				break;
+		}
 		return s;
-	}
-
-	public static string ReplaceWord(string s, string oldText, string newText, bool qualified, bool caseSensitive)
-	{
-		return ReplaceText(s, oldText, newText, qualified, true, caseSensitive);
 	}
 
 	// splitting

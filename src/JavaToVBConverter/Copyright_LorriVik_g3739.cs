@@ -39,6 +39,7 @@ internal static class ConversionPasses
 	{
 		ImportedPackages.Clear();
 		RemovableAccessors.Clear();
+		ExpressionMethods.LoopConditionStatements = "";
 	}
 
 	public static void AddRemovableAccessor(string accessorName, string fileName)
@@ -142,6 +143,7 @@ internal static class ConversionPasses
 				    !LineText.StartsWithAt(convertedScanLine, 0, JavaKeywords.Package, true, true, true))
 				{
 					convertedScanLine = Indentation.Unit + convertedScanLine;
+					App.OriginalLine = convertedScanLine; // the notes before the line take its indentation
 				}
 
 				if (!LineText.StartsWithAt(convertedScanLine, 0, App.CommentPrefix, true, true, true) && convertedScanLine.Trim().Length != 0)
@@ -531,6 +533,7 @@ internal static class ConversionPasses
 														else if (hasOpeningBrace && LineText.StartsWithAt(convertedScanLine, 0, "Using ", true, false, true))
 														{
 															state.Blocks.Push(new Block(BlockKind.UsingBlock, LineText.GetIndentation(convertedScanLine), state));
+															finished = true;
 														}
 
 														if (!finished)
@@ -650,6 +653,7 @@ internal static class ConversionPasses
 																isVariableDeclaration | isFieldDeclaration, pendingReplacements);
 															SymbolTable.Current.ReplaceEnumAccess(ref convertedScanLine, className,
 																isVariableDeclaration | isFieldDeclaration, state, pendingReplacements);
+															TypeRegistry.Instance.QualifyOuterMethodCalls(ref convertedScanLine);
 														}
 
 														if (analysis == LineClassification.Other || analysis == LineClassification.FieldDeclaration)
@@ -672,6 +676,11 @@ internal static class ConversionPasses
 														}
 
 														MemberConversion.ConvertLambdaBlocks(ref convertedScanLine, analysis, parts, lines, ref currentIndex, out var startsLambdaBlock);
+														if (ExpressionMethods.LoopConditionStatements.Length > 0)
+														{
+															state.Blocks.Peek().SetLoopParts("", "", state.Blocks.Peek().LoopUpdateCode + ExpressionMethods.LoopConditionStatements);
+															ExpressionMethods.LoopConditionStatements = "";
+														}
 														if (startsLambdaBlock)
 														{
 															state.Blocks.Peek().EndHeader();
@@ -2243,6 +2252,7 @@ internal static class ConversionPasses
 		TypeContext.Current.SetBaseType(baseName, baseGenericPart);
 		TypeContext.Current.SetBaseTypeArguments(baseName, GenericParameters.ParseArguments(baseGenericPart));
 		TypeContext.Current.SetInterfaces(implementsNames);
+		SymbolTable.Current.RegisterFields();
 
 		TypeReplacements.AddTypeMapping(typeName, GenericParameters.Format(genericParameterNames));
 		if (baseTypeName.Length > 0)
