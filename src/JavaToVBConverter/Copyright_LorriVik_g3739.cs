@@ -1177,7 +1177,7 @@ internal static class ConversionPasses
 		}
 
 		parts.Replace("VBTargetTempConditionalFlag_", "");
-		var text = parts.ToString();
+		var text = System.Text.RegularExpressions.Regex.Replace(parts.ToString(), JavaParser.EscapedNameMarker + @"(\w+)", "[$1]");
 
 		if (VBSyntax.NeedsOptionInfer)
 			text = "Option Infer On\r\n" + text;

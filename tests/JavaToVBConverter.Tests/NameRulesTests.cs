@@ -45,4 +45,14 @@ public class NameRulesTests : IDisposable
 
 		Assert.Contains("Return System.Guid.NewGuid()", vb);
 	}
+
+	[Fact]
+	public void JavaNamesThatAreVbKeywordsAreEscaped()
+	{
+		string vb = Convert("\tint span(int end)\n\t{\n\t\tint next = end - 1; // end\n\t\treturn next;\n\t}");
+
+		Assert.Contains("span(ByVal [end] As Integer)", vb);
+		Assert.Contains("Dim [next] As Integer = [end] - 1 ' end", vb);
+		Assert.Contains("Return [next]", vb);
+	}
 }

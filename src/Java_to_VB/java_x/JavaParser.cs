@@ -186,6 +186,8 @@ internal static class JavaParser
 		// after the typed variables' members, whose conversions (String's with StringComparison.Ordinal) read the Java names it renames
 		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
 
+		EscapeKeywordNames(ref line);
+
 		AddNamespaces(line);
 		var imports = new HashSet<string>();
 		_g1854._g2007(ref line, imports);
@@ -316,6 +318,38 @@ internal static class JavaParser
 			}
 		}
 	}
+
+	// A Java name that is a VB keyword ("end", "next") takes the library's escape (JavaLanguage.EscapeKeyword), which stage 2 reads as a
+	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none; capitalized keywords are the types the code writes.
+	private static void EscapeKeywordNames(ref string line)
+	{
+		for (int start = 0; start < line.Length; start++)
+		{
+			if (line[start] == '"' || line[start] == '\'')
+			{
+				int literalEnd = line[start] == '"' ? LineText.FindStringLiteralEnd(line, start) : LineText.FindCharLiteralEnd(line, start);
+				start = literalEnd < 0 ? line.Length : literalEnd;
+				continue;
+			}
+			if (line[start] == '/' && start + 1 < line.Length && line[start + 1] == '/')
+				return;
+			if (!LineText.IsIdentifierChar(line[start]))
+				continue;
+			int end = start;
+			while (end < line.Length && LineText.IsIdentifierChar(line[end]))
+				end++;
+			string word = line.Substring(start, end - start);
+			char before = start > 0 ? line[start - 1] : ' ';
+			if (char.IsLower(word[0]) && before != '.' && before != '@' && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
+			{
+				line = line.Substring(0, start) + EscapedNameMarker + escaped.TrimStart('@') + line.Substring(end);
+				end += EscapedNameMarker.Length;
+			}
+			start = end - 1;
+		}
+	}
+
+	public const string EscapedNameMarker = "VBTargetTempEscapedName_";
 
 	// The .NET namespaces that the converted line names, longest first in _g1873 for _g2007.
 	private static void AddNamespaces(string line)
