@@ -55,4 +55,21 @@ public class NameRulesTests : IDisposable
 		Assert.Contains("Dim [next] As Integer = [end] - 1 ' end", vb);
 		Assert.Contains("Return [next]", vb);
 	}
+
+	[Fact]
+	public void NullableDateTimeOptionReachesJavaUtilDateThroughTheTablesEscape()
+	{
+		bool nullable = Options.DotNetTargetOptions.UseNullableDateTime;
+		Options.DotNetTargetOptions.UseNullableDateTime = true;
+		try
+		{
+			string vb = Convert("\tprivate Date when;");
+
+			Assert.Contains("Private [when] As DateTime?", vb);
+		}
+		finally
+		{
+			Options.DotNetTargetOptions.UseNullableDateTime = nullable;
+		}
+	}
 }

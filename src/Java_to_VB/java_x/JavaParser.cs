@@ -161,6 +161,7 @@ internal static class JavaParser
 		Search.ConvertEnumNameCalls(ref line);
 		_g1854.ConvertStreams(ref line);
 
+		EscapeKeywordClassNames(ref line);
 		// types: the functional interfaces first, since they write primitive type arguments
 		_g1854._g2010(ref line);
 		_g1854._g2008(ref line);
@@ -340,10 +341,39 @@ internal static class JavaParser
 				end++;
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
-			if (char.IsLower(word[0]) && before != '.' && before != '@' && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
+			if ((before == '@' || char.IsLower(word[0]) && before != '.') && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
 			{
+				if (before == '@')
+					start--;
 				line = line.Substring(0, start) + EscapedNameMarker + escaped.TrimStart('@') + line.Substring(end);
-				end += EscapedNameMarker.Length;
+				end = start + EscapedNameMarker.Length + word.Length;
+			}
+			start = end - 1;
+		}
+	}
+
+	// The Java classes whose names are VB keywords stand escaped in KnownClasses' table ("java.util.@Date"): their names in the code take that escape
+	// before the type conversions read them (the one left, of a class the table does not convert, becomes the escaped name above).
+	private static void EscapeKeywordClassNames(ref string line)
+	{
+		for (int start = 0; start < line.Length; start++)
+		{
+			if (line[start] == '"' || line[start] == '\'')
+			{
+				int literalEnd = line[start] == '"' ? LineText.FindStringLiteralEnd(line, start) : LineText.FindCharLiteralEnd(line, start);
+				start = literalEnd < 0 ? line.Length : literalEnd;
+				continue;
+			}
+			if (!LineText.IsIdentifierChar(line[start]))
+				continue;
+			int end = start;
+			while (end < line.Length && LineText.IsIdentifierChar(line[end]))
+				end++;
+			string word = line.Substring(start, end - start);
+			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0)
+			{
+				line = line.Insert(start, "@");
+				end++;
 			}
 			start = end - 1;
 		}

@@ -8,7 +8,7 @@ namespace JavaToVBConverter
 		// the classes as stage 1 converts their Java names in a line
 		public static readonly System.Collections.Generic.List<TypeConversionSet> ClassConversions = new System.Collections.Generic.List<TypeConversionSet>();
 
-		// KnownClasses' table by full and short Java name; stage 1 reads Java text, where the VB escapes ("java.util.@Date") stand unescaped
+		// KnownClasses' table by full and short Java name, without the VB escapes ("java.util.@Date"); stage 1 converts the escaped names in its text
 		static TypeConverter()
 		{
 			foreach (KnownClassInfo info in KnownClasses.AllKnownClasses)
@@ -18,7 +18,7 @@ namespace JavaToVBConverter
 				classNames[javaName] = info.DotNetClassString;
 				if (!classNames.ContainsKey(shortName))
 					classNames.Add(shortName, info.DotNetClassString);
-				ClassConversions.Add(new TypeConversionSet(info.JavaPackage, javaName, shortName, info.DotNetClassString));
+				ClassConversions.Add(new TypeConversionSet(info.JavaPackage, info.JavaClassString, info.JavaClassName, info.DotNetClassString));
 			}
 		}
 
