@@ -516,7 +516,7 @@ internal static class Util
 			else
 			{
 				string typeParameters;
-				result = ConvertParameterList(parameters, true, out count, "", false, out typeParameters, null, false, true, useDepth ? state.Blocks.Count : -1);
+				result = ConvertParameterList(parameters, true, out count, "", false, out typeParameters, null, false, true, useDepth ? state.Blocks.Count + 1 : -1);
 				result = CodeText.ReplaceWord(result, VbKeywords.ByVal + " ", "", true, true);
 			}
 		}

@@ -2048,7 +2048,7 @@ internal static class ConversionPasses
 								var arrowEndsLine = TextSearch.EndsWith(line, "->");
 								SymbolTable.Current.AddVariable(paramName, true, convertedTypeName,
 									arrowEndsLine
-										? state.Blocks.Count
+										? state.Blocks.Count + 1
 										: -1,
 									false, genericPart, arrayPart, "", false, paramTypeName);
 							}

@@ -22,6 +22,16 @@ public class NameRulesTests : IDisposable
 	}
 
 	[Fact]
+	public void BlockLambdaParameterEndsWithItsBlock()
+	{
+		string vb = Convert("\tvoid each(List<String> items)\n\t{\n\t\titems.forEach((String v) -> {\n\t\t\tSystem.out.println(v);\n\t\t});\n" +
+			"\t\titems.forEach((String v) -> System.out.println(v));\n\t}");
+
+		Assert.Contains("items.ForEach(Sub(v As String) Console.WriteLine(v))", vb);
+		Assert.DoesNotContain("_Renamed", vb);
+	}
+
+	[Fact]
 	public void StringComparisonsOfAStringVariableAreOrdinal()
 	{
 		string vb = Convert("\tboolean f(String s)\n\t{\n\t\treturn s.startsWith(\"a\");\n\t}");
