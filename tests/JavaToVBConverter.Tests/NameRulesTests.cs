@@ -64,6 +64,7 @@ public class NameRulesTests : IDisposable
 		Assert.Contains("span(ByVal [end] As Integer)", vb);
 		Assert.Contains("Dim [next] As Integer = [end] - 1 ' end", vb);
 		Assert.Contains("Return [next]", vb);
+		Assert.Contains("Const [MOD] As Integer = 7", Convert("\tstatic final int MOD = 7;"));
 	}
 
 	[Fact]

@@ -321,7 +321,7 @@ internal static class JavaParser
 	}
 
 	// A Java name that is a VB keyword ("end", "next") takes the library's escape (JavaLanguage.EscapeKeyword), which stage 2 reads as a
-	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none; capitalized keywords are the types the code writes.
+	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none; a capitalized one that is not all capitals is a type or VB syntax the library wrote.
 	private static void EscapeKeywordNames(ref string line)
 	{
 		for (int start = 0; start < line.Length; start++)
@@ -341,7 +341,7 @@ internal static class JavaParser
 				end++;
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
-			if ((before == '@' || char.IsLower(word[0]) && before != '.') && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
+			if ((before == '@' || (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word) && before != '.') && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
 			{
 				if (before == '@')
 					start--;
