@@ -341,7 +341,9 @@ internal static class JavaParser
 				end++;
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
-			if ((before == '@' || (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word) && before != '.') && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
+			bool leftClass = before == '@' && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0; // not an annotation
+			bool name = before != '.' && before != '@' && (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word);
+			if ((leftClass || name) && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
 			{
 				if (before == '@')
 					start--;
