@@ -1177,7 +1177,9 @@ internal static class ConversionPasses
 		}
 
 		parts.Replace("VBTargetTempConditionalFlag_", "");
-		var text = System.Text.RegularExpressions.Regex.Replace(parts.ToString(), JavaParser.EscapedNameMarker + @"(\w+)", "[$1]");
+		// an escaped Java name: plain in the comments the conversion writes (the original line, notes), [name] in the code
+		var text = System.Text.RegularExpressions.Regex.Replace(parts.ToString(), @"(?m)^[ \t]*'.*$", comment => comment.Value.Replace(JavaParser.EscapedNameMarker, ""));
+		text = System.Text.RegularExpressions.Regex.Replace(text, JavaParser.EscapedNameMarker + @"(\w+)", "[$1]");
 
 		if (VBSyntax.NeedsOptionInfer)
 			text = "Option Infer On\r\n" + text;

@@ -59,8 +59,9 @@ public class NameRulesTests : IDisposable
 	[Fact]
 	public void JavaNamesThatAreVbKeywordsAreEscaped()
 	{
-		string vb = Convert("\tint span(int end)\n\t{\n\t\tint next = end - 1; // end\n\t\treturn next;\n\t}");
+		string vb = Convert("\tint span(int end) throws Exception\n\t{\n\t\tint next = end - 1; // end\n\t\treturn next;\n\t}");
 
+		Assert.Contains("'ORIGINAL LINE: int span(int end) throws", vb);
 		Assert.Contains("span(ByVal [end] As Integer)", vb);
 		Assert.Contains("Dim [next] As Integer = [end] - 1 ' end", vb);
 		Assert.Contains("Return [next]", vb);
