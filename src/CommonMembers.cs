@@ -41,4 +41,37 @@ internal static class CommonMembers
 		}
 		ReplaceObjectMembers(ref line, expression, "", ref start, ref end);
 	}
+
+	// Java's "s.substring(start, end)" takes the end index, .NET's Substring a length: a two-argument ".substring(" on a
+	// String gets "end - start" before stage 1 renames it (the library conversions' own .NET Substring calls keep theirs),
+	// or the StringHelper's SubstringSpecial when start is a call or a calculation (evaluated just once there).
+	public static void ConvertSubstringEndIndexes(ref string line)
+	{
+		int dot = -1;
+		while ((dot = line.IndexOf(".substring(", dot + 1, System.StringComparison.Ordinal)) > 0)
+		{
+			int open = dot + ".substring".Length;
+			int close = _g153.Copyright_LorriVik_g161(line, open);
+			if (close == -1)
+				return;
+			string[] arguments = _g2525._g2570(_g153._g159(line, open, close), ',', false);
+			if (arguments.Length != 2 || Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(_g2695._g2785(line, dot + 1)) != _g202.String)
+				continue;
+			string start = arguments[0].Trim();
+			string end = arguments[1].Trim();
+			string replacement;
+			if (NumberUtil.IsIntegerLiteral(start) && NumberUtil.IsIntegerLiteral(end))
+				replacement = "substring(" + start + ", " + (long.Parse(end) - long.Parse(start)) + ")";
+			else if (start == "0")
+				replacement = "substring(0, " + end + ")";
+			else if (NumberUtil.IsIntegerLiteral(start) || Identifiers.IsIdentifier(start))
+				replacement = "substring(" + start + ", " + end + " - " + start + ")";
+			else
+			{
+				replacement = "SubstringSpecial(" + start + ", " + end + ")";
+				_g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+			}
+			line = line.Substring(0, dot + 1) + replacement + line.Substring(close + 1);
+		}
+	}
 }

@@ -179,6 +179,7 @@ internal static class JavaParser
 		Java_to_CSharp.JavaLanguage.ConvertClassLiterals(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertGetTypeCalls(ref line);
 		Java_to_CSharp.JavaLanguage.ConvertReflectionCalls(ref line);
+		CommonMembers.ConvertSubstringEndIndexes(ref line);
 		Java_to_CSharp.JavaLanguage.ApplyKnownMethods(ref line, true);
 		Java_to_CSharp.JavaLanguage.FixStringConcatenation(ref line);
 		if (type != null && type.BaseClass.Length > 0)

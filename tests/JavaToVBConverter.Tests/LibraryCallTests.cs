@@ -1,0 +1,23 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Java library calls whose .NET form differs in more than the name, through the conversion's path.
+public class LibraryCallTests : IDisposable
+{
+	public LibraryCallTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string ConvertMethod(string parameters, string body, string imports = "") =>
+		Converter.Convert(imports + "class C\r\n{\r\n\tString f(" + parameters + ")\r\n\t{\r\n\t\t" + body + "\r\n\t}\r\n}", false, "");
+
+	[Fact]
+	public void TwoArgumentSubstringTakesALengthInsteadOfTheEndIndex()
+	{
+		string vb = ConvertMethod("String text, int a", "String x = text.substring(2, 4);\r\n\t\treturn text.trim().substring(1, a);");
+
+		Assert.Contains("text.Substring(2, 2)", vb);
+		Assert.Contains("text.Trim().Substring(1, a - 1)", vb);
+	}
+}
