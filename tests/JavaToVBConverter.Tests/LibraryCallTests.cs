@@ -20,4 +20,13 @@ public class LibraryCallTests : IDisposable
 		Assert.Contains("text.Substring(2, 2)", vb);
 		Assert.Contains("text.Trim().Substring(1, a - 1)", vb);
 	}
+
+	[Fact]
+	public void WrapperClassParseValueOfAndCompareBecomeParseAndCompareTo()
+	{
+		string vb = ConvertMethod("String x, long a, long b", "int n = Integer.parseInt(x) + Integer.valueOf(x);\r\n\t\treturn \"\" + Long.compare(a + 1, b);");
+
+		Assert.Contains("Dim n As Integer = Integer.Parse(x) + Integer.Parse(x)", vb);
+		Assert.Contains("(a + 1).CompareTo(b)", vb);
+	}
 }
