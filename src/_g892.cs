@@ -12,6 +12,8 @@ internal class _g892
 	public bool _g898;  // Math.random
 	public bool _g899;  // java.lang.Character.*
 	public bool _g900;  // java.lang.Thread.*
+	// the members of java.lang.Math imported one by one ("import static java.lang.Math.max;")
+	private readonly System.Collections.Generic.List<string> mathMembers = new System.Collections.Generic.List<string>();
 
 	public bool SymbolsConvertedExplicitly => _g897;
 	public bool RandomConvertedExplicitly => _g898;
@@ -32,6 +34,24 @@ internal class _g892
 			case "Math.random": _g898 = true; break;
 			case "Character.*": _g899 = true; break;
 			case "Thread.*": _g900 = true; break;
+			default:
+				if (name.StartsWith("Math.") && name.IndexOf('.', "Math.".Length) == -1)
+					mathMembers.Add(name.Substring("Math.".Length));
+				break;
+		}
+	}
+
+	// A Math member imported by itself is written "Math.member" (then converted as the qualified call is).
+	public void QualifyMathMembers(ref string code)
+	{
+		foreach (string member in mathMembers)
+		{
+			int position = -1;
+			while ((position = LineText.IndexOfWord(code, member, position + 1, true)) > -1)
+			{
+				if (position == 0 || code[position - 1] != '.')
+					code = code.Insert(position, "Math.");
+			}
 		}
 	}
 }

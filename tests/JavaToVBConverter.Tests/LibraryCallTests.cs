@@ -29,4 +29,14 @@ public class LibraryCallTests : IDisposable
 		Assert.Contains("Dim n As Integer = Integer.Parse(x) + Integer.Parse(x)", vb);
 		Assert.Contains("(a + 1).CompareTo(b)", vb);
 	}
+
+	[Fact]
+	public void SingleStaticImportOfAMathMemberConvertsItsCallsAsMathCalls()
+	{
+		string vb = ConvertMethod("int a", "return \"\" + max(a, 2) + abs(a);", "import static java.lang.Math.max;\r\n");
+
+		Assert.Contains("Math.Max(a, 2)", vb);
+		Assert.DoesNotContain("java.lang", vb);
+		Assert.Contains("abs(a)", vb);
+	}
 }

@@ -168,6 +168,7 @@ internal static class JavaParser
 
 		// library calls
 		TypeFrame type = types.Count > 0 ? types[types.Count - 1] : null;
+		staticImports.QualifyMathMembers(ref line);
 		MiscLibraryConversion.ConvertMiscellaneousCalls(ref line, staticImports, type != null && type.Kind == TypeKind.EnumType);
 		MiscLibraryConversion.ConvertWrapperClassCalls(ref line);
 		_g1854._g1934(ref line);
