@@ -39,4 +39,13 @@ public class LibraryCallTests : IDisposable
 		Assert.DoesNotContain("java.lang", vb);
 		Assert.Contains("abs(a)", vb);
 	}
+
+	[Fact]
+	public void StringVariablesAreConcatenatedWithAmpersandButNotACompoundAssignmentOrANumberSum()
+	{
+		string vb = ConvertMethod("String x, int n", "x += n;\r\n\t\treturn x + n + 1 + (n + 1);");
+
+		Assert.DoesNotContain("Dim", vb);
+		Assert.Contains("Return x & n & 1 & (n + 1)", vb);
+	}
 }

@@ -37,7 +37,7 @@ public class LoopAndCharTests : IDisposable
 
 		Assert.Contains("        d = ChrW(AscW(d) + 1)\r\n", vb);
 		Assert.Contains("Dim offset As Integer = AscW(c) - AscW(\"a\"c)\r\n", vb);
-		Assert.Contains("Dim s As String = t + c + d\r\n", vb);
+		Assert.Contains("Dim s As String = t & c & d\r\n", vb);
 		Assert.Contains("Return offset + AscW(d)\r\n", vb);
 	}
 

@@ -313,12 +313,51 @@ internal static class JavaParser
 				if (App.Cancelled)
 					return;
 				int end = start + pair.Key.Length;
+				if (App._g15 && IsStringConcatenationOperand(line, pair.Value, start, end))
+				{
+					ConversionUtil.HandleConcatenationOfNullString(ref line, pair.Key, ref start, ref end);
+					ConcatenateFollowingOperands(ref line, end);
+				}
 				if (LineText.NextNonSpaceChar(line, end) != '.' && LineText.NextNonSpaceChar(line, end) != '[' ||
 				    start > 0 && line[start - 1] == '.' && !LineText.EndsWithAt(line, start - 1, "this.", false, false, true))
 					continue;
 				var variable = pair.Value;
 				new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765())._g3819(ref line, "", ref start, ref end, "");
 				start = System.Math.Max(start, end - 1);
+			}
+		}
+	}
+
+	// VB concatenates a String with '&' ('+' would add a number to it): a String variable, not a member, not the target of "+=" or "++".
+	private static bool IsStringConcatenationOperand(string line, DeclaredVariable variable, int start, int end)
+	{
+		string after = line.Substring(end).TrimStart();
+		return variable.ArrayDimensions.Length == 0 && (variable.JavaType == "String" || variable.JavaType == "java.lang.String") &&
+		       (start == 0 || line[start - 1] != '.') && !after.StartsWith("+=") && !after.StartsWith("++");
+	}
+
+	// Java's '+' is left-associative: after a String every '+' of the same expression concatenates ("t + c + d" is "t & c & d").
+	private static void ConcatenateFollowingOperands(ref string line, int index)
+	{
+		int depth = 0;
+		for (int i = index; i < line.Length; i++)
+		{
+			char c = line[i];
+			if (c == '"' || c == '\'')
+				i = System.Math.Max(i, Brackets.SkipLiteral(line, i) - 1);
+			else if (c == '(' || c == '[' || c == '{')
+				depth++;
+			else if (c == ')' || c == ']' || c == '}')
+			{
+				if (depth-- == 0)
+					return;
+			}
+			else if (depth == 0 && ",;?:=<>!&|".IndexOf(c) > -1)
+				return;
+			else if (depth == 0 && c == '+' && (i + 1 == line.Length || "+=".IndexOf(line[i + 1]) == -1) && line[i - 1] != '+')
+			{
+				line = line.Substring(0, i) + " " + ConversionUtil.TEMP_AMPERSAND_COMMENT + " " + line.Substring(i + 1);
+				LineText.NormalizeSpaces(ref line);
 			}
 		}
 	}
