@@ -114,6 +114,10 @@ internal class BypassTypeConversion
         }
     }
 
+    /// <summary>Whether _addUsings shortens typeName qualified by namespaceName (and adds its Imports).</summary>
+    public bool Shortens(string namespaceName, string typeName) =>
+        _typeDataList != null && _typeDataList.Exists(typeData => typeData.Namespace == namespaceName && (typeData._extraUsings.Count == 0 || typeData._extraUsings.Contains(typeName)));
+
     public void _addUsings(ref string output)
     {
         foreach (var btc in _typeDataList)

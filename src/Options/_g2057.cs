@@ -74,7 +74,7 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio.GetBooleanSetting(AddImportsStatementsToMinimizeNamespaceReferencesKey, false);
+				return TorbeLio.GetBooleanSetting(AddImportsStatementsToMinimizeNamespaceReferencesKey, true);
 			}
 			set
 			{

@@ -439,12 +439,18 @@ internal static class JavaParser
 			{
 				if (DotNetNamespaces.Contains(name.Substring(0, dot)))
 				{
+					// the types the main pass shortens itself keep their namespace here (a bare List would read as Java's List)
+					var typeName = name.Substring(dot + 1).Split('.')[0];
+					if (bypassTypeConversion.Shortens(name.Substring(0, dot), typeName))
+						break;
 					Search.InsertNameIntoSortedStringList(_g1854._g1873, name.Substring(0, dot));
 					break;
 				}
 			}
 		}
 	}
+
+	private static readonly BypassTypeConversion bypassTypeConversion = new BypassTypeConversion();
 
 	private static HashSet<string> dotNetNamespaces;
 	private static HashSet<string> DotNetNamespaces

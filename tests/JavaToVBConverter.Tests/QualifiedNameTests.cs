@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using JavaToVBConverter;
+using Xunit;
+
+// Whole-file conversions through the Convert command's path: qualified .NET names, String concatenation, case blocks.
+public class QualifiedNameTests : IDisposable
+{
+	public QualifiedNameTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	// the converted lines, without their indentation
+	private static string[] Convert(string source) =>
+		Converter.Convert(source.Replace("\n", "\r\n"), false, "").Replace("\r\n", "\n").Split('\n').Select(line => line.Trim()).ToArray();
+
+	[Fact]
+	public void NetTypesAreShortenedUnderTheImportsTheFileGets()
+	{
+		string[] lines = Convert(@"import java.util.*;
+import java.io.*;
+
+class Q
+{
+	void run() throws IOException
+	{
+		UUID id = UUID.randomUUID();
+		throw new IOException(""x"");
+	}
+}");
+		Assert.Contains("Imports System", lines);
+		Assert.Contains("Imports System.IO", lines);
+		Assert.Contains("Dim id As Guid = Guid.NewGuid()", lines);
+		Assert.Contains("Throw New IOException(\"x\")", lines);
+	}
+}
