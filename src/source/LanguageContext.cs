@@ -1,5 +1,5 @@
 // Whether a name in a line of Java is used as a type: declared with it ("Date d"), created ("new Date("),
-// as a type argument or array ("List<Date>", "Date[]"), in a cast ("(Date) x"), or, if asked, qualifying a member ("Date.").
+// as a type argument or array ("List<Date>", "Date[]"), in a cast ("(Date) x"), caught ("catch (A | B e)"), or, if asked, qualifying a member ("Date.").
 internal static class LanguageContext
 {
 	public static bool IsTypeDeclaration(string code, int position, string name, bool memberAccessIsType)
@@ -18,6 +18,9 @@ internal static class LanguageContext
 		if (before.EndsWith("(") && after[0] == ')')
 			return true;
 		if (memberAccessIsType && after[0] == '.')
+			return true;
+		// a multi-catch alternative ("catch (A | B e)")
+		if ((after[0] == '|' || before.EndsWith("|")) && System.Text.RegularExpressions.Regex.IsMatch(before, @"\bcatch\s*\("))
 			return true;
 		return IsNameChar(after[0]) && end < code.Length && char.IsWhiteSpace(code[end]);
 	}

@@ -154,9 +154,6 @@ internal static class JavaParser
 			return;
 
 		// Java constructs
-		var catchHeader = CatchHeader.Match(line);
-		if (catchHeader.Success && catchHeader.Groups[1].Value.Contains("|"))
-			_g1854._g2005(ref line, catchHeader.Groups[1].Value);
 		Search.ConvertMultiDimensionalArrayCreation(ref line);
 		Search.ConvertEnumNameCalls(ref line);
 		_g1854.ConvertStreams(ref line);

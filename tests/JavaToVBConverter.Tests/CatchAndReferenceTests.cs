@@ -1,0 +1,23 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Multi-catch headers, instanceof patterns and method references, through the conversion's path.
+public class CatchAndReferenceTests : IDisposable
+{
+	public CatchAndReferenceTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string Convert(string java) => Converter.Convert(java.Replace("\n", "\r\n"), false, "").Replace("\t", "    ");
+
+	[Fact]
+	public void MultiCatchBecomesAFilteredCatchInsideTheTryBlock()
+	{
+		string vb = Convert("class C\n{\n    int f(String s)\n    {\n        try\n        {\n            return Integer.parseInt(s);\n        }\n        catch (NumberFormatException | IllegalArgumentException e)\n        {\n            return -1;\n        }\n        finally\n        {\n            s = null;\n        }\n    }\n}");
+
+		Assert.Contains("            Return Integer.Parse(s)\r\n" +
+			"        Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is System.ArgumentException\r\n" +
+			"            Return -1\r\n        Finally\r\n            s = Nothing\r\n        End Try\r\n", vb);
+	}
+}
