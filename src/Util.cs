@@ -1604,6 +1604,7 @@ internal static class Util
 							}
 						}
 						Warnings.Add(WarningKind.InstanceOfOperatorPatternVariable);
+						line = line.Remove(afterType, Ordinal.IndexOf(line, patternVariable, afterType) + patternVariable.Length - afterType);
 					}
 				}
 				line = CodeText.ReplaceRange(line, position, "instanceof".Length, "Is");

@@ -20,4 +20,13 @@ public class CatchAndReferenceTests : IDisposable
 			"        Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is System.ArgumentException\r\n" +
 			"            Return -1\r\n        Finally\r\n            s = Nothing\r\n        End Try\r\n", vb);
 	}
+
+	[Fact]
+	public void InstanceOfPatternVariableIsLeftOutOfTheTypeTestWithItsNote()
+	{
+		string vb = Convert("class C\n{\n    int f(Object o)\n    {\n        if (o instanceof String t)\n        {\n            return 1;\n        }\n        return 0;\n    }\n}");
+
+		Assert.Contains("'TODO TASK: The following 'instanceof' pattern variable could not be converted:", vb);
+		Assert.Contains("        If TypeOf o Is String Then\r\n", vb);
+	}
 }
