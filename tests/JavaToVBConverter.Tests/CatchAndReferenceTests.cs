@@ -29,4 +29,16 @@ public class CatchAndReferenceTests : IDisposable
 		Assert.Contains("'TODO TASK: The following 'instanceof' pattern variable could not be converted:", vb);
 		Assert.Contains("        If TypeOf o Is String Then\r\n", vb);
 	}
+
+	[Fact]
+	public void ReferenceToAnInstanceMethodOfATypeBecomesALambdaAndAStaticOneStaysAddressOf()
+	{
+		string vb = Convert("import java.util.*;\nimport java.util.stream.Collectors;\nclass C\n{\n    static int twice(int n) { return 2 * n; }\n    int half() { return 1; }\n" +
+			"    List<String> f(List<String> names, List<C> cs, List<Integer> ns)\n    {\n        cs.forEach(C::half);\n        ns.forEach(C::twice);\n" +
+			"        return names.stream().map(String::toUpperCase).collect(Collectors.toList());\n    }\n}");
+
+		Assert.Contains("Return names.Select(Function(s) s.ToUpper()).ToList()\r\n", vb);
+		Assert.Contains("cs.ForEach(Function(c1) c1.half())\r\n", vb);
+		Assert.Contains("ns.ForEach(AddressOf C.twice)\r\n", vb);
+	}
 }

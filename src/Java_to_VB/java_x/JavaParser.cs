@@ -154,6 +154,7 @@ internal static class JavaParser
 			return;
 
 		// Java constructs
+		ConvertInstanceMethodReferences(ref line, lines);
 		Search.ConvertMultiDimensionalArrayCreation(ref line);
 		Search.ConvertEnumNameCalls(ref line);
 		_g1854.ConvertStreams(ref line);
@@ -193,6 +194,38 @@ internal static class JavaParser
 		var imports = new HashSet<string>();
 		_g1854._g2007(ref line, imports);
 		namespaceImports.UnionWith(imports);
+	}
+
+	private static readonly Regex TypeMethodReference = new Regex(@"(?<![\w.])((?:java\.lang\.)?[A-Z]\w*)::([A-Za-z_]\w*)");
+	private static readonly HashSet<string> ObjectMethods = new HashSet<string> { "toString", "hashCode", "length", "isEmpty" };
+
+	// "Type::method" naming an instance method of the type becomes the lambda calling it on its argument ("x -> x.method()"),
+	// which the lambda conversions type and convert; static methods stay references (stage 2 writes AddressOf).
+	private static void ConvertInstanceMethodReferences(ref string line, List<string> lines)
+	{
+		string text = line;
+		line = TypeMethodReference.Replace(line, match =>
+		{
+			string typeName = match.Groups[1].Value.Replace("java.lang.", ""), method = match.Groups[2].Value;
+			if (variables.ContainsKey(typeName) || !IsInstanceMethod(typeName, method, lines))
+				return match.Value;
+			string parameter = char.ToLowerInvariant(typeName[0]).ToString();
+			while (Regex.IsMatch(text, @"\b" + parameter + @"\b", RegexOptions.IgnoreCase))
+				parameter += "1";
+			return parameter + " -> " + parameter + "." + method + "()";
+		});
+	}
+
+	// A method declared in the file's type without static, or an instance method of String or of every object.
+	private static bool IsInstanceMethod(string typeName, string method, List<string> lines)
+	{
+		int typeLine = lines.FindIndex(l => TypeHeader.Match(l) is var header && header.Success && header.Groups[2].Value == typeName);
+		if (typeLine == -1)
+			return typeName == "String" && KnownClasses.stringMethods.ContainsKey(method) || ObjectMethods.Contains(method);
+		foreach (string l in lines.Skip(typeLine + 1))
+			if (MethodHeader.Match(l) is var header && header.Success && header.Groups[2].Value == method)
+				return !Regex.IsMatch(l, @"\bstatic\b");
+		return ObjectMethods.Contains(method);
 	}
 
 	// Follows the types the file declares and registers the typed variables; tells whether the line is a method header.
