@@ -98,6 +98,7 @@ static partial class Search
 		line = line.Replace("'\\\\'", "\u0002");
 		ConversionUtil.ConvertCharLiterals(ref line);
 		line = line.Replace("\u0002", "'\\\\'");
+		line = line.Replace("+= " + ConversionUtil.TEMP_AMPERSAND_COMMENT + " ", ConversionUtil.TEMP_AMPERSAND_COMMENT + "= ");
 		var marked = line.Replace('&', '\u0001');
 		ConversionUtil.ConvertStringConcatenation(ref marked);
 		line = marked.Replace("&", ConversionUtil.TEMP_AMPERSAND_COMMENT).Replace('\u0001', '&');

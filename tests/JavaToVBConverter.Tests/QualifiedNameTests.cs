@@ -33,4 +33,23 @@ class Q
 		Assert.Contains("Dim id As Guid = Guid.NewGuid()", lines);
 		Assert.Contains("Throw New IOException(\"x\")", lines);
 	}
+
+	[Fact]
+	public void PlusAfterAStringConcatenatesLeftToRight()
+	{
+		string[] lines = Convert(@"class Q
+{
+	String log = """";
+
+	void run(int n, int m)
+	{
+		log += n;
+		String s = ""a"" + n + m;
+		int k = n + m + 1;
+	}
+}");
+		Assert.Contains("log &= n", lines);
+		Assert.Contains("Dim s As String = \"a\" & n & m", lines);
+		Assert.Contains("Dim k As Integer = n + m + 1", lines);
+	}
 }

@@ -185,6 +185,8 @@ internal static class JavaParser
 		if (type != null && type.BaseClass.Length > 0)
 			CollectionMethodMapper.ConvertMethodCalls(ref line, type.BaseClass);
 		ConvertVariableMembers(ref line);
+		if (App._g15)
+			ConcatenateAfterStringLiterals(ref line);
 		// after the typed variables' members, whose conversions (String's with StringComparison.Ordinal) read the Java names it renames
 		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
 
@@ -343,7 +345,13 @@ internal static class JavaParser
 				if (App.Cancelled)
 					return;
 				int end = start + pair.Key.Length;
-				if (App._g15 && IsStringConcatenationOperand(line, pair.Value, start, end))
+				if (App._g15 && IsStringVariable(pair.Value) && (start == 0 || line[start - 1] != '.') && line.Substring(end).TrimStart().StartsWith("+="))
+				{
+					// a String's "+=" concatenates: the placeholder after it makes the main pass's concatenation write "&="
+					int operatorIndex = line.IndexOf("+=", end);
+					line = line.Substring(0, operatorIndex + 2) + " " + ConversionUtil.TEMP_AMPERSAND_COMMENT + line.Substring(operatorIndex + 2);
+				}
+				else if (App._g15 && IsStringConcatenationOperand(line, pair.Value, start, end))
 				{
 					ConversionUtil.HandleConcatenationOfNullString(ref line, pair.Key, ref start, ref end);
 					ConcatenateFollowingOperands(ref line, end);
@@ -362,8 +370,30 @@ internal static class JavaParser
 	private static bool IsStringConcatenationOperand(string line, DeclaredVariable variable, int start, int end)
 	{
 		string after = line.Substring(end).TrimStart();
-		return variable.ArrayDimensions.Length == 0 && (variable.JavaType == "String" || variable.JavaType == "java.lang.String") &&
-		       (start == 0 || line[start - 1] != '.') && !after.StartsWith("+=") && !after.StartsWith("++");
+		return IsStringVariable(variable) && (start == 0 || line[start - 1] != '.') && !after.StartsWith("+=") && !after.StartsWith("++");
+	}
+
+	private static bool IsStringVariable(DeclaredVariable variable) =>
+		variable.ArrayDimensions.Length == 0 && (variable.JavaType == "String" || variable.JavaType == "java.lang.String");
+
+	// After a String literal, every '+' of the same expression concatenates too ("a" + n + m is "a" & n & m).
+	private static void ConcatenateAfterStringLiterals(ref string line)
+	{
+		for (int i = 0; i < line.Length; i++)
+		{
+			if (line[i] == '/' && i + 1 < line.Length && (line[i + 1] == '/' || line[i + 1] == '*'))
+				return;
+			if (line[i] == '\'')
+				i = System.Math.Max(i, Brackets.SkipLiteral(line, i) - 1);
+			else if (line[i] == '"')
+			{
+				int end = Brackets.SkipLiteral(line, i);
+				if (end <= i || end > line.Length)
+					return;
+				ConcatenateFollowingOperands(ref line, end);
+				i = end - 1;
+			}
+		}
 	}
 
 	// Java's '+' is left-associative: after a String every '+' of the same expression concatenates ("t + c + d" is "t & c & d").
