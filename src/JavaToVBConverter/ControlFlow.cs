@@ -81,6 +81,8 @@ internal static class ControlFlow
 			var previous = lines[i].Trim();
 			if (previous.Length == 0 || previous == "ignore" || previous.StartsWith(App.CommentPrefix))
 				continue;
+			if (previous == "}" && IsCaseBlockEnd(lines, i))
+				continue;
 			var statement = previous.TrimEnd(';', ' ');
 			if (previous == "{" || statement.EndsWith(":") && (StartsWithKeyword(statement, JavaKeywords.Case) || statement.Replace(" ", "") == JavaKeywords.Default + ":"))
 				return false;
@@ -92,5 +94,35 @@ internal static class ControlFlow
 			return true;
 		}
 		return false;
+	}
+
+	// the '}' at index closes a braced case body ("case 1: { ... }"): the statements inside end the case
+	private static bool IsCaseBlockEnd(List<string> lines, int index)
+	{
+		var depth = 0;
+		for (var i = index; i >= 0; i--)
+		{
+			var text = lines[i];
+			for (var c = text.Length - 1; c >= 0; c--)
+			{
+				if (text[c] == '}')
+					depth++;
+				else if (text[c] == '{' && --depth == 0)
+				{
+					var label = text.Substring(0, c).Trim();
+					if (label.Length == 0 && i > 0)
+						label = lines[LastCodeLine(lines, i - 1)].Trim();
+					return label.EndsWith(":") && (StartsWithKeyword(label, JavaKeywords.Case) || label.Replace(" ", "") == JavaKeywords.Default + ":");
+				}
+			}
+		}
+		return false;
+	}
+
+	private static int LastCodeLine(List<string> lines, int index)
+	{
+		while (index > 0 && (lines[index].Trim().Length == 0 || lines[index].Trim() == "ignore"))
+			index--;
+		return index;
 	}
 }

@@ -52,4 +52,33 @@ class Q
 		Assert.Contains("Dim s As String = \"a\" & n & m", lines);
 		Assert.Contains("Dim k As Integer = n + m + 1", lines);
 	}
+
+	[Fact]
+	public void ABracedCaseBodyEndsItsCaseByItsLastStatement()
+	{
+		string[] lines = Convert(@"class Q
+{
+	void run(int n)
+	{
+		switch (n)
+		{
+			case 1:
+			{
+				n = 5;
+				break;
+			}
+			case 2:
+			{
+				n = 6;
+			}
+			case 3:
+				n = 7;
+				break;
+		}
+	}
+}");
+		int todo = Array.FindIndex(lines, line => line.StartsWith("'TODO TASK: VB does not allow fall-through"));
+		Assert.Equal("Case 3", lines[todo + 1]);
+		Assert.Single(lines, line => line.StartsWith("'TODO TASK: VB does not allow fall-through"));
+	}
 }
