@@ -74,7 +74,7 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio.GetBooleanSetting(AddImportsStatementsToMinimizeNamespaceReferencesKey, true);
+				return TorbeLio.GetBooleanSetting(AddImportsStatementsToMinimizeNamespaceReferencesKey, false);
 			}
 			set
 			{

@@ -17,7 +17,7 @@ public class CatchAndReferenceTests : IDisposable
 		string vb = Convert("class C\n{\n    int f(String s)\n    {\n        try\n        {\n            return Integer.parseInt(s);\n        }\n        catch (NumberFormatException | IllegalArgumentException e)\n        {\n            return -1;\n        }\n        finally\n        {\n            s = null;\n        }\n    }\n}");
 
 		Assert.Contains("            Return Integer.Parse(s)\r\n" +
-			"        Catch e As Exception When TypeOf e Is FormatException OrElse TypeOf e Is ArgumentException\r\n" +
+			"        Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is System.ArgumentException\r\n" +
 			"            Return -1\r\n        Finally\r\n            s = Nothing\r\n        End Try\r\n", vb);
 	}
 

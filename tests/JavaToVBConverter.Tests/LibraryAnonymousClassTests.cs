@@ -150,8 +150,8 @@ public class LibraryAnonymousClassTests : IDisposable
 		};
 	}
 }");
-		Assert.Contains("Dim s As Func(Of String) = Function()", lines);
+		Assert.Contains("Dim s As System.Func(Of String) = Function()", lines);
 		Assert.Contains("End Function", lines);
-		Assert.Contains(lines, line => line.StartsWith("Dim c As Action(Of String) = Sub("));
+		Assert.Contains(lines, line => line.StartsWith("Dim c As System.Action(Of String) = Sub("));
 	}
 }

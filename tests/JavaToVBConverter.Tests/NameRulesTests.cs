@@ -44,7 +44,7 @@ public class NameRulesTests : IDisposable
 	{
 		string vb = Convert("\tvoid f() throws java.io.IOException\n\t{\n\t\tthrow new java.io.FileNotFoundException(\"a\");\n\t}");
 
-		Assert.Contains("Throw New FileNotFoundException(\"a\")", vb);
+		Assert.Contains("Throw New System.IO.FileNotFoundException(\"a\")", vb);
 		Assert.DoesNotContain("java.io", vb.Substring(vb.IndexOf("Sub f")));
 	}
 
@@ -53,7 +53,7 @@ public class NameRulesTests : IDisposable
 	{
 		string vb = Convert("\tObject f()\n\t{\n\t\treturn UUID.randomUUID();\n\t}");
 
-		Assert.Contains("Return Guid.NewGuid()", vb);
+		Assert.Contains("Return System.Guid.NewGuid()", vb);
 	}
 
 	[Fact]

@@ -35,8 +35,8 @@ public class OptionDialogTests : IDisposable
 			"class Foo\r\n{\r\n}", "Friend Class Foo", "Public Class Foo" },
 		new object[] { "Java Class Library to .NET Options...", "chkNullableGuid", (Func<bool>)(() => Options.Instance.MakeGuidNullable),
 			"import java.util.*;\r\nclass Foo\r\n{\r\n\tprivate UUID id;\r\n\tUUID find()\r\n\t{\r\n\t\tUUID other = id;\r\n\t\treturn other;\r\n\t}\r\n}",
-			"\tPrivate id As Guid\r\n\tFriend Overridable Function find() As Guid\r\n\t\tDim other As Guid = id\r\n",
-			"\tPrivate id As Guid?\r\n\tFriend Overridable Function find() As Guid?\r\n\t\tDim other As Guid? = id\r\n" },
+			"\tPrivate id As System.Guid\r\n\tFriend Overridable Function find() As System.Guid\r\n\t\tDim other As System.Guid = id\r\n",
+			"\tPrivate id As System.Guid?\r\n\tFriend Overridable Function find() As System.Guid?\r\n\t\tDim other As System.Guid? = id\r\n" },
 		new object[] { "Accessor and Mutator Method Conversion...", "chkConvertMethodsToProperties", (Func<bool>)(() => Options.Instance.ConvertAccAndMut),
 			"class Foo\r\n{\r\n\tprivate int x;\r\n\tpublic int getX()\r\n\t{\r\n\t\treturn x;\r\n\t}\r\n}",
 			"Public Overridable Function getX() As Integer", "Public Overridable ReadOnly Property X As Integer" }

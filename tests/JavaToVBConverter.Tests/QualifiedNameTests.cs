@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using JavaToVBConverter;
 using Xunit;
@@ -6,17 +7,30 @@ using Xunit;
 // Whole-file conversions through the Convert command's path: qualified .NET names, String concatenation, case blocks.
 public class QualifiedNameTests : IDisposable
 {
-	public QualifiedNameTests() => Form1.ConvertSynchronously = true;
+	private readonly string _userFolder = TorbeLio._g2949;
 
-	public void Dispose() => Form1.ConvertSynchronously = false;
+	public QualifiedNameTests()
+	{
+		TorbeLio._g2949 = Path.Combine(Path.GetTempPath(), "qualified-name-tests-" + Guid.NewGuid().ToString("N"));
+		Form1.ConvertSynchronously = true;
+	}
+
+	public void Dispose()
+	{
+		Form1.ConvertSynchronously = false;
+		if (Directory.Exists(TorbeLio._g2949))
+			Directory.Delete(TorbeLio._g2949, true);
+		TorbeLio._g2949 = _userFolder;
+	}
 
 	// the converted lines, without their indentation
 	private static string[] Convert(string source) =>
 		Converter.Convert(source.Replace("\n", "\r\n"), false, "").Replace("\r\n", "\n").Split('\n').Select(line => line.Trim()).ToArray();
 
 	[Fact]
-	public void NetTypesAreShortenedUnderTheImportsTheFileGets()
+	public void WithTheMinimizeOptionNetTypesAreShortenedUnderTheImportsTheFileGets()
 	{
+		Options._g2038._g2050 = true; // "Add Imports statements to minimize namespace references" (off by default)
 		string[] lines = Convert(@"import java.util.*;
 import java.io.*;
 
