@@ -1463,7 +1463,7 @@ internal static class Util
 						for (int index = 0; index < typeArguments.Length; index++)
 						{
 							string constraint = "";
-							string firstName = Identifiers.IdentifierAt(typeArguments[index], 0);
+							string firstName = Identifiers.QualifiedNameAt(typeArguments[index], 0);
 							if (CodeText.StartsWithAt(typeArguments[index], 0, firstName + " " + VbKeywords.MyBase, true, true, true))
 							{
 								Warnings.Add(WarningKind.GenericSuperConstraint);

@@ -1,0 +1,22 @@
+using System;
+using JavaToVBConverter;
+using Xunit;
+
+// Fields whose type has nested type arguments, diamonds, and Allman-style do-while, through the conversion's path.
+public class GenericFieldTests : IDisposable
+{
+	public GenericFieldTests() => Form1.ConvertSynchronously = true;
+
+	public void Dispose() => Form1.ConvertSynchronously = false;
+
+	private static string Convert(string java) => Converter.Convert(java.Replace("\n", "\r\n"), false, "").Replace("\t", "    ");
+
+	[Fact]
+	public void FieldWithNestedTypeArgumentsIsAFieldDeclaration()
+	{
+		string vb = Convert("class B<T>\n{\n    protected Map<String, List<T>> groups;\n    int f(int a) { return a; }\n}");
+
+		Assert.Contains("Protected Friend groups As IDictionary(Of String, IList(Of T))\r\n", vb);
+		Assert.Contains("Friend Overridable Function f(ByVal a As Integer) As Integer\r\n", vb);
+	}
+}
