@@ -19,4 +19,12 @@ public class GenericFieldTests : IDisposable
 		Assert.Contains("Protected Friend groups As IDictionary(Of String, IList(Of T))\r\n", vb);
 		Assert.Contains("Friend Overridable Function f(ByVal a As Integer) As Integer\r\n", vb);
 	}
+
+	[Fact]
+	public void DiamondTakesNestedTypeArgumentsFromTheDeclaredType()
+	{
+		string vb = Convert("class B<T>\n{\n    protected Map<String, List<T>> groups = new TreeMap<>();\n}");
+
+		Assert.Contains("Protected Friend groups As IDictionary(Of String, IList(Of T)) = New SortedDictionary(Of String, IList(Of T))()\r\n", vb);
+	}
 }
