@@ -25,6 +25,16 @@ internal static class ControlFlow
 		return isWhile || isDoWhileEnd;
 	}
 
+	/// <summary>A do block's '}' alone on its line with 'while (...);' on the next: joins them into the "} while (...);" line that ends the do block.</summary>
+	public static bool JoinDoWhileEnd(Stack<Block> blocks, List<string> lines, int index)
+	{
+		var whileIndex = LineParsing.NextNonEmptyLine(lines, index + 1);
+		if (blocks.Count == 0 || blocks.Peek().Kind != BlockKind.DoWhileBlock || whileIndex == -1 || !IsWhile(lines[whileIndex], out _, out _))
+			return false;
+		lines[whileIndex] = LineText.GetIndentation(lines[index]) + "} " + lines[whileIndex].TrimStart();
+		return true;
+	}
+
 	/// <summary>A closing brace followed by a semicolon (end of an initializer or anonymous class) is a plain closing brace.</summary>
 	public static void NormalizeBraces(ref string line, out bool changed)
 	{

@@ -1875,6 +1875,12 @@ internal static class ConversionPasses
 
 			if (closingBraceIfAlone)
 			{
+				if (ControlFlow.JoinDoWhileEnd(state.Blocks, lines, index))
+				{
+					skipLine = true;
+					return;
+				}
+
 				if (state.Blocks.Count > 0)
 				{
 					BlockClosing.CloseBlock(state, lines, index, true, out var typeEnded, out var methodEnded, out var innerTypeEnded, out var enumEnded);

@@ -27,4 +27,12 @@ public class GenericFieldTests : IDisposable
 
 		Assert.Contains("Protected Friend groups As IDictionary(Of String, IList(Of T)) = New SortedDictionary(Of String, IList(Of T))()\r\n", vb);
 	}
+
+	[Fact]
+	public void AllmanDoWhileEndsWithLoopWhile()
+	{
+		string vb = Convert("class D\n{\n    void f(int k)\n    {\n        do\n        {\n            k += 2;\n        }\n        while (k < 10);\n        k = 0;\n    }\n}");
+
+		Assert.Contains("        Do\r\n            k += 2\r\n        Loop While k < 10\r\n        k = 0\r\n    End Sub\r\n", vb);
+	}
 }
