@@ -1464,7 +1464,7 @@ internal static class Util
 						{
 							string constraint = "";
 							string firstName = Identifiers.QualifiedNameAt(typeArguments[index], 0);
-							if (CodeText.StartsWithAt(typeArguments[index], 0, firstName + " " + VbKeywords.MyBase, true, true, true))
+							if (CodeText.StartsWithAt(typeArguments[index], 0, firstName + " " + JavaKeywords.Super, true, true, true))
 							{
 								Warnings.Add(WarningKind.GenericSuperConstraint);
 								typeArguments[index] = firstName;

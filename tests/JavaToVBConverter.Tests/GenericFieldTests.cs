@@ -35,4 +35,13 @@ public class GenericFieldTests : IDisposable
 
 		Assert.Contains("        Do\r\n            k += 2\r\n        Loop While k < 10\r\n        k = 0\r\n    End Sub\r\n", vb);
 	}
+
+	[Fact]
+	public void SuperWildcardInAParameterGetsTheSuperConstraintNote()
+	{
+		string vb = Convert("abstract class B<T>\n{\n    public <R> List<R> mapAll(Function<? super T, ? extends R> f)\n    {\n        return null;\n    }\n}");
+
+		Assert.Contains("'TODO TASK: There is no VB equivalent to the Java 'super' constraint:\r\n", vb);
+		Assert.Contains("(ByVal f As Function(Of T1, T2)) As IList(Of R)\r\n", vb);
+	}
 }
