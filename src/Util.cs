@@ -585,7 +585,7 @@ internal static class Util
 					TypeContext.Current.AddGenericParameter(typeParameter);
 					string declaration = typeParameter;
 					int asIndex = CodeText.IndexOfWord(genericSuffix, VbKeywords.As, wildcardIndex, true);
-					if (asIndex > -1)
+					if (asIndex == wildcardIndex + "JavaToDotNetGenericWildcard ".Length)
 					{
 						string constraint;
 						string rest = genericSuffix.Substring(asIndex).TrimEnd(new char[] {')'});

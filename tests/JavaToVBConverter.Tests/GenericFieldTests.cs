@@ -44,4 +44,12 @@ public class GenericFieldTests : IDisposable
 		Assert.Contains("'TODO TASK: There is no VB equivalent to the Java 'super' constraint:\r\n", vb);
 		Assert.Contains("(ByVal f As Function(Of T1, T2)) As IList(Of R)\r\n", vb);
 	}
+
+	[Fact]
+	public void WildcardParameterTypeParametersTakeOnlyTheirOwnBound()
+	{
+		string vb = Convert("class C\n{\n    void f(Map<?, ? extends Number> m)\n    {\n    }\n}");
+
+		Assert.Contains("Sub f(Of T1, T2 As Number)(ByVal m As IDictionary(Of T1, T2))\r\n", vb);
+	}
 }
