@@ -12,7 +12,8 @@ internal static class ImportResolver
 	/// <summary>The imported packages and types, as written after "import".</summary>
 	public static List<string> Imports => ImportedNames;
 
-	public static bool IsImported(string name) => ImportedNames.Contains(name);
+	// a package counts as imported also where one of its types is ("import java.util.function.Function;")
+	public static bool IsImported(string name) => ImportedNames.Contains(name) || ImportedNames.Exists(imported => imported.StartsWith(name + ".") && imported.IndexOf('.', name.Length + 1) == -1);
 
 	public static void AddImport(string name) => AddImport(name, out _);
 

@@ -42,7 +42,7 @@ public class GenericFieldTests : IDisposable
 		string vb = Convert("abstract class B<T>\n{\n    public <R> List<R> mapAll(Function<? super T, ? extends R> f)\n    {\n        return null;\n    }\n}");
 
 		Assert.Contains("'TODO TASK: There is no VB equivalent to the Java 'super' constraint:\r\n", vb);
-		Assert.Contains("(ByVal f As Function(Of T1, T2)) As IList(Of R)\r\n", vb);
+		Assert.Contains("(ByVal f As System.Func(Of T1, T2)) As IList(Of R)\r\n", vb);
 	}
 
 	[Fact]

@@ -13,6 +13,14 @@ public class NameRulesTests : IDisposable
 		Converter.Convert(("import java.util.*;\nclass Foo\n{\n" + body + "\n}").Replace("\n", "\r\n"), false, "").Replace("\r\n", "\n");
 
 	[Fact]
+	public void FunctionImportedByItselfBecomesFunc()
+	{
+		string vb = Converter.Convert("import java.util.function.Function;\r\nclass Fx\r\n{\r\n\tint apply(Function<String, Integer> f)\r\n\t{\r\n\t\treturn f.apply(\"a\");\r\n\t}\r\n}", false, "");
+
+		Assert.Contains("ByVal f As System.Func(Of String, Integer)", vb);
+	}
+
+	[Fact]
 	public void TypedLambdaParameterKeepsItsName()
 	{
 		string vb = Convert("\tvoid each(List<String> items)\n\t{\n\t\titems.forEach((String v) -> System.out.println(v));\n\t}");

@@ -474,7 +474,9 @@ internal static class JavaParser
 			while (end < line.Length && LineText.IsIdentifierChar(line[end]))
 				end++;
 			string word = line.Substring(start, end - start);
-			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0)
+			// a class KnownClasses lists escaped, or a VB keyword used as a Java generic type ("Function<T, R>": VB has "(Of")
+			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && (KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0
+				|| end < line.Length && line[end] == '<' && ReservedWords.TryGetEscapedName(word, out _)))
 			{
 				line = line.Insert(start, "@");
 				end++;
