@@ -77,6 +77,19 @@ public class NameRulesTests : IDisposable
 	}
 
 	[Fact]
+	public void DeclaredClassNamesThatAreCapitalizedVbKeywordsAreEscaped()
+	{
+		string vb = Converter.Convert(("class Sub\n{\n}\nclass Catch extends Sub\n{\n\tSub make()\n\t{\n\t\ttry\n\t\t{\n\t\t\treturn new Catch();\n\t\t}\n" +
+			"\t\tcatch (RuntimeException e)\n\t\t{\n\t\t\treturn null;\n\t\t}\n\t}\n}").Replace("\n", "\r\n"), false, "");
+
+		Assert.Contains("Friend Class [Sub]", vb);
+		Assert.Contains("Friend Class [Catch]\r\n\tInherits [Sub]", vb);
+		Assert.Contains("Function make() As [Sub]", vb);
+		Assert.Contains("Return New [Catch]()", vb);
+		Assert.Contains("Catch e As Exception", vb);
+	}
+
+	[Fact]
 	public void NullableDateTimeOptionReachesJavaUtilDateThroughTheTablesEscape()
 	{
 		bool nullable = Options.DotNetTargetOptions.UseNullableDateTime;

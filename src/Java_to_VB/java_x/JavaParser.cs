@@ -33,6 +33,7 @@ internal static class JavaParser
 	private static readonly Dictionary<string, DeclaredVariable> variables = new Dictionary<string, DeclaredVariable>();
 	private static readonly HashSet<string> namespaceImports = new HashSet<string>();
 	private static readonly List<TypeFrame> types = new List<TypeFrame>();
+	private static readonly HashSet<string> declaredTypeNames = new HashSet<string>();
 	private static int braceDepth;
 	private static bool converting;
 
@@ -55,7 +56,12 @@ internal static class JavaParser
 		_g1854._g2023(lines);
 		JavaLineShape.Normalize(lines);
 		if (!isNested)
+		{
 			CollectImports(lines);
+			foreach (string text in lines)
+				if (TypeHeader.Match(text) is var header && header.Success)
+					declaredTypeNames.Add(header.Groups[2].Value);
+		}
 
 		converting = true;
 		for (int index = 0; index < lines.Count; index++)
@@ -96,6 +102,7 @@ internal static class JavaParser
 		variables.Clear();
 		namespaceImports.Clear();
 		types.Clear();
+		declaredTypeNames.Clear();
 		braceDepth = 0;
 		_g1854._g1873.Clear();
 		ImportResolver.Reset();
@@ -444,7 +451,9 @@ internal static class JavaParser
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
 			bool leftClass = before == '@' && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0; // not an annotation
-			bool name = before != '.' && before != '@' && (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word);
+			// a capitalized word only as a type the file declares, written in the Java line (not VB that stage 1 wrote: "Catch e As")
+			bool name = before != '.' && before != '@' && (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word
+				|| declaredTypeNames.Contains(word) && LineText.IndexOfWord(App.OriginalLine, word, 0, true) > -1);
 			if ((leftClass || name) && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
 			{
 				if (before == '@')
