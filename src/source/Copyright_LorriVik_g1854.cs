@@ -302,7 +302,7 @@ internal static partial class _g1854
         if (App._g15)
         {
             code = _g2525._g2568(code, "java.util.@Optional.empty()", _g2082._g2125, true, true);
-            code = _g2525._g2568(code, "@Optional.empty()", _g2082._g2125, true, true);
+            code = _g2525._g2568(code, "Optional.empty()", _g2082._g2125, true, true);
         }
         else if (App._g13)
         {

@@ -90,6 +90,15 @@ public class NameRulesTests : IDisposable
 	}
 
 	[Fact]
+	public void OptionalEmptyIsNothingAndOptionalOfItsValue()
+	{
+		string vb = Convert("\tObject none()\n\t{\n\t\treturn Optional.empty();\n\t}\n\tObject first(List<String> xs)\n\t{\n\t\treturn Optional.of(xs.get(0));\n\t}");
+
+		Assert.Contains("Return Nothing", vb);
+		Assert.Contains("Return xs(0)", vb);
+	}
+
+	[Fact]
 	public void NullableDateTimeOptionReachesJavaUtilDateThroughTheTablesEscape()
 	{
 		bool nullable = Options.DotNetTargetOptions.UseNullableDateTime;
