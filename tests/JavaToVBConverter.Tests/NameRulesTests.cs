@@ -99,6 +99,14 @@ public class NameRulesTests : IDisposable
 	}
 
 	[Fact]
+	public void OptionalOfAValueTypeIsNullable()
+	{
+		string vb = Convert("\tOptional<Integer> first(List<Integer> xs)\n\t{\n\t\treturn Optional.of(xs.get(0));\n\t}");
+
+		Assert.Contains("Function first(ByVal xs As IList(Of Integer)) As Integer?", vb);
+	}
+
+	[Fact]
 	public void NullableDateTimeOptionReachesJavaUtilDateThroughTheTablesEscape()
 	{
 		bool nullable = Options.DotNetTargetOptions.UseNullableDateTime;

@@ -437,15 +437,15 @@ internal static partial class _g1854
                     return;
 
                 int optionalEndIndex = optionalIndex + "@Optional".Length;
-                if (optionalEndIndex < line.Length && _g2525._g2549(line, optionalEndIndex, "(Of ", true, true, true))
+                if (optionalEndIndex < line.Length && _g2525._g2549(line, optionalEndIndex, "<", true, true, true))
                 {
-                    int openParenIndex = line.IndexOf('(', optionalEndIndex);
-                    int closeParenIndex = _g153.Copyright_LorriVik_g161(line, openParenIndex);
+                    int openParenIndex = line.IndexOf('<', optionalEndIndex);
+                    int closeParenIndex = _g153._g183(line, openParenIndex);
                     if (closeParenIndex > -1)
                     {
                         string optionalType = _g1628._g1643(line.Substring(openParenIndex, 1 + closeParenIndex - openParenIndex));
                         if (Copyright_LorriVik_g2951._g3025(optionalType))
-                            line = _g2525.Copyright_LorriVik_g2566(line, optionalIndex, 1 + closeParenIndex - optionalIndex, "System.Nullable(Of " + optionalType + ")");
+                            line = _g2525.Copyright_LorriVik_g2566(line, optionalIndex, 1 + closeParenIndex - optionalIndex, "System.Nullable<" + optionalType + ">");
                     }
                 }
             }
