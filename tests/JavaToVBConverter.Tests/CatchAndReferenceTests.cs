@@ -41,4 +41,13 @@ public class CatchAndReferenceTests : IDisposable
 		Assert.Contains("cs.ForEach(Function(c1) c1.half())\r\n", vb);
 		Assert.Contains("ns.ForEach(AddressOf C.twice)\r\n", vb);
 	}
+
+	[Fact]
+	public void StaticAndBoundMethodReferencesTakeTheLibraryCallsRenaming()
+	{
+		string vb = Convert("import java.util.*;\nclass C\n{\n    void f(List<String> xs)\n    {\n        xs.forEach(System.out::println);\n        xs.stream().map(Integer::parseInt).forEach(System.out::println);\n    }\n}");
+
+		Assert.Contains("        xs.ForEach(AddressOf Console.WriteLine)\r\n", vb);
+		Assert.Contains("xs.Select(AddressOf Integer.Parse)", vb);
+	}
 }

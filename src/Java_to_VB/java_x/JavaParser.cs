@@ -199,6 +199,7 @@ internal static class JavaParser
 	}
 
 	private static readonly Regex TypeMethodReference = new Regex(@"(?<![\w.])((?:java\.lang\.)?[A-Z]\w*)::([A-Za-z_]\w*)");
+	private static readonly Regex BoundMethodReference = new Regex(@"(?<![\w.])([A-Za-z_][\w.]*)::([A-Za-z_]\w*)");
 	private static readonly HashSet<string> ObjectMethods = new HashSet<string> { "toString", "hashCode", "length", "isEmpty" };
 
 	// "Type::method" naming an instance method of the type becomes the lambda calling it on its argument ("x -> x.method()"),
@@ -215,6 +216,15 @@ internal static class JavaParser
 			while (Regex.IsMatch(text, @"\b" + parameter + @"\b", RegexOptions.IgnoreCase))
 				parameter += "1";
 			return parameter + " -> " + parameter + "." + method + "()";
+		});
+		// the references left take the library calls' renaming: "X::m" converts as the call "X.m(p)" ("System.out::println" -> "System.Console::WriteLine")
+		line = BoundMethodReference.Replace(line, match =>
+		{
+			string call = match.Groups[1].Value + "." + match.Groups[2].Value + "(p)";
+			MiscLibraryConversion.ConvertMiscellaneousCalls(ref call, staticImports, false);
+			MiscLibraryConversion.ConvertWrapperClassCalls(ref call);
+			var renamed = Regex.Match(call, @"^([\w.]+)\.(\w+)\(p\)$");
+			return renamed.Success ? renamed.Groups[1].Value + "::" + renamed.Groups[2].Value : match.Value;
 		});
 	}
 
