@@ -50,4 +50,12 @@ public class CatchAndReferenceTests : IDisposable
 		Assert.Contains("        xs.ForEach(AddressOf Console.WriteLine)\r\n", vb);
 		Assert.Contains("xs.Select(AddressOf Integer.Parse)", vb);
 	}
+
+	[Fact]
+	public void ReduceFromZeroWithTheSumReferenceBecomesSum()
+	{
+		string vb = Convert("import java.util.*;\nclass C\n{\n    int f(List<Integer> xs)\n    {\n        return xs.stream().reduce(0, Integer::sum);\n    }\n}");
+
+		Assert.Contains("        Return xs.Sum()\r\n", vb);
+	}
 }

@@ -160,7 +160,7 @@ internal static partial class _g1854
                                             string initialValueParameter = args[0].Trim();
                                             if(initialValueParameter == "0" || initialValueParameter == "0.0")
                                             {
-                                                if(_g2493._g2499(args[1].Trim(), ".sum"))
+                                                if(_g2493._g2499(args[1].Trim(), "::sum"))
                                                 {
                                                     line = _g2525.Copyright_LorriVik_g2566(line, methodIndex, 1 + closing2 - methodIndex, "Sum()");
                                                     break;
