@@ -22,12 +22,12 @@ public class CatchAndReferenceTests : IDisposable
 	}
 
 	[Fact]
-	public void InstanceOfPatternVariableIsLeftOutOfTheTypeTestWithItsNote()
+	public void InstanceOfPatternVariableOfAnIfIsDeclaredInItsBodyAndElsewhereLeftOutWithItsNote()
 	{
-		string vb = Convert("class C\n{\n    int f(Object o)\n    {\n        if (o instanceof String t)\n        {\n            return 1;\n        }\n        return 0;\n    }\n}");
+		string vb = Convert("class C\n{\n    int f(Object o)\n    {\n        if (o instanceof String t)\n        {\n            return t.length();\n        }\n        while (o instanceof String u) { o = null; }\n        return 0;\n    }\n}");
 
+		Assert.Contains("        If TypeOf o Is String Then\r\n            Dim t As String = DirectCast(o, String)\r\n            Return t.Length\r\n", vb);
 		Assert.Contains("'TODO TASK: The following 'instanceof' pattern variable could not be converted:", vb);
-		Assert.Contains("        If TypeOf o Is String Then\r\n", vb);
 	}
 
 	[Fact]

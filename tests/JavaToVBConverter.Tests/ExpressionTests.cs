@@ -24,7 +24,7 @@ public class ExpressionTests : IDisposable
 	public void InstanceOfBecomesTypeOfIsAndOnlyAPatternVariableGetsANote()
 	{
 		string vb = ConvertMethod("Object o", "if (o instanceof String)\r\n\t\t{\r\n\t\t\treturn \"\";\r\n\t\t}\r\n\t\treturn null;");
-		string pattern = ConvertMethod("Object o", "if (o instanceof String s)\r\n\t\t{\r\n\t\t\treturn s;\r\n\t\t}\r\n\t\treturn null;");
+		string pattern = ConvertMethod("Object o", "while (o instanceof String s)\r\n\t\t{\r\n\t\t\treturn s;\r\n\t\t}\r\n\t\treturn null;");
 
 		Assert.Contains("If TypeOf o Is String Then", vb);
 		Assert.DoesNotContain("pattern variable", vb);

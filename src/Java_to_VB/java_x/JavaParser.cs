@@ -154,6 +154,7 @@ internal static class JavaParser
 			return;
 
 		// Java constructs
+		DeclarePatternVariable(ref line, lines, index);
 		ConvertInstanceMethodReferences(ref line, lines);
 		Search.ConvertMultiDimensionalArrayCreation(ref line);
 		Search.ConvertEnumNameCalls(ref line);
@@ -196,6 +197,20 @@ internal static class JavaParser
 		var imports = new HashSet<string>();
 		_g1854._g2007(ref line, imports);
 		namespaceImports.UnionWith(imports);
+	}
+
+	private static readonly Regex PatternInstanceOfIf = new Regex(@"^(\s*if\s*\(\s*([\w.]+)\s+instanceof\s+([\w.]+))\s+(\w+)\s*\)(\s*\{?\s*)$");
+
+	// "if (o instanceof T t)" with nothing else in the condition: the pattern variable is declared as the body's first line ("T t = (T) o;")
+	private static void DeclarePatternVariable(ref string line, List<string> lines, int index)
+	{
+		var match = PatternInstanceOfIf.Match(line);
+		int open = match.Groups[5].Value.Contains("{") ? index : index + 1;
+		if (!match.Success || open + 1 >= lines.Count || open > index && lines[open].Trim() != "{")
+			return;
+		string type = match.Groups[3].Value, indentation = Regex.Match(lines[open + 1], @"^\s*").Value;
+		line = match.Groups[1].Value + ")" + match.Groups[5].Value;
+		lines.Insert(open + 1, indentation + type + " " + match.Groups[4].Value + " = (" + type + ") " + match.Groups[2].Value + ";");
 	}
 
 	private static readonly Regex TypeMethodReference = new Regex(@"(?<![\w.])((?:java\.lang\.)?[A-Z]\w*)::([A-Za-z_]\w*)");
