@@ -22,12 +22,12 @@ public class CatchAndReferenceTests : IDisposable
 	}
 
 	[Fact]
-	public void InstanceOfPatternVariableIsLeftOutOfTheTypeTestWithItsNote()
+	public void InstanceOfPatternVariableOfAnIfIsDeclaredInItsBodyAndElsewhereLeftOutWithItsNote()
 	{
-		string vb = Convert("class C\n{\n    int f(Object o)\n    {\n        if (o instanceof String t)\n        {\n            return 1;\n        }\n        return 0;\n    }\n}");
+		string vb = Convert("class C\n{\n    int f(Object o)\n    {\n        if (o instanceof String t)\n        {\n            return t.length();\n        }\n        while (o instanceof String u) { o = null; }\n        return 0;\n    }\n}");
 
+		Assert.Contains("        If TypeOf o Is String Then\r\n            Dim t As String = DirectCast(o, String)\r\n            Return t.Length\r\n", vb);
 		Assert.Contains("'TODO TASK: The following 'instanceof' pattern variable could not be converted:", vb);
-		Assert.Contains("        If TypeOf o Is String Then\r\n", vb);
 	}
 
 	[Fact]
@@ -40,5 +40,22 @@ public class CatchAndReferenceTests : IDisposable
 		Assert.Contains("Return names.Select(Function(s) s.ToUpper()).ToList()\r\n", vb);
 		Assert.Contains("cs.ForEach(Function(c1) c1.half())\r\n", vb);
 		Assert.Contains("ns.ForEach(AddressOf C.twice)\r\n", vb);
+	}
+
+	[Fact]
+	public void StaticAndBoundMethodReferencesTakeTheLibraryCallsRenaming()
+	{
+		string vb = Convert("import java.util.*;\nclass C\n{\n    void f(List<String> xs)\n    {\n        xs.forEach(System.out::println);\n        xs.stream().map(Integer::parseInt).forEach(System.out::println);\n    }\n}");
+
+		Assert.Contains("        xs.ForEach(AddressOf Console.WriteLine)\r\n", vb);
+		Assert.Contains("xs.Select(AddressOf Integer.Parse)", vb);
+	}
+
+	[Fact]
+	public void ReduceFromZeroWithTheSumReferenceBecomesSum()
+	{
+		string vb = Convert("import java.util.*;\nclass C\n{\n    int f(List<Integer> xs)\n    {\n        return xs.stream().reduce(0, Integer::sum);\n    }\n}");
+
+		Assert.Contains("        Return xs.Sum()\r\n", vb);
 	}
 }

@@ -161,6 +161,7 @@ internal static class JavaParser
 			return;
 
 		// Java constructs
+		DeclarePatternVariable(ref line, lines, index);
 		ConvertInstanceMethodReferences(ref line, lines);
 		Search.ConvertMultiDimensionalArrayCreation(ref line);
 		Search.ConvertEnumNameCalls(ref line);
@@ -205,7 +206,22 @@ internal static class JavaParser
 		namespaceImports.UnionWith(imports);
 	}
 
+	private static readonly Regex PatternInstanceOfIf = new Regex(@"^(\s*if\s*\(\s*([\w.]+)\s+instanceof\s+([\w.]+))\s+(\w+)\s*\)(\s*\{?\s*)$");
+
+	// "if (o instanceof T t)" with nothing else in the condition: the pattern variable is declared as the body's first line ("T t = (T) o;")
+	private static void DeclarePatternVariable(ref string line, List<string> lines, int index)
+	{
+		var match = PatternInstanceOfIf.Match(line);
+		int open = match.Groups[5].Value.Contains("{") ? index : index + 1;
+		if (!match.Success || open + 1 >= lines.Count || open > index && lines[open].Trim() != "{")
+			return;
+		string type = match.Groups[3].Value, indentation = Regex.Match(lines[open + 1], @"^\s*").Value;
+		line = match.Groups[1].Value + ")" + match.Groups[5].Value;
+		lines.Insert(open + 1, indentation + type + " " + match.Groups[4].Value + " = (" + type + ") " + match.Groups[2].Value + ";");
+	}
+
 	private static readonly Regex TypeMethodReference = new Regex(@"(?<![\w.])((?:java\.lang\.)?[A-Z]\w*)::([A-Za-z_]\w*)");
+	private static readonly Regex BoundMethodReference = new Regex(@"(?<![\w.])([A-Za-z_][\w.]*)::([A-Za-z_]\w*)");
 	private static readonly HashSet<string> ObjectMethods = new HashSet<string> { "toString", "hashCode", "length", "isEmpty" };
 
 	// "Type::method" naming an instance method of the type becomes the lambda calling it on its argument ("x -> x.method()"),
@@ -222,6 +238,15 @@ internal static class JavaParser
 			while (Regex.IsMatch(text, @"\b" + parameter + @"\b", RegexOptions.IgnoreCase))
 				parameter += "1";
 			return parameter + " -> " + parameter + "." + method + "()";
+		});
+		// the references left take the library calls' renaming: "X::m" converts as the call "X.m(p)" ("System.out::println" -> "System.Console::WriteLine")
+		line = BoundMethodReference.Replace(line, match =>
+		{
+			string call = match.Groups[1].Value + "." + match.Groups[2].Value + "(p)";
+			MiscLibraryConversion.ConvertMiscellaneousCalls(ref call, staticImports, false);
+			MiscLibraryConversion.ConvertWrapperClassCalls(ref call);
+			var renamed = Regex.Match(call, @"^([\w.]+)\.(\w+)\(p\)$");
+			return renamed.Success ? renamed.Groups[1].Value + "::" + renamed.Groups[2].Value : match.Value;
 		});
 	}
 
