@@ -458,21 +458,8 @@ internal static class JavaParser
 	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none; a capitalized one that is not all capitals is a type or VB syntax the library wrote.
 	private static void EscapeKeywordNames(ref string line)
 	{
-		for (int start = 0; start < line.Length; start++)
+		for (int start = 0; NextWord(line, ref start, out int end, true); start = end)
 		{
-			if (line[start] == '"' || line[start] == '\'')
-			{
-				int literalEnd = line[start] == '"' ? LineText.FindStringLiteralEnd(line, start) : LineText.FindCharLiteralEnd(line, start);
-				start = literalEnd < 0 ? line.Length : literalEnd;
-				continue;
-			}
-			if (line[start] == '/' && start + 1 < line.Length && line[start + 1] == '/')
-				return;
-			if (!LineText.IsIdentifierChar(line[start]))
-				continue;
-			int end = start;
-			while (end < line.Length && LineText.IsIdentifierChar(line[end]))
-				end++;
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
 			bool leftClass = before == '@' && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0; // not an annotation
@@ -486,7 +473,6 @@ internal static class JavaParser
 				line = line.Substring(0, start) + EscapedNameMarker + escaped.TrimStart('@') + line.Substring(end);
 				end = start + EscapedNameMarker.Length + word.Length;
 			}
-			start = end - 1;
 		}
 	}
 
@@ -494,19 +480,8 @@ internal static class JavaParser
 	// before the type conversions read them (the one left, of a class the table does not convert, becomes the escaped name above).
 	private static void EscapeKeywordClassNames(ref string line)
 	{
-		for (int start = 0; start < line.Length; start++)
+		for (int start = 0; NextWord(line, ref start, out int end, false); start = end)
 		{
-			if (line[start] == '"' || line[start] == '\'')
-			{
-				int literalEnd = line[start] == '"' ? LineText.FindStringLiteralEnd(line, start) : LineText.FindCharLiteralEnd(line, start);
-				start = literalEnd < 0 ? line.Length : literalEnd;
-				continue;
-			}
-			if (!LineText.IsIdentifierChar(line[start]))
-				continue;
-			int end = start;
-			while (end < line.Length && LineText.IsIdentifierChar(line[end]))
-				end++;
 			string word = line.Substring(start, end - start);
 			// a class KnownClasses lists escaped, or a VB keyword used as a Java generic type ("Function<T, R>": VB has "(Of")
 			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && (KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0
@@ -515,8 +490,33 @@ internal static class JavaParser
 				line = line.Insert(start, "@");
 				end++;
 			}
-			start = end - 1;
 		}
+	}
+
+	// The next word at or after start outside string and char literals (and before a "//" comment with stopAtComment).
+	private static bool NextWord(string line, ref int start, out int end, bool stopAtComment)
+	{
+		for (; start < line.Length; start++)
+		{
+			if (line[start] == '"' || line[start] == '\'')
+			{
+				int literalEnd = line[start] == '"' ? LineText.FindStringLiteralEnd(line, start) : LineText.FindCharLiteralEnd(line, start);
+				if (literalEnd < 0)
+					break;
+				start = literalEnd;
+			}
+			else if (stopAtComment && line[start] == '/' && start + 1 < line.Length && line[start + 1] == '/')
+				break;
+			else if (LineText.IsIdentifierChar(line[start]))
+			{
+				end = start;
+				while (end < line.Length && LineText.IsIdentifierChar(line[end]))
+					end++;
+				return true;
+			}
+		}
+		end = line.Length;
+		return false;
 	}
 
 	public const string EscapedNameMarker = "VBTargetTempEscapedName_";
