@@ -62,7 +62,7 @@ internal class CodeBlock
             string inParenthesis;
             string after;
 
-            if (ParenthesisParser.TrySplit(StringHelper.SubstringFrom(p_Text, firstOpenParenthesis) , out before , out inParenthesis , out after , false , false))
+            if (TypeInference.TryGetExpressionType(StringHelper.SubstringFrom(p_Text, firstOpenParenthesis) , out before , out inParenthesis , out after , false , false))
             {
                 if (Options.Enums.ConvertNullableCasts && before == "System.Nullable" && inParenthesis.Length > 0)
                 {
