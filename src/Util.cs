@@ -862,7 +862,8 @@ internal static class Util
 	{
 		if (!Modifiers.HasAccessModifier(line))
 		{
-			if (addFriend)
+			// VB takes no access modifier on a Shared constructor (a Java static initializer)
+			if (addFriend && !line.Trim().StartsWith(VbKeywords.Shared + " " + VbKeywords.Sub + " " + VbKeywords.New + "(", System.StringComparison.Ordinal))
 			{
 				line = CodeText.Indentation(line) + VbKeywords.Friend + " " + line.Trim();
 			}
