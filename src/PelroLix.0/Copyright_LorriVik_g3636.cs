@@ -74,9 +74,12 @@ internal static class EnumeratorMethodConverter
                 string line = lines[index];
                 string comment;
                 Comments.SplitComment(ref line, out comment);
-                line = CodeText.ReplaceExpression(line, iteratorIdentifier + ".@next().getKey()", current + ".Key", true, true);
-                line = CodeText.ReplaceExpression(line, iteratorIdentifier + ".@next().getValue()", current + ".Value", true, true);
-                line = CodeText.ReplaceExpression(line, iteratorIdentifier + ".@next()", current, true, true);
+                foreach (string next in new[] { ".@next()", ".next()" }) // stage 1 does not escape a member name
+                {
+                    line = CodeText.ReplaceExpression(line, iteratorIdentifier + next + ".getKey()", current + ".Key", true, true);
+                    line = CodeText.ReplaceExpression(line, iteratorIdentifier + next + ".getValue()", current + ".Value", true, true);
+                    line = CodeText.ReplaceExpression(line, iteratorIdentifier + next, current, true, true);
+                }
                 line = CodeText.ReplaceExpression(line, iteratorIdentifier + ".nextElement()", current, true, true);
                 if (comment.Length > 0 && line != "ignore")
                     line += " " + Comments.CommentMarker + comment;

@@ -392,7 +392,10 @@ internal static class JavaParser
 				    start > 0 && line[start - 1] == '.' && !LineText.EndsWithAt(line, start - 1, "this.", false, false, true))
 					continue;
 				var variable = pair.Value;
-				new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765())._g3819(ref line, "", ref start, ref end, "");
+				var typed = new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765());
+				if (typed.IsEnumerator)
+					continue; // the main pass's loop rule converts an iterator's members before the library layer notes the rest
+				typed._g3819(ref line, "", ref start, ref end, "");
 				start = System.Math.Max(start, end - 1);
 			}
 		}
