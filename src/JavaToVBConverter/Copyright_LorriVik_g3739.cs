@@ -318,6 +318,11 @@ internal static class ConversionPasses
 															state.InsideEnum = true;
 															state.EnumHandling.ConvertHeader(ref convertedScanLine, state, ref analysis);
 															break;
+														case LineClassification.RecordHeader:
+															ConversionNotes.Add(ConversionStatus.RecordsNotConverted);
+															BlockHelper.CommentOut(ref convertedScanLine, lines, index);
+															finished = true;
+															break;
 														case LineClassification.FieldDeclaration:
 															MemberConversion.ConvertFieldDeclaration(ref convertedScanLine, TypeContext.Current.GetName(), false,
 																TypeContext.Current.KnownFields, lines, fileName, out var isTransient, state.TypeAliases, state.MemberAliases);
@@ -2212,6 +2217,13 @@ internal static class ConversionPasses
 	{
 		ScopeTracker.ResetType();
 
+		var nonSealedIndex = LineText.IndexOfWord(line, "non-sealed ", 0, true);
+		if (nonSealedIndex > -1)
+		{
+			ConversionNotes.Add(ConversionStatus.NonSealedClass);
+			line = line.Remove(nonSealedIndex, "non-sealed ".Length);
+		}
+
 		GenericParameters.Parse(lines[index], out List<string> genericParameterNames, out Dictionary<string, List<string>> genericConstraints);
 
 		var implementsNames = new List<string>();
@@ -2392,6 +2404,19 @@ internal static class ConversionPasses
 
 	private static void HandleInterfaceHeader(ref string line, ConversionState state, List<string> lines, int index, ref string inheritanceLines)
 	{
+		var sealedIndex = LineText.IndexOfWord(line, "sealed interface", 0, true);
+		if (sealedIndex > -1)
+		{
+			ConversionNotes.Add(ConversionStatus.SealedInterface);
+			line = line.Remove(sealedIndex, "sealed ".Length);
+
+			var permitsIndex = LineText.IndexOfWord(line, "permits", 0, true);
+			if (permitsIndex > -1)
+			{
+				line = line.Substring(0, permitsIndex).TrimEnd();
+			}
+		}
+
 		var interfaceName = LineAnalysis.GetInterfaceName(line);
 		string fullInterfaceName;
 		var parentName = TypeContext.Current.FullName;

@@ -44,6 +44,8 @@ internal static class LineAnalysis
 			return LineClassification.InterfaceHeader;
 		if (ContainsWord(header, "enum"))
 			return LineClassification.EnumHeader;
+		if (parameterStart > -1 && StartsWithWord(StripModifiers(header), "record"))
+			return LineClassification.RecordHeader;
 
 		if (parameterStart > -1 && assignmentIndex == -1)
 		{
@@ -166,7 +168,7 @@ internal static class LineAnalysis
 
 	/// <summary>Interface lines converted like class lines: nested types, imports, statements.</summary>
 	public static bool ShouldConvertNormally(LineClassification kind) =>
-		kind is LineClassification.ClassHeader or LineClassification.InterfaceHeader or LineClassification.EnumHeader or LineClassification.ImportStatement
+		kind is LineClassification.ClassHeader or LineClassification.InterfaceHeader or LineClassification.EnumHeader or LineClassification.RecordHeader or LineClassification.ImportStatement
 			or LineClassification.PackageStatement or LineClassification.Other;
 
 	public static bool IsDefaultMethod(string line, List<string> lines, int index) => IsInterfaceMethodWith(line, "default", lines, index);

@@ -7,6 +7,7 @@ internal enum JavaStatementKind
 	ClassHeader,
 	InterfaceHeader,
 	EnumHeader,
+	RecordHeader,
 	AnnotationType,
 	FieldDeclaration,
 	ImportStatement,

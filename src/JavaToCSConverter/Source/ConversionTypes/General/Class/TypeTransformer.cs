@@ -263,6 +263,11 @@ namespace JavaToVBConverter
 				string[] constantParts;
 				bool isOtherStatement;
 				StatementAnalyzer.ParseEnumConstantList(ref statement, modifiersSplit, k, out constantParts, out isOtherStatement, out statementType, endOfConstants);
+				if (statementType == StatementType.RecordHeader)
+				{
+					ConversionNotes.Add(ConversionStatus.RecordsNotConverted);
+					MethodCommenter.CommentOutMethod(ref statement, modifiersSplit, k);
+				}
 				if (isOtherStatement)
 				{
 					convertLine = true;
