@@ -502,16 +502,22 @@ namespace JavaToVBConverter
                 return false;
             }
 
+            if (declaration.Length > typeName.Length && declaration[typeName.Length] == '?') // a nullable structure ("System.Guid?")
+            {
+                typeName += "?";
+            }
+
             remainder = declaration.Substring(typeName.Length);
 
             bool hasGenericPart = false;
-            if (Copyright_LorriVik_g2516._g2520(Copyright_LorriVik_g2516._g2517(remainder), "(Of"))
+            string typeArgumentsStart = Copyright_LorriVik_g2516._g2518(remainder.TrimStart(), '<') ? "<" : "(Of "; // stage 1's lines keep Java's <...>
+            if (Copyright_LorriVik_g2516._g2520(Copyright_LorriVik_g2516._g2517(remainder), typeArgumentsStart.TrimEnd()))
             {
-                int genericStart = _g2548._g2593(remainder, "(Of ", 0, false, true);
-                if (genericStart > -1)
+                int genericStart = _g2548._g2593(remainder, typeArgumentsStart, 0, false, true);
+                int genericEnd = Copyright_LorriVik_g136._g144(remainder, genericStart);
+                if (genericEnd > -1)
                 {
-                    int genericEnd = Copyright_LorriVik_g136._g144(remainder, genericStart);
-                    genericPart = "(" + Copyright_LorriVik_g136.Copyright_LorriVik_g141(remainder, genericStart) + ")";
+                    genericPart = remainder.Substring(genericStart, 1 + genericEnd - genericStart);
                     hasGenericPart = true;
 
                     if (remainder.Length > genericEnd + 1 && remainder[genericEnd + 1] == '.')
