@@ -250,7 +250,6 @@ internal static class Brackets
 	public static string GetInnerText(string text, int openIndex) => GetTextBetween(text, openIndex);
 	public static string GetContents(string text, int openIndex, int closeIndex) => GetTextBetween(text, openIndex, closeIndex);
 	public static string GetContents(string text, int openIndex) => GetTextBetween(text, openIndex);
-	public static string ContentsBetween(string text, int openIndex, int closeIndex) => GetTextBetween(text, openIndex, closeIndex);
 	public static string GetParenthesizedContents(string text, int openIndex) => GetTextBetween(text, openIndex);
 	public static bool IsWithin(string text, int index, BracketType kind) => IsInside(text, index, kind);
 	public static bool IsInsidePair(string text, int index, BracketType kind) => IsInside(text, index, kind);
@@ -337,10 +336,8 @@ internal static class Parentheses
 {
 	public static int FindClosing(string text, int openIndex) => Brackets.FindClosing(text, openIndex);
 	public static int FindOpening(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
-	public static int MatchingLeftParen(string text, int closeIndex) => Brackets.FindOpening(text, closeIndex);
 	public static string GetContents(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static string GetContents(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
-	public static string Between(string text, int openIndex, int closeIndex) => Brackets.GetTextBetween(text, openIndex, closeIndex);
 	public static string GetInnerText(string text, int openIndex) => Brackets.GetTextBetween(text, openIndex);
 }
 

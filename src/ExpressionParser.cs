@@ -131,20 +131,6 @@ internal static class ExpressionParser
 		return op;
 	}
 
-	public static string GetPrecedingOperator(string text, int index)
-	{
-		int i = index - 1;
-		while (i >= 0 && char.IsWhiteSpace(text[i]))
-			i--;
-		int end = i;
-		while (i >= 0 && end - i < 3 && "=!<>+-*/%&|^".IndexOf(text[i]) > -1)
-			i--;
-		if (i < end)
-			return text.Substring(i + 1, end - i);
-		string word = Identifiers.IdentifierBefore(text, end);
-		return WordOperators.Contains(word) ? word : "";
-	}
-
 	// Splits "c ? a : b" at its own '?' and ':' (not those of nested conditionals, brackets or literals); a closing bracket of an enclosing pair ends it.
 	public static bool TrySplitTernary(string text, out int truePartIndex, out string truePart, out int falsePartIndex, out string falsePart)
 	{

@@ -29,7 +29,6 @@ internal static partial class LineText
 	public static bool IsIdentifierAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool IsWordAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool ContainsAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
-	public static bool SubstringAtIndexEquals(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool startsWithAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 	public static bool wordAt(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
 
@@ -46,26 +45,20 @@ internal static partial class LineText
 	public static int IndexOfInQuotableLine(string s, string text, int start, bool wordStart, bool caseSensitive) => IndexOf(s, text, start, wordStart, caseSensitive);
 	public static int IndexOfInQuotableLine(string s, char c, int start) => IndexOf(s, c, start);
 	public static int FindIdentifier(string s, string text, int start, bool wordStart, bool caseSensitive) => IndexOf(s, text, start, wordStart, caseSensitive);
-	public static int IndexOfIdentifier(string s, string text, int start, bool wordStart, bool caseSensitive) => IndexOf(s, text, start, wordStart, caseSensitive);
 	public static int indexOf(string s, string text, int start, bool caseSensitive) => IndexOf(s, text, start, caseSensitive);
 	public static int indexOfProcessed(string s, string text, int start, bool caseSensitive) => IndexOf(s, text, start, caseSensitive);
 	public static int LastIndexOf(string s, string text, int start) => LastIndexOf(s, text, start, true);
-	public static bool ContainsText(string s, string text) => IndexOf(s, text, 0, true) > -1;
 	public static int CountCode(string s, char c) => Count(s, c);
 	public static int CountChar(string s, char c) => Count(s, c);
 
 	// whole words
 	public static int IndexOfWordInCodeLine(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
-	public static int FindWord(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int FindMethodGroup(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
-	public static int IndexOfMemberAccess(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
-	public static int IndexOfUnqualifiedIdentifier(string s, string word, int start, bool caseSensitive) => IndexOfWord(s, word, start, caseSensitive);
 	public static int FindWordBefore(string s, string word, int start, bool caseSensitive) => LastIndexOfWord(s, word, start, caseSensitive);
 
 	// replacing
 	public static string ReplaceRange(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
 	public static string ReplaceSubstring(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
-	public static string ChangeStringPart(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
 	public static string ReplaceTextAtPosition(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
 	public static string ReplaceAtDesignatedPos(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
 	public static string stringInsert(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
@@ -73,14 +66,12 @@ internal static partial class LineText
 	public static string replace(string s, int start, int length, string text) => ReplaceAt(s, start, length, text);
 	public static string Replace(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string replace(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-	public static string ReplaceInCode(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string ReplaceExpression(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string ReplaceWholeWord(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string ReplaceWordsInLine(string s, string oldText, string newText, bool qualified, bool caseSensitive) => ReplaceWord(s, oldText, newText, qualified, caseSensitive);
 	public static string Replace(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string ReplaceCode(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string ReplaceAll(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
-	public static string ReplaceOccurrences(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string ReplaceKeyword(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string ReplaceInCodeLine(string s, string oldText, string newText, bool all, bool wholeWord, bool caseSensitive) => ReplaceText(s, oldText, newText, all, wholeWord, caseSensitive);
 	public static string RemoveLast(string s, char c) => TrimLastChar(s, c);
@@ -101,22 +92,17 @@ internal static partial class LineText
 	public static char NextNonWhitespaceChar(string s, int index) => NextNonSpaceChar(s, index);
 	public static char NextNonWhiteSpaceChar(string s, int index) => NextNonSpaceChar(s, index);
 	public static char GetNextNonWhiteSpaceChar(string s, int index) => NextNonSpaceChar(s, index);
-	public static char FirstNonWhiteSpaceChar(string s, int index) => NextNonSpaceChar(s, index);
-	public static char FirstNonSpaceCharAt(string s, int index) => NextNonSpaceChar(s, index);
 	public static char firstCharacterFrom(string s, int index) => NextNonSpaceChar(s, index);
 	public static char CharBefore(string s, int index) => PreviousNonSpaceChar(s, index);
 	public static char PreviousChar(string s, int index) => PreviousNonSpaceChar(s, index);
 	public static char previousChar(string s, int index) => PreviousNonSpaceChar(s, index);
-	public static char LastNonSpaceCharAt(string s, int index) => PreviousNonSpaceChar(s, index);
 
 	// literals
 	public static int EndOfStringLiteral(string s, int quoteIndex) => FindStringLiteralEnd(s, quoteIndex);
 	public static bool isQuotedString(string s) => IsQuotedString(s);
-	public static bool StringIsCharConstruction(string s) => IsCharLiteral(s);
 
 	// lines
 	public static string Indentation(string line) => GetIndentation(line);
-	public static string GetLeadingWhiteSpace(string line) => GetIndentation(line);
 	public static string GetLeadingWhitespace(string line) => GetIndentation(line);
 	public static string GetLineIndent(string line) => GetIndentation(line);
 	public static string leadingWhitespace(string line) => GetIndentation(line);
@@ -124,5 +110,4 @@ internal static partial class LineText
 	public static void TidySpaces(ref string line) => NormalizeSpaces(ref line);
 	public static void RemoveDoubleSpaces(ref string line) => NormalizeSpaces(ref line);
 	public static bool EndsWith(string s, char c) => StringUtil.EndsWith(s, c);
-	public static string JoinLines(List<string> lines, int index) => JoinFrom(lines, index);
 }

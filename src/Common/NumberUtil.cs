@@ -16,8 +16,6 @@ internal static class NumberUtil
 		return int.Parse(text.Trim(), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture);
 	}
 
-	public static int ToInt(string text) => ToInteger(text);
-
 	public const string HexDigits = "0123456789abcdefABCDEF";
 
 	public static bool IsOctalDigit(char c)

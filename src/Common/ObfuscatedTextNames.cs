@@ -22,25 +22,10 @@ internal static class _g2525
 	public static char _g2587(string s, int index) => LineText.NextNonSpaceChar(s, index);
 	public static char _g2589(string s, int index) => LineText.PreviousNonSpaceChar(s, index);
 	public static string _g2595(int count, string text) => LineText.Repeat(count, text);
-	public static bool _g2559(string s, string chars) => LineText.ContainsAnyChar(s, chars);
 	public static bool _g2554(string s) => LineText.IsQuotedString(s);
 	public static string _g2557(string name) => LineText.pascalCase(name);
 	public static bool _g2547(string a, string b) => string.Equals(a, b, StringComparison.Ordinal);
 	public static bool _g2548(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
-}
-
-internal static class _g2538
-{
-	public static string _g2578(string s, int start, int length, string text) => LineText.ReplaceAt(s, start, length, text);
-	public static string _g2580(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-	public static string[] _g2582(string s, char separator, bool trimParts) => LineText.SplitOutsideBrackets(s, separator, trimParts);
-	public static int _g2584(string s, string text, int start, bool caseSensitive) => LineText.IndexOf(s, text, start, caseSensitive);
-	public static int _g2583(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
-	public static bool Copyright_LorriVik_g2561(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.StartsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
-	public static bool _g2562(string s, int index, string text, bool skipWhitespace, bool wholeWord, bool caseSensitive) => LineText.EndsWithAt(s, index, text, skipWhitespace, wholeWord, caseSensitive);
-	public static char Copyright_LorriVik_g2601(string s, int index) => LineText.PreviousNonSpaceChar(s, index);
-	public static string Copyright_LorriVik_g2556(string line) => LineText.GetIndentation(line);
-	public static bool Copyright_LorriVik_g2566(string s) => LineText.IsQuotedString(s);
 }
 
 internal static partial class _g2548
@@ -77,43 +62,6 @@ internal static class Copyright_LorriVik_g2516
 	public static bool _g2522(string s, string text) => StringUtil.EndsWith(s, text);
 	public static int _g2525(string s, string text, int start = 0) => StringUtil.IndexOf(s, text, start);
 	public static int _g2527(string s, string text, int start) => StringUtil.LastIndexOf(s, text, start);
-}
-
-internal static class Copyright_LorriVik_g2506
-{
-	public static bool _g2510(string s, string text) => StringUtil.StartsWith(s, text);
-	public static bool _g2512(string s, string text) => StringUtil.EndsWith(s, text);
-	public static int _g2515(string s, string text, int start = 0) => StringUtil.IndexOf(s, text, start);
-	public static int _g2517(string s, string text, int start) => StringUtil.LastIndexOf(s, text, start);
-}
-
-namespace Java_to_VB_CSharp_Solutions_Free_Ver
-{
-	internal static class Character_Functions
-	{
-		public static string ReplaceWholeWord(string s, string oldText, string newText, bool qualified, bool caseSensitive) => LineText.ReplaceWord(s, oldText, newText, qualified, caseSensitive);
-		public static int IndexOf(string s, string text, int start, bool wordStart, bool caseSensitive) => LineText.IndexOf(s, text, start, wordStart, caseSensitive);
-		public static int IndexOf(string s, char c, int start) => LineText.IndexOf(s, c, start);
-		public static int IndexOfGreaterThan(string s, string word, int start, bool caseSensitive) => LineText.IndexOfWord(s, word, start, caseSensitive);
-		public static bool Contains(string s, int index, char c, bool skipWhitespace) => LineText.StartsWithAt(s, index, c, skipWhitespace);
-	}
-
-	internal static class Source_Character_Functions
-	{
-		public static bool StartsWith(string s, string text) => StringUtil.StartsWith(s, text);
-		public static bool EndsWith(string s, char c) => StringUtil.EndsWith(s, c);
-		public static string TrimStart(string s) => s.TrimStart();
-
-		public static bool ConsistsOnlyOf(string s, char c)
-		{
-			foreach (char other in s)
-			{
-				if (other != c)
-					return false;
-			}
-			return true;
-		}
-	}
 }
 
 internal static class _g2270

@@ -73,8 +73,6 @@ internal static partial class StringUtil
 	public static bool StartsWithWord(string s, string text) => StartsWith(s, text);
 	public static bool StartsWithChar(string s, char c) => StartsWith(s, c);
 	public static bool EndsWithText(string s, string text) => EndsWith(s, text);
-	public static bool HasEndingSubstring(string s, string text) => EndsWith(s, text);
-	public static bool HasBeginningSubstring(string s, string text) => StartsWith(s, text);
 	public static bool EndsWithOrdinal(string s, string text) => EndsWith(s, text);
 	public static bool EndsWithChar(string s, char c) => EndsWith(s, c);
 	public static int IndexOfText(string s, string text, int start = 0) => IndexOf(s, text, start);

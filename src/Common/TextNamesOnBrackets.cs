@@ -13,12 +13,6 @@ internal static partial class StringUtil
 	public static string TrimmedContentsInBrackets(string s, int openIndex, int closeIndex) => Brackets.Inner(s, openIndex, closeIndex).Trim();
 }
 
-internal static partial class LineText
-{
-	public static string GetSubString_FromIndexToFirstNonWordChar(string s, int index) => Identifiers.ReadIdentifier(s, index);
-	public static string GetTextToTheLeftOfIndex(string s, int index) => Identifiers.ReadIdentifierBackward(s, index);
-}
-
 internal static partial class CharHelper
 {
 	public static string GetWordAt(string s, int index) => Identifiers.ReadIdentifier(s, index);

@@ -39,8 +39,6 @@ internal static class _g3617
 {
 	public static void _g3625(HelperClass helperClass) => HelperClassManager.SetRequired(helperClass);
 
-	public static void _g3628(ref string code) => HelperClassManager.AppendRequiredHelperClasses(ref code);
-
 	public static void _g3629(string folder) => HelperClassManager.WriteRequiredHelperClasses(folder);
 }
 
@@ -59,7 +57,5 @@ namespace JavaToVBConverter
 	internal static class _g3705
 	{
 		public static void Copyright_LorriVik_g3716() => HelperClassManager.ResetAll();
-
-		public static void _g3714(HelperClass helperClass) => HelperClassManager.SetRequired(helperClass);
 	}
 }

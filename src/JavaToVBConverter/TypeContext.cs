@@ -228,8 +228,6 @@ internal partial class TypeContext
 
 	public void SetLeadingComments(string comments) => leadingComments = comments ?? "";
 
-	public string LeadingComments => leadingComments;
-
 	public void ResetMethod()
 	{
 		methodTypeParameters.Clear();
@@ -243,7 +241,6 @@ internal partial class TypeContext
 	public List<string> Copyright_LorriVik_g2406 => EnclosingNames;
 	public string _g2427 => OuterTypeName;
 	public string Copyright_LorriVik_g3706 => BaseTypeName;
-	public List<string> _g3707 => BaseTypeArguments;
 	public List<string> _g2388 => ClassTypeParameters;
 	public List<string> _g2378 => MethodTypeParameters;
 	// the namespace qualifier of the current type's names ("pkg." or "")

@@ -13,22 +13,10 @@ namespace Options
 		public static bool RemoveRedundantParentheses => VBTargetOptions.OmitParenthesesOnDefaultConstructorCalls;
 		public static bool JoinContinuedLines => VBTargetOptions.SingleLineIfStatements;
 		public static bool LoopVariableAfterNext => VBTargetOptions.IncludeNextTags;
-		public static string FileHeader => Custom.Header;
 		public static string Indent => global::Indentation.Unit;
 
 		public static void HandleBlankLines(string line, List<string> lines, int index, ref int insertIndex, StringBuilder output) => VBTargetOptions.AddGenerousLineSpacing(line, lines, index, ref insertIndex, output);
 		public static void Apply(ref string line, List<string> lines, int index) => Custom.ApplyReplacements(ref line, lines, index);
-	}
-
-	internal static class Output
-	{
-		public static bool ImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
-		public static bool LineTracking => Formatting.KeepBlankLines;
-		public static bool ExpandCompoundAssignments => Formatting.RemoveRedundantParentheses;
-		public static bool MergeAttributeLines => Formatting.JoinContinuedLines;
-
-		// the blank line before a block; the one after it goes to the converted text, which this caller does not pass
-		public static void TrackLine(string line, List<string> lines, int index, ref int insertIndex) => Formatting.HandleBlankLines(line, lines, index, ref insertIndex, new StringBuilder());
 	}
 
 	internal static class Custom
@@ -50,22 +38,13 @@ namespace Options
 		public static bool UseImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
 	}
 
-	internal static class VBOptions
-	{
-		public static bool ImplicitLineContinuation => Formatting.UseImplicitLineContinuation;
-	}
-
 	internal static class Current
 	{
 		public static bool ConvertMapGetToGetValueOrNull => DotNetTargetOptions.ConvertHashMapGetToStrictEquivalent;
 		public static bool ConvertIsMethodsToProperties => DotNetTargetOptions.MethodsToPropertiesIncludeIs;
 		public static bool ConvertGetSetMethodsToProperties => DotNetTargetOptions.MethodsToProperties;
 		public static bool ConvertFunctionalInterfaces => DotNetTargetOptions.FunctionalInterfacesToDelegates;
-		public static bool NullableBigInteger => DotNetTargetOptions.UseNullableBigInteger;
-		public static bool NullableDateTime => DotNetTargetOptions.UseNullableDateTime;
 		public static bool NullableDates => DotNetTargetOptions.UseNullableDateTime;
-		public static bool NullableDecimal => DotNetTargetOptions.UseNullableDecimal;
-		public static bool NullableGuid => DotNetTargetOptions.UseNullableGuid;
 		public static bool NullableValueTypes => DotNetTargetOptions.EnumTypesToNullableTypes;
 		public static bool ConvertWrappersToNullable => DotNetTargetOptions.EnumTypesToNullableTypes;
 		public static bool UseAsNewSyntax => VBTargetOptions.UseAsNew;

@@ -14,24 +14,9 @@ namespace Options
 		public static bool ConvertUnsignedShift => TorbeLio.GetBooleanSetting(ConvertUnsignedShiftKey, true);
 	}
 
-	internal static class Translation
-	{
-		public static string DefaultPackage => General.DefaultNamespace;
-		public static bool ConvertFunctionalInterfaces => General.ConvertFunctionalInterfaces;
-		public static bool SimplifyStatements => General.ConvertUnsignedShift;
-		public static bool AddMissingImports => General.UseImportsForPackages;
-		public static bool CollapseSimpleProperties => General.CollapseTrivialProperties;
-	}
-
-	internal static class CurrentOptions
-	{
-		public static bool ConvertEnumConstructors => General.ConvertEnumsToClasses;
-	}
-
 	internal static class current
 	{
 		private const string RestrictToUserTypesKey = "restrict_to_user_types";
-		public static bool restrictToUserTypes => TorbeLio.GetBooleanSetting(RestrictToUserTypesKey, false);
 	}
 
 	internal static class Instance
@@ -45,8 +30,6 @@ namespace Options
 		public static bool ConvertAccAndMut { get => DotNetTargetOptions.MethodsToProperties; set => DotNetTargetOptions.MethodsToProperties = value; }
 		public static bool ConvertAccAndMutWithIs { get => DotNetTargetOptions.MethodsToPropertiesIncludeIs; set => DotNetTargetOptions.MethodsToPropertiesIncludeIs = value; }
 		public static bool ConvertToAutoProps { get => DotNetTargetOptions.ConvertToAutoPropertiesIfPossible; set => DotNetTargetOptions.ConvertToAutoPropertiesIfPossible = value; }
-		public static bool ChoiceNullableValue => DotNetTargetOptions.EnumTypesToNullableTypes;
-		public static bool JavaCharactersAreNumeric => DotNetTargetOptions.ConvertComplexEnumsToClasses;
 	}
 
 	internal static class Default
@@ -55,7 +38,6 @@ namespace Options
 		public static bool UseNullableTypeForBigIntegers => DotNetTargetOptions.UseNullableBigInteger;
 		public static bool UseNullableTypeForDateTime => DotNetTargetOptions.UseNullableDateTime;
 		public static bool UseNullableTypeForUUIDs => DotNetTargetOptions.UseNullableGuid;
-		public static bool MapGetConvertedNullSafe => DotNetTargetOptions.ConvertHashMapGetToStrictEquivalent;
 	}
 
 	internal static class Enums

@@ -32,6 +32,5 @@ namespace Options
 	internal static class Imports
 	{
 		public static bool ShouldSkip(string importPath) => JavaSourceOptions.IsIgnoredImport(importPath);
-		public static bool IsExcluded(string importPath) => JavaSourceOptions.IsIgnoredImport(importPath);
 	}
 }

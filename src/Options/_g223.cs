@@ -51,12 +51,4 @@ namespace Options
 		public static string _g259(string name, string renamed, bool hasConflict) => hasConflict ? _g252(name, MemberKind.Local) : renamed;
 		public static string _g260(string name, string renamed, bool isStatic, bool hasConflict) => hasConflict ? _g252(name, MemberKind.NonPrivateField) : renamed;
 	}
-
-	internal static class _g204
-	{
-		public static string _g233(string name, MemberKind kind) => _g223._g252(name, kind);
-		public static string _g239(string name, string renamed, bool hasConflict) => _g223._g258(name, renamed, hasConflict);
-		public static string _g240(string name, string renamed, bool hasConflict) => _g223._g259(name, renamed, hasConflict);
-		public static string Copyright_LorriVik_g241(string name, string renamed, bool isStatic, bool hasConflict) => _g223._g260(name, renamed, isStatic, hasConflict);
-	}
 }

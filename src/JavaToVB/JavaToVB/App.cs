@@ -20,7 +20,6 @@ internal static class App
 
 	public const string DotOriginalFileExtension = ".java";
 	public const string _g103 = DotOriginalFileExtension;
-	public const string Copyright_LorriVik_g125 = DotOriginalFileExtension;
 	public const string DotConvertedFileExtension = ".vb";
 	public const string _g104 = DotConvertedFileExtension;
 	public const string Copyright_LorriVik_g126 = DotConvertedFileExtension;
@@ -42,8 +41,6 @@ internal static class App
 	public const bool IsVBCode = SourceIsVB;
 	public const bool IsFromVisualBasic = SourceIsVB;
 	public const bool _g8 = SourceIsVB;
-	// VB source is matched without regard to case.
-	public const bool isCaseInsensitive = SourceIsVB;
 	public const bool Copyright_LorriVik_g21 = SourceIsVB;
 
 	public const bool SourceIsCSharp = SourceLanguage == CodeLanguage.CSharpCode;
@@ -71,11 +68,8 @@ internal static class App
 	public const bool _g20 = TargetIsVB;
 	public const bool targetIsVB = TargetIsVB;
 	public const bool IsVBTarget = TargetIsVB;
-	public const bool VBnetKeyword = TargetIsVB;
 	public const bool IsVB = TargetIsVB;
-	public const bool isVisualBasic = TargetIsVB;
 	public const bool IsVisualBasic = TargetIsVB;
-	public const bool isVisualBasicOutput = TargetIsVB;
 	public const bool VBOutput = TargetIsVB;
 	public const bool ConvertingToVB = TargetIsVB;
 	public const bool AddVBNamespaceImportsAndModuleOptionStatement = TargetIsVB;
@@ -88,7 +82,6 @@ internal static class App
 	public const bool _g18 = TargetIsCSharp;
 	public const bool targetIsCSharp = TargetIsCSharp;
 	public const bool IsCSharpTarget = TargetIsCSharp;
-	public const bool AddKeyword = TargetIsCSharp;
 	public const bool IsCSharp = TargetIsCSharp;
 	public const bool CSharpOutput = TargetIsCSharp;
 	public const bool LowercaseObjectKeyword = TargetIsCSharp;
@@ -96,7 +89,6 @@ internal static class App
 	public const bool TargetIsCpp = TargetLanguage == CodeLanguage.CPlusCode;
 	public const bool _g14 = TargetIsCpp;
 	public const bool IsTargetCpp = TargetIsCpp;
-	public const bool isCPlusPlus = TargetIsCpp;
 	public const bool IsCPlusPlus = TargetIsCpp;
 	public const bool CPlusOutput = TargetIsCpp;
 	public const bool CPlusHelpers = TargetIsCpp;
@@ -151,9 +143,6 @@ internal static class App
 	public const bool _g32 = TargetIsCSharpVariant;
 	public const bool Copyright_LorriVik_g11 = false;
 	public const bool _g23 = false;
-	public const bool commentIfElse = false;
-	public const bool _g5 = commentIfElse;
-	public const bool SupportingAPIConversions = false;
 	public const bool SingleFile = false;
 	public const bool SingleSnippet = false;
 	public const bool FileToFolder = false;
@@ -169,7 +158,6 @@ internal static class App
 	// stage 2 writes VB's "'".
 	public const string SourceCommentMarker = "//";
 	public const string JavaToCSharpConversion = SourceCommentMarker;
-	public const string Copyright_LorriVik_g7 = JavaToCSharpConversion;
 	public const string JavaToVBConversion = "'";
 	public const string Copyright_LorriVik_g8 = JavaToVBConversion;
 
@@ -178,7 +166,6 @@ internal static class App
 
 	public static string CommentPrefix => CurrentConversion;
 	public static string CommentMarker => CommentPrefix;
-	public static string LineCommentPrefix => CommentPrefix;
 	public static string _g9 => CommentPrefix;
 
 	private static bool WritingVB => CurrentConversion == JavaToVBConversion;
@@ -186,7 +173,6 @@ internal static class App
 	public static string NewKeyword => WritingVB ? "New" : "new";
 	public static string newKeyword => NewKeyword;
 	public static string _g63 => NewKeyword;
-	public static string Copyright_LorriVik_g66 => NewKeyword;
 
 	public static string NullKeyword => WritingVB ? "Nothing" : "null";
 
@@ -206,7 +192,6 @@ internal static class App
 	public static bool CancelConversion { get => _canceled; set => _canceled = value; }
 	public static bool StopConverting { get => _canceled; set => _canceled = value; }
 	public static bool quit { get => _canceled; set => _canceled = value; }
-	public static bool hasError { get => _canceled; set => _canceled = value; }
 	public static bool HadConversionError { get => _canceled; set => _canceled = value; }
 	public static bool FinishedFirstPass { get => _canceled; set => _canceled = value; }
 	public static bool _g69 { get => _canceled; set => _canceled = value; }
@@ -221,7 +206,6 @@ internal static class App
 
 	// A conversion is running.
 	public static bool _modifying;
-	public static bool Copyright_LorriVik_g79 { get => _modifying; set => _modifying = value; }
 
 	// The code being converted is a snippet or a sample, not a folder of files: used types are recorded (for the
 	// imports they need) and imports are assumed.
@@ -231,13 +215,11 @@ internal static class App
 	public static bool _g4 { get => IsSnippet; set => IsSnippet = value; }
 	public static bool RecordingTypes { get => IsSnippet; set => IsSnippet = value; }
 	public static bool _AutoAddImports { get => IsSnippet; set => IsSnippet = value; }
-	public static bool TrackUsings { get => IsSnippet; set => IsSnippet = value; }
 
 	public static string CurrentFileName = "";
 	public static string _g2 { get => CurrentFileName; set => CurrentFileName = value; }
 
 	public static string OriginalLine = "";
-	public static string CurrentSourceLine { get => OriginalLine; set => OriginalLine = value; }
 	public static string CurrentOriginalLine { get => OriginalLine; set => OriginalLine = value; }
 
 	public static string CurrentLine = "";
@@ -273,7 +255,6 @@ internal static class App
 	public const int FreeEditionLineLimit = 100;
 
 	public static readonly bool LineLimitActive = true;
-	public static bool IsLineLimited => LineLimitActive;
 
 	// Set when the last conversion stopped at the line limit.
 	public static bool _g0;
@@ -288,8 +269,6 @@ internal static class App
 		return true;
 	}
 
-	public static bool LineLimitReached(int lineNumber, System.Text.StringBuilder output) => CheckLineLimit(lineNumber, output);
-
 	public static string FreeEditionLimitMessage => "The free edition converts only the first " + FreeEditionLineLimit + " lines of code: the rest was not converted.";
 
 	#endregion
@@ -300,7 +279,6 @@ internal static class App
 	public static bool SkipOnlineCheck;
 	public static bool LogUnknownTypes;
 	public static bool LogHelperUsage;
-	public static bool AllowFileCreation { get => LogHelperUsage; set => LogHelperUsage = value; }
 	public static bool IndentAnonymousClasses;
 	public static bool SourceHighlighting = true;
 	public static bool TargetHighlighting = true;

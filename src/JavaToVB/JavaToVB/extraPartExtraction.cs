@@ -99,8 +99,6 @@ internal static partial class extraPartExtraction
 			RecordEnumDetails(table, declarations);
 	}
 
-	public static bool _g1725(string code) => IsClassFile(code);
-
 	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
 
 	// The .NET name of a Java primitive.

@@ -94,7 +94,6 @@ internal static class JavaParser
 	}
 
 	public static string Copyright_LorriVik_g1676(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
-	public static string Copyright_LorriVik_g1687(string source, out int lineCount, bool isSnippet, bool flag, string fileName, bool isNested) => ProcessCode(source, out lineCount, isSnippet, flag, fileName, isNested);
 
 	private static void ResetFile()
 	{

@@ -29,8 +29,4 @@ namespace JavaToVBConverter
 		public static bool SplitDeclaration(string declaration, out string typeName, out string convertedTypeName, out string typeArguments, out string arrayBrackets, out string rest) => _g3958._g3963(declaration, out typeName, out convertedTypeName, out typeArguments, out arrayBrackets, out rest);
 	}
 
-	internal static class TypeMapper
-	{
-		public static string ToVBTypeName(string javaType) => TypeConverter.ConvertTypeName(javaType);
-	}
 }
