@@ -95,7 +95,7 @@ namespace Converter_Java.Program_Files.Main.Coding
 		{
 			get
 			{
-				return TorbeLio.GetStringSetting("Website address", "http://localhost");
+				return "https://www.converter-vendor.example";
 			}
 		}
 
