@@ -57,8 +57,13 @@ namespace JavaToVBConverter
 			_folderControls.Controls.Add(browseButton, 2, row);
 		}
 
-		// the folder the last folder conversion wrote, which the Tools commands act on
-		public void _g1323(string folder) => _resultFolder = folder;
+		// the folder the last folder conversion wrote, which the Tools commands act on; without one they are off
+		public void _g1323(string folder)
+		{
+			_resultFolder = folder;
+			if (folder.Length == 0)
+				Copyright_LorriVik_g1206 = false;
+		}
 
 		// the folder controls are enabled (not while a folder converts)
 		public bool _g1185
