@@ -8,6 +8,7 @@ internal abstract class ConversionProcessor
     public event Action<string> ReportPass;
     public event Action<string> FileProgress;
     public event Action<int> ProgressIncrease;
+    public event Action<int> NewMax;
 
     public abstract int TotalFilesCountForProgress { get; }
 

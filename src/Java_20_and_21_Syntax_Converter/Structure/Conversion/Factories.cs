@@ -69,6 +69,11 @@ internal static class ConversionRunner
                     // Do nothing.
                 };
 
+                _ConverterProcessor.NewMax += (int newMax) =>
+                {
+                    // Do nothing.
+                };
+
                 _ConverterProcessor.Process();
             }
             else
@@ -89,6 +94,12 @@ internal static class ConversionRunner
                 _ConverterProcessor.ProgressIncrease += (int fileCount) =>
                 {
                     Worker.ReportProgress(fileCount);
+                };
+
+                _ConverterProcessor.NewMax += (int newMax) =>
+                {
+                    // Negative progress percentages are used to avoid clashing with valid percentages.
+                    Worker.ReportProgress(-1, newMax);
                 };
 
                 // Do the processing.
