@@ -12,7 +12,7 @@ internal static class AnonymousTypes
 
 	private const string PreservedCommentMarker = "Tangible multiline preserve";
 
-	private static readonly Regex ArrayDeclarator = new(@"(\b[\w.]+(?:<[^;=()]*>|\(Of [^;=]*\))?)\s+(\w+)((?:\s*\[\s*\])+)(?=\s*(?:[=;,)]|$))");
+	private static readonly Regex ArrayDeclarator = new(@"(\b[\w.]+(?:<[^;=()]*>|\(Of [^;=]*\))?)((?:\s*\[\s*\])*)\s+(\w+)((?:\s*\[\s*\])*)(?=\s*(?:[=;,()]|$))");
 
 	private static readonly Dictionary<string, string> KnownAnnotations = new()
 	{
@@ -21,7 +21,7 @@ internal static class AnonymousTypes
 
 	/// <summary>
 	/// A line of annotations only takes the declaration that follows it (so the annotations become its attributes and
-	/// leave no line of their own); C-style array declarators ("int a[]") become Java's usual form ("int[] a").
+	/// leave no line of their own); C-style or spaced array declarators ("int a[]", "int [] a") become Java's usual form ("int[] a").
 	/// </summary>
 	public static void PrepareLine(ref string line, List<string> lines, int index)
 	{
@@ -36,7 +36,8 @@ internal static class AnonymousTypes
 		}
 		if (line.IndexOf('[') == -1)
 			return;
-		line = ArrayDeclarator.Replace(line, m => m.Groups[1].Value + m.Groups[3].Value.Replace(" ", "") + " " + m.Groups[2].Value);
+		var text = line;
+		line = ArrayDeclarator.Replace(text, m => m.Groups[2].Length + m.Groups[4].Length == 0 || LineText.IsInsideString(text, m.Index) ? m.Value : m.Groups[1].Value + (m.Groups[2].Value + m.Groups[4].Value).Replace(" ", "") + " " + m.Groups[3].Value);
 	}
 
 	// annotations ("@Name" or "@Name(...)") and nothing else; not an annotation type declaration
