@@ -2431,6 +2431,7 @@ internal static class ConversionPasses
 				string delegateParameters;
 				if (parameterText.Length > 0)
 				{
+					MemberConversion.PrepareLine(ref parameterText);
 					delegateParameters = MemberConversion.ConvertParameters(parameterText, false, out _,
 						"", returnTypeName.Length > 0, out _, null, false);
 				}

@@ -58,7 +58,11 @@ internal static class ImportResolver
 		{
 			var startsName = index == 0 || !(char.IsLetterOrDigit(line[index - 1]) || line[index - 1] == '_' || line[index - 1] == '.');
 			var after = index + qualifier.Length;
-			if (startsName && after < line.Length && char.IsUpper(line[after]))
+			var nameEnd = after;
+			while (nameEnd < line.Length && LineText.IsIdentifierChar(line[nameEnd]))
+				nameEnd++;
+			// not a namespace inside the qualifier's ("System." of "System.Collections.Generic.List")
+			if (startsName && after < line.Length && char.IsUpper(line[after]) && !JavaParser.IsDotNetNamespace(line.Substring(index, nameEnd - index)))
 				line = line.Remove(index, qualifier.Length);
 		}
 		return line;

@@ -187,7 +187,7 @@ internal static class LineAnalysis
 		return LibraryFunctionalInterfaces.Contains(simpleName) || IsFunctionalInterface(name, out _, out _, out _);
 	}
 
-	/// <summary>A user interface annotated @FunctionalInterface with exactly one abstract method; its name, return type ("" for none) and parameter text.</summary>
+	/// <summary>A user interface annotated @FunctionalInterface with exactly one abstract method; its name, VB return type ("" for none) and Java parameter text.</summary>
 	public static bool IsFunctionalInterface(string name, out string methodName, out string returnTypeName, out string parameterText)
 	{
 		methodName = "";
@@ -210,7 +210,7 @@ internal static class LineAnalysis
 			return false;
 		methodName = single.Name;
 		if (single.ReturnType != null && single.ReturnType.TypeName != "void")
-			returnTypeName = single.ReturnType.TypeName + (single.ReturnType.GenericArguments.Length == 0 ? "" : GenericParameters.FormatArguments(single.ReturnType.GenericArguments)) + single.ReturnType.ArraySuffix;
+			returnTypeName = TypeConversion.ConvertType(single.ReturnType.TypeName) + (single.ReturnType.GenericArguments.Length == 0 ? "" : GenericParameters.FormatArguments(single.ReturnType.GenericArguments)) + single.ReturnType.ArraySuffix;
 		parameterText = FormatParameters(single.Parameters);
 		return true;
 	}

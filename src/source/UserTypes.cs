@@ -9,5 +9,10 @@ internal static class UserTypes
 		public bool Contains(string name) => SymbolTable.Current.IsKnownType(name) || IsOmitted(name);
 	}
 
-	public static bool IsOmitted(string name) => TorbeLio._omitTypes.Exists(omitted => omitted == name || omitted.EndsWith("." + name));
+	// Java types named like VB keywords come escaped ("java.util.@Date"); the user lists them unescaped
+	public static bool IsOmitted(string name)
+	{
+		name = name.Replace("@", "");
+		return TorbeLio._omitTypes.Exists(omitted => omitted == name || omitted.EndsWith("." + name));
+	}
 }

@@ -200,9 +200,12 @@ internal static class JavaParser
 
 		EscapeKeywordNames(ref line);
 
-		AddNamespaces(line);
+		// the namespaces the main pass shortens stay whole while _g2007 takes out the others ("System." of "System.Collections.Generic.List")
+		foreach (string kept in AddNamespaces(line))
+			line = LineText.ReplaceWord(line, kept + ".", kept.Replace('.', KeptNamespaceDot) + ".", true, true);
 		var imports = new HashSet<string>();
 		_g1854._g2007(ref line, imports);
+		line = line.Replace(KeptNamespaceDot, '.');
 		namespaceImports.UnionWith(imports);
 	}
 
@@ -462,7 +465,7 @@ internal static class JavaParser
 		{
 			string word = line.Substring(start, end - start);
 			char before = start > 0 ? line[start - 1] : ' ';
-			bool leftClass = before == '@' && KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0; // not an annotation
+			bool leftClass = before == '@' && IsEscapedClassName(line, word, end); // not an annotation
 			// a capitalized word only as a type the file declares, written in the Java line (not VB that stage 1 wrote: "Catch e As")
 			bool name = before != '.' && before != '@' && (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word
 				|| declaredTypeNames.Contains(word) && LineText.IndexOfWord(App.OriginalLine, word, 0, true) > -1);
@@ -483,15 +486,17 @@ internal static class JavaParser
 		for (int start = 0; NextWord(line, ref start, out int end, false); start = end)
 		{
 			string word = line.Substring(start, end - start);
-			// a class KnownClasses lists escaped, or a VB keyword used as a Java generic type ("Function<T, R>": VB has "(Of")
-			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && (KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0
-				|| end < line.Length && line[end] == '<' && ReservedWords.TryGetEscapedName(word, out _)))
+			if (char.IsUpper(word[0]) && (start == 0 || line[start - 1] != '@') && IsEscapedClassName(line, word, end))
 			{
 				line = line.Insert(start, "@");
 				end++;
 			}
 		}
 	}
+
+	// a class KnownClasses lists escaped, or a VB keyword used as a Java generic type ("Function<T, R>": VB has "(Of")
+	private static bool IsEscapedClassName(string line, string word, int end) =>
+		KnownClasses.KnownClassesGetDotNetName("@" + word).Length > 0 || end < line.Length && line[end] == '<' && ReservedWords.TryGetEscapedName(word, out _);
 
 	// The next word at or after start outside string and char literals (and before a "//" comment with stopAtComment).
 	private static bool NextWord(string line, ref int start, out int end, bool stopAtComment)
@@ -521,9 +526,12 @@ internal static class JavaParser
 
 	public const string EscapedNameMarker = "VBTargetTempEscapedName_";
 
-	// The .NET namespaces that the converted line names, longest first in _g1873 for _g2007.
-	private static void AddNamespaces(string line)
+	private const char KeptNamespaceDot = '\u0001';
+
+	// The .NET namespaces that the converted line names, longest first in _g1873 for _g2007; returns those the main pass shortens itself.
+	private static HashSet<string> AddNamespaces(string line)
 	{
+		var kept = new HashSet<string>();
 		int start = -1;
 		while ((start = LineText.IndexOfWord(line, "System.", start + 1, true)) > -1)
 		{
@@ -538,15 +546,19 @@ internal static class JavaParser
 					// the types the main pass shortens itself keep their namespace here (a bare List would read as Java's List)
 					var typeName = name.Substring(dot + 1).Split('.')[0];
 					if (bypassTypeConversion.Shortens(name.Substring(0, dot), typeName))
-						break;
-					Search.InsertNameIntoSortedStringList(_g1854._g1873, name.Substring(0, dot));
+						kept.Add(name.Substring(0, dot));
+					else
+						Search.InsertNameIntoSortedStringList(_g1854._g1873, name.Substring(0, dot));
 					break;
 				}
 			}
 		}
+		return kept;
 	}
 
 	private static readonly BypassTypeConversion bypassTypeConversion = new BypassTypeConversion();
+
+	public static bool IsDotNetNamespace(string name) => DotNetNamespaces.Contains(name);
 
 	private static HashSet<string> dotNetNamespaces;
 	private static HashSet<string> DotNetNamespaces
