@@ -242,7 +242,7 @@ internal static class TypeRecordMembers
     // a method or constructor header: the type knows it as a member (once per name and parameter count)
     public static void _g2475(this Copyright_LorriVik_g3751 type, _g3725 method)
     {
-        MemberSymbol member = new MemberSymbol(method.Copyright_LorriVik_g506, MemberKind.Method, type.FullName, method._g322, method._g324, method._g2437, method._g3728, method.Copyright_LorriVik_g321 ? new ArgumentInfo("", method._g3729 == null ? "" : method._g3729._g139, "", "", false) : null, method._g2449 ?? new List<ArgumentInfo>());
+        MemberSymbol member = new MemberSymbol(method.Copyright_LorriVik_g506, MemberKind.Method, type.FullName, method._g322, method._g324, method._g2437, method._g3728, method.Copyright_LorriVik_g321 ? new ArgumentInfo("", method._g3729 == null ? "" : method._g3729.Name, "", "", false) : null, method._g2449 ?? new List<ArgumentInfo>());
         if (!type.Members.Exists(member.HasSameSignature))
             type.Members.Add(member);
     }

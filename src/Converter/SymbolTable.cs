@@ -176,6 +176,17 @@ internal sealed partial class _g3827
         }
     }
 
+    // The symbol passes register a type's records with the type current, as its conversion has it.
+    public void WithCurrentType(TypeSymbol type, Action register)
+    {
+        TypeSymbol previous = CurrentTypeInfo;
+        CurrentTypeInfo = type;
+        TypeContext.Current.EnterClass(type.Name, type.TypeParameters, null, type.Kind);
+        register();
+        TypeContext.Current.ExitClass();
+        CurrentTypeInfo = previous;
+    }
+
     public BaseTypeReference FindBaseType(string fullName, int arity)
     {
         TypeSymbol type = FindType(fullName, arity);

@@ -1,10 +1,12 @@
 // The symbol records' names for Variable (Utility.cs), the declared type of a field, a local or a method result.
 internal partial class Variable
 {
-	// the Java type name, as a parameter record (ArgumentInfo._g139) and the renamed-type lists hold it
+	// the Java type name, as the renamed-type lists hold it
 	public string Name => JavaType;
 
-	public string _g139 => JavaType;
+	// the .NET type name, as a method record's parameter (ArgumentInfo._g139 from _g3689.cs's _g3833) holds it: a getter's
+	// result and its setter's parameter make a property when they are of one type
+	public string _g139 => Type;
 
 	// a user type's full name, another type's Java name
 	public string FullName => SymbolTable.Current.FindType(JavaType, TypeArgumentCount)?.FullName ?? JavaType;

@@ -41,7 +41,7 @@ partial class ImportedMember : MemberInfoBase
     }
     public bool ConvertGlobalReference(ref string line, string className, ref int index, bool inExpression, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
-        if (this.QualifierName.Length > 0 && ReferenceFinder.IsReference(line, this.Name, index, ReferenceScope.Global, this.IsMember, this.IsStaticMember, this.Arguments, this.ArgumentTypes, out string explicitInterface, className, out int start, out int end, inExpression, CodeOrigin.UserCode, false))
+        if (this.QualifierName.Length > 0 && !IsCallOfSameNamedMember(line, index) && ReferenceFinder.IsReference(line, this.Name, index, ReferenceScope.Global, this.IsMember, this.IsStaticMember, this.Arguments, this.ArgumentTypes, out string explicitInterface, className, out int start, out int end, inExpression, CodeOrigin.UserCode, false))
         {
             this.ConvertReference(ref line, className, explicitInterface, ReferenceScope.Global, state, false, 0, ref start, ref index, ref end);
             return true;
@@ -100,7 +100,7 @@ partial class ImportedMember : MemberInfoBase
             {
                 return;
             }
-            if (ReferenceFinder.IsReference(line, this.Name, index, scope, this.IsMember, this.IsStaticMember, this.Arguments, this.ArgumentTypes, out string explicitInterface, className, out int start, out int end, inExpression, CodeOrigin.UserCode, false))
+            if (!IsCallOfSameNamedMember(line, index) && ReferenceFinder.IsReference(line, this.Name, index, scope, this.IsMember, this.IsStaticMember, this.Arguments, this.ArgumentTypes, out string explicitInterface, className, out int start, out int end, inExpression, CodeOrigin.UserCode, false))
             {
                 this.ConvertReference(ref line, className, explicitInterface, scope, state, addOuterQualifier, nestingDepth, ref start, ref index, ref end);
 
@@ -114,6 +114,9 @@ partial class ImportedMember : MemberInfoBase
             }
         }
     }
+    // A field renamed for a method of its name: "name(" calls that method.
+    private bool IsCallOfSameNamedMember(string line, int index) =>
+        this.Owner == ImportContainer.FieldSameNameAsOtherClassMember && StringHelper.NextNonSpaceChar(line, index + this.Name.Length) == '(';
     private void ConvertReference(ref string line, string className, string explicitInterface, ReferenceScope scope, JavaToVBConverter.ConversionPasses.ConversionState state, bool addOuterQualifier, int nestingDepth, ref int start, ref int index, ref int end)
     {
         int temp = start;

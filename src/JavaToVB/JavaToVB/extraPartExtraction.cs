@@ -97,6 +97,8 @@ internal static partial class extraPartExtraction
 		}
 		if (pass == UnsupportedCommentsPass.TypesAndStaticMembers)
 			RecordEnumDetails(table, declarations);
+		else if (pass == UnsupportedCommentsPass.Members)
+			RegisterMemberRecords(table, declarations);
 	}
 
 	public static bool _g1725(string code) => IsClassFile(code);
@@ -303,6 +305,30 @@ internal static partial class extraPartExtraction
 			}
 			if (table.FindType(fullName) is Copyright_LorriVik_g3751 type)
 				type._g3757(hasMembers, hasBody, hasStaticInitializer, hasAbstractMethod);
+		}
+	}
+
+	// The field and method records by which stage 2 rewrites the uses of a type's members in every file (a getter's call
+	// becomes the property's, a field named like another member takes its new name): fields first, then the methods.
+	private static void RegisterMemberRecords(SymbolTable table, List<Declaration> declarations)
+	{
+		foreach (Declaration declaration in declarations)
+		{
+			TypeSymbol type = declaration.Kind == DeclarationKind.Type ? table.FindType(TypeFullName(declaration)) : null;
+			if (type == null)
+				continue;
+			table.WithCurrentType(type, () =>
+			{
+				table.RegisterFields();
+				foreach (Declaration method in declarations)
+				{
+					if (method.Kind != DeclarationKind.Method || method.Owner != type.FullName)
+						continue;
+					MemberSymbol parsed = ParseMethod(method.Text, type.FullName, false);
+					if (!parsed.IsConstructor)
+						table._g3832(method.Text, parsed.Name, type.Name, parsed.IsStatic, parsed.IsStatic, false, StripModifiers(method.Text, out _).Contains("final"));
+				}
+			});
 		}
 	}
 

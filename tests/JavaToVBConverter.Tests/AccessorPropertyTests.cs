@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using JavaToVBConverter;
+using Xunit;
+using static MainWindowDriver;
+
+// Getters and setters made properties (Options > Accessor and mutator conversion): their callers, the interface's
+// property they implement, and the fields that VB would read as the same name.
+public class AccessorPropertyTests : IDisposable
+{
+	private readonly string _userFolder = TorbeLio._g2949;
+
+	public AccessorPropertyTests() => TorbeLio._g2949 = Path.Combine(Path.GetTempPath(), "accessor-tests-" + Guid.NewGuid().ToString("N"));
+
+	public void Dispose()
+	{
+		if (Directory.Exists(TorbeLio._g2949))
+			Directory.Delete(TorbeLio._g2949, true);
+		TorbeLio._g2949 = _userFolder;
+	}
+
+	private const string Person = "public class Person {\n    private String name;\n    private int age;\n" +
+		"    public String getName() { return name; }\n    public void setName(String n) { name = n; }\n    public int getAge() { return age; }\n" +
+		"    public boolean older(Person other) { return getAge() > other.getAge() && this.getAge() > 0; }\n}\n" +
+		"class User {\n    void f(Person p) { p.setName(\"x\"); int a = p.getAge(); System.out.println(p.getName()); }\n}\n";
+
+	[Fact]
+	public void CallersOfGettersAndSettersUseTheProperties()
+	{
+		string vb = ConvertInWindow(Person);
+
+		Assert.Contains("Private name_Renamed As String", vb);
+		Assert.Contains("Public Overridable Property Name As String", vb);
+		Assert.Contains("Public Overridable ReadOnly Property Age As Integer", vb);
+		Assert.Contains("Return Age > other.Age AndAlso Me.Age > 0", vb);
+		Assert.Contains("p.Name = \"x\"", vb);
+		Assert.Contains("Dim a As Integer = p.Age", vb);
+		Assert.Contains("Console.WriteLine(p.Name)", vb);
+	}
+
+	[Fact]
+	public void WithTheOptionOffTheMethodsStayMethods()
+	{
+		Options.DotNetTargetOptions.MethodsToProperties = false;
+
+		string vb = ConvertInWindow(Person);
+
+		Assert.Contains("Private name As String", vb);
+		Assert.Contains("Public Overridable Function getName() As String", vb);
+		Assert.Contains("Return getAge() > other.getAge() AndAlso Me.getAge() > 0", vb);
+		Assert.Contains("p.setName(\"x\")", vb);
+	}
+
+	[Fact]
+	public void FieldsAndLocalsNamedLikeAMemberOrATypeInAnotherCaseAreRenamed()
+	{
+		string vb = ConvertInWindow("import java.util.*;\nclass Counter {\n    private int count;\n    private boolean visible;\n" +
+			"    public int count() { return count; }\n    public boolean isVisible() { return visible; }\n    public void setVisible(boolean v) { visible = v; }\n" +
+			"    int twice(Counter o) { return count() + o.count() + o.count; }\n    boolean shown(Counter o) { return o.isVisible() && isVisible(); }\n}\n" +
+			"class E {\n    static E make() { return new E(); }\n    int sum(List<E> list) { int s = 0; for (E e : list) { s++; } return s; }\n}\n");
+
+		Assert.Contains("Private count_Renamed As Integer", vb);
+		Assert.Contains("Return count() + o.count() + o.count_Renamed", vb);
+		Assert.Contains("Public Overridable Property Visible As Boolean", vb);
+		Assert.Contains("Return o.Visible AndAlso Visible", vb);
+		Assert.Contains("For Each e_Renamed As E In list", vb);
+	}
+}
