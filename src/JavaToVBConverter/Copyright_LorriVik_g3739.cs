@@ -2818,6 +2818,8 @@ internal static class ConversionPasses
 			var vbPropertyName = SpecialConversions.GetPropertyName(propertyName, SpecialConversions.GetAccessorPrefix(propertyName));
 			line = LineText.ReplaceWord(line, propertyName.Replace("@", "") + "()", vbPropertyName, false, false);
 			line = LineText.ReplaceWord(line, propertyName.Replace("@", "") + " ()", vbPropertyName, false, false);
+			// the interface's getter is its property too ("Implements Named.getName")
+			line = LineText.ReplaceWord(line, propertyName.Replace("@", ""), vbPropertyName, false, false);
 
 			if ((isAbstractGetter | isInterfaceGetter) && LineText.IndexOfWord(line, "Property", 0, true) == -1)
 			{

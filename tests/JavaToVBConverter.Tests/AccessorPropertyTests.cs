@@ -66,3 +66,25 @@ public class AccessorPropertyTests : IDisposable
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
 }
+
+public partial class FolderConversionTests
+{
+	[Fact]
+	public void AFolderUsesThePropertiesAcrossItsFiles()
+	{
+		WriteFile("java/Named.java", "public interface Named {\n    String getName();\n}\n");
+		WriteFile("java/Person.java", "public class Person implements Named {\n    private String name;\n" +
+			"    public String getName() { return name; }\n    public void setName(String name) { this.name = name; }\n}\n");
+		WriteFile("java/Main.java", "public class Main {\n    public static void main(String[] args) {\n        Person p = new Person();\n" +
+			"        p.setName(\"Ann\");\n        Named n = p;\n        System.out.println(n.getName());\n    }\n}\n");
+		ConvertFolder("java");
+
+		Assert.Contains("ReadOnly Property Name As String", File.ReadAllText(Path.Combine(_folder, "vb/Named.vb")));
+		string person = File.ReadAllText(Path.Combine(_folder, "vb/Person.vb"));
+		Assert.Contains("Private name_Renamed As String", person);
+		Assert.Contains("Public Overridable Property Name As String Implements Named.Name", person);
+		string main = File.ReadAllText(Path.Combine(_folder, "vb/Main.vb"));
+		Assert.Contains("p.Name = \"Ann\"", main);
+		Assert.Contains("Console.WriteLine(n.Name)", main);
+	}
+}
