@@ -123,8 +123,14 @@ static partial class Search
 			{
 				var name = Identifiers.IdentifierAt(line, index);
 				var end = index + name.Length;
-				if (!Identifiers.FollowsDot(line, index) && "(.".IndexOf(LineText.NextNonSpaceChar(line, end)) == -1 && TypeUtil.IsCharVariable(name) && !FollowsString(line, index))
-					ConversionUtil.WrapCharLiteralInAscW(ref line, name, ref index, ref end);
+				// a member access ("s.Chars(0)") is one operand, whose type decides
+				var operand = LineText.NextNonSpaceChar(line, end) == '.' ? ExpressionParser.GetOperandAfter(line, index - 1, OperandOptions.UnaryOps) : name;
+				var operandEnd = index + operand.Length;
+				if (!Identifiers.FollowsDot(line, index) && "(.".IndexOf(LineText.NextNonSpaceChar(line, operandEnd)) == -1 && TypeUtil.IsCharVariable(operand) && !FollowsString(line, index))
+				{
+					ConversionUtil.WrapCharLiteralInAscW(ref line, operand, ref index, ref operandEnd);
+					end = operandEnd;
+				}
 				index = end;
 			}
 			else

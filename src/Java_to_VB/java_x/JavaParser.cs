@@ -386,7 +386,7 @@ internal static class JavaParser
 				else if (App._g15 && IsStringConcatenationOperand(line, pair.Value, start, end))
 				{
 					ConversionUtil.HandleConcatenationOfNullString(ref line, pair.Key, ref start, ref end);
-					ConcatenateFollowingOperands(ref line, end);
+					ConcatenateFollowingOperands(ref line, StringOperandEnd(line, start, end));
 				}
 				if (LineText.NextNonSpaceChar(line, end) != '.' && LineText.NextNonSpaceChar(line, end) != '[' ||
 				    start > 0 && line[start - 1] == '.' && !LineText.EndsWithAt(line, start - 1, "this.", false, false, true))
@@ -422,10 +422,18 @@ internal static class JavaParser
 				int end = Brackets.SkipLiteral(line, i);
 				if (end <= i || end > line.Length)
 					return;
-				ConcatenateFollowingOperands(ref line, end);
+				ConcatenateFollowingOperands(ref line, StringOperandEnd(line, i, end));
 				i = end - 1;
 			}
 		}
+	}
+
+	// A String followed by a member ("s.length()", "\"a\".trim()") is no operand itself: the member's type decides. Where the String operand
+	// ends, or the line's end where the operand is no String.
+	private static int StringOperandEnd(string line, int start, int end)
+	{
+		string operand = ExpressionParser.GetOperandAfter(line, start - 1, OperandOptions.UnaryOps);
+		return operand.Length <= end - start ? end : TypeInference.IsStringMemberAccess(operand) ? start + operand.Length : line.Length;
 	}
 
 	// Java's '+' is left-associative: after a String every '+' of the same expression concatenates ("t + c + d" is "t & c & d").

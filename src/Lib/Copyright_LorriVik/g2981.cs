@@ -720,7 +720,7 @@ internal static partial class TypeInference
                     {
                         return true;
                     }
-                    if ( App.IsVBCode && Parsing.MatchesBefore ( value, argumentsOpen - 1, ".Chars", true, true, true ) )
+                    if ( ( App.IsVBCode || App.VBOutput ) && Parsing.MatchesBefore ( value, argumentsOpen - 1, ".Chars", true, true, true ) )
                     {
                         return true;
                     }

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static MainWindowDriver;
+
+// Expressions that converted to wrong VB (issue 18, items 1-4), through the main window's Convert command.
+public class ExpressionSlipTests : IDisposable
+{
+	private readonly string _userFolder = TorbeLio._g2949;
+	private readonly string _folder = Path.Combine(Path.GetTempPath(), "expression-slip-tests-" + Guid.NewGuid().ToString("N"));
+
+	public ExpressionSlipTests()
+	{
+		TorbeLio._g2949 = _folder;
+	}
+
+	public void Dispose()
+	{
+		TorbeLio._g2949 = _userFolder;
+		if (Directory.Exists(_folder))
+			Directory.Delete(_folder, true);
+	}
+
+	// the converted lines without their indentation, one per line
+	private static string Lines(string vb) => string.Join("\n", vb.Split('\n').Select(line => line.Trim()));
+
+	[Fact]
+	public void APlusAfterAStringsMemberFollowsTheMembersType()
+	{
+		string vb = Lines(ConvertInWindow(@"class P
+{
+	int f(String s, int count)
+	{
+		int c = s.length() + 1;
+		String t = s.substring(s.indexOf(""="") + 1);
+		int d = ""abc"".length() + 2;
+		int e = s.split("","").length + 1;
+		int g = s.charAt(0) + 1;
+		String h = ""x"" + count + 1;
+		String u = s.trim() + count + 1;
+		return c;
+	}
+}"));
+
+		Assert.Contains("Dim c As Integer = s.Length + 1\n", vb);
+		Assert.Contains("Dim t As String = s.Substring(s.IndexOf(\"=\", StringComparison.Ordinal) + 1)\n", vb);
+		Assert.Contains("Dim d As Integer = \"abc\".Length + 2\n", vb);
+		Assert.Contains("Dim e As Integer = s.Split(\",\", True).Length + 1\n", vb);
+		Assert.Contains("Dim g As Integer = AscW(s.Chars(0)) + 1\n", vb);
+		Assert.Contains("Dim h As String = \"x\" & count & 1\n", vb);
+		Assert.Contains("Dim u As String = s.Trim() & count & 1\n", vb);
+	}
+}
