@@ -52,7 +52,7 @@ internal static partial class ExpressionMethods
 				break;
 			else if (depth == 0 && c == '=' && stopAtAssignment && (index + 1 >= line.Length || line[index + 1] != '=') && (index == 0 || "=!<>".IndexOf(line[index - 1]) == -1))
 				break;
-			else if (depth == 0 && LineText.EndsWithAt(line, index, "Return", false, true, true))
+			else if (depth == 0 && (LineText.EndsWithAt(line, index, "Return", false, true, true) || LineText.EndsWithAt(line, index, KeywordText.Return, false, true, true)))
 			{
 				index++;
 				break;

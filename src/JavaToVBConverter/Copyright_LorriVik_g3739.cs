@@ -1988,6 +1988,7 @@ internal static class ConversionPasses
 
 			if (startsElse)
 			{
+				ControlFlow.PrepareBlockStart(lines, index);
 				state.Blocks.Push(new Block(BlockKind.ElseBlock, LineText.GetIndentation(line), state));
 				return;
 			}

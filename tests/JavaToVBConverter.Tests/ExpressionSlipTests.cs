@@ -52,4 +52,26 @@ public class ExpressionSlipTests : IDisposable
 		Assert.Contains("Dim h As String = \"x\" & count & 1\n", vb);
 		Assert.Contains("Dim u As String = s.Trim() & count & 1\n", vb);
 	}
+
+	[Fact]
+	public void AConditionalWithANullBranchBecomesAnIfBlock()
+	{
+		string vb = Lines(ConvertInWindow(@"class Q
+{
+	String clean(String key)
+	{
+		return key == null ? null : key.trim();
+	}
+
+	String orNull(String s)
+	{
+		String r = s.isEmpty() ? null : s;
+		return r;
+	}
+}"));
+
+		Assert.Contains("If key Is Nothing Then\nReturn Nothing\nElse\nReturn key.Trim()\nEnd If\nEnd Function", vb);
+		Assert.Contains("If s.Length = 0 Then\nr = Nothing\nElse\nr = s\nEnd If\nReturn r", vb);
+		Assert.DoesNotContain("#", vb);
+	}
 }
