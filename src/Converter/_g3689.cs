@@ -391,6 +391,7 @@ internal sealed partial class _g3827 : _g1824
     public void _g379(int depth)
     {
         _g354._g379(depth, Copyright_LorriVik_g2606);
+        TypeInference.ClearCaches(); // the expression types found may be those of the locals that leave
     }
 
     public void _g3835()

@@ -161,7 +161,7 @@ static partial class Search
 			line = VarargsParameter.Replace(line, "ByVal ParamArray $1 As $2()");
 	}
 
-	/// <summary>Java's unsigned right shift: x >>> n -> CInt(CUInt(x) >> n).</summary>
+	/// <summary>Java's unsigned right shift: x >>> n -> CInt(CUInt(x) >> n), on a long CLng(CULng(x) >> n).</summary>
 	public static void ConvertUnsignedShift(ref string line)
 	{
 		if (!line.Contains(">>>"))
@@ -180,7 +180,8 @@ static partial class Search
 			while (shiftEnd < line.Length && (char.IsLetterOrDigit(line[shiftEnd]) || line[shiftEnd] == '_' || line[shiftEnd] == '.'))
 				shiftEnd++;
 			var operand = match.Groups[1].Value;
-			var replacement = "CInt(CUInt(" + operand + ") >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + ")";
+			var isLong = TypeUtil.GetExpressionType(operand) == PrimitiveTypesEnum.Long;
+			var replacement = (isLong ? "CLng(CULng(" : "CInt(CUInt(") + operand + ") >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + ")";
 			line = line.Substring(0, match.Index) + replacement + line.Substring(shiftEnd);
 			match = UnsignedShift.Match(line, match.Index + replacement.Length);
 		}

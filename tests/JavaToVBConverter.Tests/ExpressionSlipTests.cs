@@ -74,4 +74,25 @@ public class ExpressionSlipTests : IDisposable
 		Assert.Contains("If s.Length = 0 Then\nr = Nothing\nElse\nr = s\nEnd If\nReturn r", vb);
 		Assert.DoesNotContain("#", vb);
 	}
+
+	// the int parameter of the same name after the long one reads its own type
+	[Fact]
+	public void AnUnsignedShiftFollowsItsOperandsType()
+	{
+		string vb = Lines(ConvertInWindow(@"class R
+{
+	long half(long total)
+	{
+		return total >>> 1;
+	}
+
+	int halfInt(int total)
+	{
+		return total >>> 1;
+	}
+}"));
+
+		Assert.Contains("Function half(ByVal total As Long) As Long\nReturn CLng(CULng(total) >> 1)\n", vb);
+		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn CInt(CUInt(total) >> 1)\n", vb);
+	}
 }
