@@ -1123,7 +1123,7 @@ internal static class Util
 				vbReturnType = TypeMapping.ToVb(baseReturnType);
 				if (returnGeneric.Length == 0 && Options.Conversion.NullableValueTypes)
 				{
-					if (Symbols.Current.IsBoxedPrimitive(baseReturnType) || !Options.Conversion.NullableOnlyBoxed && Symbols.Current.IsStructureType(baseReturnType))
+					if (Symbols.Current.IsSimpleEnum(baseReturnType) || !Options.Conversion.NullableOnlyBoxed && Symbols.Current.IsStructureType(baseReturnType))
 					{
 						returnGeneric = "(Of " + baseReturnType + ")";
 						vbReturnType = "System.Nullable";
@@ -1519,7 +1519,7 @@ internal static class Util
 							}
 							if (Options.Conversion.NullableValueTypes)
 							{
-								if (Symbols.Current.IsBoxedPrimitive(typeArguments[index].Trim()) || !Options.Conversion.NullableOnlyBoxed && Symbols.Current.IsStructureType(typeArguments[index].Trim()))
+								if (Symbols.Current.IsSimpleEnum(typeArguments[index].Trim()) || !Options.Conversion.NullableOnlyBoxed && Symbols.Current.IsStructureType(typeArguments[index].Trim()))
 								{
 									if (!nullableTypes.Contains(typeArguments[index].Trim()))
 									{

@@ -95,9 +95,13 @@ internal sealed partial class _g3827
         return boxedPrimitives.Contains(typeName.StartsWith("java.lang.", StringComparison.Ordinal) ? typeName.Substring("java.lang.".Length) : typeName);
     }
 
-    public bool _g1843(string typeName) => IsBoxedPrimitive(typeName);
+    // An enum that stays a VB enum, no member beside its constants (the type record's IsSimpleEnum, _g3759): what the option "use nullable
+    // enums for instances not converted to classes" makes nullable, with the enums that keep members when they are not converted to classes.
+    public bool IsSimpleEnum(string typeName) => _g2620(typeName, 0) is { _g3759: true };
 
-    public bool _g1862(string typeName) => IsBoxedPrimitive(typeName);
+    public bool _g1843(string typeName) => IsSimpleEnum(typeName);
+
+    public bool _g1862(string typeName) => IsSimpleEnum(typeName);
 
     public bool IsEnumType(string name)
     {

@@ -95,4 +95,32 @@ public class ExpressionSlipTests : IDisposable
 		Assert.Contains("Function half(ByVal total As Long) As Long\nReturn CLng(CULng(total) >> 1)\n", vb);
 		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn CInt(CUInt(total) >> 1)\n", vb);
 	}
+
+	[Fact]
+	public void NullableEnumsMakeEnumGettersNullableNotNumberGetters()
+	{
+		RunFromOptionsMenu("Miscellaneous Options...", dialog =>
+		{
+			Find<CheckBox>(dialog, "chkUseNullableEnumsForInstancesNotConvertedToClasses").Checked = true;
+			((Button)dialog.AcceptButton).PerformClick();
+		});
+
+		string vb = Lines(ConvertInWindow(@"public class Meter
+{
+	public enum Mode { ON, OFF }
+	private int total;
+	private Mode state;
+	public int getCount()
+	{
+		return total;
+	}
+	public Mode getCurrentMode()
+	{
+		return state;
+	}
+}"));
+
+		Assert.Contains("Public Overridable ReadOnly Property Count As Integer\n", vb);
+		Assert.Contains("Public Overridable ReadOnly Property CurrentMode As Mode?\n", vb);
+	}
 }
