@@ -1993,6 +1993,7 @@ internal static class ConversionPasses
 
 			if (startsElse)
 			{
+				ControlFlow.PrepareBlockStart(lines, index);
 				state.Blocks.Push(new Block(BlockKind.ElseBlock, LineText.GetIndentation(line), state));
 				return;
 			}

@@ -123,8 +123,14 @@ static partial class Search
 			{
 				var name = Identifiers.IdentifierAt(line, index);
 				var end = index + name.Length;
-				if (!Identifiers.FollowsDot(line, index) && "(.".IndexOf(LineText.NextNonSpaceChar(line, end)) == -1 && TypeUtil.IsCharVariable(name) && !FollowsString(line, index))
-					ConversionUtil.WrapCharLiteralInAscW(ref line, name, ref index, ref end);
+				// a member access ("s.Chars(0)") is one operand, whose type decides
+				var operand = LineText.NextNonSpaceChar(line, end) == '.' ? ExpressionParser.GetOperandAfter(line, index - 1, OperandOptions.UnaryOps) : name;
+				var operandEnd = index + operand.Length;
+				if (!Identifiers.FollowsDot(line, index) && "(.".IndexOf(LineText.NextNonSpaceChar(line, operandEnd)) == -1 && TypeUtil.IsCharVariable(operand) && !FollowsString(line, index))
+				{
+					ConversionUtil.WrapCharLiteralInAscW(ref line, operand, ref index, ref operandEnd);
+					end = operandEnd;
+				}
 				index = end;
 			}
 			else
@@ -155,7 +161,7 @@ static partial class Search
 			line = VarargsParameter.Replace(line, "ByVal ParamArray $1 As $2()");
 	}
 
-	/// <summary>Java's unsigned right shift: x >>> n -> CInt(CUInt(x) >> n).</summary>
+	/// <summary>Java's unsigned right shift: x >>> n -> CInt(CUInt(x) >> n), on a long CLng(CULng(x) >> n).</summary>
 	public static void ConvertUnsignedShift(ref string line)
 	{
 		if (!line.Contains(">>>"))
@@ -174,7 +180,8 @@ static partial class Search
 			while (shiftEnd < line.Length && (char.IsLetterOrDigit(line[shiftEnd]) || line[shiftEnd] == '_' || line[shiftEnd] == '.'))
 				shiftEnd++;
 			var operand = match.Groups[1].Value;
-			var replacement = "CInt(CUInt(" + operand + ") >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + ")";
+			var isLong = TypeUtil.GetExpressionType(operand) == PrimitiveTypesEnum.Long;
+			var replacement = (isLong ? "CLng(CULng(" : "CInt(CUInt(") + operand + ") >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + ")";
 			line = line.Substring(0, match.Index) + replacement + line.Substring(shiftEnd);
 			match = UnsignedShift.Match(line, match.Index + replacement.Length);
 		}

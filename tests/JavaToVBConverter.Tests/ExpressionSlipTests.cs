@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static MainWindowDriver;
+
+// Expressions that converted to wrong VB (issue 18, items 1-4), through the main window's Convert command.
+public class ExpressionSlipTests : IDisposable
+{
+	private readonly string _userFolder = TorbeLio._g2949;
+	private readonly string _folder = Path.Combine(Path.GetTempPath(), "expression-slip-tests-" + Guid.NewGuid().ToString("N"));
+
+	public ExpressionSlipTests()
+	{
+		TorbeLio._g2949 = _folder;
+	}
+
+	public void Dispose()
+	{
+		TorbeLio._g2949 = _userFolder;
+		if (Directory.Exists(_folder))
+			Directory.Delete(_folder, true);
+	}
+
+	// the converted lines without their indentation, one per line
+	private static string Lines(string vb) => string.Join("\n", vb.Split('\n').Select(line => line.Trim()));
+
+	[Fact]
+	public void APlusAfterAStringsMemberFollowsTheMembersType()
+	{
+		string vb = Lines(ConvertInWindow(@"class P
+{
+	int f(String s, int count)
+	{
+		int c = s.length() + 1;
+		String t = s.substring(s.indexOf(""="") + 1);
+		int d = ""abc"".length() + 2;
+		int e = s.split("","").length + 1;
+		int g = s.charAt(0) + 1;
+		String h = ""x"" + count + 1;
+		String u = s.trim() + count + 1;
+		return c;
+	}
+}"));
+
+		Assert.Contains("Dim c As Integer = s.Length + 1\n", vb);
+		Assert.Contains("Dim t As String = s.Substring(s.IndexOf(\"=\", StringComparison.Ordinal) + 1)\n", vb);
+		Assert.Contains("Dim d As Integer = \"abc\".Length + 2\n", vb);
+		Assert.Contains("Dim e As Integer = s.Split(\",\", True).Length + 1\n", vb);
+		Assert.Contains("Dim g As Integer = AscW(s.Chars(0)) + 1\n", vb);
+		Assert.Contains("Dim h As String = \"x\" & count & 1\n", vb);
+		Assert.Contains("Dim u As String = s.Trim() & count & 1\n", vb);
+	}
+
+	[Fact]
+	public void AConditionalWithANullBranchBecomesAnIfBlock()
+	{
+		string vb = Lines(ConvertInWindow(@"class Q
+{
+	String clean(String key)
+	{
+		return key == null ? null : key.trim();
+	}
+
+	String orNull(String s)
+	{
+		String r = s.isEmpty() ? null : s;
+		return r;
+	}
+}"));
+
+		Assert.Contains("If key Is Nothing Then\nReturn Nothing\nElse\nReturn key.Trim()\nEnd If\nEnd Function", vb);
+		Assert.Contains("If s.Length = 0 Then\nr = Nothing\nElse\nr = s\nEnd If\nReturn r", vb);
+		Assert.DoesNotContain("#", vb);
+	}
+
+	// the int parameter of the same name after the long one reads its own type
+	[Fact]
+	public void AnUnsignedShiftFollowsItsOperandsType()
+	{
+		string vb = Lines(ConvertInWindow(@"class R
+{
+	long half(long total)
+	{
+		return total >>> 1;
+	}
+
+	int halfInt(int total)
+	{
+		return total >>> 1;
+	}
+}"));
+
+		Assert.Contains("Function half(ByVal total As Long) As Long\nReturn CLng(CULng(total) >> 1)\n", vb);
+		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn CInt(CUInt(total) >> 1)\n", vb);
+	}
+
+	[Fact]
+	public void NullableEnumsMakeEnumGettersNullableNotNumberGetters()
+	{
+		RunFromOptionsMenu("Miscellaneous Options...", dialog =>
+		{
+			Find<CheckBox>(dialog, "chkUseNullableEnumsForInstancesNotConvertedToClasses").Checked = true;
+			((Button)dialog.AcceptButton).PerformClick();
+		});
+
+		string vb = Lines(ConvertInWindow(@"public class Meter
+{
+	public enum Mode { ON, OFF }
+	private int total;
+	private Mode state;
+	public int getCount()
+	{
+		return total;
+	}
+	public Mode getCurrentMode()
+	{
+		return state;
+	}
+}"));
+
+		Assert.Contains("Public Overridable ReadOnly Property Count As Integer\n", vb);
+		Assert.Contains("Public Overridable ReadOnly Property CurrentMode As Mode?\n", vb);
+	}
+}
