@@ -6,19 +6,8 @@ using static MainWindowDriver;
 
 // Getters and setters made properties (Options > Accessor and mutator conversion): their callers, the interface's
 // property they implement, and the fields that VB would read as the same name.
-public class AccessorPropertyTests : IDisposable
+public class AccessorPropertyTests : OwnSettingsFolder
 {
-	private readonly string _userFolder = TorbeLio._g2949;
-
-	public AccessorPropertyTests() => TorbeLio._g2949 = Path.Combine(Path.GetTempPath(), "accessor-tests-" + Guid.NewGuid().ToString("N"));
-
-	public void Dispose()
-	{
-		if (Directory.Exists(TorbeLio._g2949))
-			Directory.Delete(TorbeLio._g2949, true);
-		TorbeLio._g2949 = _userFolder;
-	}
-
 	private const string Person = "public class Person {\n    private String name;\n    private int age;\n" +
 		"    public String getName() { return name; }\n    public void setName(String n) { name = n; }\n    public int getAge() { return age; }\n" +
 		"    public boolean older(Person other) { return getAge() > other.getAge() && this.getAge() > 0; }\n}\n" +

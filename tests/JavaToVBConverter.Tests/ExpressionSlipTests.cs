@@ -6,23 +6,8 @@ using Xunit;
 using static MainWindowDriver;
 
 // Expressions that converted to wrong VB (issue 18, items 1-4), through the main window's Convert command.
-public class ExpressionSlipTests : IDisposable
+public class ExpressionSlipTests : OwnSettingsFolder
 {
-	private readonly string _userFolder = TorbeLio._g2949;
-	private readonly string _folder = Path.Combine(Path.GetTempPath(), "expression-slip-tests-" + Guid.NewGuid().ToString("N"));
-
-	public ExpressionSlipTests()
-	{
-		TorbeLio._g2949 = _folder;
-	}
-
-	public void Dispose()
-	{
-		TorbeLio._g2949 = _userFolder;
-		if (Directory.Exists(_folder))
-			Directory.Delete(_folder, true);
-	}
-
 	// the converted lines without their indentation, one per line
 	private static string Lines(string vb) => string.Join("\n", vb.Split('\n').Select(line => line.Trim()));
 

@@ -7,23 +7,8 @@ using JavaToVBConverter;
 using Xunit;
 using static MainWindowDriver;
 
-public class OptionDialogTests : IDisposable
+public class OptionDialogTests : OwnSettingsFolder
 {
-	private readonly string _userFolder = TorbeLio._g2949;
-	private readonly string _folder = Path.Combine(Path.GetTempPath(), "option-dialog-tests-" + Guid.NewGuid().ToString("N"));
-
-	public OptionDialogTests()
-	{
-		TorbeLio._g2949 = _folder;
-	}
-
-	public void Dispose()
-	{
-		TorbeLio._g2949 = _userFolder;
-		if (Directory.Exists(_folder))
-			Directory.Delete(_folder, true);
-	}
-
 	private static void OK(Form dialog) => ((Button)dialog.AcceptButton).PerformClick();
 
 	private static void Cancel(Form dialog) => ((Button)dialog.CancelButton).PerformClick();

@@ -6,23 +6,8 @@ using Xunit;
 using static MainWindowDriver;
 
 // Options set through their dialogs reach the conversion: the Java lines they concern convert as the option says.
-public class OptionReachTests : IDisposable
+public class OptionReachTests : OwnSettingsFolder
 {
-	private readonly string _userFolder = TorbeLio._g2949;
-	private readonly string _folder = Path.Combine(Path.GetTempPath(), "option-reach-tests-" + Guid.NewGuid().ToString("N"));
-
-	public OptionReachTests()
-	{
-		TorbeLio._g2949 = _folder;
-	}
-
-	public void Dispose()
-	{
-		TorbeLio._g2949 = _userFolder;
-		if (Directory.Exists(_folder))
-			Directory.Delete(_folder, true);
-	}
-
 	private static void SetMiscOption(string checkBox, bool value) => RunFromOptionsMenu("Miscellaneous Options...", dialog =>
 	{
 		Find<CheckBox>(dialog, checkBox).Checked = value;

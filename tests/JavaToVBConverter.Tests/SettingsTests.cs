@@ -3,23 +3,8 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
-public class SettingsTests : IDisposable
+public class SettingsTests : OwnSettingsFolder
 {
-	private readonly string _userFolder = TorbeLio._g2949;
-	private readonly string _folder = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
-
-	public SettingsTests()
-	{
-		TorbeLio._g2949 = _folder;
-	}
-
-	public void Dispose()
-	{
-		TorbeLio._g2949 = _userFolder;
-		if (Directory.Exists(_folder))
-			Directory.Delete(_folder, true);
-	}
-
 	// pointing the store at its folder again drops what it holds in memory, as a new start of the program does
 	private void Restart() => TorbeLio._g2949 = _folder;
 
