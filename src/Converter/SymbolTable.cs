@@ -87,14 +87,6 @@ internal sealed partial class _g3827
         return type != null;
     }
 
-    private static readonly HashSet<string> boxedPrimitives = new HashSet<string> { "Boolean", "Byte", "Character", "Short", "Integer", "Long", "Float", "Double" };
-
-    // A Java wrapper of a primitive ("Integer", "java.lang.Integer"): as a declared type it holds null too.
-    public bool IsBoxedPrimitive(string typeName)
-    {
-        return boxedPrimitives.Contains(typeName.StartsWith("java.lang.", StringComparison.Ordinal) ? typeName.Substring("java.lang.".Length) : typeName);
-    }
-
     // An enum that stays a VB enum, no member beside its constants (the type record's IsSimpleEnum, _g3759): what the option "use nullable
     // enums for instances not converted to classes" makes nullable, with the enums that keep members when they are not converted to classes.
     public bool IsSimpleEnum(string typeName) => _g2620(typeName, 0) is { _g3759: true };

@@ -61,7 +61,6 @@ abstract class Shape extends Base implements Named, java.io.Serializable {
 		Assert.True(table.IsKnownType("Named"));
 		Assert.False(table.IsKnownType("shapes.Circle"));
 		Assert.True(table.TryFindType("Shape", 0, out TypeSymbol shape) && shape.FullName == "shapes.Shape" && shape.IsAbstract);
-		Assert.True(table.IsBoxedPrimitive("java.lang.Integer") && table.IsBoxedPrimitive("Character") && !table.IsBoxedPrimitive("int"));
 		Assert.True(table.FindType("shapes.Shape.Edge").IsInnerClass);
 		Assert.False(table.FindType("shapes.Shape.Part").IsInnerClass);
 
