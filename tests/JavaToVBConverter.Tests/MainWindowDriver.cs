@@ -18,9 +18,11 @@ internal static class MainWindowDriver
 		var handled = new List<Form>();
 		int next = 0;
 		DateTime deadline = DateTime.Now.AddSeconds(30);
+		System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
 		using (Form1 window = Program.CreateMainWindow())
 		using (var timer = new Timer { Interval = 50 })
 		{
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowThreadContext(window));
 			window.Show();
 			timer.Tick += (sender, e) =>
 			{
@@ -41,10 +43,24 @@ internal static class MainWindowDriver
 				}
 			};
 			timer.Start();
-			command(window);
+			try { command(window); }
+			finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
 		}
 		error?.Throw();
 		Assert.Equal(steps.Length, next);
+	}
+
+	// Mono's WindowsFormsSynchronizationContext posts to the thread that made the first one, and xunit runs the tests on changing
+	// threads: the program's background workers (folder conversion) report their progress and end to the window's thread instead.
+	private sealed class WindowThreadContext : System.Threading.SynchronizationContext
+	{
+		private readonly Control _window;
+
+		public WindowThreadContext(Control window) => _window = window;
+
+		public override void Post(System.Threading.SendOrPostCallback callback, object state) => _window.BeginInvoke(callback, state);
+
+		public override void Send(System.Threading.SendOrPostCallback callback, object state) => _window.Invoke(callback, state);
 	}
 
 	public static void RunFromOptionsMenu(string item, params Action<Form>[] steps) => Run(window =>
