@@ -65,6 +65,7 @@ internal sealed partial class _g3827 : _g1824
         if (_g2642(name))
             _g354._g385(name, Copyright_LorriVik_g2606);
 
+        TypeInference.ForgetExpressionsOf(name);
         Copyright_LorriVik_g2606.Add(variable);
 
         return variable;
@@ -391,7 +392,6 @@ internal sealed partial class _g3827 : _g1824
     public void _g379(int depth)
     {
         _g354._g379(depth, Copyright_LorriVik_g2606);
-        TypeInference.ClearCaches(); // the expression types found may be those of the locals that leave
     }
 
     public void _g3835()

@@ -81,6 +81,23 @@ public class ExpressionSlipTests : OwnSettingsFolder
 		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn CInt(CUInt(total) >> 1)\n", vb);
 	}
 
+	// the final pass divides with the types the main pass found for each method's locals and parameters (issue 23.1)
+	[Fact]
+	public void ADivisionOfKnownOperandsNeedsNoWarning()
+	{
+		string vb = Lines(ConvertInWindow(@"class D1
+{
+	int half(int a, int b) { return (a + b) / 2; }
+	int tens(int score) { int local = score; int x = local / 10; return score / 10; }
+	double avg(double sum, int n) { return sum / n; }
+}"));
+
+		Assert.Contains("Return (a + b) \\ 2\n", vb);
+		Assert.Contains("Dim x As Integer = local \\ 10\nReturn score \\ 10\n", vb);
+		Assert.Contains("Return sum / n\n", vb);
+		Assert.DoesNotContain("WARNING", vb);
+	}
+
 	[Fact]
 	public void NullableEnumsMakeEnumGettersNullableNotNumberGetters()
 	{

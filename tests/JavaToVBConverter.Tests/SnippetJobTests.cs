@@ -99,7 +99,18 @@ public class SnippetJobTests : IDisposable
 		string path = Path.Combine(_folder, "Foo.vb");
 		Form1.ConvertSynchronously = false; // in batch mode a save ends the program
 		_g3718._g3719(path, "Friend Class Foo\nEnd Class");
-		_g3718._g3719(path, "Friend Class Bar\nEnd Class");
+		// File > Save Converted Code... saves the converted pane, whose lines end with "\r\n", in the folder remembered
+		Run(window =>
+		{
+			window.SourceText = "class Bar { }";
+			window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&Convert").PerformClick();
+			var file = (ToolStripMenuItem)window.MainMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == "&File");
+			file.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "&Save Converted Code...").PerformClick();
+		}, save =>
+		{
+			AllControls(save).OfType<ComboBox>().Single(box => box.GetType() == typeof(ComboBox) && box.Text == "").Text = "Foo.vb";
+			((Button)save.AcceptButton).PerformClick();
+		}, overwrite => ((Button)overwrite.AcceptButton).PerformClick()); // "Yes": the earlier file is kept as .bak
 
 		Assert.Equal("Friend Class Bar\r\nEnd Class", File.ReadAllText(path));
 		Assert.Equal("Friend Class Foo\r\nEnd Class", File.ReadAllText(path + ".bak"));

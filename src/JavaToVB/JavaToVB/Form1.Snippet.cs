@@ -16,7 +16,7 @@ namespace JavaToVBConverter
 		partial void AddSnippetCommands()
 		{
 			var convertItem = new ToolStripMenuItem("&Convert", null, (sender, e) => _g3718._g3723("", "", true));
-			var saveItem = new ToolStripMenuItem("&Save Converted Code...", null, (sender, e) => _g3718._g3719("", ConvertedText));
+			var saveItem = new ToolStripMenuItem("&Save Converted Code...", null, (sender, e) => _g3718._g3719("", ConvertedText.Replace("\r\n", "\n")));
 			MainMenuStrip.Items.Insert(0, new ToolStripMenuItem("&File", null, saveItem));
 			MainMenuStrip.Items.Insert(1, convertItem);
 			MainMenuStrip.MenuActivate += (sender, e) => convertItem.Enabled = saveItem.Enabled = _snippetCommandsEnabled;

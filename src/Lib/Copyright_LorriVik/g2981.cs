@@ -2301,6 +2301,20 @@ internal static partial class TypeInference
             targetMemberTypeCache.Clear ();
         }
     }
+    // a local declared again (in the next method, say) takes its own type: the expressions found with the earlier one go
+    public static void ForgetExpressionsOf ( string name )
+    {
+        foreach ( System.Collections.Generic.Dictionary<string, InferredType> cache in new[] { expressionTypeCache, targetExpressionTypeCache } )
+        {
+            foreach ( string key in System.Linq.Enumerable.ToList ( cache.Keys ) )
+            {
+                if ( System.Text.RegularExpressions.Regex.IsMatch ( key, @"\b" + System.Text.RegularExpressions.Regex.Escape ( name ) + @"\b" ) )
+                {
+                    cache.Remove ( key );
+                }
+            }
+        }
+    }
     public static bool TryGetExpressionType ( string expression, out string typeName, out string genericArguments, out string arraySuffix, bool deepSearch = false, bool useTargetLanguage = false )
     {
         typeName = "";
