@@ -289,9 +289,9 @@ internal static class ParseUtil
 		closeIndex = Brackets.FindClosing(line, openIndex);
 		if (closeIndex == -1 || ExpressionParser.IsNameBefore(line, openIndex))
 			return false;
-		// the parameters of a VB lambda ("Function(s) !s.isEmpty()"), no cast
+		// the parameters of a VB lambda ("Function(s) !s.isEmpty()") or the argument of a conversion function ("CLng(x)"), no cast
 		string wordBefore = Identifiers.IdentifierBefore(line, openIndex - 1);
-		if (wordBefore == VbKeywords.Function || wordBefore == VbKeywords.Sub)
+		if (wordBefore == VbKeywords.Function || wordBefore == VbKeywords.Sub || VbBlockHelper.IsConversionFunction(wordBefore))
 			return false;
 		string type = line.Substring(openIndex + 1, closeIndex - openIndex - 1).Trim();
 		ExpressionParser.SplitType(type, out string typeName, out _, out _);

@@ -862,8 +862,7 @@ internal static class Util
 	{
 		if (!Modifiers.HasAccessModifier(line))
 		{
-			// VB takes no access modifier on a Shared constructor (a Java static initializer)
-			if (addFriend && !line.Trim().StartsWith(VbKeywords.Shared + " " + VbKeywords.Sub + " " + VbKeywords.New + "(", System.StringComparison.Ordinal))
+			if (addFriend)
 			{
 				line = CodeText.Indentation(line) + VbKeywords.Friend + " " + line.Trim();
 			}

@@ -17,7 +17,10 @@ internal static class MemberConversion
 
 	public static void RegisterMethodBlock(ref string line, string methodName, BlockKind blockKind) => Util.AddOverloadsModifier(ref line, methodName, blockKind);
 
-	public static void ConvertModifiers(ref string line, bool addFriend) => Util.ConvertAccessModifiers(ref line, addFriend);
+	// a header gets Friend where ConvertMethodHeader left it without access, but for a Shared constructor (a Java static initializer),
+	// which ConvertMethodHeader leaves so on purpose: VB takes no access modifier on one
+	public static void ConvertModifiers(ref string line, bool addFriend) =>
+		Util.ConvertAccessModifiers(ref line, addFriend && !line.Trim().StartsWith(VBKeywords.Shared + " " + VBKeywords.Sub + " " + VBKeywords.New + "(", System.StringComparison.Ordinal));
 
 	public static void ConvertDelegateModifiers(ref string line, bool addFriend) => Util.ConvertAccessModifiers(ref line, addFriend);
 

@@ -14,10 +14,6 @@ internal static partial class _g1854
 			{
 				return false;
 			}
-			if (_g2493._g2497(charAfterRemainderOfArg, "+=") || _g2493._g2497(charAfterRemainderOfArg, "-=") || _g2493._g2497(charAfterRemainderOfArg, "*=") || _g2493._g2497(charAfterRemainderOfArg, "/=") || _g2493._g2497(charAfterRemainderOfArg, "%=") || _g2493._g2497(charAfterRemainderOfArg, "&=") || _g2493._g2497(charAfterRemainderOfArg, "|=") || _g2493._g2497(charAfterRemainderOfArg, "^=")) // a nullable stands alone before a compound assignment
-			{
-				return false;
-			}
 			if (_g2493._g2495(charAfterRemainderOfArg, '.') && _g1687._g1702(charAfterRemainderOfArg))
 			{
 				return false;

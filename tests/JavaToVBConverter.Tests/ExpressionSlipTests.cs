@@ -98,6 +98,16 @@ public class ExpressionSlipTests : OwnSettingsFolder
 		Assert.DoesNotContain("WARNING", vb);
 	}
 
+	// the parentheses of a conversion function are its argument, no cast (issue 23.3)
+	[Fact]
+	public void ARoundedNumberInAConcatenationStaysOneOperand()
+	{
+		string vb = Lines(ConvertInWindow(@"class R { void f(double r) { String a = ""v"" + Math.round(r) + ""w""; System.out.println(""v"" + Math.round(r) + ""w""); } }"));
+
+		Assert.Contains("Dim a As String = \"v\" & CLng(Math.Round(r, MidpointRounding.AwayFromZero)) & \"w\"\n", vb);
+		Assert.Contains("Console.WriteLine(\"v\" & CLng(Math.Round(r, MidpointRounding.AwayFromZero)) & \"w\")\n", vb);
+	}
+
 	[Fact]
 	public void NullableEnumsMakeEnumGettersNullableNotNumberGetters()
 	{

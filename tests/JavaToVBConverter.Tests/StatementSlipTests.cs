@@ -39,6 +39,17 @@ public class StatementSlipTests
 		Assert.Single(Regex.Matches(converted, "read-only").Cast<Match>());
 		Assert.Contains("'TODO TASK: .NET enumerators are read-only:\n                it.remove()", converted);
 	}
+
+	// a multi-catch's parameter has the members of the Exception it is declared as (issue 23.5)
+	[Fact]
+	public void AMultiCatchParameterIsAnException()
+	{
+		string converted = ConvertInWindow("class M { void f(String t) { try { Integer.parseInt(t); } " +
+			"catch (NumberFormatException | ArithmeticException e) { System.out.println(e.getMessage()); } } }");
+
+		Assert.Contains("Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is ArithmeticException", converted);
+		Assert.Contains("Console.WriteLine(e.Message)", converted);
+	}
 }
 
 public partial class FolderConversionTests

@@ -288,9 +288,9 @@ internal static class JavaParser
 			AddParameter(forEach.Groups[1].Value);
 		else if (CatchHeader.Match(code) is var catchHeader && catchHeader.Success)
 		{
-			string parameter = catchHeader.Groups[1].Value;
-			if (!parameter.Contains("|"))
-				AddParameter(parameter);
+			// a multi-catch's parameter is VB's Exception ("Catch e As Exception When TypeOf e Is ...")
+			string parameter = catchHeader.Groups[1].Value.Trim();
+			AddParameter(parameter.Contains("|") ? "Exception " + parameter.Substring(parameter.LastIndexOf(' ') + 1) : parameter);
 		}
 		else if (MethodHeader.Match(code) is var method && method.Success && !StatementWords.Contains(method.Groups[2].Value) &&
 		         (method.Groups[1].Success && !StatementWords.Contains(method.Groups[1].Value) || types.Count > 0 && method.Groups[2].Value == types[types.Count - 1].Name))
