@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class StringHelperTests
@@ -47,5 +48,18 @@ public class StringHelperTests
 		Assert.Equal(-1, LineText.IndexOf("x = 0X1F", "0x", 0, true, true));
 		Assert.True(StringUtil.StartsWithText("Imports System", "Imports"));
 		Assert.False(StringUtil.StartsWithText("imports System", "Imports"));
+	}
+
+	// A split appends the StringHelper module (issue 24.5): its text is VB that compiles, '[end]' not C#'s '@end', no 'Shared'
+	// in a Module, and the Encoding type named in full where a String parameter 'encoding' hides it.
+	[Fact]
+	public void TheAppendedStringHelperIsValidVB()
+	{
+		string vb = MainWindowDriver.ConvertInWindow("class B5 { int words(String line) { return line.split(\" \").length; } }");
+		string helper = vb.Substring(vb.IndexOf("Friend Module StringHelper"));
+		Assert.Contains("ByVal [end] As Integer) As String", helper);
+		Assert.Contains("Return self.Substring(start, [end] - start)", helper);
+		Assert.DoesNotContain("Shared", helper);
+		Assert.Equal(2, Regex.Matches(helper, @"\bSystem\.Text\.Encoding\.GetEncoding\(encoding\)").Count);
 	}
 }

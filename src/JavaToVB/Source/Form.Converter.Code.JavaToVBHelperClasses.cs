@@ -335,8 +335,8 @@ static class JavaToVBHelperClasses
                 "\t'\tmethod call or calculated value to ensure that 'start' is obtained just once.\r\n" +
                 "\t'----------------------------------------------------------------------------------\r\n" +
                 "\t<Extension> _\r\n" +
-                "\tPublic Function SubstringSpecial(ByVal self As String, ByVal start As Integer, ByVal @end As Integer) As String\r\n" +
-                "\t\tReturn self.Substring(start, @end - start)\r\n" +
+                "\tPublic Function SubstringSpecial(ByVal self As String, ByVal start As Integer, ByVal [end] As Integer) As String\r\n" +
+                "\t\tReturn self.Substring(start, [end] - start)\r\n" +
                 "\tEnd Function\r\n" +
                 "\r\n" +
                 "\t'-------------------------------------------------------------------------------------\r\n" +
@@ -384,12 +384,12 @@ static class JavaToVBHelperClasses
                 "\t\tReturn NewString(bytes, 0, bytes.Length, encoding)\r\n" +
                 "\tEnd Function\r\n" +
                 "\tPublic Function NewString(ByVal bytes() As SByte, ByVal index As Integer, ByVal count As Integer, ByVal encoding As String) As String\r\n" +
-                "\t\tReturn NewString(bytes, index, count, Encoding.GetEncoding(encoding))\r\n" +
+                "\t\tReturn NewString(bytes, index, count, System.Text.Encoding.GetEncoding(encoding))\r\n" +
                 "\tEnd Function\r\n" +
-                "\tPublic Shared Function NewString(ByVal bytes() As SByte, ByVal encoding As Encoding) As String\r\n" +
+                "\tPublic Function NewString(ByVal bytes() As SByte, ByVal encoding As Encoding) As String\r\n" +
                 "\t\tReturn NewString(bytes, 0, bytes.Length, encoding)\r\n" +
                 "\tEnd Function\r\n" +
-                "\tPublic Shared Function NewString(ByVal bytes() As SByte, ByVal index As Integer, ByVal count As Integer, ByVal encoding As Encoding) As String\r\n" +
+                "\tPublic Function NewString(ByVal bytes() As SByte, ByVal index As Integer, ByVal count As Integer, ByVal encoding As Encoding) As String\r\n" +
                 "\t\tReturn encoding.GetString(DirectCast(DirectCast(bytes, Object), Byte()), index, count)\r\n" +
                 "\tEnd Function\r\n" +
                 "\r\n" +
@@ -406,7 +406,7 @@ static class JavaToVBHelperClasses
                 "\tEnd Function\r\n" +
                 "\t<Extension> _\r\n" +
                 "\tPublic Function GetBytes(ByVal self As String, ByVal encoding As String) As SByte()\r\n" +
-                "\t\tReturn GetSBytesForEncoding(Encoding.GetEncoding(encoding), self)\r\n" +
+                "\t\tReturn GetSBytesForEncoding(System.Text.Encoding.GetEncoding(encoding), self)\r\n" +
                 "\tEnd Function\r\n" +
                 "\tPrivate Function GetSBytesForEncoding(ByVal encoding As Encoding, ByVal s As String) As SByte()\r\n" +
                 "\t\tDim sbytes(encoding.GetByteCount(s) - 1) As SByte\r\n" +
