@@ -148,12 +148,14 @@ internal static partial class _g1854
 	
 	private static void _g1955 (ref string code)
 	{
+		if (UserTypes.DeclaredTypeNames.Contains("Date")) // the code's own Date, or java.util.Date omitted from conversion
+			return;
 		if (App._g15)
 		{
-			code = _g2525._g2568(code, "New java.util.@Date()", "System.DateTime.Now", true, true);
-			code = _g2525._g2568(code, "New @Date()", "System.DateTime.Now", true, true);
-			code = _g2525._g2568(code, "New java.util.@Date(0)", "New DateTimeFromDate()", true, true);
-			code = _g2525._g2568(code, "New @Date(0)", "New DateTimeFromDate()", true, true);
+			code = _g2525._g2568(code, "New java.util.@Date()", "System.DateTime.Now", true, false);
+			code = _g2525._g2568(code, "New @Date()", "System.DateTime.Now", true, false);
+			code = _g2525._g2568(code, "New java.util.@Date(0)", "New DateTimeFromDate()", true, false);
+			code = _g2525._g2568(code, "New @Date(0)", "New DateTimeFromDate()", true, false);
 		}
 		else if (App._g13)
 		{

@@ -56,6 +56,11 @@ public class OptionReachTests : OwnSettingsFolder
 	[Fact]
 	public void AnOmittedDateKeepsItsJavaName()
 	{
+		const string stamp = "import java.util.Date; class Stamp { Date d = new Date(); java.util.Date when() { return new java.util.Date(); } }";
+		string now = ConvertInWindow(stamp); // a new Date is the current time (issue 24.4)
+		Assert.Contains("Friend d As DateTime = DateTime.Now", now);
+		Assert.Contains("Return DateTime.Now", now);
+
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{
 			Find<Button>(dialog, "cmdAddType").PerformClick();
@@ -69,5 +74,6 @@ public class OptionReachTests : OwnSettingsFolder
 		Assert.Contains("Private day As [Date]", converted);
 		Assert.Contains("Function [next](ByVal d As [Date]) As [Date]", converted);
 		Assert.DoesNotContain("DateTime", converted);
+		Assert.Contains("Friend d As New [Date]()", ConvertInWindow(stamp));
 	}
 }

@@ -50,6 +50,19 @@ public class StatementSlipTests
 		Assert.Contains("Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is ArithmeticException", converted);
 		Assert.Contains("Console.WriteLine(e.Message)", converted);
 	}
+
+	// stage 1 has renamed them already: ToString, Equals and GetHashCode override Object's as size overrides Base's (issue 24.2)
+	[Fact]
+	public void ObjectsMethodsAreOverriddenWithoutTheAnnotation()
+	{
+		string converted = ConvertInWindow("class Base { public int size() { return 0; } } class Derived extends Base { public int size() { return 1; } " +
+			"public String toString() { return \"D\"; } public boolean equals(Object o) { return false; } public int hashCode() { return 1; } }");
+
+		Assert.Contains("Public Overrides Function size() As Integer", converted);
+		Assert.Contains("Public Overrides Function ToString() As String", converted);
+		Assert.Contains("Public Overrides Function Equals(ByVal o As Object) As Boolean", converted);
+		Assert.Contains("Public Overrides Function GetHashCode() As Integer", converted);
+	}
 }
 
 public partial class FolderConversionTests
