@@ -572,6 +572,19 @@ internal sealed partial class _g3827 : _g1824
                     property._g3742(ref code, context, option, mode);
             }
         }
+
+        // the class calls the methods it inherits as its own
+        for (BaseTypeReference baseType = FindBaseType(_g3688._g3689._g2399, -1); baseType != null; baseType = FindBaseType(baseType.QualifiedName, -1))
+        {
+            if (_g2470.TryGetValue(baseType.Name, out List<_g3725> baseMembers))
+            {
+                foreach (_g3725 property in baseMembers)
+                {
+                    if (!property._g322)
+                        property._g3742(ref code, context, option, mode);
+                }
+            }
+        }
     }
 
     public void _g3743(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)

@@ -54,6 +54,22 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Return o.Visible AndAlso Visible", vb);
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
+
+	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits (issue 23.4)
+	[Fact]
+	public void AGetterIsUsedAsAPropertyOnlyWhereTheQualifiersTypeHasIt()
+	{
+		string vb = ConvertInWindow("import java.io.File;\nimport java.util.List;\n" +
+			"class Animal { private String name; public String getName() { return name; } }\n" +
+			"class Dog extends Animal { void bark() { System.out.println(getName() + \" barks\"); System.out.println(this.getName()); } }\n" +
+			"class Zoo { String f(Object o, List<Animal> list) { return ((Animal) o).getName() + list.get(0).getName(); } }\n" +
+			"class User { void f(File file) { System.out.println(file.getName()); } }\n");
+
+		Assert.Contains("Console.WriteLine(Name & \" barks\")", vb);
+		Assert.Contains("Console.WriteLine(Me.Name)", vb);
+		Assert.Contains("Return DirectCast(o, Animal).Name + list(0).Name", vb);
+		Assert.Contains("Console.WriteLine(file.getName())", vb);
+	}
 }
 
 public partial class FolderConversionTests

@@ -27,12 +27,9 @@ internal static class Copyright_LorriVik_g2126
         }
         if (index > 0 && code[index - 1] == '.')
         {
-            start = index - 1;
-            while (start > 0 && (IsIdentifierChar(code[start - 1]) || code[start - 1] == '.'))
-            {
-                start--;
-            }
-            qualifier = code.Substring(start, index - 1 - start);
+            // names and dots, and the brackets of a call, an indexer or a cast ("DirectCast(o, Animal).", "list(0).")
+            qualifier = ExpressionParser.GetOperandBefore(code, index - 1, OperandOptions.UnaryOps);
+            start = index - 1 - qualifier.Length;
         }
         string simpleClassName = className == null ? "" : className.Substring(className.LastIndexOf('.') + 1);
         bool byClass = qualifier.Length > 0 && (qualifier == className || qualifier == simpleClassName);
@@ -44,6 +41,12 @@ internal static class Copyright_LorriVik_g2126
         if (scope == Copyright_LorriVik_g201.Global)
         {
             if (qualifier.Length == 0 || byOwnInstance || isShared && !byClass)
+            {
+                return false;
+            }
+            // an instance of a known type is one of the class's only if the type is the class or derives from it
+            if (!byClass && TypeInference.TryGetExpressionType(qualifier, out string qualifierType, out _, out string arraySuffix) &&
+                (arraySuffix.Length > 0 || !_g3827.Current.InheritsFrom(LineParsing.StripGenerics(qualifierType), -1, simpleClassName, _g3827.Current.FindType(simpleClassName)?.Arity ?? 0)))
             {
                 return false;
             }
