@@ -50,6 +50,18 @@ public class StatementSlipTests
 		Assert.Contains("Catch e As Exception When TypeOf e Is System.FormatException OrElse TypeOf e Is ArithmeticException", converted);
 		Assert.Contains("Console.WriteLine(e.Message)", converted);
 	}
+
+	// stage 1 asks the symbol table about the snippet's own enum (issue 24.3)
+	[Fact]
+	public void TheSnippetsOwnEnumTakesItsValuesValueOfAndNameConversions()
+	{
+		string converted = ConvertInWindow("enum Color { RED, GREEN } class E3 { void f(String s) { for (Color c : Color.values()) { " +
+			"System.out.println(c.name()); } Color d = Color.valueOf(s); } }");
+
+		Assert.Contains("For Each c As Color In System.Enum.GetValues(GetType(Color))", converted);
+		Assert.Contains("Console.WriteLine(c.ToString())", converted);
+		Assert.Contains("Dim d As Color = System.Enum.Parse(GetType(Color), s)", converted);
+	}
 }
 
 public partial class FolderConversionTests
@@ -89,5 +101,20 @@ public partial class FolderConversionTests
 		Assert.Contains("1: 'TODO TASK: Java 'records' are not converted", listed);
 		Assert.Contains("1: 'TODO TASK: There is no VB equivalent to a Java 'sealed' interface:", listed);
 		Assert.Contains("1: 'TODO TASK: There is no VB equivalent to a Java 'non-sealed' class:", listed);
+	}
+
+	// the enum of a file that stage 1 reads later is known to the file before it (issue 24.3)
+	[Fact]
+	public void AnEnumInAnotherFileTakesItsValuesValueOfAndNameConversions()
+	{
+		WriteFile("java/E3.java", "class E3 {\n    void f(String s) {\n        for (Color c : Color.values()) {\n            System.out.println(c.name());\n        }\n" +
+			"        Color d = Color.valueOf(s);\n    }\n}\n");
+		WriteFile("java/types/Color.java", "enum Color { RED, GREEN }\n");
+		ConvertFolder("java");
+
+		string converted = File.ReadAllText(Path.Combine(_folder, "vb/E3.vb"));
+		Assert.Contains("For Each c As Color In System.Enum.GetValues(GetType(Color))", converted);
+		Assert.Contains("Console.WriteLine(c.ToString())", converted);
+		Assert.Contains("Dim d As Color = System.Enum.Parse(GetType(Color), s)", converted);
 	}
 }

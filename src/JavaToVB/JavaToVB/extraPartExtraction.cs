@@ -142,11 +142,13 @@ internal static partial class extraPartExtraction
 		isArray = arraySuffix.Length > 0;
 	}
 
-	// Whether the name is a user enum or one of its constants ("Color", "Color.RED", "RED").
+	// Whether the name is a user enum, one of its constants ("Color", "Color.RED", "RED") or a variable of an enum type.
 	public static bool IsEnumVariableName(string name)
 	{
 		if (SymbolTable.Current.FindType(name) != null)
 			return SymbolTable.Current.IsEnumType(name);
+		if (SymbolTable.Current.TryGetExpressionType(name, out string type, out _, out string arraySuffix))
+			return arraySuffix.Length == 0 && SymbolTable.Current.IsEnumType(type);
 
 		int lastDot = name.LastIndexOf('.');
 		TypeSymbol owner = lastDot > -1 ? SymbolTable.Current.FindType(name.Substring(0, lastDot)) : SymbolTable.Current.CurrentTypeInfo;

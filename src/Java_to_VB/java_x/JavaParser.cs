@@ -45,6 +45,8 @@ internal static class JavaParser
 			{
 				ConverterState.Reset(); // a snippet is the whole conversion; a folder conversion resets once for all its files
 				ConverterState.PrepareConversion();
+				// the types the snippet declares, which stage 1 asks about (its enums' values(), valueOf(), name())
+				extraPartExtraction.HandleUnsupportedComments(source, UnsupportedCommentsPass.TypesAndStaticMembers, extraPartExtraction.IsClassFile(source), fileName, "");
 			}
 			ResetFile();
 			Indentation.Follow(source);

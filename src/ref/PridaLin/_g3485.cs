@@ -38,6 +38,9 @@ internal class _g3488 : ConversionProcessor
         LoadFiles(files);
 
         StartingPass("First pass");
+        // every file's types are known to each file's stage 1 (an enum's values() in another file)
+        foreach (var key in files.Keys)
+            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.TypesAndStaticMembers, false, files[key]._g500, "");
         var index = -1;
         foreach (var key in files.Keys)
         {
