@@ -936,6 +936,12 @@ internal static class Util
 			if (Modifiers.ContainsOnlyModifiers(line.Substring(0, genericIndex).Trim()))
 			{
 				typeParameters = line.Substring(genericIndex, 1 + genericEnd - genericIndex);
+				// the method's own type parameters, for the renaming rules (AddGenericParameter's renaming of one named like the
+				// class's would reach the body only, not this header)
+				foreach (string typeParameter in GenericParameters.ParseArguments(typeParameters))
+				{
+					TypeContext.Current.MethodTypeParameters.Add(Identifiers.IdentifierAt(typeParameter, 0));
+				}
 				if (genericEnd != line.Length - 1)
 				{
 					if (line[genericEnd + 1] == ' ')

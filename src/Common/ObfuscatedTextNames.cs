@@ -24,7 +24,7 @@ internal static class _g2525
 	public static string _g2595(int count, string text) => LineText.Repeat(count, text);
 	public static bool _g2554(string s) => LineText.IsQuotedString(s);
 	public static string _g2557(string name) => LineText.pascalCase(name);
-	public static bool _g2547(string a, string b) => string.Equals(a, b, StringComparison.Ordinal);
+	public static bool _g2547(string a, string b) => _g2548(a, b);
 	public static bool _g2548(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 }
 

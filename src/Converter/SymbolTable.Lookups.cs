@@ -18,7 +18,7 @@ internal sealed partial class _g3827
     public FieldUsageTracker FieldUsage => _g2619;
 
     // ImportedMember's names for the questions its parallel _g3725.cs asks by number
-    public bool IsSpecialProperty(string name) => _g3847(name);
+    public bool IsSpecialProperty(string name) => IsLocal(name);
 
     public bool IsSpecialField(string name) => _g2658(name);
 
@@ -100,6 +100,9 @@ internal sealed partial class _g3827
     {
         return Copyright_LorriVik_g2606.Exists(local => local.Copyright_LorriVik_g506 != name && string.Equals(local.Copyright_LorriVik_g506, name, StringComparison.OrdinalIgnoreCase));
     }
+
+    // A local or parameter of exactly that name: in Java it hides the field of that name.
+    public bool IsLocal(string name) => Copyright_LorriVik_g2606.Exists(local => local.Copyright_LorriVik_g506 == name);
 
     // The local of that name at that depth, when it is registered again: a lambda's parameter is registered for its line's
     // conversions (ConversionPasses.RegisterLambdaParameters) and again as Util.ConvertLambdaParameters writes the header.

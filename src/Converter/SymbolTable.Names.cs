@@ -20,7 +20,7 @@ internal sealed partial class _g3827
     // the locals of a one-line lambda (depth -1) end with the line
     public void CommitLine() => _g3834();
 
-    public bool IsDeclared(string name) => _g3847(name);
+    public bool IsDeclared(string name) => IsLocal(name);
 
     // ConverterState.Finish: the locals end with the conversion
     public void _g3933() => _g3835();

@@ -167,7 +167,7 @@ internal sealed partial class _g3827
     {
         foreach (MemberSymbol field in CurrentTypeInfo == null ? new List<MemberSymbol>() : CurrentTypeInfo.Members)
         {
-            if ((field.Kind == MemberKind.PrivateField || field.Kind == MemberKind.NonPrivateField) && !Copyright_LorriVik_g3846(field.Name))
+            if ((field.Kind == MemberKind.PrivateField || field.Kind == MemberKind.NonPrivateField) && FindField(field.Name) == null)
                 RegisterField(field.Name, false, !field.IsPrivate, CurrentTypeInfo.Name, field.ReturnType.TypeName, false, field.IsStatic, field.ReturnType.GenericArguments, field.ReturnType.ArraySuffix, field.ReturnType.TypeName, "");
         }
     }

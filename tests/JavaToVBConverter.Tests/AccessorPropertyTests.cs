@@ -54,6 +54,23 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Return o.Visible AndAlso Visible", vb);
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
+
+	[Fact]
+	public void FieldsAndLocalsNamedLikeATypeParameterInAnyCaseAreRenamedAndTheTypeIsNot()
+	{
+		string vb = ConvertInWindow("import java.util.List;\n" +
+			"class G1<E> { E e; static <T> void show(List<T> list) { for (T t : list) { System.out.println(t); } } }\n" +
+			"class G2<E> { E E; List<E> items; E first() { E = (E) items.get(0); return E; } }\n");
+
+		Assert.Contains("Friend e_Renamed As E\r\n", vb);
+		Assert.Contains("For Each t_Renamed As T In list", vb);
+		Assert.Contains("Console.WriteLine(t_Renamed)", vb);
+		Assert.Contains("Friend E_Renamed As E\r\n", vb);
+		Assert.Contains("Friend items As IList(Of E)", vb);
+		Assert.Contains("E_Renamed = CType(items(0), E)", vb);
+		Assert.Contains("Return E_Renamed", vb);
+		Assert.DoesNotContain("As E_Renamed", vb);
+	}
 }
 
 public partial class FolderConversionTests

@@ -1,6 +1,7 @@
 global using ReferenceFinder = Copyright_LorriVik_g2126;
 
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 // The call matcher (CallMatcher.TryMatch, ReferenceFinder.TryResolveReference in the readable copies).
 internal static class Copyright_LorriVik_g2126
@@ -87,6 +88,18 @@ internal static class Copyright_LorriVik_g2126
     public static bool IsReference(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, _g199 origin, bool flag)
     {
         return _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false)
-            && !(scope == Copyright_LorriVik_g201.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689._g3847(name));
+            && !(scope == Copyright_LorriVik_g201.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689.IsLocal(name))
+            && !IsTypePosition(code, index);
+    }
+
+    // A type stands after As and Of, after a comma of an (Of ...) list and as a cast's type ("Friend E As E", "Map(Of K, E)",
+    // "CType(x, E)"): a field named like a type parameter is not referred to there.
+    private static bool IsTypePosition(string code, int index)
+    {
+        string before = code.Substring(0, index).TrimEnd();
+        if (before.EndsWith(" As") || before.EndsWith("(Of"))
+            return true;
+        int open = before.EndsWith(",") ? Brackets.FindEnclosingOpening(code, index, BracketType.Round) : -1;
+        return open > -1 && (code.Substring(open + 1).StartsWith("Of ") || Regex.IsMatch(code.Substring(0, open), @"\b(CType|DirectCast|TryCast)\s*$"));
     }
 }
