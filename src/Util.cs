@@ -351,7 +351,7 @@ internal static class Util
 					string candidateName = "";
 					for (int lineIndex = 0; lineIndex < typeLines.Count; lineIndex++)
 					{
-						if (Ordinal.IndexOf(typeLines[lineIndex], names[index]) > -1 && typeLines[lineIndex].Trim().TrimEnd(new char[] {';', ' '}) == VbKeywords.Return + " " + names[index])
+						if (Ordinal.IndexOf(typeLines[lineIndex], names[index]) > -1 && typeLines[lineIndex].Trim().TrimEnd(new char[] {';', ' '}) == JavaKeywords.Return + " " + names[index])
 						{
 							int closeIndex = Expressions.NextCodeLine(typeLines, lineIndex + 1);
 							if (closeIndex > -1 && CodeText.StartsWithAt(typeLines[closeIndex], 0, '}', true))
@@ -467,7 +467,7 @@ internal static class Util
 				{
 					if (propertyName.Length > 0)
 					{
-						line = CodeText.Indentation(line) + propertyAccess + " " + (hasSetter ? "" : "ReadOnly ") + (isOverridable ? VbKeywords.Overridable + " " : "") + "Property " + propertyName;
+						line = CodeText.Indentation(line) + propertyAccess + " " + (hasSetter ? "" : "ReadOnly ") + (isOverridable ? VbKeywords.Overridable + " " : "") + "Property " + propertyName + " " + VbKeywords.As + " " + vbType + genericSuffix + nameArraySuffix;
 						if (initializers[index].Length > 0)
 						{
 							line = line + " " + initializers[index].TrimStart();

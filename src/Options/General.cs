@@ -48,7 +48,8 @@ namespace Options
 
 	internal static class Conversion
 	{
-		public static bool GettersToProperties => DotNetTargetOptions.MethodsToProperties;
+		// the public field that a getter only returns becomes an automatic property (Util.ConvertFieldDeclaration)
+		public static bool GettersToProperties => DotNetTargetOptions.ConvertToAutoPropertiesIfPossible;
 		public static bool IsGettersToProperties => DotNetTargetOptions.MethodsToPropertiesIncludeIs;
 		public static bool NullableValueTypes => DotNetTargetOptions.EnumTypesToNullableTypes;
 		public static bool NullableOnlyBoxed => DotNetTargetOptions.ConvertComplexEnumsToClasses;

@@ -55,6 +55,21 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
 
+	// a public field that its getter only returns becomes the automatic property, and its uses the property's (issue 24.1)
+	[Fact]
+	public void WithAutomaticPropertiesAPublicFieldAndItsGetterBecomeOneProperty()
+	{
+		const string label = "public class Label {\n    public String caption;\n    public String getCaption()\n    {\n        return caption;\n    }\n}\n" +
+			"class Use {\n    void f(Label l) { System.out.println(l.getCaption() + l.caption.length()); }\n}\n";
+		Assert.Contains("Public caption_Renamed As String", ConvertInWindow(label));
+
+		Options.DotNetTargetOptions.ConvertToAutoPropertiesIfPossible = true;
+		string vb = ConvertInWindow(label);
+
+		Assert.Contains("Public Class Label\r\n    Public ReadOnly Overridable Property Caption As String\r\nEnd Class", vb);
+		Assert.Contains("Console.WriteLine(l.Caption + l.Caption.Length)", vb);
+	}
+
 	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits (issue 23.4)
 	[Fact]
 	public void AGetterIsUsedAsAPropertyOnlyWhereTheQualifiersTypeHasIt()
