@@ -98,7 +98,7 @@ internal static partial class extraPartExtraction
 		if (pass == UnsupportedCommentsPass.TypesAndStaticMembers)
 			RecordEnumDetails(table, declarations);
 		else if (pass == UnsupportedCommentsPass.Members)
-			RegisterMemberRecords(table, declarations, LineText.SplitLines(code));
+			RegisterMemberRecords(table, declarations, new List<string>(LineText.SplitLines(code)));
 	}
 
 	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
@@ -310,7 +310,7 @@ internal static partial class extraPartExtraction
 
 	// The field and method records by which stage 2 rewrites the uses of a type's members in every file (a getter's call
 	// becomes the property's, a field named like another member takes its new name): fields first, then the methods.
-	private static void RegisterMemberRecords(SymbolTable table, List<Declaration> declarations, string[] lines)
+	private static void RegisterMemberRecords(SymbolTable table, List<Declaration> declarations, List<string> lines)
 	{
 		foreach (Declaration declaration in declarations)
 		{
@@ -324,7 +324,7 @@ internal static partial class extraPartExtraction
 				{
 					string line = field.Text;
 					if (field.Kind == DeclarationKind.Field && field.Owner == type.FullName)
-						MemberConversion.ConvertFieldDeclaration(ref line, type.Name, true, null, new List<string>(lines), "", out _, null, null);
+						MemberConversion.ConvertFieldDeclaration(ref line, type.Name, true, null, lines, "", out _, null, null);
 				}
 				table.RegisterFields();
 				foreach (Declaration method in declarations)

@@ -2308,7 +2308,7 @@ internal static partial class TypeInference
         {
             foreach ( string key in System.Linq.Enumerable.ToList ( cache.Keys ) )
             {
-                if ( System.Text.RegularExpressions.Regex.IsMatch ( key, @"\b" + System.Text.RegularExpressions.Regex.Escape ( name ) + @"\b" ) )
+                if ( LineText.IndexOfWord ( key, name, 0, true ) > - 1 )
                 {
                     cache.Remove ( key );
                 }
