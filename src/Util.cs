@@ -372,6 +372,11 @@ internal static class Util
 										{
 											Symbols.Current.ApplyReplacements(ref header, secondReplacements);
 										}
+										if (!prescan)
+										{
+											// the main pass's declaration has had its type names converted (TypeReplacements.ReplaceTypes): the header's are too
+											TypeReplacements.ReplaceTypes(ref header, false);
+										}
 										int getterIndex = Ordinal.IndexOf(header, javaType + " get");
 										if (getterIndex == -1 && Options.Conversion.IsGettersToProperties)
 										{

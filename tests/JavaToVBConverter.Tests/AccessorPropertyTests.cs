@@ -55,22 +55,23 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
 
-	// a public field that its getter only returns becomes the automatic property, and its uses the property's (issue 24.1)
+	// a public field that its getter only returns becomes the automatic property, and its uses the property's (issue 24.1), a primitive one too (27.2)
 	[Fact]
 	public void WithAutomaticPropertiesAPublicFieldAndItsGetterBecomeOneProperty()
 	{
-		const string label = "public class Label {\n    public String caption;\n    public String getCaption()\n    {\n        return caption;\n    }\n}\n" +
+		const string label = "public class Label {\n    public String caption;\n    public int width;\n    public String getCaption()\n    {\n        return caption;\n    }\n" +
+			"    public int getWidth() { return width; }\n}\n" +
 			"class Use {\n    void f(Label l) { System.out.println(l.getCaption() + l.caption.length()); }\n}\n";
 		Assert.Contains("Public caption_Renamed As String", ConvertInWindow(label));
 
 		Options.DotNetTargetOptions.ConvertToAutoPropertiesIfPossible = true;
 		string vb = ConvertInWindow(label);
 
-		Assert.Contains("Public Class Label\r\n    Public ReadOnly Overridable Property Caption As String\r\nEnd Class", vb);
+		Assert.Contains("Public Class Label\r\n    Public ReadOnly Overridable Property Caption As String\r\n    Public ReadOnly Overridable Property Width As Integer\r\nEnd Class", vb);
 		Assert.Contains("Console.WriteLine(l.Caption + l.Caption.Length)", vb);
 	}
 
-	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits (issue 23.4)
+	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits (issue 23.4); the library's String class is no source class (27.1)
 	[Fact]
 	public void AGetterIsUsedAsAPropertyOnlyWhereTheQualifiersTypeHasIt()
 	{
@@ -78,12 +79,15 @@ public class AccessorPropertyTests : OwnSettingsFolder
 			"class Animal { private String name; public String getName() { return name; } }\n" +
 			"class Dog extends Animal { void bark() { System.out.println(getName() + \" barks\"); System.out.println(this.getName()); } }\n" +
 			"class Zoo { String f(Object o, List<Animal> list) { return ((Animal) o).getName() + list.get(0).getName(); } }\n" +
-			"class User { void f(File file) { System.out.println(file.getName()); } }\n");
+			"class User { void f(File file) { System.out.println(file.getName()); } }\n" +
+			"class Chain { boolean f(String s) { return s.trim().isEmpty() && s.toLowerCase().replace(\" \", \"\").length() > 1; } }\n");
 
 		Assert.Contains("Console.WriteLine(Name & \" barks\")", vb);
 		Assert.Contains("Console.WriteLine(Me.Name)", vb);
 		Assert.Contains("Return DirectCast(o, Animal).Name + list(0).Name", vb);
 		Assert.Contains("Console.WriteLine(file.getName())", vb);
+		// a library member on a chained String value (issue 27.1)
+		Assert.Contains("Return s.Trim().Length = 0 AndAlso s.ToLower().Replace(\" \", \"\").Length > 1", vb);
 	}
 
 	// names that VB reads as a type parameter's (issue 23.6)

@@ -45,9 +45,9 @@ internal static class Copyright_LorriVik_g2126
             {
                 return false;
             }
-            // an instance of a known type is one of the class's only if the type is the class or derives from it
-            if (!byClass && TypeInference.TryGetExpressionType(qualifier, out string qualifierType, out _, out string arraySuffix) &&
-                (arraySuffix.Length > 0 || !_g3827.Current.InheritsFrom(LineParsing.StripGenerics(qualifierType), -1, simpleClassName, _g3827.Current.FindType(simpleClassName)?.Arity ?? 0)))
+            // a member of one of the source's classes: an instance of a known type is the class's only if the type is the class or derives from it
+            if (!byClass && _g3827.Current.FindType(simpleClassName) is TypeSymbol memberClass && TypeInference.TryGetExpressionType(qualifier, out string qualifierType, out _, out string arraySuffix) &&
+                (arraySuffix.Length > 0 || !_g3827.Current.InheritsFrom(LineParsing.StripGenerics(qualifierType), -1, simpleClassName, memberClass.Arity)))
             {
                 return false;
             }
