@@ -1182,9 +1182,9 @@ internal static class ConversionPasses
 		}
 
 		parts.Replace("VBTargetTempConditionalFlag_", "");
-		// an escaped Java name: plain in the comments the conversion writes (the original line, notes), [name] in the code
+		// an escaped Java name: plain in the comments the conversion writes (the original line, notes), [name] in the code unless renamed ("step_Renamed")
 		var text = System.Text.RegularExpressions.Regex.Replace(parts.ToString(), @"(?m)^[ \t]*'.*$", comment => comment.Value.Replace(JavaParser.EscapedNameMarker, ""));
-		text = System.Text.RegularExpressions.Regex.Replace(text, JavaParser.EscapedNameMarker + @"(\w+)", "[$1]");
+		text = System.Text.RegularExpressions.Regex.Replace(text, JavaParser.EscapedNameMarker + @"(\w+)", name => Keywords.IsVBKeyword(name.Groups[1].Value) ? "[" + name.Groups[1].Value + "]" : name.Groups[1].Value);
 
 		if (VBSyntax.NeedsOptionInfer)
 			text = "Option Infer On\r\n" + text;

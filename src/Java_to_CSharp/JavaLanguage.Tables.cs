@@ -20,11 +20,15 @@ namespace Java_to_CSharp
 			InitializeKnownMethods();
 		}
 
-		// ReservedWords' name for EscapeKeyword: true when the name is a target keyword, with its escaped form.
+		// ReservedWords' name for EscapeKeyword: true when the name is a target keyword, with its escaped form
+		// (VB's "@end" as the marker stage 2's final pass writes as "[end]").
 		internal static bool TryGetEscapedName(string name, out string escapedName)
 		{
 			escapedName = EscapeKeyword(name);
-			return escapedName.Length > 0 && escapedName != name;
+			bool escaped = escapedName.Length > 0 && escapedName != name;
+			if (escaped && App.IsVB)
+				escapedName = global::JavaParser.EscapedNameMarker + name;
+			return escaped;
 		}
 	}
 }

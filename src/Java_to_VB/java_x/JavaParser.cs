@@ -485,7 +485,7 @@ internal static class JavaParser
 			{
 				if (before == '@')
 					start--;
-				line = line.Substring(0, start) + EscapedNameMarker + escaped.TrimStart('@') + line.Substring(end);
+				line = line.Substring(0, start) + escaped + line.Substring(end);
 				end = start + EscapedNameMarker.Length + word.Length;
 			}
 		}
