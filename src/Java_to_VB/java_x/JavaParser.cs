@@ -486,7 +486,7 @@ internal static class JavaParser
 				if (before == '@')
 					start--;
 				line = line.Substring(0, start) + escaped + line.Substring(end);
-				end = start + EscapedNameMarker.Length + word.Length;
+				end = start + escaped.Length;
 			}
 		}
 	}
