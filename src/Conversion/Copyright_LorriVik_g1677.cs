@@ -154,8 +154,8 @@ internal static partial class _g1854
 		{
 			code = _g2525._g2568(code, "New java.util.@Date()", "System.DateTime.Now", true, false);
 			code = _g2525._g2568(code, "New @Date()", "System.DateTime.Now", true, false);
-			code = _g2525._g2568(code, "New java.util.@Date(0)", "New DateTimeFromDate()", true, false);
-			code = _g2525._g2568(code, "New @Date(0)", "New DateTimeFromDate()", true, false);
+			code = _g2525._g2568(code, "New java.util.@Date(0)", _g2082._g2119 + " DateTimeFromDate()", true, false);
+			code = _g2525._g2568(code, "New @Date(0)", _g2082._g2119 + " DateTimeFromDate()", true, false);
 		}
 		else if (App._g13)
 		{

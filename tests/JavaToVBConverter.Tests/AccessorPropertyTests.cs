@@ -46,7 +46,7 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		string vb = ConvertInWindow("import java.util.*;\nclass Counter {\n    private int count;\n    private boolean visible;\n" +
 			"    public int count() { return count; }\n    public boolean isVisible() { return visible; }\n    public void setVisible(boolean v) { visible = v; }\n" +
 			"    int twice(Counter o) { return count() + o.count() + o.count; }\n    boolean shown(Counter o) { return o.isVisible() && isVisible(); }\n" +
-			"    private Counter next;\n    public Counter getNext() { return next; }\n    Counter after(Counter o) { return o.getNext(); }\n}\n" +
+			"    private Counter next;\n    public Counter getNext() { return next; }\n    Counter(Counter n) { this.next = n.next; }\n    Counter after(Counter o) { return o.getNext(); }\n}\n" +
 			"class E {\n    static E make() { return new E(); }\n    int sum(List<E> list) { int s = 0; for (E e : list) { s++; } return s; }\n}\n");
 
 		Assert.Contains("Private count_Renamed As Integer", vb);
@@ -57,6 +57,7 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Private next_Renamed As Counter", vb);
 		Assert.Contains("Public Overridable ReadOnly Property [Next] As Counter", vb);
 		Assert.Contains("Return o.[Next]", vb);
+		Assert.Contains("Me.next_Renamed = n.next_Renamed", vb); // qualified too (issue 30.1)
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
 

@@ -56,10 +56,11 @@ public class OptionReachTests : OwnSettingsFolder
 	[Fact]
 	public void AnOmittedDateKeepsItsJavaName()
 	{
-		const string stamp = "import java.util.Date; class Stamp { Date d = new Date(); java.util.Date when() { return new java.util.Date(); } }";
+		const string stamp = "import java.util.Date; class Stamp { Date d = new Date(), zero = new Date(0); java.util.Date when() { return new java.util.Date(); } }";
 		string now = ConvertInWindow(stamp); // a new Date is the current time (issue 24.4)
 		Assert.Contains("Friend d As DateTime = DateTime.Now", now);
 		Assert.Contains("Return DateTime.Now", now);
+		Assert.Contains("zero As New DateTime()", now); // no DateTimeFromDate placeholder left (issue 30.2)
 
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{

@@ -470,7 +470,7 @@ internal static class JavaParser
 	}
 
 	// A Java name that is a VB keyword ("end", "next") takes the library's escape (JavaLanguage.EscapeKeyword), which stage 2 reads as a
-	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none; a capitalized one that is not all capitals is a type or VB syntax the library wrote.
+	// plain name through the marker its final pass writes as "[end]". A name after a dot needs none, but for a variable or field the file declares (its rename must reach "this.end"); a capitalized one that is not all capitals is a type or VB syntax the library wrote.
 	private static void EscapeKeywordNames(ref string line)
 	{
 		for (int start = 0; NextWord(line, ref start, out int end, true); start = end)
@@ -480,7 +480,8 @@ internal static class JavaParser
 			bool leftClass = before == '@' && IsEscapedClassName(line, word, end); // not an annotation
 			// a capitalized word only as a type the file declares, written in the Java line (not VB that stage 1 wrote: "Catch e As")
 			bool name = before != '.' && before != '@' && (char.IsLower(word[0]) || word.Length > 1 && word.ToUpperInvariant() == word
-				|| declaredTypeNames.Contains(word) && LineText.IndexOfWord(App.OriginalLine, word, 0, true) > -1);
+				|| declaredTypeNames.Contains(word) && LineText.IndexOfWord(App.OriginalLine, word, 0, true) > -1)
+				|| before == '.' && variables.ContainsKey(word) && LineText.NextNonSpaceChar(line, end) != '(';
 			if ((leftClass || name) && !Keywords.IsKeyword(word) && Java_to_CSharp.JavaLanguage.TryGetEscapedName(word, out string escaped))
 			{
 				if (before == '@')
