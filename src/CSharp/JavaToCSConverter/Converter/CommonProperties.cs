@@ -291,7 +291,10 @@ internal class MethodElement : MemberElement
                             {
                                 JavaToVBConverter.ArgumentConverter varArgsConverter = new JavaToVBConverter.ArgumentConverter(
                                     Parameters[VarArgsIndex].TypeName, Parameters[VarArgsIndex].GenericArguments, "");
-                                varArgsConverter.TryConvert(ref argument);
+                                if (varArgsConverter.TryConvert(ref argument))
+                                {
+                                    changed = true;
+                                }
                             }
                             converted += argument;
                             continue;
