@@ -134,7 +134,7 @@ internal static class NumberUtil
 		type = PrimitiveType.None;
 		string digits = text.Replace("_", "");
 		string suffix = "";
-		while (digits.Length > 1 && "lLuUfFdDmM".IndexOf(digits[digits.Length - 1]) > -1 && !IsHexLiteral(digits))
+		while (digits.Length > 1 && "lLuUfFdDmM".IndexOf(digits[digits.Length - 1]) > -1 && (!IsHexLiteral(digits) || "lLuU".IndexOf(digits[digits.Length - 1]) > -1))
 		{
 			suffix = char.ToUpperInvariant(digits[digits.Length - 1]) + suffix;
 			digits = digits.Substring(0, digits.Length - 1);
