@@ -47,8 +47,6 @@ internal sealed partial class _g3827 : _g1824
 
     public Copyright_LorriVik_g3761 _g3830(string name, bool isParameter, string typeName, int depth, bool flag, string value1, string value2, string methodName, bool checkMethodName, string value3)
     {
-        if (_g2642(name))
-            return null;
         if (FindRegistered(name, depth) is Copyright_LorriVik_g3761 registered)
             return registered;
 
