@@ -314,7 +314,7 @@ static class ConversionUtil
                 continue;
 
             string right;
-            if (line[divisionIndex + 1] == '=')
+            if (divisionIndex + 1 < line.Length && line[divisionIndex + 1] == '=')
                 right = ExpressionMethods.TokenAfter(line, divisionIndex + 1, TokenOptions.None).Trim();
             else
                 right = ExpressionMethods.TokenAfter(line, divisionIndex, TokenOptions.None).Trim();
@@ -1129,7 +1129,7 @@ static class ConversionUtil
             if (App.CppSyntax && ampersandIndex == line.Length - 1)
                 continue;
 
-            if (line[ampersandIndex + 1] == 'H')
+            if (ampersandIndex + 1 < line.Length && line[ampersandIndex + 1] == 'H')
                 continue;
 
             if (ampersandIndex + 1 < line.Length && line[ampersandIndex + 1] == '=')
@@ -1141,7 +1141,7 @@ static class ConversionUtil
                 if (MaskedStringUtil.LastIndexOf(line, target, ampersandIndex, true) > -1)
                 {
                     string space;
-                    if (line[ampersandIndex + 2] != ' ')
+                    if (ampersandIndex + 2 < line.Length && line[ampersandIndex + 2] != ' ')
                         space = " ";
                     else
                         space = "";
@@ -1167,7 +1167,7 @@ static class ConversionUtil
                 if (MaskedStringUtil.LastIndexOf(line, target, pipeIndex, true) > -1)
                 {
                     string space;
-                    if (line[pipeIndex + 2] != ' ')
+                    if (pipeIndex + 2 < line.Length && line[pipeIndex + 2] != ' ')
                         space = " ";
                     else
                         space = "";
