@@ -351,9 +351,14 @@ internal static class VbBlockHelper
                 if (depth == 0)
                     return i;
             }
-            else if (line == "Do")
+            else if (_g2525._g2549(line, 0, "Do", false, true, true))
             {
                 depth++;
+                continue;
+            }
+            else if (_g2525._g2549(line, 0, "Loop", false, true, true))
+            {
+                depth--;
                 continue;
             }
 
@@ -489,7 +494,7 @@ internal static class VbBlockHelper
                     return i;
                 }
             }
-            else if (_g2525._g2549(line, 0, "If", false, false, true))
+            else if (_g2525._g2549(line, 0, "If", false, false, true) && (_g2525._g2572(line, "Then", 0, true) == -1 || line.EndsWith("Then")))
             {
                 depth++;
                 continue;
@@ -527,7 +532,7 @@ internal static class VbBlockHelper
 
             _g124.Copyright_LorriVik_g131(ref line, out comment);
 
-            if (line == "Loop" || line == "End While")
+            if (_g2525._g2549(line, 0, "Loop", false, true, true) || line == "End While")
             {
                 depth--;
 
@@ -536,7 +541,7 @@ internal static class VbBlockHelper
                     return i;
                 }
             }
-            else if (_g2525._g2549(line, 0, "While", false, false, true) || _g2525._g2549(line, 0, "Do While", false, false, true) ||
+            else if (line == "Do" || _g2525._g2549(line, 0, "While", false, false, true) || _g2525._g2549(line, 0, "Do While", false, false, true) ||
                 _g2525._g2549(line, 0, "Do Until", false, false, true))
             {
                 depth++;
@@ -613,7 +618,8 @@ internal static class VbBlockHelper
         {
             if (_g2525._g2549(line, 0, "End If", false, false, true) || _g2525._g2549(line, 0, "End Select", false, false, true) ||
                 _g2525._g2549(line, 0, "End With", false, false, true) || _g2525._g2549(line, 0, "End While", false, false, true) ||
-                _g2525._g2549(line, 0, "End Using", false, false, true) || _g2525._g2549(line, 0, "End SyncLock", false, false, true))
+                _g2525._g2549(line, 0, "End Using", false, false, true) || _g2525._g2549(line, 0, "End SyncLock", false, false, true) ||
+                _g2525._g2549(line, 0, "End Try", false, false, true))
             {
                 return true;
             }
