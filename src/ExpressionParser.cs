@@ -113,7 +113,7 @@ internal static class ExpressionParser
 		int dot = memberStart - 1;
 		while (dot >= 0 && char.IsWhiteSpace(text[dot]))
 			dot--;
-		return dot >= 0 && text[dot] == '.' ? GetOperandBefore(text, dot, OperandOptions.None).Trim() : "";
+		return dot >= 0 && text[dot] == '.' ? GetOperandBefore(text, dot, OperandOptions.UnaryOps).Trim() : "";
 	}
 
 	public static string GetFollowingOperator(string text, int index, out bool isAssignment)
