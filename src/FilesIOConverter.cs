@@ -103,10 +103,10 @@ internal static partial class _g1854
 		                        if (App.ConvertingToVB)
 		                        {
 		                            if (slashApostropheEnd == (text.Length - 1))
-		                                text = StringSupport.trimEnd(text) + "If System.IO.Directory.Exists(" + fileArg + ") Then System.IO.Directory.Delete(" + fileArg + ", True) Else System.IO.File.Delete(" + fileArg + ")";
+		                                text = text.Substring(0, expressionStart) + "If System.IO.Directory.Exists(" + fileArg + ") Then System.IO.Directory.Delete(" + fileArg + ", True) Else System.IO.File.Delete(" + fileArg + ")";
 		                        }
 		                        else if (slashApostropheEnd == (text.Length - 2))
-		                            text = StringSupport.trimEnd(text) + "if (System.IO.Directory.Exists(" + fileArg + ")) System.IO.Directory.Delete(" + fileArg + ", true); else System.IO.File.Delete(" + fileArg + ");";
+		                            text = text.Substring(0, expressionStart) + "if (System.IO.Directory.Exists(" + fileArg + ")) System.IO.Directory.Delete(" + fileArg + ", true); else System.IO.File.Delete(" + fileArg + ");";
 		                    }
 		                }
 		            }
@@ -578,7 +578,7 @@ internal static partial class _g1854
 		if (MemberCallConverter.ReplaceMethodName(ref text, memberAccessIndex, "close", "Close", 0))
 		    return;
 		
-		if (MemberCallConverter.ReplaceMethodName(ref text, memberAccessIndex, "read", "Read", 0))
+		if (MemberCallConverter.ReplaceMethodName(ref text, memberAccessIndex, "read", isStreamReader ? "Read" : "ReadByte", 0))
 		    return;
 		
 		if (isStreamReader && MemberCallConverter.ReplaceMethodName(ref text, memberAccessIndex, "readLine", "ReadLine", 0))
