@@ -2,6 +2,7 @@
 
 using System;
 using System.ComponentModel;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 #endregion
@@ -21,7 +22,17 @@ namespace JavaToVBConverter
 			_worker.WorkerSupportsCancellation = true;
 
 			// Set up the background actions.
-			_worker.DoWork += worker_DoWork;
+			_worker.DoWork += (sender, e) =>
+			{
+				try
+				{
+					worker_DoWork(sender, e);
+				}
+				catch (Exception ex)
+				{
+					((ConvertEventArgs)e.Argument).error = ex;
+				}
+			};
 		}
 
 		private static void worker_DoWork(object sender, DoWorkEventArgs e)
@@ -111,6 +122,11 @@ namespace JavaToVBConverter
 					{
 						Application.DoEvents();
 					}
+
+					if (args.error != null)
+					{
+						ExceptionDispatchInfo.Capture(args.error).Throw();
+					}
 				}
 
 				return args.result;
@@ -128,6 +144,8 @@ namespace JavaToVBConverter
 			public string origFileName { get; private set; }
 
 			public string result { get; private set; } = "";
+
+			public Exception error { get; set; }
 
 			public ConvertEventArgs(string sourceText, bool convertToExtendedLibrary, string origFileName)
 			{
