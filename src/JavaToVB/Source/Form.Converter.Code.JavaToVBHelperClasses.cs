@@ -118,7 +118,7 @@ static class JavaToVBHelperClasses
                 "\tPublic Function CopyOfRange(Of T)(ByVal original() As T, ByVal fromIndex As Integer, ByVal toIndex As Integer) As T()\r\n" +
                 "\t\tDim length As Integer = toIndex - fromIndex\r\n" +
                 "\t\tDim dest(length - 1) As T\r\n" +
-                "\t\tArray.Copy(original, fromIndex, dest, 0, length)\r\n" +
+                "\t\tArray.Copy(original, fromIndex, dest, 0, Math.Min(length, original.Length - fromIndex))\r\n" +
                 "\t\tReturn dest\r\n" +
                 "\tEnd Function\r\n" +
                 "\r\n" +
@@ -198,10 +198,10 @@ static class JavaToVBHelperClasses
                 "\r\n" +
                 "\t\tDim changed As Boolean = False\r\n" +
                 "\t\tFor Each item As T In c2\r\n" +
-                "\t\t\tIf c1.Contains(item) Then\r\n" +
+                "\t\t\tDo While c1.Contains(item)\r\n" +
                 "\t\t\t\tc1.Remove(item)\r\n" +
                 "\t\t\t\tchanged = True\r\n" +
-                "\t\t\tEnd If\r\n" +
+                "\t\t\tLoop\r\n" +
                 "\t\tNext item\r\n" +
                 "\t\tReturn changed\r\n" +
                 "\tEnd Function\r\n" +
