@@ -117,6 +117,7 @@ internal static partial class _g1873
 		else if (memberPos < code.Length && _g2548.Copyright_LorriVik_g2571(code, memberPos, ".isBlank()", false, true, true))
 		{
 			code = _g2548._g2588(code, memberPos, ".isBlank()".Length, ".Trim().Length == 0");
+			_g337.Copyright_LorriVik_g366(ref code, ref identifierPos, ref memberPos);
 			return;
 		}
 		else if (_g2262._g2267(ref code, memberPos, "substring", "Substring", 1))
@@ -169,8 +170,11 @@ internal static partial class _g1873
 		{
 			int openParen = code.IndexOf('(', memberPos);
 			int closeParen = Copyright_LorriVik_g136._g144(code, openParen);
-			string argument = Copyright_LorriVik_g136._g142(code, openParen, closeParen);
-			code = _g2548._g2588(code, identifierPos, 1 + closeParen - identifierPos, "char.ConvertToUtf32(" + identifier + ", " + argument + ")");
+			if (closeParen > -1)
+			{
+				string argument = Copyright_LorriVik_g136._g142(code, openParen, closeParen);
+				code = _g2548._g2588(code, identifierPos, 1 + closeParen - identifierPos, "char.ConvertToUtf32(" + identifier + ", " + argument + ")");
+			}
 			return;
 		}
 		else if (_g2548.Copyright_LorriVik_g2571(code, memberPos, ".getChars(", false, true, true))
@@ -211,7 +215,7 @@ internal static partial class _g1873
 				string argument = Copyright_LorriVik_g136._g142(code, openParen, closeParen);
 				if (_g2548._g2592(argument, ',', false).Length == 1)
 				{
-					code = _g2548._g2588(code, identifierPos, 1 + closeParen - identifierPos, identifier + " + " + argument);
+					code = _g2548._g2588(code, identifierPos, 1 + closeParen - identifierPos, "(" + identifier + " + " + argument + ")");
 				}
 			}
 			return;
