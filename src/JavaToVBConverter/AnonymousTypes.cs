@@ -168,7 +168,7 @@ internal static class AnonymousTypes
 		for (var i = index; i <= end; i++)
 		{
 			var text = lines[i].Trim();
-			if (text != "{" && text != "}" && text.Length > 0 && text != "ignore")
+			if (!(i == index && text == "{") && !(i == end && text == "}") && text.Length > 0 && text != "ignore")
 			{
 				bodyLines.Add(text);
 				_g2028._g2034(text);
