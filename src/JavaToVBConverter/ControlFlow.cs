@@ -62,7 +62,7 @@ internal static class ControlFlow
 	private static int StatementEnd(List<string> lines, int index)
 	{
 		var line = lines[index];
-		if (IsIf(line) || IsFor(line) || IsWhile(line, out _, out _) || line.Trim() == "else" || line.Trim() == "do")
+		if (IsIf(line) || IsElseIf(line) || IsFor(line) || IsWhile(line, out _, out _) || line.Trim() == "else" || line.Trim() == "do")
 		{
 			var bodyStart = LineParsing.NextNonEmptyLine(lines, index + 1);
 			if (bodyStart == -1)
@@ -71,7 +71,7 @@ internal static class ControlFlow
 			if (bodyEnd == -1)
 				return -1;
 			var next = LineParsing.NextNonEmptyLine(lines, bodyEnd + 1);
-			if (IsIf(line) && next > -1 && (lines[next].Trim() == "else" || IsElseIf(lines[next])))
+			if ((IsIf(line) || IsElseIf(line)) && next > -1 && (lines[next].Trim() == "else" || IsElseIf(lines[next])))
 				return StatementEnd(lines, next);
 			return bodyEnd;
 		}
