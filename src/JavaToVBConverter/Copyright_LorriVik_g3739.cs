@@ -1478,7 +1478,7 @@ internal static class ConversionPasses
 						}
 					}
 					else if (state.MethodName == "remove" &&
-					         TextSearch.IndexOf(line, "boolean remove") > -1)
+					         TextSearch.IndexOf(App.CurrentLine, "boolean remove") > -1)
 					{
 						state.MethodName = "Remove";
 
