@@ -161,7 +161,7 @@ static partial class Search
 			line = VarargsParameter.Replace(line, "ByVal ParamArray $1 As $2()");
 	}
 
-	/// <summary>Java's unsigned right shift: x >>> n -> CInt(CUInt(x) >> n), on a long CLng(CULng(x) >> n).</summary>
+	/// <summary>Java's unsigned right shift: x >>> n shifts the bits of x reinterpreted as UInteger (ULong on a long) and reinterprets the result back, through BitConverter.</summary>
 	public static void ConvertUnsignedShift(ref string line)
 	{
 		if (!line.Contains(">>>"))
@@ -181,7 +181,8 @@ static partial class Search
 				shiftEnd++;
 			var operand = match.Groups[1].Value;
 			var isLong = TypeUtil.GetExpressionType(operand) == PrimitiveTypesEnum.Long;
-			var replacement = (isLong ? "CLng(CULng(" : "CInt(CUInt(") + operand + ") >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + ")";
+			var bits = isLong ? "64" : "32";
+			var replacement = "BitConverter.ToInt" + bits + "(BitConverter.GetBytes(BitConverter.ToUInt" + bits + "(BitConverter.GetBytes(" + (isLong ? "CLng(" : "CInt(") + operand + ")), 0) >> " + line.Substring(shiftStart, shiftEnd - shiftStart) + "), 0)";
 			line = line.Substring(0, match.Index) + replacement + line.Substring(shiftEnd);
 			match = UnsignedShift.Match(line, match.Index + replacement.Length);
 		}

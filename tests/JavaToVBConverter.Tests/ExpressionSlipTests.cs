@@ -77,8 +77,8 @@ public class ExpressionSlipTests : OwnSettingsFolder
 	}
 }"));
 
-		Assert.Contains("Function half(ByVal total As Long) As Long\nReturn CLng(CULng(total) >> 1)\n", vb);
-		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn CInt(CUInt(total) >> 1)\n", vb);
+		Assert.Contains("Function half(ByVal total As Long) As Long\nReturn BitConverter.ToInt64(BitConverter.GetBytes(BitConverter.ToUInt64(BitConverter.GetBytes(CLng(total)), 0) >> 1), 0)\n", vb);
+		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn BitConverter.ToInt32(BitConverter.GetBytes(BitConverter.ToUInt32(BitConverter.GetBytes(CInt(total)), 0) >> 1), 0)\n", vb);
 	}
 
 	// the final pass divides with the types the main pass found for each method's locals and parameters (issue 23.1)
