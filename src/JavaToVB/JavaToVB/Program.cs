@@ -14,6 +14,7 @@ namespace JavaToVBConverter
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			Application.ThreadException += (sender, e) => Messages.ShowError(null, e.Exception.Message);
 			Application.Run(CreateMainWindow());
 		}
 

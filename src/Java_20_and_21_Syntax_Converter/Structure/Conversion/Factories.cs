@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 
 internal static class ConversionRunner
 {
     private static readonly BackgroundWorker Worker;
     private static ConversionProcessor _ConverterProcessor;
+    private static Exception _WorkerError;
 
     static ConversionRunner()
     {
@@ -16,7 +18,10 @@ internal static class ConversionRunner
         Worker.WorkerSupportsCancellation = true;
         Worker.DoWork += Worker_DoWork;
         Worker.ProgressChanged += Worker_ProgressChanged;
+        Worker.RunWorkerCompleted += Worker_RunWorkerCompleted;
     }
+
+    private static void Worker_RunWorkerCompleted(object _, RunWorkerCompletedEventArgs e) => _WorkerError = e.Error;
 
     private static void Worker_DoWork(object _, DoWorkEventArgs e) => _ConverterProcessor.Process();
 
@@ -104,6 +109,7 @@ internal static class ConversionRunner
 
                 // Do the processing.
                 ConverterPanel.Current.InitializeProgressBar(_ConverterProcessor.TotalFilesCountForProgress);
+                _WorkerError = null;
                 Worker.RunWorkerAsync();
 
                 // Wait until all of the conversion is completed.
@@ -111,6 +117,11 @@ internal static class ConversionRunner
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(1);
+                }
+
+                if (_WorkerError != null)
+                {
+                    ExceptionDispatchInfo.Capture(_WorkerError).Throw();
                 }
             }
         }
