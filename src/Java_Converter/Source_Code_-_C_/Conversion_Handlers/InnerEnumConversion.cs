@@ -99,7 +99,7 @@ This class is used to convert Java enum types with constructors into equivalent 
 				{
 					if(this.IsInnerEnumConstructor)
 					{
-						if(codeConstruct == CodeConstructTypes.Other)
+						if(codeConstruct == CodeConstructTypes.Other && (tempLineConverted || isMemberValueSpecificClassBody || isLambdaInInnerEnumConstructor))
 						{
 							AppendEnumConstructorFooter(tempStr, tempSB, isMemberValueSpecificClassBody, isLambdaInInnerEnumConstructor, ref tempOutputLine);
 							tempLineConverted = true;
