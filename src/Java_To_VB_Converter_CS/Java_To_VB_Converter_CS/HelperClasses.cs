@@ -17,8 +17,8 @@ namespace JavaToVBConverter
 			_helperClasses.Clear();
 			_helperClasses.Add(HelperClassKey.StringHelper, new HelperClass(JavaToVBHelperClasses.StringHelperClassName, JavaToVBHelperClasses.StringHelperClassName + ".vb", JavaToVBHelperClasses.StringHelperClassText));
 			_helperClasses.Add(HelperClassKey.HashMapHelper, new HelperClass(JavaToVBHelperClasses.HashMapHelperClassName, JavaToVBHelperClasses.HashMapHelperClassName + ".vb", JavaToVBHelperClasses.HashMapHelperClassText));
-			_helperClasses.Add(HelperClassKey.CollectionHelper, new HelperClass(JavaToVBHelperClasses.CollectionHelperClassName, JavaToVBHelperClasses.CollectionHelperClassName + ".cs", JavaToVBHelperClasses.CollectionHelperClassText));
-			_helperClasses.Add(HelperClassKey.ListHelper, new HelperClass(JavaToVBHelperClasses.ListHelperClassName, JavaToVBHelperClasses.ListHelperClassName + ".cs", JavaToVBHelperClasses.ListHelperClassText));
+			_helperClasses.Add(HelperClassKey.CollectionHelper, new HelperClass(JavaToVBHelperClasses.CollectionHelperClassName, JavaToVBHelperClasses.CollectionHelperClassName + ".vb", JavaToVBHelperClasses.CollectionHelperClassText));
+			_helperClasses.Add(HelperClassKey.ListHelper, new HelperClass(JavaToVBHelperClasses.ListHelperClassName, JavaToVBHelperClasses.ListHelperClassName + ".vb", JavaToVBHelperClasses.ListHelperClassText));
 			_helperClasses.Add(HelperClassKey.DateTimeHelper, new HelperClass(JavaToVBHelperClasses.DateTimeHelperClassName, JavaToVBHelperClasses.DateTimeHelperClassName + ".vb", JavaToVBHelperClasses.DateTimeHelperClassText));
 			_helperClasses.Add(HelperClassKey.ArrayHelper, new HelperClass(JavaToVBHelperClasses.ArrayHelperClassName, JavaToVBHelperClasses.ArrayHelperClassName + ".vb", JavaToVBHelperClasses.ArrayHelperClassText));
 			_helperClasses.Add(HelperClassKey.MathHelper, new HelperClass(JavaToVBHelperClasses.MathHelperClassName, JavaToVBHelperClasses.MathHelperClassName + ".vb", JavaToVBHelperClasses.MathHelperClassText));
