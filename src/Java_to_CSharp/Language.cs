@@ -44,7 +44,7 @@ namespace Java_to_CSharp
 					}
 				}
 			}
-			else if (i + "get_".Length < s.Length)
+			else if (i + "get_".Length < s.Length && s[i + "get".Length] == '_')
 			{
 				string methodName = CharHelper.GetWordAt(s, i);
 				if (StringHelper.NextNonSpaceChar(s, i + methodName.Length) == '(')
@@ -110,7 +110,7 @@ namespace Java_to_CSharp
 					}
 				}
 			}
-			else if (i + "is_".Length < s.Length)
+			else if (i + "is_".Length < s.Length && s[i + "is".Length] == '_')
 			{
 				string methodName = CharHelper.GetWordAt(s, i);
 				if (StringHelper.NextNonSpaceChar(s, i + methodName.Length) == '(')
@@ -167,7 +167,7 @@ namespace Java_to_CSharp
 				return true;
 
 			}
-			else if (i + "set_".Length < s.Length)
+			else if (i + "set_".Length < s.Length && s[i + "set".Length] == '_')
 			{
 				string methodName = CharHelper.GetWordAt(s, i);
 				string originalName = methodName.Substring("set_".Length);
@@ -404,7 +404,7 @@ namespace Java_to_CSharp
 								{
 									string type = ExpressionParser.GetPrecedingExpression(s, i, ExpressionOptions.None).Trim();
 									int start = TextHelper.FindExpressionStart(s, type, i);
-									s = StringHelper.ReplaceAt(s, start, 1 + parenEnd - start, parameterList + ".IsAssignableFrom(" + type + ")");
+									s = StringHelper.ReplaceAt(s, start, 1 + parenEnd - start, type + ".IsAssignableFrom(" + parameterList + ")");
 								}
 							}
 							else
@@ -413,7 +413,7 @@ namespace Java_to_CSharp
 								{
 									string type = ExpressionParser.GetPrecedingExpression(s, i, ExpressionOptions.None).Trim();
 									int start = TextHelper.FindExpressionStart(s, type, i);
-									s = StringHelper.ReplaceAt(s, start, 1 + parenEnd - start, parameterList + ".IsAssignableFrom(" + type + ")");
+									s = StringHelper.ReplaceAt(s, start, 1 + parenEnd - start, type + ".IsAssignableFrom(" + parameterList + ")");
 								}
 							}
 						}
