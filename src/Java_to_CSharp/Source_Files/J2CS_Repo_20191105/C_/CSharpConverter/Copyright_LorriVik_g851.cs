@@ -73,7 +73,7 @@ internal class MemberReference
                             continue;
                         }
 
-                        if (IdentifierHelper.IsStandalone(code, position, Name, false))
+                        if (!IdentifierHelper.IsStandalone(code, position, Name, false))
                         {
                             continue;
                         }
@@ -109,7 +109,7 @@ internal class MemberReference
                 {
                     if (StringHelper.NextNonWhitespaceChar(code, baseEnd) != '(')
                     {
-                        break;
+                        continue;
                     }
 
                     int openIndex = code.IndexOf('(', baseEnd);
