@@ -507,7 +507,8 @@ static partial class Search
                                         initStaticList += "{" + s.Substring(0, commaPos).Trim() + ", " + s.Substring(commaPos + 1).Trim() + "}";
                                     }
 
-                                    eqAndOrBrackets = JavaSource.ReplaceAtDesignatedPos(eqAndOrBrackets, openBracePos + 1, closeBracePos - openBracePos - 1, initStaticList);
+                                    if (!bracketExprFound)
+                                        eqAndOrBrackets = JavaSource.ReplaceAtDesignatedPos(eqAndOrBrackets, openBracePos + 1, closeBracePos - openBracePos - 1, initStaticList);
 
                                     if (App.targetIsCSharp)
                                     {
