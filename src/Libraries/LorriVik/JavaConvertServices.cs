@@ -191,11 +191,11 @@ internal static class JavaConvertServices
             if (App.IsCSharp)
             {
                 string oldPref = TangibleSettings.ReadSetting("native_property_format", "missing");
-                TangibleSettings.DeleteSetting("native_property_format");
 
                 if (oldPref != "missing")
                 {
                     PreferenceNativePropertyFormat format = TangibleSettings.ReadSetting<PreferenceNativePropertyFormat>("native_property_format", "LowerCaseGetSet", _propertyFormDict);
+                    TangibleSettings.DeleteSetting("native_property_format");
 
                     if (format == PreferenceNativePropertyFormat.LowerCaseGetSet)
                         TangibleSettings.WriteSetting<IdiomaticNaming>(_nativePropIdioms, IdiomaticNaming.LowerCamelCase);
@@ -377,7 +377,10 @@ internal static class JavaConvertServices
                 TangibleSettings.DeleteSetting("methods_to_properties_lower_case");
 
                 if (lowercase)
+                {
+                    TangibleSettings.WriteSetting<IdiomaticNaming>(_propertyIdioms, IdiomaticNaming.LowerCamelCase);
                     return IdiomaticNaming.LowerCamelCase;
+                }
 
                 return TangibleSettings.ReadSetting(_propertyIdioms, "None", _idiomaticNamingDict);
             }
@@ -436,6 +439,7 @@ internal static class JavaConvertServices
                     defaultCasing = IdiomaticNaming.UpperCamelCase;
 
                 TangibleSettings.WriteSetting<IdiomaticNaming>(_privateFieldIdioms, defaultCasing);
+                TangibleSettings.WriteSetting<IdiomaticNaming>(_fieldIdioms, defaultCasing);
                 return defaultCasing;
             }
 
