@@ -218,13 +218,13 @@ internal static class VariableDeclarationParser
                                 {
                                     string from = "";
                                     string[] components = CodeText.SplitCode(innerContents, ',', false);
-                                    bool validDictionary = false;
+                                    bool validDictionary = true;
                                     foreach (string component in components)
                                     {
                                         int colonPos = component.LastIndexOf(':');
                                         if (colonPos == -1)
                                         {
-                                            validDictionary = true;
+                                            validDictionary = false;
                                             break;
                                         }
 
@@ -232,9 +232,11 @@ internal static class VariableDeclarationParser
                                             from += ", ";
                                         from += "{" + component.Substring(0, colonPos).Trim() + ", " + component.Substring(colonPos + 1).Trim() + "}";
                                     }
-                                    remainder = CodeText.ReplaceRange(remainder, openBrace + 1, closeBrace - openBrace - 1, from);
-                                    if (!validDictionary)
+                                    if (validDictionary)
+                                    {
+                                        remainder = CodeText.ReplaceRange(remainder, openBrace + 1, closeBrace - openBrace - 1, from);
                                         remainder = remainder.Insert(openBrace, "New Dictionary" + typeArguments + "() From ");
+                                    }
                                 }
                             }
                         }
@@ -272,6 +274,8 @@ internal static class VariableDeclarationParser
                 break;
 
             openParen = Brackets.FindClosing(expression, openParen);
+            if (openParen == -1)
+                break;
         }
         return openParen;
     }
