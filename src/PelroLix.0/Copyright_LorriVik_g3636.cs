@@ -29,7 +29,7 @@ internal static class EnumeratorMethodConverter
         string type = identifier.TypeInfo.TypeName;
         string typeArgument = identifier.TypeInfo.TypeArguments;
 
-        if (StringUtil.EndsWith(type, ".Enumerator") || (typeArgument.Length == 0 || (StringUtil.StartsWith(typeArgument, "(Of ") && StringUtil.EndsWithChar(typeArgument, ')'))))
+        if (StringUtil.EndsWith(type, "Enumerator") && (typeArgument.Length == 0 || (StringUtil.StartsWith(typeArgument, "(Of ") && StringUtil.EndsWithChar(typeArgument, ')'))))
         {
             bool sameScope = false;
             int start = -1;
