@@ -640,7 +640,7 @@ internal static class AnonymousInnerClasses
 
 				string fieldDeclaration = liveVariable.Type.Name + liveVariable.Type.JavaTypeArguments + liveVariable.Type.ArraySuffix + " " + liveVariable.Name;
 
-				TypeRegistry.Instance.AddField(liveVariable.Name, true, true, liveVariable.ContainingClassName, liveVariable.Type.Name, false, false, liveVariable.Type.JavaTypeArguments, liveVariable.Type.ArraySuffix, liveVariable.Type.FullName, "");
+				TypeRegistry.Instance.AddField(liveVariable.Name, true, true, className, liveVariable.Type.Name, false, false, liveVariable.Type.JavaTypeArguments, liveVariable.Type.ArraySuffix, liveVariable.Type.FullName, "");
 
 				ClassContext.Instance.ExitClass();
 
