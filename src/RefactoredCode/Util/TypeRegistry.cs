@@ -187,9 +187,28 @@ internal class TypeRegistry
 			i--;
 		if (i < 0)
 			return false;
-		if (line[i] == '>' || line[i] == ']')
+		if (line[i] == ']')
 			return true;
+		if (line[i] == '>')
+			return ClosesTypeArguments(line, i);
 		return Identifiers.IsIdentifierChar(line[i]) && !ExpressionKeywords.Contains(Identifiers.IdentifierBefore(line, i));
+	}
+
+	// the '>' at end closes a type argument list ("List<T>"), not a comparison or a lambda arrow
+	private static bool ClosesTypeArguments(string line, int end)
+	{
+		int depth = 0;
+		for (int j = end; j >= 0; j--)
+		{
+			char c = line[j];
+			if (c == '>')
+				depth++;
+			else if (c == '<' && --depth == 0)
+				return j > 0 && Identifiers.IsIdentifierChar(line[j - 1]);
+			else if (c != '<' && !Identifiers.IsIdentifierChar(c) && c != ' ' && c != ',' && c != '.' && c != '?' && c != '[' && c != ']')
+				return false;
+		}
+		return false;
 	}
 
 	/// <summary>Bare uses of statically imported members are qualified by their type ("max(" -> "Math.max(").</summary>
