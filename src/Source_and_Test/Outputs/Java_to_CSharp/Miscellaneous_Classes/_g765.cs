@@ -61,7 +61,10 @@ namespace CS2JNet.JavaLangSupport.DotNetPortTool
 
         public void Clear()
         {
+            BeginSelection = -1;
+            EndSelection = -1;
             BeginCaret = -1;
+            EndCaret = -1;
         }
 
         public bool HasRanges
