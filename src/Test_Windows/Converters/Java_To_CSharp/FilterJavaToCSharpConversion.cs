@@ -216,7 +216,7 @@ internal sealed class MethodLocalVariables:LocalVariableContainer
                 tokens.Add(token);
                 if (values != null && value.Length > 0)
                 {
-                    values.Add(token,value);
+                    values[token] = value;
                 }
             }
         }
