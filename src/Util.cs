@@ -582,6 +582,8 @@ internal static class Util
 					genericSuffix = genericSuffix.Replace("JavaToDotNetGenericWildcard As ", "");
 				}
 				string typeArguments = "";
+				string rebuiltSuffix = "";
+				int copiedIndex = 0;
 				int wildcardIndex = -1;
 				while ((wildcardIndex = Ordinal.IndexOf(genericSuffix, "JavaToDotNetGenericWildcard", wildcardIndex + 1)) > -1)
 				{
@@ -593,16 +595,22 @@ internal static class Util
 					if (asIndex == wildcardIndex + "JavaToDotNetGenericWildcard ".Length)
 					{
 						string constraint;
-						string rest = genericSuffix.Substring(asIndex).TrimEnd(new char[] {')'});
-						int commaIndex = rest.IndexOf(',');
-						if (commaIndex > -1 && !Brackets.IsWithin(rest, commaIndex, BracketKind.Curly))
+						string rest = genericSuffix.Substring(asIndex);
+						int constraintEnd = 0;
+						int nesting = 0;
+						while (constraintEnd < rest.Length && (nesting > 0 || (rest[constraintEnd] != ',' && rest[constraintEnd] != ')')))
 						{
-							constraint = rest.Substring(0, commaIndex).TrimEnd();
+							if (rest[constraintEnd] == '(' || rest[constraintEnd] == '{')
+							{
+								nesting++;
+							}
+							else if (rest[constraintEnd] == ')' || rest[constraintEnd] == '}')
+							{
+								nesting--;
+							}
+							constraintEnd++;
 						}
-						else
-						{
-							constraint = rest;
-						}
+						constraint = rest.Substring(0, constraintEnd).TrimEnd();
 						declaration = declaration + " " + constraint;
 					}
 					if (isConstructor)
@@ -622,10 +630,15 @@ internal static class Util
 						typeArguments += ", ";
 					}
 					typeArguments += typeParameter;
+					if (wildcardIndex >= copiedIndex)
+					{
+						rebuiltSuffix += genericSuffix.Substring(copiedIndex, wildcardIndex - copiedIndex) + typeParameter;
+						copiedIndex = wildcardIndex + "JavaToDotNetGenericWildcard".Length + declaration.Length - typeParameter.Length;
+					}
 				}
 				if (typeArguments.Length > 0)
 				{
-					genericSuffix = "(Of " + typeArguments + ")";
+					genericSuffix = rebuiltSuffix + genericSuffix.Substring(copiedIndex);
 				}
 			}
 			if (Options.Vb.ArraySuffixOnType)
