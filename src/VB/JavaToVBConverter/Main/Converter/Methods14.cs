@@ -650,7 +650,7 @@ namespace JavaToVBConverter
 				}
 			}
 
-			if (extStr.wordAt(@output, i, ".compareTo(", false, false, true))
+			if (extStr.wordAt(@output, afterMethodNameIndex, ".compareTo(", false, false, true))
 			{
 				int openParenIndex = @output.IndexOf('(', i);
 				int closeParenIndex = ParenUtility.positionOfClosingParen(@output, openParenIndex);
