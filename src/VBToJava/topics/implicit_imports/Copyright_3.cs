@@ -1596,7 +1596,7 @@ internal static class SourceConverter
 
                     if (ProgramContext.Current.ExplicitlyImplementedInterfaces.Contains(CollectionInterface.Iterable))
                     {
-                        line = line + " Implements IEnumerator" + ProgramContext.Current.CollectionTypeArguments[CollectionInterface.Iterable] + ".GetEnumerator";
+                        line = line + " Implements IEnumerable" + ProgramContext.Current.CollectionTypeArguments[CollectionInterface.Iterable] + ".GetEnumerator";
                     }
                 }
 
