@@ -68,7 +68,7 @@ namespace CSharp
                     target.Add(dependentNamespace);
 
                     if (aliases != null && alias.Length > 0)
-                        aliases.Add(dependentNamespace, alias);
+                        aliases[dependentNamespace] = alias;
                 }
             }
         }
