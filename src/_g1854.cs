@@ -128,7 +128,7 @@ internal static partial class _g1854
                             code = _g2525.Copyright_LorriVik_g2566(code, position, 1 + closeParen - position, "System.Numerics.BigInteger.Parse(" + literal + ", System.Globalization.NumberStyles.Integer)");
                         }
                         else if (parts[1].Trim() == "16") {
-                            if (char.IsDigit(literal[1])
+                            if (char.IsLetterOrDigit(literal[1])
                                 && literal[1] != '0') {
                                 literal = "\"0" + literal.Substring(1);
                             }
