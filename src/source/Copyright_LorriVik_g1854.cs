@@ -1066,11 +1066,11 @@ internal static partial class _g1854
 
 				if (App._g18)
 				{
-					expression = App._g63 + " " + dictionaryType + typeParameters + " { " + keyValuePairs + " }";
+					expression = App._g63 + " " + (dictionaryType == "System.Collections.Generic.IDictionary" ? "System.Collections.Generic.Dictionary" : dictionaryType) + typeParameters + " { " + keyValuePairs + " }";
 				}
 				else if (App._g20)
 				{
-					expression = App._g63 + " " + dictionaryType + typeParameters + " From { " + keyValuePairs + " }";
+					expression = App._g63 + " " + (dictionaryType == "System.Collections.Generic.IDictionary" ? "System.Collections.Generic.Dictionary" : dictionaryType) + typeParameters + " From { " + keyValuePairs + " }";
 				}
 				return true;
 			}
