@@ -7,6 +7,7 @@ using System.Text;
 internal static class MultiFileConverter
 {
 	private static readonly System.ComponentModel.BackgroundWorker worker;
+	private static Exception workerError;
 	static MultiFileConverter()
 	{
 		worker = new System.ComponentModel.BackgroundWorker();
@@ -14,6 +15,12 @@ internal static class MultiFileConverter
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += new System.ComponentModel.DoWorkEventHandler(OnDoWork);
 		worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(OnProgressChanged);
+		worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OnRunWorkerCompleted);
+	}
+
+	private static void OnRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+	{
+		workerError = e.Error;
 	}
 
 	private static void OnProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -216,10 +223,14 @@ internal static class MultiFileConverter
 				OnDoWork(null, new System.ComponentModel.DoWorkEventArgs(job));
 			else
 			{
+				workerError = null;
 				worker.RunWorkerAsync(job);
 
 				while (worker.IsBusy)
 					System.Windows.Forms.Application.DoEvents();
+
+				if (workerError != null)
+					throw new System.Reflection.TargetInvocationException(workerError);
 			}
 
 			numberOfFilesConverted = job.NumberOfFilesConverted;
