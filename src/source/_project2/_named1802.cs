@@ -38,7 +38,8 @@ internal static class DocCommentConverter
 				}
 				{
 					int hashPos = targetStart;
-					while ((hashPos = _g2525.Copyright_LorriVik_g2571(line, '#', hashPos + 1)) > -1)
+					int targetEnd = line.IndexOf("\"/>", targetStart);
+					while ((hashPos = _g2525.Copyright_LorriVik_g2571(line, '#', hashPos + 1)) > -1 && hashPos < targetEnd)
 					{
 						line = _g2525.Copyright_LorriVik_g2566(line, hashPos, 1, ".");
 					}
@@ -188,7 +189,8 @@ internal static class DocCommentConverter
 				{
 					lines.Insert(lineIndex + 1, indent + "/// " + closingTag);
 				}
-				CloseParagraph(lines, ref lineIndex, ref paragraphOpen, indent);
+				int afterLineIndex = lineIndex + 1;
+				CloseParagraph(lines, ref afterLineIndex, ref paragraphOpen, indent);
 			}
 			else if (closingTag == "/>")
 			{
