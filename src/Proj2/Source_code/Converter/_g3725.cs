@@ -274,7 +274,10 @@ class _g3725 : Copyright_LorriVik_g2446
                             if (!isOut)
                             {
                                 _g3820 arg1 = new _g3820(_g2449[_g327]._g139, _g2449[_g327].Copyright_LorriVik_g141, "");
-                                arg1._g3823(ref arg);
+                                if (arg1._g3823(ref arg))
+                                {
+                                    updated = true;
+                                }
                             }
                             changedArguments = changedArguments + arg;
                             continue;
