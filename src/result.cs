@@ -372,6 +372,7 @@ internal static partial class _g1854
             else if (variableEndIndex < line.Length && _g2525._g2549(line, variableEndIndex, ".isBlank()", false, true, true))
             {
                 line = _g2525.Copyright_LorriVik_g2566(line, variableEndIndex, ".isBlank()".Length, ".Trim().Length == 0");
+                _g354._g383(ref line, ref variableStartIndex, ref variableEndIndex);
                 return;
             }
             else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "substring", "Substring", 1))
@@ -478,7 +479,7 @@ internal static partial class _g1854
                     string argument = _g153._g159(line, methodCallOpenParenIndex, methodCallCloseParenIndex);
                     if (_g2525._g2570(argument, ',', false).Length == 1)
                     {
-                        line = _g2525.Copyright_LorriVik_g2566(line, variableStartIndex, 1 + methodCallCloseParenIndex - variableStartIndex, variableName + " + " + argument);
+                        line = _g2525.Copyright_LorriVik_g2566(line, variableStartIndex, 1 + methodCallCloseParenIndex - variableStartIndex, "(" + variableName + " + " + argument + ")");
                     }
                 }
                 return;
