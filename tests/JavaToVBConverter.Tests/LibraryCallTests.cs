@@ -48,4 +48,13 @@ public class LibraryCallTests : IDisposable
 		Assert.DoesNotContain("Dim", vb);
 		Assert.Contains("Return x & n & 1 & (n + 1)", vb);
 	}
+
+	[Fact]
+	public void ANegatedIsBlankAndAChainedConcatKeepTheirMeaning()
+	{
+		string vb = ConvertMethod("String s, String t", "boolean a = !s.isBlank();\r\n\t\treturn s.concat(t).trim();");
+
+		Assert.Contains("Dim a As Boolean = s.Trim().Length > 0", vb);
+		Assert.Contains("Return (s & t).Trim()", vb);
+	}
 }
