@@ -100,4 +100,35 @@ public class Window
 
 		Assert.Contains("Dim i As Integer = 0", lines);
 	}
+
+	[Fact]
+	public void AFieldOrLocalAfterAComparisonIsReachedFromTheNestedClass()
+	{
+		string[] lines = Convert(@"public class Outer
+{
+	interface Check
+	{
+		boolean test(int a);
+		String name();
+	}
+	private int limit = 5;
+	Check make(int max)
+	{
+		return new Check()
+		{
+			public boolean test(int a)
+			{
+				return a > limit && a > max;
+			}
+			public String name()
+			{
+				return ""c"";
+			}
+		};
+	}
+}");
+
+		Assert.Contains("Return New CheckAnonymousInnerClass(Me, max)", lines);
+		Assert.Contains("Return a > outerInstance.limit AndAlso a > max", lines);
+	}
 }

@@ -72,4 +72,12 @@ public class ExpressionTests : IDisposable
 		Assert.Contains("= Sub() Console.WriteLine(\"hi\")", vb);
 		Assert.Contains("= Function() Math.Max(1, 2)", vb);
 	}
+
+	[Fact]
+	public void CollectionRemoveReturningBooleanImplementsICollectionRemove()
+	{
+		string vb = Converter.Convert("class Bag<E> implements Collection<E>\r\n{\r\n\tpublic boolean remove(Object o)\r\n\t{\r\n\t\treturn false;\r\n\t}\r\n}", false, "");
+
+		Assert.Contains("Function Remove(ByVal o As Object) As Boolean Implements ICollection(Of E).Remove", vb);
+	}
 }

@@ -57,4 +57,13 @@ public class LibraryCallTests : IDisposable
 		Assert.Contains("Dim a As Boolean = s.Trim().Length > 0", vb);
 		Assert.Contains("Return (s & t).Trim()", vb);
 	}
+
+	[Fact]
+	public void CopyOfRangeAndRemoveAllHelpersPadAndRemoveEveryOccurrenceAsJavaDoes()
+	{
+		string vb = ConvertMethod("int[] a, List<Integer> l, List<Integer> m", "int[] b = Arrays.copyOfRange(a, 1, 5);\r\n\t\tl.removeAll(m);\r\n\t\treturn null;", "import java.util.*;\r\n");
+
+		Assert.Contains("Array.Copy(original, fromIndex, dest, 0, Math.Min(length, original.Length - fromIndex))", vb);
+		Assert.Contains("Do While c1.Contains(item)", vb);
+	}
 }
