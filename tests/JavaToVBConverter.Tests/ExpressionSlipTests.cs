@@ -81,6 +81,15 @@ public class ExpressionSlipTests : OwnSettingsFolder
 		Assert.Contains("Function halfInt(ByVal total As Integer) As Integer\nReturn BitConverter.ToInt32(BitConverter.GetBytes(BitConverter.ToUInt32(BitConverter.GetBytes(CInt(total)), 0) >> 1), 0)\n", vb);
 	}
 
+	// a hex literal with the L suffix is a Long: its shift count is not masked to 5 bits
+	[Fact]
+	public void AnUnsignedShiftOfALongHexLiteralIsALongShift()
+	{
+		string vb = Lines(ConvertInWindow(@"class H { long f() { return 0x7FFFFFFFL >>> 33; } }"));
+
+		Assert.Contains("BitConverter.GetBytes(CLng(&H7FFFFFFFL)), 0) >> 33), 0)", vb);
+	}
+
 	// the final pass divides with the types the main pass found for each method's locals and parameters (issue 23.1)
 	[Fact]
 	public void ADivisionOfKnownOperandsNeedsNoWarning()

@@ -15,9 +15,10 @@ public class LibraryCallTests : IDisposable
 	[Fact]
 	public void TwoArgumentSubstringTakesALengthInsteadOfTheEndIndex()
 	{
-		string vb = ConvertMethod("String text, int a", "String x = text.substring(2, 4);\r\n\t\treturn text.trim().substring(1, a);");
+		string vb = ConvertMethod("String text, int a", "String x = text.substring(2, 4);\r\n\t\tboolean b = !text.substring(1, 3).equals(\"x\");\r\n\t\treturn text.trim().substring(1, a);");
 
 		Assert.Contains("text.Substring(2, 2)", vb);
+		Assert.Contains("Not text.Substring(1, 2).Equals(\"x\")", vb); // a '!' before the qualifier is no part of it
 		Assert.Contains("text.Trim().Substring(1, a - 1)", vb);
 	}
 

@@ -29,6 +29,16 @@ public class NameRulesTests : IDisposable
 		Assert.DoesNotContain("_Renamed", vb);
 	}
 
+	// VB names ignore case: a local that differs from a parameter only in case takes a new name
+	[Fact]
+	public void LocalDifferingFromAParameterOnlyInCaseIsRenamed()
+	{
+		string vb = Convert("\tint f(int count)\n\t{\n\t\tint Count = count + 1;\n\t\treturn Count * 2;\n\t}");
+
+		Assert.Contains("Dim Count_Renamed As Integer = count + 1\n", vb);
+		Assert.Contains("Return Count_Renamed * 2\n", vb);
+	}
+
 	[Fact]
 	public void BlockLambdaParameterEndsWithItsBlock()
 	{
