@@ -52,4 +52,13 @@ public class GenericFieldTests : IDisposable
 
 		Assert.Contains("Sub f(Of T1, T2 As Number)(ByVal m As IDictionary(Of T1, T2))\r\n", vb);
 	}
+
+	[Fact]
+	public void WildcardParameterKeepsItsConcreteTypeArgumentsAndNestedBounds()
+	{
+		string vb = Convert("class C\n{\n    void f(Map<String, ? extends List<Integer>> m)\n    {\n    }\n    void g(Map<String, List<? extends Number>> m)\n    {\n    }\n}");
+
+		Assert.Contains("Sub f(Of T1 As IList(Of Integer))(ByVal m As IDictionary(Of String, T1))\r\n", vb);
+		Assert.Contains("Sub g(Of T1 As Number)(ByVal m As IDictionary(Of String, IList(Of T1)))\r\n", vb);
+	}
 }

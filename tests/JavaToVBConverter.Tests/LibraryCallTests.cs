@@ -67,4 +67,13 @@ public class LibraryCallTests : IDisposable
 		Assert.Contains("Array.Copy(original, fromIndex, dest, 0, Math.Min(length, original.Length - fromIndex))", vb);
 		Assert.Contains("Do While c1.Contains(item)", vb);
 	}
+
+	[Fact]
+	public void HexBigIntegerAndMapOfBecomeValuesThatDotNetReadsAlike()
+	{
+		string vb = ConvertMethod("", "BigInteger a = new BigInteger(\"FF\", 16);\r\n\t\tMap<String, Integer> m = Map.of(\"a\", 1);\r\n\t\treturn a.toString() + m.size();", "import java.math.BigInteger;\r\nimport java.util.*;\r\n");
+
+		Assert.Contains("BigInteger.Parse(\"0FF\", System.Globalization.NumberStyles.HexNumber)", vb); // not negative
+		Assert.Contains("Dim m As IDictionary(Of String, Integer) = New Dictionary(Of String, Integer) From { {\"a\", 1} }", vb); // no New on an interface
+	}
 }
