@@ -97,6 +97,24 @@ public partial class FolderConversionTests
 		Assert.True(Directory.GetFiles(Path.Combine(_folder, "vb")).Length < 40);
 	}
 
+	private sealed class FailingJob : ConversionProcessor
+	{
+		public override int TotalFilesCountForProgress => 1;
+
+		public override void Process() => throw new InvalidOperationException("broken");
+	}
+
+	[Fact]
+	public void AnErrorOfTheBackgroundConversionReachesTheCommand()
+	{
+		Run(window =>
+		{
+			Assert.Equal("broken", Assert.Throws<InvalidOperationException>(() => ConversionRunner.Run(new FailingJob())).Message);
+			Assert.Throws<NullReferenceException>(() => Converter.Convert(null, false, ""));
+		});
+		Assert.False(Form1.Busy);
+	}
+
 	private static System.Collections.Generic.IEnumerable<Button> AllButtons(Control parent) =>
 		parent.Controls.Cast<Control>().SelectMany(child => (child is Button button ? new[] { button } : new Button[0]).Concat(AllButtons(child)));
 }
