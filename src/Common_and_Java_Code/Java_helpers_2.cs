@@ -18,13 +18,13 @@ internal static class _g2028 {
 
 			string text = _g3688._g3689._g2407;
 
-			foreach (string item in list)
+			for (int i = 0; i < list.Count; i++)
 			{
 				if (!initializerLinesByType.ContainsKey(text))
 					initializerLinesByType.Add(text, new List<string>());
 
-				if (item.Trim() != "{" && item.Trim() != "}")
-					initializerLinesByType[text].Add(item.Trim());
+				if (!(i == 0 && list[i].Trim() == "{") && !(i == list.Count - 1 && list[i].Trim() == "}"))
+					initializerLinesByType[text].Add(list[i].Trim());
 			}
 		}
 		else
