@@ -385,6 +385,8 @@ internal static class ConversionPasses
 														}
 														else if (ControlFlow.IsElseIf(convertedScanLine))
 														{
+															ControlFlow.PrepareBlockStart(lines, index);
+
 															convertedScanLine = LineText.ReplaceText(convertedScanLine, JavaKeywords.ElseIf + " (", VBKeywords.ElseIf + " ", false, false, true);
 															convertedScanLine = LineText.ReplaceText(convertedScanLine, JavaKeywords.ElseIf + "(", VBKeywords.ElseIf + " ", false, false, true);
 															convertedScanLine = LineText.TrimLastChar(convertedScanLine, ')');
