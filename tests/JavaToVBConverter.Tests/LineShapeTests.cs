@@ -76,4 +76,17 @@ public class LineShapeTests : IDisposable
 		Assert.Contains("            Case 1\r\n                Return 1\r\n            Case Else\r\n                go(n)\r\n                Return 3", oneLine);
 		Assert.Equal(ownLines, oneLine);
 	}
+
+	[Fact]
+	public void ABraceLessBodyInAnElseIfChainEndsAfterItsStatement()
+	{
+		string vb = Convert("class A\n{\n    int f(int[] a)\n    {\n        int r = 0;\n        for (int i = 0; i < a.length; i++)\n            if (a[i] > 0) {\n                r++;\n" +
+		                    "            } else if (a[i] < 0) {\n                r--;\n            } else {\n                r += 10;\n            }\n        return r;\n    }\n}");
+
+		Assert.Contains("            End If\r\n        Next i\r\n        Return r\r\n", vb);
+
+		vb = Convert("class A\n{\n    int f(int x)\n    {\n        int r = 0;\n        if (x > 0)\n            r++;\n        else if (x < 0)\n            r--;\n        else\n            r += 10;\n        return r;\n    }\n}");
+
+		Assert.Contains("        ElseIf x < 0 Then\r\n            r -= 1\r\n        Else\r\n            r += 10\r\n        End If\r\n        Return r\r\n    End Function", vb);
+	}
 }

@@ -59,4 +59,12 @@ public class StatementFormTests : IDisposable
 
 		Assert.Contains("\r\n        'ORIGINAL LINE: void f() throws Exception\r\n        Friend Overridable Sub f()\r\n", vb);
 	}
+
+	[Fact]
+	public void AnInstanceInitializerKeepsItsInnerBlocks()
+	{
+		string vb = Convert("class A\n{\n    int x;\n    int y;\n    {\n        if (x > 0)\n        {\n            x = 2;\n            y = 3;\n        }\n    }\n    A() { }\n}");
+
+		Assert.Contains("x = 2\r\n        y = 3\r\n        End If\r\n    End Sub", vb);
+	}
 }
