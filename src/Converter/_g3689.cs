@@ -361,9 +361,9 @@ internal sealed partial class _g3827 : _g1824
                         fixedParameterCount = i;
                     }
 
-                    _g765 typeReference = new _g765(typeName, arrayPart);
+                    _g765 typeReference = new _g765(typeName, genericPart);
 
-                    parameters.Add(new Copyright_LorriVik_g3646(parameterName, typeName, genericPart, arrayPart, typeReference, isParamArray));
+                    parameters.Add(new Copyright_LorriVik_g3646(parameterName, typeName, arrayPart, genericPart, typeReference, isParamArray));
                 }
             }
         }
