@@ -50,4 +50,12 @@ public class LoopAndCharTests : IDisposable
 		Assert.Contains("Dim b As Char = \"\\\"c\r\n", vb);
 		Assert.Contains("Return AscW(c) - AscW(\"a\"c) + 1\r\n", vb);
 	}
+
+	[Fact]
+	public void CharArgumentsOfAnIntParameterGoThroughCharCodesAlsoWhenVariadic()
+	{
+		string vb = Convert("class V\n{\n    int sum(int... xs) { return xs.length; }\n    int one(int x) { return x; }\n    int g() { return sum('a', 'b') + one('c'); }\n}");
+
+		Assert.Contains("Return sum(AscW(\"a\"c), AscW(\"b\"c)) + one(AscW(\"c\"c))\r\n", vb);
+	}
 }
