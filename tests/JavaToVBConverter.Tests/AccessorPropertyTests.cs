@@ -57,11 +57,11 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Private next_Renamed As Counter", vb);
 		Assert.Contains("Public Overridable ReadOnly Property [Next] As Counter", vb);
 		Assert.Contains("Return o.[Next]", vb);
-		Assert.Contains("Me.next_Renamed = n.next_Renamed", vb); // qualified too (issue 30.1)
+		Assert.Contains("Me.next_Renamed = n.next_Renamed", vb); // qualified too
 		Assert.Contains("For Each e_Renamed As E In list", vb);
 	}
 
-	// a public field that its getter only returns becomes the automatic property, and its uses the property's (issue 24.1), a primitive one too (27.2)
+	// a public field that its getter only returns becomes the automatic property, and its uses the property's, a primitive one too
 	[Fact]
 	public void WithAutomaticPropertiesAPublicFieldAndItsGetterBecomeOneProperty()
 	{
@@ -77,7 +77,7 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Console.WriteLine(l.Caption + l.Caption.Length)", vb);
 	}
 
-	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits (issue 23.4); the library's String class is no source class (27.1)
+	// a qualifier that ends in a bracket, one whose type has no such getter, and a getter the class inherits; the library's String class is no source class
 	[Fact]
 	public void AGetterIsUsedAsAPropertyOnlyWhereTheQualifiersTypeHasIt()
 	{
@@ -92,11 +92,11 @@ public class AccessorPropertyTests : OwnSettingsFolder
 		Assert.Contains("Console.WriteLine(Me.Name)", vb);
 		Assert.Contains("Return DirectCast(o, Animal).Name + list(0).Name", vb);
 		Assert.Contains("Console.WriteLine(file.getName())", vb);
-		// a library member on a chained String value (issue 27.1)
+		// a library member on a chained String value
 		Assert.Contains("Return s.Trim().Length = 0 AndAlso s.ToLower().Replace(\" \", \"\").Length > 1", vb);
 	}
 
-	// names that VB reads as a type parameter's (issue 23.6)
+	// names that VB reads as a type parameter's
 	[Fact]
 	public void FieldsAndLocalsNamedLikeATypeParameterInAnyCaseAreRenamedAndTheTypeIsNot()
 	{

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using static MainWindowDriver;
 
-// Expressions that converted to wrong VB (issue 18, items 1-4), through the main window's Convert command.
+// Expressions that converted to wrong VB, through the main window's Convert command.
 public class ExpressionSlipTests : OwnSettingsFolder
 {
 	// the converted lines without their indentation, one per line
@@ -90,7 +90,7 @@ public class ExpressionSlipTests : OwnSettingsFolder
 		Assert.Contains("BitConverter.GetBytes(CLng(&H7FFFFFFFL)), 0) >> 33), 0)", vb);
 	}
 
-	// the final pass divides with the types the main pass found for each method's locals and parameters (issue 23.1)
+	// the final pass divides with the types the main pass found for each method's locals and parameters
 	[Fact]
 	public void ADivisionOfKnownOperandsNeedsNoWarning()
 	{
@@ -107,7 +107,7 @@ public class ExpressionSlipTests : OwnSettingsFolder
 		Assert.DoesNotContain("WARNING", vb);
 	}
 
-	// the parentheses of a conversion function are its argument, no cast (issue 23.3)
+	// the parentheses of a conversion function are its argument, no cast
 	[Fact]
 	public void ARoundedNumberInAConcatenationStaysOneOperand()
 	{

@@ -57,10 +57,10 @@ public class OptionReachTests : OwnSettingsFolder
 	public void AnOmittedDateKeepsItsJavaName()
 	{
 		const string stamp = "import java.util.Date; class Stamp { Date d = new Date(), zero = new Date(0); java.util.Date when() { return new java.util.Date(); } }";
-		string now = ConvertInWindow(stamp); // a new Date is the current time (issue 24.4)
+		string now = ConvertInWindow(stamp); // a new Date is the current time
 		Assert.Contains("Friend d As DateTime = DateTime.Now", now);
 		Assert.Contains("Return DateTime.Now", now);
-		Assert.Contains("zero As New DateTime()", now); // no DateTimeFromDate placeholder left (issue 30.2)
+		Assert.Contains("zero As New DateTime()", now); // no DateTimeFromDate placeholder left
 
 		RunFromOptionsMenu("Omit Types from Conversion...", dialog =>
 		{

@@ -40,7 +40,7 @@ public class StatementSlipTests
 		Assert.Contains("'TODO TASK: .NET enumerators are read-only:\n                it.remove()", converted);
 	}
 
-	// a multi-catch's parameter has the members of the Exception it is declared as (issue 23.5)
+	// a multi-catch's parameter has the members of the Exception it is declared as
 	[Fact]
 	public void AMultiCatchParameterIsAnException()
 	{
@@ -51,7 +51,7 @@ public class StatementSlipTests
 		Assert.Contains("Console.WriteLine(e.Message)", converted);
 	}
 
-	// stage 1 has renamed them already: ToString, Equals and GetHashCode override Object's as size overrides Base's (issue 24.2)
+	// stage 1 has renamed them already: ToString, Equals and GetHashCode override Object's as size overrides Base's
 	[Fact]
 	public void ObjectsMethodsAreOverriddenWithoutTheAnnotation()
 	{
@@ -64,7 +64,7 @@ public class StatementSlipTests
 		Assert.Contains("Public Overrides Function GetHashCode() As Integer", converted);
 	}
 
-	// stage 1 asks the symbol table about the snippet's own enum (issue 24.3)
+	// stage 1 asks the symbol table about the snippet's own enum
 	[Fact]
 	public void TheSnippetsOwnEnumTakesItsValuesValueOfAndNameConversions()
 	{
@@ -116,7 +116,7 @@ public partial class FolderConversionTests
 		Assert.Contains("1: 'TODO TASK: There is no VB equivalent to a Java 'non-sealed' class:", listed);
 	}
 
-	// the enum of a file that stage 1 reads later is known to the file before it (issue 24.3)
+	// the enum of a file that stage 1 reads later is known to the file before it
 	[Fact]
 	public void AnEnumInAnotherFileTakesItsValuesValueOfAndNameConversions()
 	{

@@ -50,7 +50,7 @@ public class StringHelperTests
 		Assert.False(StringUtil.StartsWithText("imports System", "Imports"));
 	}
 
-	// A split appends the StringHelper module (issue 24.5): its text is VB that compiles, '[end]' not C#'s '@end', no 'Shared'
+	// A split appends the StringHelper module: its text is VB that compiles, '[end]' not C#'s '@end', no 'Shared'
 	// in a Module, and the Encoding type named in full where a String parameter 'encoding' hides it.
 	[Fact]
 	public void TheAppendedStringHelperIsValidVB()
