@@ -349,21 +349,21 @@ internal sealed partial class _g3827 : _g1824
                     string parameter = Tokens[i].Trim();
                     string parameterName;
                     string typeName;
-                    string genericPart;
-                    string arrayPart;
-                    string modifier;
+                    string brackets;
+                    string typeArguments;
+                    string javaType;
                     bool isParamArray;
-                    bool otherFlag;
-                    _g1720._g1732(ref parameter, out parameterName, out typeName, out genericPart, out arrayPart, out modifier, out isParamArray, out otherFlag);
+                    bool isFinal;
+                    _g1720._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
                     if (isParamArray)
                     {
                         hasParamArray = true;
                         fixedParameterCount = i;
                     }
 
-                    _g765 typeReference = new _g765(typeName, genericPart);
+                    _g765 typeReference = new _g765(typeName, brackets);
 
-                    parameters.Add(new Copyright_LorriVik_g3646(parameterName, typeName, arrayPart, genericPart, typeReference, isParamArray));
+                    parameters.Add(new Copyright_LorriVik_g3646(parameterName, typeName, typeArguments, brackets, typeReference, isParamArray));
                 }
             }
         }
@@ -894,14 +894,14 @@ internal sealed partial class _g3827 : _g1824
                     string parameter = Tokens[i].Trim();
                     string parameterName;
                     string typeName;
-                    string genericPart;
-                    string arrayPart;
-                    string modifier;
+                    string brackets;
+                    string typeArguments;
+                    string javaType;
                     bool isParamArray;
-                    bool otherFlag;
-                    _g1720._g1732(ref parameter, out parameterName, out typeName, out genericPart, out arrayPart, out modifier, out isParamArray, out otherFlag);
-                    string parameterType = modifier + genericPart;
-                    if (arrayPart.Length > 0)
+                    bool isFinal;
+                    _g1720._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
+                    string parameterType = javaType + brackets;
+                    if (typeArguments.Length > 0)
                         parameterType += "`";
                     parameterTypes += parameterType;
                 }
