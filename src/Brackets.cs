@@ -1,6 +1,5 @@
 global using BracketKind = BracketType;
 global using PairKind = BracketType;
-global using Copyright_LorriVik_g151 = BracketType;
 using System;
 using System.Collections.Generic;
 

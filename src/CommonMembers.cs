@@ -55,7 +55,7 @@ internal static class CommonMembers
 			if (close == -1)
 				return;
 			string[] arguments = _g2525._g2570(_g153._g159(line, open, close), ',', false);
-			if (arguments.Length != 2 || Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(_g2695._g2785(line, dot + 1)) != _g202.String)
+			if (arguments.Length != 2 || Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(_g2695._g2785(line, dot + 1)) != PrimitiveType.String)
 				continue;
 			string start = arguments[0].Trim();
 			string end = arguments[1].Trim();
@@ -69,7 +69,7 @@ internal static class CommonMembers
 			else
 			{
 				replacement = "SubstringSpecial(" + start + ", " + end + ")";
-				_g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+				_g3617._g3625(HelperClass.StringHelper);
 			}
 			line = line.Substring(0, dot + 1) + replacement + line.Substring(close + 1);
 		}

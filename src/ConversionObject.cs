@@ -1,4 +1,3 @@
-global using _g765 = ConversionObject;
 global using ClassNodeInfo = ConversionObject;
 
 // The declared type of the object a Variable conversion works on, when it is known.

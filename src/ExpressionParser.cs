@@ -1,6 +1,5 @@
 global using ExpressionOptions = OperandOptions;
 global using ExpressionBoundary = OperandOptions;
-global using _g2693 = OperandOptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g2246 = MethodCallConverter;
 global using MemberCallConverter = MethodCallConverter;
 global using SetterConverter = MethodCallConverter;
 global using MemberAccess = MethodCallConverter;
@@ -60,7 +59,7 @@ internal static class MethodCallConverter
 		int dot = _g2525._g2572(text, "." + method + "()", 0, true);
 		if (dot < 1)
 			return false;
-		string target = _g2695._g2760(text, dot, _g2693.None);
+		string target = _g2695._g2760(text, dot, OperandOptions.None);
 		if (target.Length == 0)
 			return false;
 		int start = text.LastIndexOf(target, dot);

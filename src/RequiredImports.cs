@@ -1,6 +1,4 @@
-global using Copyright_LorriVik_g116 = RequiredImports;
 global using UsingAdditions = RequiredImports;
-global using _g3205 = RequiredImports;
 global using TypeRecorder = RequiredImports;
 
 // The .NET types the converted code refers to, for the imports it then needs.

@@ -36,8 +36,8 @@ internal static partial class _g1854
 	public static bool _g1899(ref string code, int index) => Java_to_CSharp.JavaLanguage.ConvertGetterCall(ref code, index);
 	public static bool _g1900(ref string code, int index) => Java_to_CSharp.JavaLanguage.ConvertIsCall(ref code, index);
 	public static bool Copyright_LorriVik_g1901(ref string code, int index, string parameterList) => Java_to_CSharp.JavaLanguage.ConvertSetterCall(ref code, index, parameterList);
-	public static bool _g1922(string parameterList, string name, out _g1852 kind) => Java_to_CSharp.JavaLanguage.IsPropertyMethod(parameterList, name, out kind);
-	public static string _g1925(string name, _g1852 kind) => Java_to_CSharp.JavaLanguage.GetPropertyName(name, kind);
+	public static bool _g1922(string parameterList, string name, out PropertyAccessorPrefix kind) => Java_to_CSharp.JavaLanguage.IsPropertyMethod(parameterList, name, out kind);
+	public static string _g1925(string name, PropertyAccessorPrefix kind) => Java_to_CSharp.JavaLanguage.GetPropertyName(name, kind);
 	public static bool _g1930(string name) => Java_to_CSharp.JavaLanguage.IsExcludedMethod(name);
 	private static string _g1948(string encoding) => ConvertEncodingArg(encoding);
 	private static void Copyright_LorriVik_g1951(ref string code, _g892 staticImports) => ConvertMath(ref code, staticImports);

@@ -82,7 +82,7 @@ internal static partial class _g1854
                         if (Copyright_LorriVik_g2951._g2638(qualifier, out typeName, out genericPart, out arrayPart, false, false)) {
                             if (arrayPart.Length == 0) {
                                 if (genericPart.Length == 0) {
-                                    if (Copyright_LorriVik_g2951._g3022(typeName) == _g202.String || (member == "indexOf" && typeName == "ArrayList")) { // or List
+                                    if (Copyright_LorriVik_g2951._g3022(typeName) == PrimitiveType.String || (member == "indexOf" && typeName == "ArrayList")) { // or List
                                         code = _g2525.Copyright_LorriVik_g2566(code, memberStart, member.Length, _g1927[member]);
                                     }
                                 }
@@ -189,10 +189,10 @@ internal static partial class _g1854
                     return;
                 }
                 if (App._g13) {
-                    code = _g2525.Copyright_LorriVik_g2566(code, primitivePos, _g2082._g2119.Length + 1 + primitive.Length, _g2082._g2119 + " System.Nullable<" + _g1720._g1772(primitive) + ">");
+                    code = _g2525.Copyright_LorriVik_g2566(code, primitivePos, _g2082._g2119.Length + 1 + primitive.Length, _g2082._g2119 + " System.Nullable<" + extraPartExtraction._g1772(primitive) + ">");
                 }
                 else if (App._g15) {
-                    code = _g2525.Copyright_LorriVik_g2566(code, primitivePos, _g2082._g2119.Length + 1 + primitive.Length, _g2082._g2119 + " System.Nullable(Of " + _g1720._g1772(primitive) + ")");
+                    code = _g2525.Copyright_LorriVik_g2566(code, primitivePos, _g2082._g2119.Length + 1 + primitive.Length, _g2082._g2119 + " System.Nullable(Of " + extraPartExtraction._g1772(primitive) + ")");
                 }
             }
         }
@@ -223,9 +223,9 @@ internal static partial class _g1854
                 string arrayPart;
                 if (Copyright_LorriVik_g2951._g2638(parts[0].Trim(), out typeName, out genericPart, out arrayPart, false, false) && genericPart.Length <= 0) {
                     if (arrayPart.Length > 0) { // an array
-                        _g202 elementType = Copyright_LorriVik_g2951._g3022(typeName);
-                        if ((elementType == _g202.Byte || elementType == _g202.SByte) && parts.Length >= 0 && parts.Length <= 4) {
-                            _g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+                        PrimitiveType elementType = Copyright_LorriVik_g2951._g3022(typeName);
+                        if ((elementType == PrimitiveType.Byte || elementType == PrimitiveType.SByte) && parts.Length >= 0 && parts.Length <= 4) {
+                            _g3617._g3625(HelperClass.StringHelper);
                             if (parts.Length == 1) {
                                 code = _g2525.Copyright_LorriVik_g2566(code, position, 1 + closeParen - position, JavaToVBHelperClasses.StringHelperClassName + ".NewString(" + parts[0].Trim() + ")");
                             }
@@ -241,7 +241,7 @@ internal static partial class _g1854
                         }
                     }
                     else if (parts.Length == 1) {
-                        if (Copyright_LorriVik_g2951._g3022(typeName) == _g202.String) {
+                        if (Copyright_LorriVik_g2951._g3022(typeName) == PrimitiveType.String) {
                             code = _g2525.Copyright_LorriVik_g2566(code, position, 1 + closeParen - position, arguments);
                         }
                         else if (typeName == "System.Text.StringBuilder") {
@@ -279,7 +279,7 @@ internal static partial class _g1854
                 string target;
                 int replaceStart;
                 if (Copyright_LorriVik_g1656._g1664(code, position)) {
-                    target = _g2695._g2760(code, position - 1, _g2693.None);
+                    target = _g2695._g2760(code, position - 1, OperandOptions.None);
                     replaceStart = _g2493._g2504(code, target, position - 1);
                 }
                 else {
@@ -340,7 +340,7 @@ internal static partial class _g1854
             int randomClose = _g153.Copyright_LorriVik_g161(code, randomOpen);
             if (randomClose > -1) {
                 string seed = _g153._g159(code, randomOpen, randomClose);
-                if (seed.Length > 0 && Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(seed) == _g202.Long) {
+                if (seed.Length > 0 && Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(seed) == PrimitiveType.Long) {
                     // Random takes an int in .NET, so cast it, the cast isn't required functionally, but is a notification that it may be to blame for an overflow error
                     if (App._g13) {
                         code = _g2525.Copyright_LorriVik_g2566(code, randomOpen + 1, randomClose - randomOpen - 1, "(int)" + seed);
@@ -355,14 +355,14 @@ internal static partial class _g1854
         code = _g2525._g2567(code, ".iterator()", ".GetEnumerator()", true, false, true); // because of something_else.iterator()
         if (_g2525.Copyright_LorriVik_g2571(code, ".listIterator()", 0, false, true) > -1) {
             code = _g2525._g2567(code, ".listIterator()", ".GetEnumerator()", true, false, true);
-            _g2190._g2213(Copyright_LorriVik_g346.EnumeratorsInDotNetDontAllowAlteringCollection);
+            ConversionNotes._g2213(ConversionIssue.EnumeratorsInDotNetDontAllowAlteringCollection);
         }
 
         _g1687._g1703(ref code);
     }
     public static void _g1938(ref string code, string memberName, string qualifier, int startIndex, int callIndex)
     {
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, callIndex, "add", "Insert", 2)) {
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref code, callIndex, "add", "Insert", 2)) {
             return;
         }
 
@@ -375,40 +375,40 @@ internal static partial class _g1854
         }
 
         // set and get
-        if (Copyright_LorriVik_g2246._g2265(ref code, memberName, "set")) {
+        if (MethodCallConverter._g2265(ref code, memberName, "set")) {
             return;
         }
 
-        Copyright_LorriVik_g2246._g2263(ref code, memberName, startIndex, "get");
+        MethodCallConverter._g2263(ref code, memberName, startIndex, "get");
     }
-    public static List<_g1853> _g1939(string typeName)
+    public static List<KnownJavaInterface> _g1939(string typeName)
     {
-        List<_g1853> kinds = new List<_g1853>();
+        List<KnownJavaInterface> kinds = new List<KnownJavaInterface>();
         if (typeName == "Map" || typeName == "java.util.Map") {
-            kinds.Add(_g1853.Map);
-            kinds.Add(_g1853.Collection);
-            kinds.Add(_g1853.Iterable);
+            kinds.Add(KnownJavaInterface.Map);
+            kinds.Add(KnownJavaInterface.Collection);
+            kinds.Add(KnownJavaInterface.Iterable);
         }
         else if (typeName == "List" || typeName == "java.util.List") {
-            kinds.Add(_g1853.List);
-            kinds.Add(_g1853.Collection);
-            kinds.Add(_g1853.Iterable);
+            kinds.Add(KnownJavaInterface.List);
+            kinds.Add(KnownJavaInterface.Collection);
+            kinds.Add(KnownJavaInterface.Iterable);
         }
         else if (typeName == "Collection" || typeName == "java.util.Collection") {
-            kinds.Add(_g1853.Collection);
-            kinds.Add(_g1853.Iterable);
+            kinds.Add(KnownJavaInterface.Collection);
+            kinds.Add(KnownJavaInterface.Iterable);
         }
         else if (typeName == "Iterable" || typeName == "java.lang.Iterable") {
-            kinds.Add(_g1853.Iterable);
+            kinds.Add(KnownJavaInterface.Iterable);
         }
         else if (typeName == "Comparator" || typeName == "java.util.Comparator") {
-            kinds.Add(_g1853.Comparator);
+            kinds.Add(KnownJavaInterface.Comparator);
         }
         else if (typeName == "Comparable" || typeName == "java.lang.Comparable") {
-            kinds.Add(_g1853.Comparable);
+            kinds.Add(KnownJavaInterface.Comparable);
         }
         else if (typeName == "Closeable" || typeName == "java.io.Closeable") {
-            kinds.Add(_g1853.Closeable);
+            kinds.Add(KnownJavaInterface.Closeable);
         }
 
         return kinds;
@@ -422,21 +422,21 @@ internal static partial class _g1854
     }
     public static void Copyright_LorriVik_g1941(ref string code, int startIndex, int callIndex)
     {
-        Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, callIndex, "compare", "Compare", 2);
+        MethodCallConverter.Copyright_LorriVik_g2251(ref code, callIndex, "compare", "Compare", 2);
     }
     public static void _g1942(ref string code, int startIndex, int callIndex)
     {
-        Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, callIndex, "compareTo", "CompareTo", 1);
+        MethodCallConverter.Copyright_LorriVik_g2251(ref code, callIndex, "compareTo", "CompareTo", 1);
     }
     public static void _g1943(ref string code, int index)
     {
         if (index < code.Length) {
             if (_g2525._g2549(code, index, ".hasNext()", false, true, true) || _g2525._g2549(code, index, ".next()", false, true, true) || (App._g15 && _g2525._g2549(code, index, ".@next()", false, true, true)) || _g2525._g2549(code, index, ".hasMoreElements()", false, true, true) || _g2525._g2549(code, index, ".nextElement()", false, true, true)) {
-                _g2190._g2213(Copyright_LorriVik_g346.IteratorContext);
+                ConversionNotes._g2213(ConversionIssue.IteratorContext);
                 return;
             }
             else if (_g2525._g2549(code, index, ".remove()", false, true, true)) {
-                _g2190._g2213(Copyright_LorriVik_g346.IteratorRemove);
+                ConversionNotes._g2213(ConversionIssue.IteratorRemove);
             }
         }
     }
@@ -572,11 +572,11 @@ internal static partial class _g1854
 
         if (App._g3) {
             if (_g2493._g2502(code, "Path.") > -1) {
-                Copyright_LorriVik_g116._g119("Path");
+                RequiredImports._g119("Path");
             }
 
             if (_g2493._g2502(code, "File.") > -1) {
-                Copyright_LorriVik_g116._g119("File");
+                RequiredImports._g119("File");
             }
         }
     }

@@ -1,4 +1,3 @@
-global using _g2788 = StyledForm;
 
 using System;
 using System.Drawing;

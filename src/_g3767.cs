@@ -1,4 +1,3 @@
-global using _g3767 = Variable;
 global using InfoNode = Variable;
 
 // The obfuscated callers' names for Variable's members (Utility.cs, Variable.Resolve.cs).

@@ -28,7 +28,7 @@ internal static partial class _g1854
         else
             return;
 
-        if (Copyright_LorriVik_g2246._g2250(ref line, memberIndex, "getTimeInMillis()", "Ticks"))
+        if (MethodCallConverter._g2250(ref line, memberIndex, "getTimeInMillis()", "Ticks"))
             return;
 
         if (_g2525._g2549(line, memberIndex, ".after(", false, true, true)) // handles DateTime after
@@ -234,15 +234,15 @@ internal static partial class _g1854
     public static void _g1990(ref string line, string variableName, ref int variableStartIndex, ref int variableEndIndex)
     {
         // check for getMessage BEFORE getCause, since this may contain getMessage of getCause
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "getMessage()", "Message"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "getMessage()", "Message"))
             return;
 
-        Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "getCause()", "InnerException");
+        MethodCallConverter._g2250(ref line, variableEndIndex, "getCause()", "InnerException");
 
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "InnerException.getMessage()", "InnerException.Message"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "InnerException.getMessage()", "InnerException.Message"))
             return;
 
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "InnerException.getCause()", "InnerException.InnerException"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "InnerException.getCause()", "InnerException.InnerException"))
             return;
 
         if (line.Trim().TrimEnd(new char[]{';'}) == variableName + ".printStackTrace()")
@@ -262,7 +262,7 @@ internal static partial class _g1854
             if (_g2525._g2549(line, variableEndIndex, "==", true, true, true))
             {
                 int equalsSignIndex = line.IndexOf('=', variableEndIndex);
-                string valueToCompareTo = _g2695.Copyright_LorriVik_g2761(line, equalsSignIndex + 1, _g2693.None).Trim();
+                string valueToCompareTo = _g2695.Copyright_LorriVik_g2761(line, equalsSignIndex + 1, OperandOptions.None).Trim();
 
                 if (valueToCompareTo.Length > 0)
                 {
@@ -281,7 +281,7 @@ internal static partial class _g1854
             else if (_g2525._g2549(line, variableEndIndex, "!=", true, true, true))
             {
                 int exclamationSignIndex = line.IndexOf('!', variableEndIndex);
-                string valueToNotCompareTo = _g2695.Copyright_LorriVik_g2761(line, exclamationSignIndex + 1, _g2693.None).Trim();
+                string valueToNotCompareTo = _g2695.Copyright_LorriVik_g2761(line, exclamationSignIndex + 1, OperandOptions.None).Trim();
 
                 if (valueToNotCompareTo.Length > 0)
                 {
@@ -297,75 +297,75 @@ internal static partial class _g1854
                 }
                 return;
             }
-            else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "toUpperCase(java.util.Locale.ROOT)", "ToUpperInvariant()"))
+            else if (MethodCallConverter._g2250(ref line, variableEndIndex, "toUpperCase(java.util.Locale.ROOT)", "ToUpperInvariant()"))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "toUpperCase(Locale.ROOT)", "ToUpperInvariant()"))
+            else if (MethodCallConverter._g2250(ref line, variableEndIndex, "toUpperCase(Locale.ROOT)", "ToUpperInvariant()"))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "toLowerCase(java.util.Locale.ROOT)", "ToLowerInvariant()"))
+            else if (MethodCallConverter._g2250(ref line, variableEndIndex, "toLowerCase(java.util.Locale.ROOT)", "ToLowerInvariant()"))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "toLowerCase(Locale.ROOT)", "ToLowerInvariant()"))
+            else if (MethodCallConverter._g2250(ref line, variableEndIndex, "toLowerCase(Locale.ROOT)", "ToLowerInvariant()"))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "endsWith", "EndsWith", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "endsWith", "EndsWith", 1))
             {
                 _g1992(ref line, variableEndIndex, "endsWith");
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "startsWith", "StartsWith", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "startsWith", "StartsWith", 1))
             {
                 _g1992(ref line, variableEndIndex, "startsWith");
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 1) || Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 2))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 1) || MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 2))
             {
                 _g1992(ref line, variableEndIndex, "indexOf");
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 1) || Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 2))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 1) || MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 2))
             {
                 _g1992(ref line, variableEndIndex, "lastIndexOf");
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toCharArray", "ToCharArray", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toCharArray", "ToCharArray", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toLowerCase", "ToLower", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toLowerCase", "ToLower", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toLowerCase", "ToLower", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toLowerCase", "ToLower", 1))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toUpperCase", "ToUpper", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toUpperCase", "ToUpper", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toUpperCase", "ToUpper", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toUpperCase", "ToUpper", 1))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "trim", "Trim", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "trim", "Trim", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "strip", "Trim", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "strip", "Trim", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "stripLeading", "TrimStart", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "stripLeading", "TrimStart", 0))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "stripTrailing", "TrimEnd", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "stripTrailing", "TrimEnd", 0))
             {
                 return;
             }
@@ -375,20 +375,20 @@ internal static partial class _g1854
                 _g354._g383(ref line, ref variableStartIndex, ref variableEndIndex);
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "substring", "Substring", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "substring", "Substring", 1))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "substring", "Substring", 2))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "substring", "Substring", 2))
             {
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "startsWith", "StartsWith", 2) || Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "getBytes", "GetBytes", 0))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "startsWith", "StartsWith", 2) || MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "getBytes", "GetBytes", 0))
             {
-                _g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+                _g3617._g3625(HelperClass.StringHelper);
                 return;
             }
-            else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "getBytes", "GetBytes", 1))
+            else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "getBytes", "GetBytes", 1))
             {
                 int methodCallOpenParenIndex = line.IndexOf('(', variableEndIndex);
                 int methodCallCloseParenIndex = _g153.Copyright_LorriVik_g161(line, methodCallOpenParenIndex);
@@ -397,7 +397,7 @@ internal static partial class _g1854
                     string argumentText = _g153._g159(line, methodCallOpenParenIndex, methodCallCloseParenIndex);
                     string newArgumentText = _g1948(argumentText);
                     line = _g2525.Copyright_LorriVik_g2566(line, methodCallOpenParenIndex + 1, methodCallCloseParenIndex - methodCallOpenParenIndex - 1, newArgumentText);
-                    _g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+                    _g3617._g3625(HelperClass.StringHelper);
                     return;
                 }
             }
@@ -448,10 +448,10 @@ internal static partial class _g1854
                         string firstIndex = args[0].Trim();
                         string secondIndex = args[1].Trim();
                         string count;
-                        _g202 firstIndexType;
-                        _g202 secondIndexType;
+                        PrimitiveType firstIndexType;
+                        PrimitiveType secondIndexType;
 
-                        if (_g2270._g2274(firstIndex, out firstIndexType) && firstIndexType == _g202.Int && _g2270._g2274(secondIndex, out secondIndexType) && secondIndexType == _g202.Int)
+                        if (_g2270._g2274(firstIndex, out firstIndexType) && firstIndexType == PrimitiveType.Int && _g2270._g2274(secondIndex, out secondIndexType) && secondIndexType == PrimitiveType.Int)
                         {
                             count = (_g2270._g2297(secondIndex) - _g2270._g2297(firstIndex)).ToString();
                         }
@@ -521,19 +521,19 @@ internal static partial class _g1854
             }
         }
 
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "length()", "Length"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "length()", "Length"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "insert", "Insert"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "insert", "Insert"))
         {
             _g2004(ref line, "java.lang.String", ref variableStartIndex, variableEndIndex);
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "contains", "Contains", 1))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "contains", "Contains", 1))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "replace", "Replace", 2))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "replace", "Replace", 2))
         {
             _g2004(ref line, "java.lang.String", ref variableStartIndex, variableEndIndex);
         }
@@ -541,15 +541,15 @@ internal static partial class _g1854
         {
             _g2004(ref line, "java.lang.String", ref variableStartIndex, variableEndIndex);
         }
-        else if (App._g15 && Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "charAt", "Chars", 1))
+        else if (App._g15 && MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "charAt", "Chars", 1))
         {
             return;
         }
-        else if (!App._g15 && App._g13 && Copyright_LorriVik_g2246._g2263(ref line, variableName, variableStartIndex, "charAt"))
+        else if (!App._g15 && App._g13 && MethodCallConverter._g2263(ref line, variableName, variableStartIndex, "charAt"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "isEmpty()", "Length == 0"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "isEmpty()", "Length == 0"))
         {
             _g354._g383(ref line, ref variableStartIndex, ref variableEndIndex);
         }
@@ -603,7 +603,7 @@ internal static partial class _g1854
                 variableStartIndex = _g2525._g2572(line, variableName, variableStartIndex, true);
                 variableEndIndex = variableStartIndex + variableName.Length;
 
-                _g3617._g3625(Copyright_LorriVik_g3616.StringHelper);
+                _g3617._g3625(HelperClass.StringHelper);
 
             }
         }
@@ -629,7 +629,7 @@ internal static partial class _g1854
                         bool argIsString = true;
                         if (javaMethodName == "indexOf" || javaMethodName == "lastIndexOf")
                         {
-                            if (Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(args[0].Trim()) != _g202.String)
+                            if (Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(args[0].Trim()) != PrimitiveType.String)
                             {
                                 argIsString = false;
                             }
@@ -650,7 +650,7 @@ internal static partial class _g1854
         if (_g2003(ref line, variableName, ref variableStartIndex, ref variableEndIndex))
             return;
 
-        Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "remove", "Remove");
+        MethodCallConverter._g2250(ref line, variableEndIndex, "remove", "Remove");
     }
 
     public static void _g1994(ref string line, string variableName, ref int variableStartIndex, ref int variableEndIndex, string variableType)
@@ -678,77 +678,77 @@ internal static partial class _g1854
             return;
         }
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "poll", "RemoveFirst", 0))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "poll", "RemoveFirst", 0))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "remove", "RemoveFirst", 0))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "remove", "RemoveFirst", 0))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "offer(", "AddLast("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "offer(", "AddLast("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "peek()", "First.Value"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "peek()", "First.Value"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "element()", "First.Value"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "element()", "First.Value"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "pop", "RemoveFirst", 0))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "pop", "RemoveFirst", 0))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "push(", "AddFirst("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "push(", "AddFirst("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "offerLast(", "AddLast("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "offerLast(", "AddLast("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "pollFirst", "RemoveFirst", 0))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "pollFirst", "RemoveFirst", 0))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "peekFirst()", "First.Value"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "peekFirst()", "First.Value"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "addFirst(", "AddFirst("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "addFirst(", "AddFirst("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "addLast(", "AddLast("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "addLast(", "AddLast("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "getFirst()", "First.Value"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "getFirst()", "First.Value"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "getLast()", "Last.Value"))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "getLast()", "Last.Value"))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "removeFirst(", "RemoveFirst("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "removeFirst(", "RemoveFirst("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "removeLast(", "RemoveLast("))
+        else if (MethodCallConverter._g2250(ref line, variableEndIndex, "removeLast(", "RemoveLast("))
         {
             return;
         }
-        else if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "descendingIterator", "GetReverse().GetEnumerator", 0))
+        else if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "descendingIterator", "GetReverse().GetEnumerator", 0))
         {
             return;
         }
         else if (variableEndIndex < line.Length && _g2525._g2549(line, variableEndIndex, ".remove(", false, true, true))
         {
-            _g2190._g2213(Copyright_LorriVik_g346.NoDoNetLinkedListRemoveMethod);
+            ConversionNotes._g2213(ConversionIssue.NoDoNetLinkedListRemoveMethod);
             return;
         }
         else if (variableEndIndex < line.Length && _g2525._g2549(line, variableEndIndex, ".add(", false, true, true))
@@ -764,7 +764,7 @@ internal static partial class _g1854
                 }
                 else if (args.Length == 2)
                 {
-                    _g2190._g2213(Copyright_LorriVik_g346.NoDoNetLinkedListTwoParameterAddMethod);
+                    ConversionNotes._g2213(ConversionIssue.NoDoNetLinkedListTwoParameterAddMethod);
                 }
             }
         }

@@ -4,7 +4,7 @@ internal static partial class _g1854 {
         bool inDocComment = false;
         bool inDocSection = false;
         bool inDocTag = false;
-        _g1668 docState = _g1668.DocNone;
+        DocCommentTag docState = DocCommentTag.DocNone;
         string deprecatedText = "";
         string docIndent = "";
         bool inBlockComment = false;
@@ -25,7 +25,7 @@ internal static partial class _g1854 {
                 return;
             }
 			
-            _g2190._g2205();
+            ConversionNotes._g2205();
             index++;
 
             int index2 = index;
@@ -100,7 +100,7 @@ internal static partial class _g1854 {
                     deprecatedText = "";
                 }
 
-                _g2190._g2209(lines, index, out int num);
+                ConversionNotes._g2209(lines, index, out int num);
                 index += num;
                 if (App._g15 && !wasInDocComment && line.Trim() == "//''")
                     lines[index] = "ignore";
@@ -304,10 +304,10 @@ internal static partial class _g1854 {
         }
     }
 
-    public static bool Copyright_LorriVik_g2026(ref string expression, _g202 targetType) {
-        if (targetType != default(_g202) && Copyright_LorriVik_g2951._g2638(expression.TrimStart('!', ' '), out string text2, out string text3, out string text4, false, false) && text3.Length > 0 && text4.Length == 0 && Copyright_LorriVik_g2951._g3058(text2)) {
+    public static bool Copyright_LorriVik_g2026(ref string expression, PrimitiveType targetType) {
+        if (targetType != default(PrimitiveType) && Copyright_LorriVik_g2951._g2638(expression.TrimStart('!', ' '), out string text2, out string text3, out string text4, false, false) && text3.Length > 0 && text4.Length == 0 && Copyright_LorriVik_g2951._g3058(text2)) {
             string text5 = _g1628._g1643(text3);
-            _g202 expressionType = Copyright_LorriVik_g2951._g3022(text5);
+            PrimitiveType expressionType = Copyright_LorriVik_g2951._g3022(text5);
 
             if (Copyright_LorriVik_g2951._g3008(expressionType)) {
                 if (Copyright_LorriVik_g2951._g3043(expressionType, targetType)) {
@@ -332,7 +332,7 @@ internal static partial class _g1854 {
         if (num2 > -1) {
             string text = _g153._g159(line, num, num2).Trim();
 
-            if (Copyright_LorriVik_g2026(ref text, _g202.Boolean)) {
+            if (Copyright_LorriVik_g2026(ref text, PrimitiveType.Boolean)) {
                 line = _g2525.Copyright_LorriVik_g2566(line, num + 1, num2 - num - 1, text);
             }
         }
@@ -450,9 +450,9 @@ internal static partial class _g1854 {
                 if (App._g69) {
                     return;
                 }
-                if (Copyright_LorriVik_g2126._g2133(line, searchText, num, Copyright_LorriVik_g201.Global, isStatic, context, 0, null, out string text, out string text2, containerName, out int start, out int end, options, strict, _g199.UserCode, null, false, false)) {
+                if (Copyright_LorriVik_g2126._g2133(line, searchText, num, SearchScope.Global, isStatic, context, 0, null, out string text, out string text2, containerName, out int start, out int end, options, strict, CodeOrigin.UserCode, null, false, false)) {
                     string text3 = _g3857._g3863(targetName);
-                    _g3767 converter = new _g3767(targetName, text3, replacementName, replacementFormat, new _g765());
+                    Variable converter = new Variable(targetName, text3, replacementName, replacementFormat, new ConversionObject());
                     converter._g3819(ref line, text, ref start, ref end, "");
                 }
             }

@@ -9,14 +9,14 @@ internal static class _g2028 {
 
 	public static void Copyright_LorriVik_g2031(List<string> lines, int index, bool flag1, bool flag2, out bool found)
 	{
-		if (_g1720.Copyright_LorriVik_g1746(lines, index, flag1 || flag2))
+		if (extraPartExtraction.Copyright_LorriVik_g1746(lines, index, flag1 || flag2))
 		{
 			found = true;
 
 			List<string> list = new List<string>();
 			_g1687._g1708(lines, index, list);
 
-			string text = _g3688._g3689._g2407;
+			string text = TypeContext._g3689._g2407;
 
 			for (int i = 0; i < list.Count; i++)
 			{
@@ -33,7 +33,7 @@ internal static class _g2028 {
 
 	public static void _g2032(List<string> lines, int insertAfterIndex, string indent)
 	{
-		string text = _g3688._g3689._g2407;
+		string text = TypeContext._g3689._g2407;
 		if (!initializerLinesByType.ContainsKey(text))
 			return;
 
@@ -53,7 +53,7 @@ internal static class _g2028 {
 
 	public static bool _g2033(string line)
 	{
-		string text = _g3688._g3689._g2407;
+		string text = TypeContext._g3689._g2407;
 
 		if (initializerLinesByType.ContainsKey(text) && initializerLinesByType[text].Contains(line.Trim()))
 			return true;
@@ -63,7 +63,7 @@ internal static class _g2028 {
 
 	public static void _g2034(string line)
 	{
-		string text = _g3688._g3689._g2407;
+		string text = TypeContext._g3689._g2407;
 
 		if (!initializerLinesByType.ContainsKey(text))
 			initializerLinesByType.Add(text, new List<string>());
@@ -74,7 +74,7 @@ internal static class _g2028 {
 
 	public static bool _g2035
 	{
-		get { return _g3688._g3689._g2407.Length > 0 && initializerLinesByType.ContainsKey(_g3688._g3689._g2407); }
+		get { return TypeContext._g3689._g2407.Length > 0 && initializerLinesByType.ContainsKey(TypeContext._g3689._g2407); }
 	}
 
 	private static readonly Dictionary<string, List<string>> initializerLinesByType = new Dictionary<string, List<string>>();

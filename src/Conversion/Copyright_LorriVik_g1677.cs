@@ -61,7 +61,7 @@ internal static partial class _g1854
 				return;
 			
 			int i2 = i + "System.DateTime.Now".Length;
-			new _g3767("java.time.LocalDateTime", _g3857._g3863("java.time.LocalDateTime"), "", "", new _g765())._g3819(ref code, "", ref i, ref i2, "");
+			new Variable("java.time.LocalDateTime", _g3857._g3863("java.time.LocalDateTime"), "", "", new ConversionObject())._g3819(ref code, "", ref i, ref i2, "");
 		}
 		
 		code = _g2525._g2568(code, "java.time.LocalDateTime.MIN", "System.DateTime.MinValue", true, true);
@@ -233,7 +233,7 @@ internal static partial class _g1854
 					string variableName = null;
 					string variableType = null;
 					string variableValue = null;
-					if (Copyright_LorriVik_g2951._g2638(argument, out variableType, out variableName, out variableValue, false, false) && variableValue.Length > 0 && Copyright_LorriVik_g2951._g3022(variableType) == _g202.Char)
+					if (Copyright_LorriVik_g2951._g2638(argument, out variableType, out variableName, out variableValue, false, false) && variableValue.Length > 0 && Copyright_LorriVik_g2951._g3022(variableType) == PrimitiveType.Char)
 					{
 						if (App._g13)
 							code = _g2525.Copyright_LorriVik_g2566(code, i, 1 + parenthesesClose - i, "new string(" + argument + ")");

@@ -1,4 +1,3 @@
-global using _g3820 = ArgumentConverter;
 
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g3646 = ArgumentInfo;
 
 // A parameter of a declared method, or the declared type of a field or method result.
 internal sealed partial class ArgumentInfo

@@ -1,4 +1,3 @@
-global using _g3402 = QualifierResolver;
 global using InterfaceResolver = QualifierResolver;
 
 // A shared member reached through the instance ("Me.count", "this.count"): VB wants it through its class.

@@ -1,10 +1,9 @@
 // _g3689.cs's name for the member kinds the renamer takes (Options._g223._g252)
-global using _g204 = MemberKind;
 // Util's name for the current type record, which counts the static fields a conversion meets
 global using FieldUsageTracker = Copyright_LorriVik_g3751;
-// the local or field record FindIdentifier gives (ImportedMember = Copyright_LorriVik_g3761)
+// the local or field record FindIdentifier gives (ImportedMember = ImportedMember)
 global using DeclaredIdentifier = ImportedMember;
-// ImportedMember's (Copyright_LorriVik_g3761.cs) names for the table and the type context
+// ImportedMember's (ImportedMember.cs) names for the table and the type context
 global using CodeConverter = _g3827;
 global using ConversionSettings = TypeContext;
 global using QualifierHelper = _g3370;
@@ -60,7 +59,7 @@ internal sealed partial class _g3827
 
     private ImportedMember FindField(string name)
     {
-        if (_g2607.TryGetValue(_g3688._g3689._g2407, out List<ImportedMember> classFields))
+        if (_g2607.TryGetValue(TypeContext._g3689._g2407, out List<ImportedMember> classFields))
             return classFields.Find(field => field.Copyright_LorriVik_g506 == name);
         return null;
     }
@@ -84,7 +83,7 @@ internal sealed partial class _g3827
     public _g3725 _g2690(string call)
     {
         int open = call.IndexOf('(');
-        if (open < 1 || !_g2470.TryGetValue(_g3688._g3689._g2407, out List<_g3725> classMembers))
+        if (open < 1 || !_g2470.TryGetValue(TypeContext._g3689._g2407, out List<_g3725> classMembers))
             return null;
         string name = call.Substring(0, open).Trim();
         int close = call.LastIndexOf(')');
@@ -106,7 +105,7 @@ internal sealed partial class _g3827
 
     // The local of that name at that depth, when it is registered again: a lambda's parameter is registered for its line's
     // conversions (ConversionPasses.RegisterLambdaParameters) and again as Util.ConvertLambdaParameters writes the header.
-    public Copyright_LorriVik_g3761 FindRegistered(string name, int depth) =>
+    public ImportedMember FindRegistered(string name, int depth) =>
         Copyright_LorriVik_g2606.Find(local => local.Copyright_LorriVik_g506 == name && local.Copyright_LorriVik_g2481 == depth);
 
     // the renamed name of a member is a type's name: an unqualified use needs its qualifier
@@ -141,7 +140,7 @@ internal sealed partial class _g3827
     public bool TryGetMethodRename(out string newName, out RenameKind kind)
     {
         _g3725 method = null;
-        if (_g2470.TryGetValue(_g3688._g3689._g2407, out List<_g3725> classMembers) && classMembers.Count > 0)
+        if (_g2470.TryGetValue(TypeContext._g3689._g2407, out List<_g3725> classMembers) && classMembers.Count > 0)
             method = classMembers[classMembers.Count - 1];
         if (method != null && method.Copyright_LorriVik_g3731.Length > 0)
         {
@@ -168,7 +167,7 @@ internal sealed partial class _g3827
             string name = Identifiers.QualifiedNameAt(line, nameStart);
             if (name.Length == 0)
                 continue;
-            TypeSymbol type = FindType(ResolveTypeName(name, _g3688._g3689._g2399));
+            TypeSymbol type = FindType(ResolveTypeName(name, TypeContext._g3689._g2399));
             if (type == null || !type.IsInnerClass)
                 continue;
 
@@ -198,7 +197,7 @@ internal sealed partial class _g3827
             else
             {
                 string outerName = type.FullName.Substring(0, Math.Max(0, type.FullName.LastIndexOf('.')));
-                enclosing = _g3688._g3689.IsInnerClass && _g3688._g3689._g2399 != outerName ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
+                enclosing = TypeContext._g3689.IsInnerClass && TypeContext._g3689._g2399 != outerName ? AnonymousTypes.OuterInstanceName : VBKeywords.Me;
             }
             line = line.Insert(open + 1, enclosing + (arguments.StartsWith(")") ? "" : ", "));
         }

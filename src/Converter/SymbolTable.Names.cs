@@ -11,9 +11,9 @@ internal sealed partial class _g3827
 
     public Copyright_LorriVik_g3751 Copyright_LorriVik_g2621(string name, int arity) => (Copyright_LorriVik_g3751)FindType(name, arity);
 
-    public Copyright_LorriVik_g3761 AddVariable(string name, bool isParameter, string typeName, int depth, bool isConstant, string genericSuffix, string arraySuffix, string methodName, bool isFunction, string javaType) => _g3830(name, isParameter, typeName, depth, isConstant, genericSuffix, arraySuffix, methodName, isFunction, javaType);
+    public ImportedMember AddVariable(string name, bool isParameter, string typeName, int depth, bool isConstant, string genericSuffix, string arraySuffix, string methodName, bool isFunction, string javaType) => _g3830(name, isParameter, typeName, depth, isConstant, genericSuffix, arraySuffix, methodName, isFunction, javaType);
 
-    public Copyright_LorriVik_g3761 RegisterField(string name, bool stillPublic, bool isPublic, string typeName, string vbType, bool isConstant, bool isStatic, string genericSuffix, string arraySuffix, string javaType, string propertyName) => Copyright_LorriVik_g3831(name, isStatic, isPublic, typeName, vbType, isConstant, stillPublic, genericSuffix, arraySuffix, javaType, propertyName);
+    public ImportedMember RegisterField(string name, bool stillPublic, bool isPublic, string typeName, string vbType, bool isConstant, bool isStatic, string genericSuffix, string arraySuffix, string javaType, string propertyName) => Copyright_LorriVik_g3831(name, isStatic, isPublic, typeName, vbType, isConstant, stillPublic, genericSuffix, arraySuffix, javaType, propertyName);
 
     public void RemoveScope(int depth) => _g379(depth);
 

@@ -1,6 +1,4 @@
 global using CodeElement = TypeSymbol;
-global using _g2460 = TypeSymbol;
-global using _g203 = TypeKind;
 global using TypeDefinition = TypeSymbol;
 
 using System.Collections.Generic;

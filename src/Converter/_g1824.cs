@@ -5,13 +5,13 @@ using System.Collections.Generic;
 internal abstract class _g1824
 {
     // locals and parameters in scope, innermost last
-    protected readonly List<Copyright_LorriVik_g3761> Copyright_LorriVik_g2606 = new List<Copyright_LorriVik_g3761>();
+    protected readonly List<ImportedMember> Copyright_LorriVik_g2606 = new List<ImportedMember>();
 
     // fields by declaring class
-    protected readonly Dictionary<string, List<Copyright_LorriVik_g3761>> _g2607 = new Dictionary<string, List<Copyright_LorriVik_g3761>>();
+    protected readonly Dictionary<string, List<ImportedMember>> _g2607 = new Dictionary<string, List<ImportedMember>>();
 
     // instance fields by name
-    protected readonly Dictionary<string, List<Copyright_LorriVik_g3761>> _g2608 = new Dictionary<string, List<Copyright_LorriVik_g3761>>();
+    protected readonly Dictionary<string, List<ImportedMember>> _g2608 = new Dictionary<string, List<ImportedMember>>();
 
     // methods and properties by name
     protected readonly Dictionary<string, List<_g3725>> _g2609 = new Dictionary<string, List<_g3725>>();

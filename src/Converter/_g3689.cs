@@ -16,49 +16,49 @@ internal sealed partial class _g3827 : _g1824
 
         Copyright_LorriVik_g3751 typeInfo = Copyright_LorriVik_g2621(className, 0);
         if (typeInfo != null)
-            typeInfo._g2459(name, false, _g199.UserCode);
+            typeInfo._g2459(name, false, CodeOrigin.UserCode);
 
-        Copyright_LorriVik_g3761 field = new Copyright_LorriVik_g3761(name, true, typeName, className, false, false, className, Copyright_LorriVik_g3826.None, "", 0, true, true, "", "", className, "");
+        ImportedMember field = new ImportedMember(name, true, typeName, className, false, false, className, NameConflictKind.None, "", 0, true, true, "", "", className, "");
 
-        List<Copyright_LorriVik_g3761> classFields;
+        List<ImportedMember> classFields;
         if (_g2607.TryGetValue(className, out classFields))
         {
             classFields.Add(field);
         }
         else
         {
-            classFields = new List<Copyright_LorriVik_g3761>();
+            classFields = new List<ImportedMember>();
             classFields.Add(field);
             _g2607.Add(className, classFields);
         }
 
-        List<Copyright_LorriVik_g3761> sameNameFields;
+        List<ImportedMember> sameNameFields;
         if (_g2608.TryGetValue(name, out sameNameFields))
         {
             sameNameFields.Add(field);
         }
         else
         {
-            sameNameFields = new List<Copyright_LorriVik_g3761>();
+            sameNameFields = new List<ImportedMember>();
             sameNameFields.Add(field);
             _g2608.Add(name, sameNameFields);
         }
     }
 
-    public Copyright_LorriVik_g3761 _g3830(string name, bool isParameter, string typeName, int depth, bool flag, string value1, string value2, string methodName, bool checkMethodName, string value3)
+    public ImportedMember _g3830(string name, bool isParameter, string typeName, int depth, bool flag, string value1, string value2, string methodName, bool checkMethodName, string value3)
     {
-        if (FindRegistered(name, depth) is Copyright_LorriVik_g3761 registered)
+        if (FindRegistered(name, depth) is ImportedMember registered)
             return registered;
 
-        Copyright_LorriVik_g3826 renameReason;
+        NameConflictKind renameReason;
         GetRenameReason(true, name, false, methodName, checkMethodName, depth, out renameReason);
 
-        string newName = Options._g223._g259(name, "", renameReason != Copyright_LorriVik_g3826.None);
+        string newName = Options._g223._g259(name, "", renameReason != NameConflictKind.None);
 
-        if (renameReason != Copyright_LorriVik_g3826.None)
+        if (renameReason != NameConflictKind.None)
             _g3854(name, isParameter, renameReason);
 
-        Copyright_LorriVik_g3761 variable = new Copyright_LorriVik_g3761(name, false, "", "", false, false, typeName, renameReason, newName, depth, flag, false, value1, value2, value3, "");
+        ImportedMember variable = new ImportedMember(name, false, "", "", false, false, typeName, renameReason, newName, depth, flag, false, value1, value2, value3, "");
 
         if (_g2642(name))
             _g354._g385(name, Copyright_LorriVik_g2606);
@@ -69,30 +69,30 @@ internal sealed partial class _g3827 : _g1824
         return variable;
     }
 
-    public Copyright_LorriVik_g3761 Copyright_LorriVik_g3831(string name, bool isStatic, bool flag1, string typeName, string declaredType, bool flag2, bool flag3, string value1, string value2, string value3, string value4)
+    public ImportedMember Copyright_LorriVik_g3831(string name, bool isStatic, bool flag1, string typeName, string declaredType, bool flag2, bool flag3, string value1, string value2, string value3, string value4)
     {
-        Copyright_LorriVik_g3826 renameReason;
+        NameConflictKind renameReason;
         GetRenameReason(true, name, true, "", false, 0, out renameReason);
 
-        string newName = Options._g223._g260(name, "", isStatic, renameReason != Copyright_LorriVik_g3826.None);
+        string newName = Options._g223._g260(name, "", isStatic, renameReason != NameConflictKind.None);
 
-        Copyright_LorriVik_g3761 field = new Copyright_LorriVik_g3761(name, true, typeName, _g3688._g3689._g2407, isStatic, flag1, declaredType, renameReason, newName, 0, flag2, flag3, value1, value2, value3, value4);
+        ImportedMember field = new ImportedMember(name, true, typeName, TypeContext._g3689._g2407, isStatic, flag1, declaredType, renameReason, newName, 0, flag2, flag3, value1, value2, value3, value4);
 
-        string className = _g3688._g3689._g2407;
+        string className = TypeContext._g3689._g2407;
         if (!_g2607.ContainsKey(className))
-            _g2607.Add(className, new List<Copyright_LorriVik_g3761>());
+            _g2607.Add(className, new List<ImportedMember>());
         _g2607[className].Add(field);
 
         if (!isStatic)
         {
-            List<Copyright_LorriVik_g3761> sameNameFields;
+            List<ImportedMember> sameNameFields;
             if (_g2608.TryGetValue(name, out sameNameFields))
             {
                 sameNameFields.Add(field);
             }
             else
             {
-                sameNameFields = new List<Copyright_LorriVik_g3761>();
+                sameNameFields = new List<ImportedMember>();
                 sameNameFields.Add(field);
                 _g2608.Add(name, sameNameFields);
             }
@@ -124,7 +124,7 @@ internal sealed partial class _g3827 : _g1824
             }
             else
             {
-                string modifiers = _g1720.Copyright_LorriVik_g1751(line);
+                string modifiers = extraPartExtraction.Copyright_LorriVik_g1751(line);
                 if (_g2525._g2549(line, 0, modifiers + " " + name + "(", true, true, true) || _g2525._g2549(line, 0, _g415._g459 + " " + name + "(", true, true, true))
                     isConstructor = true;
             }
@@ -132,12 +132,12 @@ internal sealed partial class _g3827 : _g1824
 
         bool hasReturnType = !isConstructor && !hasKeyword;
 
-        string currentClass = _g3688._g3689._g2407;
+        string currentClass = TypeContext._g3689._g2407;
 
         int parameterCount = 0;
         int fixedParameterCount = 0;
         bool hasParamArray = false;
-        List<Copyright_LorriVik_g3646> parameters = null;
+        List<ArgumentInfo> parameters = null;
 
         if (line.Length > 0)
             _g3833(line, name, className, out parameterCount, out fixedParameterCount, out hasParamArray, out parameters);
@@ -149,7 +149,7 @@ internal sealed partial class _g3827 : _g1824
         if (hasReturnType)
         {
             string remainder;
-            _g2695.Copyright_LorriVik_g2736(_g1720._g1733(line, out remainder), out returnType, out genericArguments, out arraySuffix);
+            _g2695.Copyright_LorriVik_g2736(extraPartExtraction._g1733(line, out remainder), out returnType, out genericArguments, out arraySuffix);
             if (genericArguments.Length > 0)
                 _g3587.Copyright_LorriVik_g3601(ref genericArguments);
             returnTypeName = _g3857._g3863(returnType);
@@ -169,7 +169,7 @@ internal sealed partial class _g3827 : _g1824
         }
 
         string accessorName = "";
-        _g1852 accessorKind;
+        PropertyAccessorPrefix accessorKind;
         if (_g1854._g1922(line, name, out accessorKind))
         {
             accessorName = _g1854._g1925(name, accessorKind);
@@ -181,7 +181,7 @@ internal sealed partial class _g3827 : _g1824
                 {
                     if (existing._g3733 && existing._g3732 == accessorName)
                     {
-                        if (accessorKind == _g1852.Set)
+                        if (accessorKind == PropertyAccessorPrefix.Set)
                         {
                             if (existing._g3729 != null)
                             {
@@ -237,7 +237,7 @@ internal sealed partial class _g3827 : _g1824
         bool lacksFirstKeyword = !excludeFromIndex && !flag2 && _g2525._g2572(line, _g415._g433, 0, true) == -1;
         bool hasSecondKeyword = !excludeFromIndex && !flag2 && !lacksFirstKeyword && _g2525._g2572(line, _g415.Copyright_LorriVik_g416, 0, true) > -1;
 
-        Copyright_LorriVik_g3826 renameReason = Copyright_LorriVik_g3826.None;
+        NameConflictKind renameReason = NameConflictKind.None;
         if (!isConstructor && _g2607.ContainsKey(currentClass))
         {
             string nameToMatch;
@@ -246,7 +246,7 @@ internal sealed partial class _g3827 : _g1824
             else
                 nameToMatch = name;
 
-            List<Copyright_LorriVik_g3761> classFields = _g2607[currentClass];
+            List<ImportedMember> classFields = _g2607[currentClass];
             for (int i = 0; i < classFields.Count; i++)
             {
                 if (_g1854._g1930(classFields[i].Copyright_LorriVik_g506))
@@ -259,30 +259,30 @@ internal sealed partial class _g3827 : _g1824
 
                     string newFieldName;
                     if (classFields[i]._g2437)
-                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g3731, _g204.PrivateField);
+                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g3731, MemberKind.PrivateField);
                     else
-                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g3731, _g204.NonPrivateField);
+                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g3731, MemberKind.NonPrivateField);
 
-                    classFields[i].Copyright_LorriVik_g3736(Copyright_LorriVik_g3826.FieldSameNameAsOtherClassMember, newFieldName);
+                    classFields[i].Copyright_LorriVik_g3736(NameConflictKind.FieldSameNameAsOtherClassMember, newFieldName);
                     break;
                 }
                 else if (string.Equals(nameToMatch.TrimStart(new[] { '@' }), classFields[i].Copyright_LorriVik_g506.TrimStart(new[] { '@' }), StringComparison.OrdinalIgnoreCase))
                 {
                     string newFieldName;
                     if (classFields[i]._g2437)
-                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g506, _g204.PrivateField);
+                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g506, MemberKind.PrivateField);
                     else
-                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g506, _g204.NonPrivateField);
+                        newFieldName = Options._g223._g252(classFields[i].Copyright_LorriVik_g506, MemberKind.NonPrivateField);
 
-                    classFields[i].Copyright_LorriVik_g3736(Copyright_LorriVik_g3826.FieldSameNameAsOtherClassMember, newFieldName);
+                    classFields[i].Copyright_LorriVik_g3736(NameConflictKind.FieldSameNameAsOtherClassMember, newFieldName);
                     break;
                 }
             }
         }
 
-        string newName = Options._g223._g258(name, "", renameReason != Copyright_LorriVik_g3826.None);
+        string newName = Options._g223._g258(name, "", renameReason != NameConflictKind.None);
 
-        _g3725 property = new _g3725(name, accessorName, className, _g3688._g3689._g2407, excludeFromIndex, flag, returnTypeName, genericArguments, arraySuffix, hasReturnType, isConstructor, keepConstructor, parameterCount, fixedParameterCount, parameters, hasParamArray, returnType, renameReason, newName, lacksFirstKeyword, hasSecondKeyword);
+        _g3725 property = new _g3725(name, accessorName, className, TypeContext._g3689._g2407, excludeFromIndex, flag, returnTypeName, genericArguments, arraySuffix, hasReturnType, isConstructor, keepConstructor, parameterCount, fixedParameterCount, parameters, hasParamArray, returnType, renameReason, newName, lacksFirstKeyword, hasSecondKeyword);
 
         if (currentType != null)
         {
@@ -313,13 +313,13 @@ internal sealed partial class _g3827 : _g1824
         }
     }
 
-    public void _g3833(string line, string name, string className, out int parameterCount, out int fixedParameterCount, out bool hasParamArray, out List<Copyright_LorriVik_g3646> parameters)
+    public void _g3833(string line, string name, string className, out int parameterCount, out int fixedParameterCount, out bool hasParamArray, out List<ArgumentInfo> parameters)
     {
         parameterCount = 0;
         fixedParameterCount = 0;
         hasParamArray = false;
         parameters = null;
-        int openIndex = Copyright_LorriVik_g3631._g3633(line);
+        int openIndex = VariableDeclarationParser._g3633(line);
         if (openIndex > -1)
         {
             string parameterText = _g153._g159(line, openIndex);
@@ -332,8 +332,8 @@ internal sealed partial class _g3827 : _g1824
                 {
                     if (outerType._g2465)
                     {
-                        string enclosingName = _g3688._g3689._g2427;
-                        parameterText = _g3688._g3689.Copyright_LorriVik_g2401 + enclosingName + " " + _g1687.Copyright_LorriVik_g1696 + (parameterText.Length > 0 ? ", " + parameterText : "");
+                        string enclosingName = TypeContext._g3689._g2427;
+                        parameterText = TypeContext._g3689.Copyright_LorriVik_g2401 + enclosingName + " " + _g1687.Copyright_LorriVik_g1696 + (parameterText.Length > 0 ? ", " + parameterText : "");
                     }
                 }
             }
@@ -343,7 +343,7 @@ internal sealed partial class _g3827 : _g1824
                 string[] Tokens = _g2525._g2570(parameterText, ',', false);
                 parameterCount = Tokens.Length;
                 fixedParameterCount = parameterCount;
-                parameters = new List<Copyright_LorriVik_g3646>();
+                parameters = new List<ArgumentInfo>();
                 for (int i = 0; i < Tokens.Length; i++)
                 {
                     string parameter = Tokens[i].Trim();
@@ -354,16 +354,16 @@ internal sealed partial class _g3827 : _g1824
                     string javaType;
                     bool isParamArray;
                     bool isFinal;
-                    _g1720._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
+                    extraPartExtraction._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
                     if (isParamArray)
                     {
                         hasParamArray = true;
                         fixedParameterCount = i;
                     }
 
-                    _g765 typeReference = new _g765(typeName, brackets);
+                    ConversionObject typeReference = new ConversionObject(typeName, brackets);
 
-                    parameters.Add(new Copyright_LorriVik_g3646(parameterName, typeName, typeArguments, brackets, typeReference, isParamArray));
+                    parameters.Add(new ArgumentInfo(parameterName, typeName, typeArguments, brackets, typeReference, isParamArray));
                 }
             }
         }
@@ -410,7 +410,7 @@ internal sealed partial class _g3827 : _g1824
         string methodName;
         string genericPart;
         bool isGeneric;
-        _g1720.Copyright_LorriVik_g1761(signature, out methodName, out genericPart, out isGeneric);
+        extraPartExtraction.Copyright_LorriVik_g1761(signature, out methodName, out genericPart, out isGeneric);
         if (isGeneric)
             genericPart += "`";
 
@@ -423,7 +423,7 @@ internal sealed partial class _g3827 : _g1824
 
     public void _g3837(_g3725 property)
     {
-        string className = _g3688._g3689._g2407;
+        string className = TypeContext._g3689._g2407;
 
         if (!_g2470.ContainsKey(className))
             _g2470.Add(className, new List<_g3725>());
@@ -452,7 +452,7 @@ internal sealed partial class _g3827 : _g1824
         int keywordIndex = _g2525._g2572(line, _g415._g430, 0, true);
         if (keywordIndex > -1)
         {
-            if (!_g153._g172(line, keywordIndex, Copyright_LorriVik_g151.Angle))
+            if (!_g153._g172(line, keywordIndex, BracketType.Angle))
             {
                 string baseList = line.Substring(keywordIndex + _g415._g430.Length).Trim();
                 string[] Tokens = _g2525._g2570(baseList, ',', false);
@@ -471,10 +471,10 @@ internal sealed partial class _g3827 : _g1824
         if (_g2607.Count == 0)
             return;
 
-        List<Copyright_LorriVik_g3761> classFields;
-        if (_g2607.TryGetValue(_g3688._g3689._g2407, out classFields))
+        List<ImportedMember> classFields;
+        if (_g2607.TryGetValue(TypeContext._g3689._g2407, out classFields))
         {
-            foreach (Copyright_LorriVik_g3761 field in classFields)
+            foreach (ImportedMember field in classFields)
                 field._g3764(ref code, context, option, mode);
         }
     }
@@ -484,10 +484,10 @@ internal sealed partial class _g3827 : _g1824
         if (_g2607.Count == 0)
             return;
 
-        List<Copyright_LorriVik_g3761> classFields;
-        if (_g2607.TryGetValue(_g3688._g3689._g2407, out classFields))
+        List<ImportedMember> classFields;
+        if (_g2607.TryGetValue(TypeContext._g3689._g2407, out classFields))
         {
-            foreach (Copyright_LorriVik_g3761 field in classFields)
+            foreach (ImportedMember field in classFields)
             {
                 if (field.Copyright_LorriVik_g506 == "Me")
                 {
@@ -506,17 +506,17 @@ internal sealed partial class _g3827 : _g1824
         if (_g2607.Count == 0)
             return;
 
-        if (_g3688._g3689._g2399.IndexOf('.') > -1)
+        if (TypeContext._g3689._g2399.IndexOf('.') > -1)
         {
             int level = 0;
-            foreach (string ObjectName in _g3688._g3689.Copyright_LorriVik_g2406)
+            foreach (string ObjectName in TypeContext._g3689.Copyright_LorriVik_g2406)
             {
                 ++level;
 
-                List<Copyright_LorriVik_g3761> classFields;
+                List<ImportedMember> classFields;
                 if (_g2607.TryGetValue(ObjectName, out classFields))
                 {
-                    foreach (Copyright_LorriVik_g3761 field in classFields)
+                    foreach (ImportedMember field in classFields)
                         field._g3765(ref code, context, ObjectName, level, option, mode);
                 }
             }
@@ -525,7 +525,7 @@ internal sealed partial class _g3827 : _g1824
 
     public void Copyright_LorriVik_g3766(ref string code, string context, bool option, JavaToVBConverter.ConversionPasses.ConversionState mode)
     {
-        foreach (Copyright_LorriVik_g3761 variable in Copyright_LorriVik_g2606)
+        foreach (ImportedMember variable in Copyright_LorriVik_g2606)
             variable.Copyright_LorriVik_g3766(ref code, context, option, mode);
     }
 
@@ -543,9 +543,9 @@ internal sealed partial class _g3827 : _g1824
             int nameStart = dotIndex + 1;
             string memberName = Copyright_LorriVik_g1656._g1665(code, nameStart);
 
-            if (memberName.Length != 0 && !_g2525._g2550(code, dotIndex - 1, _g3242._g3305, false, false, true) && !_g2525._g2550(code, dotIndex - 1, _g3242._g3309, false, false, true) && _g2608.TryGetValue(memberName, out List<Copyright_LorriVik_g3761> sameNameFields))
+            if (memberName.Length != 0 && !_g2525._g2550(code, dotIndex - 1, _g3242._g3305, false, false, true) && !_g2525._g2550(code, dotIndex - 1, _g3242._g3309, false, false, true) && _g2608.TryGetValue(memberName, out List<ImportedMember> sameNameFields))
             {
-                foreach (Copyright_LorriVik_g3761 field in sameNameFields)
+                foreach (ImportedMember field in sameNameFields)
                 {
                     if (field._g3763(ref code, context, ref nameStart, option, mode))
                     {
@@ -562,7 +562,7 @@ internal sealed partial class _g3827 : _g1824
         if (_g2470.Count == 0)
             return;
 
-        if (_g2470.TryGetValue(_g3688._g3689._g2407, out List<_g3725> classMembers))
+        if (_g2470.TryGetValue(TypeContext._g3689._g2407, out List<_g3725> classMembers))
         {
             foreach (_g3725 property in classMembers)
             {
@@ -572,7 +572,7 @@ internal sealed partial class _g3827 : _g1824
         }
 
         // the class calls the methods it inherits as its own
-        for (BaseTypeReference baseType = FindBaseType(_g3688._g3689._g2399, -1); baseType != null; baseType = FindBaseType(baseType.QualifiedName, -1))
+        for (BaseTypeReference baseType = FindBaseType(TypeContext._g3689._g2399, -1); baseType != null; baseType = FindBaseType(baseType.QualifiedName, -1))
         {
             if (_g2470.TryGetValue(baseType.Name, out List<_g3725> baseMembers))
             {
@@ -590,10 +590,10 @@ internal sealed partial class _g3827 : _g1824
         if (_g2470.Count == 0)
             return;
 
-        if (_g3688._g3689._g2399.IndexOf('.') > -1)
+        if (TypeContext._g3689._g2399.IndexOf('.') > -1)
         {
             int level = 0;
-            foreach (string ObjectName in _g3688._g3689.Copyright_LorriVik_g2406)
+            foreach (string ObjectName in TypeContext._g3689.Copyright_LorriVik_g2406)
             {
                 ++level;
 
@@ -612,7 +612,7 @@ internal sealed partial class _g3827 : _g1824
         if (_g2470.Count > 0)
         {
             int meNewIndex = _g2525._g2572(code, "Me.New", 0, true);
-            if (meNewIndex > -1 && _g2470.TryGetValue(_g3688._g3689._g2407, out List<_g3725> classMembers))
+            if (meNewIndex > -1 && _g2470.TryGetValue(TypeContext._g3689._g2407, out List<_g3725> classMembers))
             {
                 foreach (_g3725 property in classMembers)
                 {
@@ -624,7 +624,7 @@ internal sealed partial class _g3827 : _g1824
 
         if (_g2609.Count > 0)
         {
-            string baseName = _g3688._g3689.Copyright_LorriVik_g3706;
+            string baseName = TypeContext._g3689.Copyright_LorriVik_g3706;
             if (baseName.Length > 0)
             {
                 int myBaseNewIndex = _g2525._g2572(code, "MyBase.New", 0, true);
@@ -659,7 +659,7 @@ internal sealed partial class _g3827 : _g1824
                     bool replaced = false;
                     foreach (_g3725 property in _g2470[className])
                     {
-                        if (property._g322 && (!property._g2437 || className == _g3688._g3689._g2407))
+                        if (property._g322 && (!property._g2437 || className == TypeContext._g3689._g2407))
                         {
                             if (normalizedName == null)
                                 normalizedName = _g2695._g2744(typeName);
@@ -718,7 +718,7 @@ internal sealed partial class _g3827 : _g1824
 
     public bool _g3843(string name)
     {
-        string className = _g3688._g3689._g2407;
+        string className = TypeContext._g3689._g2407;
         if (_g2470.ContainsKey(className))
         {
             List<_g3725> classMembers = _g2470[className];
@@ -733,7 +733,7 @@ internal sealed partial class _g3827 : _g1824
 
     public bool _g3844(string name)
     {
-        string className = _g3688._g3689._g2407;
+        string className = TypeContext._g3689._g2407;
         if (_g2470.ContainsKey(className))
         {
             List<_g3725> classMembers = _g2470[className];
@@ -751,9 +751,9 @@ internal sealed partial class _g3827 : _g1824
         if (_g2525._g2547(name, memberName))
             return true;
 
-        if (_g1854._g1922("", memberName, out _g1852 accessorKind))
+        if (_g1854._g1922("", memberName, out PropertyAccessorPrefix accessorKind))
         {
-            if (accessorKind == _g1852.Is)
+            if (accessorKind == PropertyAccessorPrefix.Is)
             {
                 if (string.Equals(name, memberName.Substring(2), StringComparison.OrdinalIgnoreCase))
                     return true;
@@ -770,10 +770,10 @@ internal sealed partial class _g3827 : _g1824
 
     public bool Copyright_LorriVik_g3846(string name)
     {
-        string className = _g3688._g3689._g2407;
+        string className = TypeContext._g3689._g2407;
         if (_g2607.ContainsKey(className))
         {
-            List<Copyright_LorriVik_g3761> classFields = _g2607[className];
+            List<ImportedMember> classFields = _g2607[className];
             for (int i = 0; i < classFields.Count; i++)
             {
                 if (_g2525._g2547(classFields[i].Copyright_LorriVik_g506, name))
@@ -881,7 +881,7 @@ internal sealed partial class _g3827 : _g1824
         parameterCount = 0;
         parameterTypes = "";
 
-        int openIndex = Copyright_LorriVik_g3631._g3633(signature);
+        int openIndex = VariableDeclarationParser._g3633(signature);
         if (openIndex > -1)
         {
             string parameterText = _g153._g159(signature, openIndex);
@@ -899,7 +899,7 @@ internal sealed partial class _g3827 : _g1824
                     string javaType;
                     bool isParamArray;
                     bool isFinal;
-                    _g1720._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
+                    extraPartExtraction._g1732(ref parameter, out parameterName, out typeName, out brackets, out typeArguments, out javaType, out isParamArray, out isFinal);
                     string parameterType = javaType + brackets;
                     if (typeArguments.Length > 0)
                         parameterType += "`";
@@ -940,48 +940,48 @@ internal sealed partial class _g3827 : _g1824
         return false;
     }
 
-    public void _g3854(string name, bool isParameter, Copyright_LorriVik_g3826 reason)
+    public void _g3854(string name, bool isParameter, NameConflictKind reason)
     {
         switch (reason)
         {
-            case Copyright_LorriVik_g3826.None:
+            case NameConflictKind.None:
                 break;
-            case Copyright_LorriVik_g3826.SameNameAsType:
+            case NameConflictKind.SameNameAsType:
                 if (isParameter)
-                    _g2190._g2213(_g2189.Note, "The parameter " + name.Replace("@", "") + " was renamed since it may cause conflicts with calls to static members of the user-defined type with this name:");
+                    ConversionNotes._g2213(CommentKind.Note, "The parameter " + name.Replace("@", "") + " was renamed since it may cause conflicts with calls to static members of the user-defined type with this name:");
                 else
-                    _g2190._g2213(_g2189.Note, "The variable " + name.Replace("@", "") + " was renamed since it may cause conflicts with calls to static members of the user-defined type with this name:");
+                    ConversionNotes._g2213(CommentKind.Note, "The variable " + name.Replace("@", "") + " was renamed since it may cause conflicts with calls to static members of the user-defined type with this name:");
                 break;
-            case Copyright_LorriVik_g3826.FieldSameNameAsOtherClassMember:
-                _g2190._g2213(_g2189.Note, "The field " + name.Replace("@", "") + " was renamed since Visual Basic does not allow fields to have the same name as other class members:");
+            case NameConflictKind.FieldSameNameAsOtherClassMember:
+                ConversionNotes._g2213(CommentKind.Note, "The field " + name.Replace("@", "") + " was renamed since Visual Basic does not allow fields to have the same name as other class members:");
                 break;
-            case Copyright_LorriVik_g3826.SameNameAsEnclosingMethod:
+            case NameConflictKind.SameNameAsEnclosingMethod:
                 if (isParameter)
-                    _g2190._g2213(_g2189.Note, "The parameter " + name.Replace("@", "") + " was renamed since Visual Basic will not allow parameters with the same name as their enclosing function or property:");
+                    ConversionNotes._g2213(CommentKind.Note, "The parameter " + name.Replace("@", "") + " was renamed since Visual Basic will not allow parameters with the same name as their enclosing function or property:");
                 else
-                    _g2190._g2213(_g2189.Note, "The local variable " + name.Replace("@", "") + " was renamed since Visual Basic will not allow local variables with the same name as their enclosing function or property:");
+                    ConversionNotes._g2213(CommentKind.Note, "The local variable " + name.Replace("@", "") + " was renamed since Visual Basic will not allow local variables with the same name as their enclosing function or property:");
                 break;
-            case Copyright_LorriVik_g3826.SameNameOtherLocal:
-                _g2190._g2213(_g2189.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic will not allow local variables with the same name as parameters or other local variables:");
+            case NameConflictKind.SameNameOtherLocal:
+                ConversionNotes._g2213(CommentKind.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic will not allow local variables with the same name as parameters or other local variables:");
                 break;
-            case Copyright_LorriVik_g3826.LocalSameNameAsClassMember:
-                _g2190._g2213(_g2189.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic does not handle local variables named the same as class members well:");
+            case NameConflictKind.LocalSameNameAsClassMember:
+                ConversionNotes._g2213(CommentKind.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic does not handle local variables named the same as class members well:");
                 break;
-            case Copyright_LorriVik_g3826.SameNameLocalAsMethodGenericTypeParameter:
+            case NameConflictKind.SameNameLocalAsMethodGenericTypeParameter:
                 if (isParameter)
-                    _g2190._g2213(_g2189.Note, "The parameter " + name.Replace("@", "") + " was renamed since Visual Basic does not allow parameters with the same name as method-level generic type parameters:");
+                    ConversionNotes._g2213(CommentKind.Note, "The parameter " + name.Replace("@", "") + " was renamed since Visual Basic does not allow parameters with the same name as method-level generic type parameters:");
                 else
-                    _g2190._g2213(_g2189.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic does not allow local variables with the same name as method-level generic type parameters:");
+                    ConversionNotes._g2213(CommentKind.Note, "The variable " + name.Replace("@", "") + " was renamed since Visual Basic does not allow local variables with the same name as method-level generic type parameters:");
                 break;
-            case Copyright_LorriVik_g3826.SameNameFieldAsClassGenericTypeParameter:
-                _g2190._g2213(_g2189.Note, "The field " + name.Replace("@", "") + " was renamed since Visual Basic does not allow fields with the same name as class-level generic type parameters:");
+            case NameConflictKind.SameNameFieldAsClassGenericTypeParameter:
+                ConversionNotes._g2213(CommentKind.Note, "The field " + name.Replace("@", "") + " was renamed since Visual Basic does not allow fields with the same name as class-level generic type parameters:");
                 break;
         }
     }
 
-    private void GetRenameReason(bool checkConflicts, string name, bool isField, string methodName, bool checkMethodName, int depth, out Copyright_LorriVik_g3826 reason)
+    private void GetRenameReason(bool checkConflicts, string name, bool isField, string methodName, bool checkMethodName, int depth, out NameConflictKind reason)
     {
-        reason = Copyright_LorriVik_g3826.None;
+        reason = NameConflictKind.None;
 
         if (_g1854._g1930(name))
             return;
@@ -1002,7 +1002,7 @@ internal sealed partial class _g3827 : _g1824
                 Copyright_LorriVik_g3751 typeInfo = _g2620(otherCaseName, 0);
                 if (typeInfo != null && typeInfo._g3755)
                 {
-                    reason = Copyright_LorriVik_g3826.SameNameAsType;
+                    reason = NameConflictKind.SameNameAsType;
                     return;
                 }
             }
@@ -1011,18 +1011,18 @@ internal sealed partial class _g3827 : _g1824
             {
                 if (Copyright_LorriVik_g3846(name) || _g3843(name))
                 {
-                    reason = Copyright_LorriVik_g3826.FieldSameNameAsOtherClassMember;
+                    reason = NameConflictKind.FieldSameNameAsOtherClassMember;
                     return;
                 }
 
-                List<string> classTypeParameters = _g3688._g3689._g2388;
+                List<string> classTypeParameters = TypeContext._g3689._g2388;
                 if (classTypeParameters != null)
                 {
                     foreach (string typeParameter in classTypeParameters)
                     {
                         if (_g2525._g2547(name, typeParameter))
                         {
-                            reason = Copyright_LorriVik_g3826.SameNameFieldAsClassGenericTypeParameter;
+                            reason = NameConflictKind.SameNameFieldAsClassGenericTypeParameter;
                             return;
                         }
                     }
@@ -1034,12 +1034,12 @@ internal sealed partial class _g3827 : _g1824
                 bool isTopLevel = depth == 0;
                 if (checkMethodName && _g2525._g2548(name, methodName))
                 {
-                    reason = Copyright_LorriVik_g3826.SameNameAsEnclosingMethod;
+                    reason = NameConflictKind.SameNameAsEnclosingMethod;
                     return;
                 }
                 else if (!isTopLevel && _g3847(name))
                 {
-                    reason = Copyright_LorriVik_g3826.SameNameOtherLocal;
+                    reason = NameConflictKind.SameNameOtherLocal;
                     return;
                 }
 
@@ -1047,20 +1047,20 @@ internal sealed partial class _g3827 : _g1824
                 {
                     if (!isTopLevel)
                     {
-                        reason = Copyright_LorriVik_g3826.LocalSameNameAsClassMember;
+                        reason = NameConflictKind.LocalSameNameAsClassMember;
                         return;
                     }
                 }
                 else
                 {
-                    List<string> methodTypeParameters = _g3688._g3689._g2378;
+                    List<string> methodTypeParameters = TypeContext._g3689._g2378;
                     if (methodTypeParameters != null)
                     {
                         foreach (string typeParameter in methodTypeParameters)
                         {
                             if (_g2525._g2547(name, typeParameter))
                             {
-                                reason = Copyright_LorriVik_g3826.SameNameLocalAsMethodGenericTypeParameter;
+                                reason = NameConflictKind.SameNameLocalAsMethodGenericTypeParameter;
                                 return;
                             }
                         }

@@ -8,7 +8,7 @@ internal static class ConverterState
 		App.Copyright_LorriVik_g86();
 		ConversionLog.DeleteProcessFile();
 		_g3925.Copyright_LorriVik_g3781.Copyright_LorriVik_g86();
-		_g3205._g3207();
+		RequiredImports._g3207();
 		_g780.Copyright_LorriVik_g86();
 		JavaToVBConverter._g3705.Copyright_LorriVik_g3716();
 		JavaToVBConverter._g3727.Copyright_LorriVik_g86();
@@ -40,7 +40,7 @@ internal static class ConverterState
 	{
 		_g2719.Copyright_LorriVik_g171();
 		_g2137.Copyright_LorriVik_g171();
-		Copyright_LorriVik_g2981.Copyright_LorriVik_g171();
+		TypeInference.Copyright_LorriVik_g171();
 		_g3925.Copyright_LorriVik_g3781.Copyright_LorriVik_g171();
 	}
 

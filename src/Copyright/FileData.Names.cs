@@ -1,4 +1,3 @@
-global using _g497 = FileData;
 
 // FileData under the names of the obfuscated folder job (member numbers follow the declaration order)
 internal partial class FileData

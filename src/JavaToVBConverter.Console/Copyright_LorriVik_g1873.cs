@@ -9,7 +9,7 @@ internal static partial class _g1873
 		if (_g2548.Copyright_LorriVik_g2571(code, memberPos, "==", true, true, true))
 		{
 			int equalsPos = code.IndexOf('=', memberPos);
-			string rightOperand = _g2719._g2790(code, equalsPos + 1, _g2717.None).Trim();
+			string rightOperand = _g2719._g2790(code, equalsPos + 1, OperandOptions.None).Trim();
 			if (rightOperand.Length > 0)
 			{
 				int endPos = Copyright_LorriVik_g2516._g2525(code, rightOperand, equalsPos + 2) + rightOperand.Length;
@@ -27,7 +27,7 @@ internal static partial class _g1873
 		else if (_g2548.Copyright_LorriVik_g2571(code, memberPos, "!=", true, true, true))
 		{
 			int notPos = code.IndexOf('!', memberPos);
-			string rightOperand = _g2719._g2790(code, notPos + 1, _g2717.None).Trim();
+			string rightOperand = _g2719._g2790(code, notPos + 1, OperandOptions.None).Trim();
 			if (rightOperand.Length > 0)
 			{
 				int endPos = Copyright_LorriVik_g2516._g2525(code, rightOperand, notPos + 2) + rightOperand.Length;
@@ -350,7 +350,7 @@ internal static partial class _g1873
 				bool addComparison = true;
 				if (methodName == "indexOf" || methodName == "lastIndexOf")
 				{
-					if (Copyright_LorriVik_g2981._g3125(args[0].Trim()) != _g183.String)
+					if (TypeInference._g3125(args[0].Trim()) != _g183.String)
 					{
 						addComparison = false;
 					}

@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g3616 = HelperClass;
 global using ExtraHelperClass = RectangularArrayHelper;
 using JavaToVBConverter;
 

@@ -1,4 +1,3 @@
-global using _g2190 = ConversionNotes;
 global using Warnings = ConversionNotes;
 global using ConversionWarnings = ConversionNotes;
 using System;

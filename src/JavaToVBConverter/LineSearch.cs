@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g201 = SearchScope;
 global using ReferenceScope = SearchScope;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 global using ClassType = TypeKind;
 global using ProgramContext = TypeContext;
-global using _g3688 = TypeContext;
 global using CollectionInterface = KnownJavaInterface;
 using System.Collections.Generic;
 

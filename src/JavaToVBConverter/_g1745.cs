@@ -1,5 +1,4 @@
 global using UnsupportedCommentsPass = ConversionPass;
-global using _g1717 = ConversionPass;
 
 internal enum ConversionPass
 {

@@ -1,6 +1,6 @@
 internal static partial class _g1854
 {
-	public static bool _g2009(ref string code, _g202 argType, string argName, int argStartIndex, int argEndIndex)
+	public static bool _g2009(ref string code, PrimitiveType argType, string argName, int argStartIndex, int argEndIndex)
 	{
 		int argListLastIndex = argEndIndex;
 		if (argEndIndex < code.Length)
@@ -19,7 +19,7 @@ internal static partial class _g1854
 				return false;
 			}
 		}
-		if (argType == _g202.Boolean) //only nullable types need to change
+		if (argType == PrimitiveType.Boolean) //only nullable types need to change
 		{
 			if (argStartIndex > 0)
 			{
@@ -60,7 +60,7 @@ internal static partial class _g1854
 					//we do not want to always convert to ".Value"
 					//for calculations.  Number instances not allowed
 					//with subtraction, multiplication, or division
-					string textBeforePlus = _g2695._g2760(textBeforeArgStarted, textBeforeArgStarted.Length - 1, _g2693.None);
+					string textBeforePlus = _g2695._g2760(textBeforeArgStarted, textBeforeArgStarted.Length - 1, OperandOptions.None);
 					if (textBeforePlus.Length == 0 || !Copyright_LorriVik_g2951._g2999(textBeforePlus))
 					{
 						code = code.Insert(argListLastIndex, ".Value");
@@ -91,7 +91,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "+="))
 				{
 					int endIndex = _g2493._g2502(code, "+=", argListLastIndex) + "+=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -101,7 +101,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "-="))
 				{
 					int endIndex = _g2493._g2502(code, "-=", argListLastIndex) + "-=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -111,7 +111,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "*="))
 				{
 					int endIndex = _g2493._g2502(code, "*=", argListLastIndex) + "*=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -121,7 +121,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "/="))
 				{
 					int endIndex = _g2493._g2502(code, "/=", argListLastIndex) + "/=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -131,7 +131,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "%="))
 				{
 					int endIndex = _g2493._g2502(code, "%=", argListLastIndex) + "%=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -141,7 +141,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "|="))
 				{
 					int endIndex = _g2493._g2502(code, "|=", argListLastIndex) + "|=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -151,7 +151,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "&="))
 				{
 					int endIndex = _g2493._g2502(code, "&=", argListLastIndex) + "&=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -161,7 +161,7 @@ internal static partial class _g1854
 				else if (_g2493._g2497(textAfterArgEnded, "^="))
 				{
 					int endIndex = _g2493._g2502(code, "^=", argListLastIndex) + "^=".Length;
-					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, _g2693.None);
+					string operand2Text = _g2695.Copyright_LorriVik_g2761(code, endIndex, OperandOptions.None);
 					if (operand2Text.Length > 0)
 					{
 						int wholeExprEndIndex = _g2493._g2502(code, operand2Text, endIndex) + operand2Text.Length;
@@ -176,7 +176,7 @@ internal static partial class _g1854
 					//we do not want to always convert to ".Value"
 					//for calculations.  Number instances not allowed
 					//with subtraction, multiplication, or division
-					string textAfterPlus = _g2695.Copyright_LorriVik_g2761(textAfterArgEnded, 0, _g2693.None);
+					string textAfterPlus = _g2695.Copyright_LorriVik_g2761(textAfterArgEnded, 0, OperandOptions.None);
 					if (textAfterPlus.Length == 0 || !Copyright_LorriVik_g2951._g2999(textAfterPlus))
 					{
 						code = code.Insert(argListLastIndex, ".Value");

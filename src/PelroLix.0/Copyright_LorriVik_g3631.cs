@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g3631 = VariableDeclarationParser;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g3761 = ImportedMember;
 using System;
 using System.Collections.Generic;
 

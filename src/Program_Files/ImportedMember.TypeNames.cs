@@ -1,4 +1,4 @@
-// ImportedMember's (Copyright_LorriVik_g3761.cs) names for the type-name helpers its parallel _g3725.cs calls as _g2695 and _g3857.
+// ImportedMember's (ImportedMember.cs) names for the type-name helpers its parallel _g3725.cs calls as _g2695 and _g3857.
 internal static partial class TypeNameParser
 {
 	public static void Parse(string text, out string typeName, out string typeArguments, out string arraySuffix) => ExpressionParser.SplitType(text, out typeName, out typeArguments, out arraySuffix);

@@ -1,4 +1,4 @@
-// What the symbol table's records share: ImportedMember (= Copyright_LorriVik_g3761, a field or a local) and
+// What the symbol table's records share: ImportedMember (= ImportedMember, a field or a local) and
 // Copyright_LorriVik_g2446 (the base of the method record _g3725). The obfuscated names are those _g3689.cs and _g3725.cs use.
 internal abstract class MemberInfoBase
 {

@@ -124,7 +124,7 @@ internal static partial class _g1854
         }
         
         if (needsArrayHelper)
-            _g3617._g3625(Copyright_LorriVik_g3616.ArrayHelper);
+            _g3617._g3625(HelperClass.ArrayHelper);
     }
     
     /// <summary>
@@ -180,8 +180,8 @@ internal static partial class _g1854
         ConvertCurrentTimeMillis(ref code);
         
         // memory related
-        Copyright_LorriVik_g2246._g2260(ref code, "java.lang.Runtime.getRuntime().exit", "System.Environment.Exit", 1);
-        Copyright_LorriVik_g2246._g2260(ref code, "Runtime.getRuntime().exit", "System.Environment.Exit", 1);
+        MethodCallConverter._g2260(ref code, "java.lang.Runtime.getRuntime().exit", "System.Environment.Exit", 1);
+        MethodCallConverter._g2260(ref code, "Runtime.getRuntime().exit", "System.Environment.Exit", 1);
         code = _g2525._g2568(code, "System.gc()", "System.GC.Collect()", true, true);
         code = _g2525._g2568(code, "System.runFinalization()", "System.GC.WaitForPendingFinalizers()", true, true);
         
@@ -189,14 +189,14 @@ internal static partial class _g1854
         code = _g2525._g2568(code, "System.lineSeparator()", "System.Environment.NewLine", true, true);
         
         // environment variables
-        Copyright_LorriVik_g2246._g2260(ref code, "System.getenv", "System.Environment.GetEnvironmentVariable", 1);
+        MethodCallConverter._g2260(ref code, "System.getenv", "System.Environment.GetEnvironmentVariable", 1);
         
         // program termination
-        Copyright_LorriVik_g2246._g2260(ref code, "System.exit", "System.Environment.Exit", 1);
+        MethodCallConverter._g2260(ref code, "System.exit", "System.Environment.Exit", 1);
         if (App._g15)
         {
-            Copyright_LorriVik_g2246._g2260(ref code, "System.@exit", "System.Environment.Exit", 1);
-            Copyright_LorriVik_g2246._g2260(ref code, "Runtime.getRuntime().@exit", "System.Environment.Exit", 1);
+            MethodCallConverter._g2260(ref code, "System.@exit", "System.Environment.Exit", 1);
+            MethodCallConverter._g2260(ref code, "Runtime.getRuntime().@exit", "System.Environment.Exit", 1);
         }
         
         Copyright_LorriVik_g1951(ref code, staticImports);
@@ -380,13 +380,13 @@ internal static partial class _g1854
     {
         if (startIndex < code.Length)
         {
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 0))
+            if (MethodCallConverter.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 0))
                 return;
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 1))
+            if (MethodCallConverter.Copyright_LorriVik_g2251(ref code, startIndex, "nextInt", "Next", 1))
                 return;
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextDouble", "NextDouble", 0))
+            if (MethodCallConverter.Copyright_LorriVik_g2251(ref code, startIndex, "nextDouble", "NextDouble", 0))
                 return;
-            Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref code, startIndex, "nextBytes", "NextBytes", 1);
+            MethodCallConverter.Copyright_LorriVik_g2251(ref code, startIndex, "nextBytes", "NextBytes", 1);
         }
     }
 
@@ -404,7 +404,7 @@ internal static partial class _g1854
             
             if (offset <= 0 || !_g2525._g2550(code, offset - 1, ".setTimeInMillis(", false, true, true))
             {
-                _g3617._g3625(Copyright_LorriVik_g3616.DateTimeHelper);
+                _g3617._g3625(HelperClass.DateTimeHelper);
 
                 code = _g2525.Copyright_LorriVik_g2566(code, offset, "System.currentTimeMillis".Length, JavaToVBHelperClasses.DateTimeHelperClassName + "." + JavaToVBHelperClasses.CurrentUnixTimeMillisMethodName);
             }
@@ -661,7 +661,7 @@ internal static partial class _g1854
                     string width, precision;
                     bool zeroPadded;
                     char conversion;
-                    _g1720.Copyright_LorriVik_g1776(ref newFormatStr, offset, paramIndex, out specifierEnd, out leftJustify, out argumentIndex, out width, out precision, out zeroPadded, out conversion);
+                    extraPartExtraction.Copyright_LorriVik_g1776(ref newFormatStr, offset, paramIndex, out specifierEnd, out leftJustify, out argumentIndex, out width, out precision, out zeroPadded, out conversion);
 
                     char dotNetSpecifier;
                     bool isStringSpecifier = false;
@@ -692,7 +692,7 @@ internal static partial class _g1854
                             dotNetSpecifier = conversion;
                             break;
                         default:
-                            _g2190._g2213(Copyright_LorriVik_g346.JavaFormatSpecifierCannotBeConverted);
+                            ConversionNotes._g2213(ConversionIssue.JavaFormatSpecifierCannotBeConverted);
                             return resultString;
                     }
                     
@@ -714,7 +714,7 @@ internal static partial class _g1854
                     if (precision.Length > 0)
                     {
                         if (isStringSpecifier)
-                            _g2190._g2213(Copyright_LorriVik_g346.DotNetDoesNotAllowSettingFormatSpecifierMaximumStringWidth);
+                            ConversionNotes._g2213(ConversionIssue.DotNetDoesNotAllowSettingFormatSpecifierMaximumStringWidth);
                         else
                         {
                             if (dotNetSpecifier == '\0')
@@ -746,7 +746,7 @@ internal static partial class _g1854
     /// </summary>
     public static void ConvertNewInstance(ref string code, int start, int offset)
     {
-        Copyright_LorriVik_g2246._g2250(ref code, offset, "newInstance(", "Invoke(");
+        MethodCallConverter._g2250(ref code, offset, "newInstance(", "Invoke(");
     }
 
 	public static bool Copyright_LorriVik_g1981(ref string expression, string collectionType, string typeParameters)

@@ -30,8 +30,8 @@ internal static partial class _g1854
                         string first = arguments[0].Trim();
                         replacement = (_g2695._g2770(first) ? "(" + first + ")" : first) + ".CompareTo(" + arguments[1].Trim() + ")";
                     }
-                    else if (method != "compare" && arguments.Length == 1 && (method != "valueOf" || Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(arguments[0].Trim()) == _g202.String))
-                        replacement = _g1720._g1772(primitive) + ".Parse(" + arguments[0].Trim() + ")";
+                    else if (method != "compare" && arguments.Length == 1 && (method != "valueOf" || Copyright_LorriVik_g2951.Copyright_LorriVik_g3031(arguments[0].Trim()) == PrimitiveType.String))
+                        replacement = extraPartExtraction._g1772(primitive) + ".Parse(" + arguments[0].Trim() + ")";
                     else
                         continue;
                     code = _g2525.Copyright_LorriVik_g2566(code, position, 1 + closeParen - position, replacement);

@@ -1,4 +1,3 @@
-global using _g3068 = JavaToVBConverter.Form1;
 
 #region using
 

@@ -79,7 +79,7 @@ namespace JavaToVBConverter
 			set => _remainingMessagesItem.Enabled = _compareItem.Enabled = value;
 		}
 
-		public void Copyright_LorriVik_g1236() => AppendText(_g2190.Copyright_LorriVik_g2221);
+		public void Copyright_LorriVik_g1236() => AppendText(ConversionNotes.Copyright_LorriVik_g2221);
 
 		public void _g1247() => _sourceFolderBox.Focus();
 

@@ -1,4 +1,3 @@
-global using Copyright_LorriVik_g186 = UIState;
 
 // Run before each conversion (snippet, sample or folder): the converter's components start from a clean state.
 internal static class UIState

@@ -1,4 +1,3 @@
-global using _g1720 = extraPartExtraction;
 global using SourceInfo = extraPartExtraction;
 
 using System.Collections.Generic;
@@ -101,7 +100,7 @@ internal static partial class extraPartExtraction
 			RegisterMemberRecords(table, declarations, new List<string>(LineText.SplitLines(code)));
 	}
 
-	public static void Copyright_LorriVik_g1726(string code, _g1717 pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
+	public static void Copyright_LorriVik_g1726(string code, ConversionPass pass, bool isClassFile, string fileName, string unused) => HandleUnsupportedComments(code, pass, isClassFile, fileName, unused);
 
 	// The .NET name of a Java primitive.
 	public static string _g1772(string primitive) => _g3857._g3863(primitive);

@@ -43,7 +43,7 @@ internal static partial class _g1854
                         continue;
                     string from = args[0].Trim();
                     string to = args[1].Trim();
-                    string toMinusFrom = _g1720._g1728(from, to, out bool fromAndToNumeric);
+                    string toMinusFrom = extraPartExtraction._g1728(from, to, out bool fromAndToNumeric);
                     streamExpression = "System.Linq.Enumerable.Range(" + args[0].Trim() + ", " + toMinusFrom + ")";
                     streamStart = start;
                 }
@@ -110,7 +110,7 @@ internal static partial class _g1854
                                                 }
                                             }
                                         }
-                                        _g2190._g2213(Copyright_LorriVik_g346.JavaStreamCollectors);
+                                        ConversionNotes._g2213(ConversionIssue.JavaStreamCollectors);
                                         break;
                                     case "concat":
                                         line = _g2525.Copyright_LorriVik_g2566(line, methodIndex, m.Length, "Concat");

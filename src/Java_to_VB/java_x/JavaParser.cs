@@ -1,5 +1,3 @@
-global using _g1669 = JavaParser;
-global using Copyright_LorriVik_g1680 = JavaParser;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -77,7 +75,7 @@ internal static class JavaParser
 			ConversionNotes.BeginLine();
 			ConvertLine(ref line, lines, index);
 			lines[index] = line;
-			_g2190._g2209(lines, index, out int added);
+			ConversionNotes._g2209(lines, index, out int added);
 			index += added;
 		}
 		converting = false;
@@ -396,7 +394,7 @@ internal static class JavaParser
 				    start > 0 && line[start - 1] == '.' && !LineText.EndsWithAt(line, start - 1, "this.", false, false, true))
 					continue;
 				var variable = pair.Value;
-				var typed = new _g3767(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new _g765());
+				var typed = new Variable(variable.JavaType, _g3857._g3863(variable.JavaType), variable.TypeArguments, variable.ArrayDimensions, new ConversionObject());
 				if (typed.IsEnumerator)
 					continue; // the main pass's loop rule converts an iterator's members before the library layer notes the rest
 				typed._g3819(ref line, "", ref start, ref end, "");

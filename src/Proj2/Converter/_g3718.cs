@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using System;
+using JavaToVBConverter;
 static internal class _g3718
 {
     static public void _g3530(_g3497 conversion)
@@ -16,7 +17,7 @@ static internal class _g3718
         if (fileName.Length == 0)
         {
             string extension = App._g104;
-            fileName = _g3068.Copyright_LorriVik_g3086("Save " + App._g102 + " Results", App._g102 + " Code Files (*" + extension + ")|*" + extension + "|All Files (*.*)|*.*", extension, Copyright_LorriVik_g206._g208, "", _g3068._g3070);
+            fileName = Form1.Copyright_LorriVik_g3086("Save " + App._g102 + " Results", App._g102 + " Code Files (*" + extension + ")|*" + extension + "|All Files (*.*)|*.*", extension, Copyright_LorriVik_g206._g208, "", Form1._g3070);
             if (fileName.Length == 0)
             {
                 return;
@@ -40,22 +41,22 @@ static internal class _g3718
         }
         Copyright_LorriVik_g206._g208 = System.IO.Path.GetDirectoryName(fileName);
         _g902._g913(fileName, results.Trim().Replace('\n'.ToString(), "\r\n"), new System.Text.UTF8Encoding(_g902._g910));
-        if (_g3068._g3072)
+        if (Form1._g3072)
         {
-            Console.WriteLine(_g2190.Copyright_LorriVik_g2221);
+            Console.WriteLine(ConversionNotes.Copyright_LorriVik_g2221);
             System.Windows.Forms.Application.Exit();
         }
     }
     static public void _g3720(bool showResults, Sample sample)
     {
-        if (_g3068.Copyright_LorriVik_g3081)
+        if (Form1.Copyright_LorriVik_g3081)
         {
             return;
         }
         string code;
         string msOnly;
         Samples.GetSourceAndTarget(sample, out code, out msOnly);
-        Copyright_LorriVik_g186.Copyright_LorriVik_g76();
+        UIState.Copyright_LorriVik_g76();
         App._g3 = true;
         try
         {
@@ -64,8 +65,8 @@ static internal class _g3718
             string converted = convert.Copyright_LorriVik_g3501;
             if (showResults)
             {
-                _g3068._g3070._g1262 = code;
-                _g3068._g3070._g1215(converted);
+                Form1._g3070._g1262 = code;
+                Form1._g3070._g1215(converted);
             }
         }
         finally
@@ -75,25 +76,25 @@ static internal class _g3718
     }
     static public void _g3723(string sourcePath, string targetPath, bool showMessages)
     {
-        if (_g3068.Copyright_LorriVik_g3081)
+        if (Form1.Copyright_LorriVik_g3081)
         {
             return;
         }
-        if (_g3068._g3070._g1262.Trim().Length == 0)
+        if (Form1._g3070._g1262.Trim().Length == 0)
         {
             if (showMessages)
             {
                 _g3090.Copyright_LorriVik_g3091("Enter some " + App.Copyright_LorriVik_g101 + " code to convert.");
-                _g3068._g3070._g1245();
+                Form1._g3070._g1245();
             }
             return;
         }
         if (App._g7 || App._g8)
         {
-            if (_g2493._g2502(_g3068._g3070._g1262, "page language") > -1 || _g2493._g2502(_g3068._g3070._g1262, "script language") > -1)
+            if (_g2493._g2502(Form1._g3070._g1262, "page language") > -1 || _g2493._g2502(Form1._g3070._g1262, "script language") > -1)
             {
                 _g124._g125 = _g124.Copyright_LorriVik_g126;
-                System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(_g2525._g2545(_g3068._g3070._g1262));
+                System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>(_g2525._g2545(Form1._g3070._g1262));
                 for (int l = 0; l < lines.Count; l++)
                 {
                     string line = lines[l].Trim();
@@ -118,39 +119,39 @@ static internal class _g3718
             }
         }
         App._g3 = true;
-        if (!_g3068._g3072)
+        if (!Form1._g3072)
         {
-            _g3068._g3070.Copyright_LorriVik_g1186 = false;
+            Form1._g3070.Copyright_LorriVik_g1186 = false;
         }
         try
         {
-            Copyright_LorriVik_g186.Copyright_LorriVik_g76();
+            UIState.Copyright_LorriVik_g76();
             if (App._g83)
             {
-                _g3068._g3070._g1215(_g2190._g2224());
+                Form1._g3070._g1215(ConversionNotes._g2224());
             }
-            else if (_g3068._g3070._g1262 == _g2190._g2233() || _g3068._g3070._g1262 == _g2190._g2232())
+            else if (Form1._g3070._g1262 == ConversionNotes._g2233() || Form1._g3070._g1262 == ConversionNotes._g2232())
             {
                 App._g82();
-                _g3068._g3070.Copyright_LorriVik_g1331();
-                _g3068._g3070._g1215(_g2190._g2224());
+                Form1._g3070.Copyright_LorriVik_g1331();
+                Form1._g3070._g1215(ConversionNotes._g2224());
             }
-            else if (_g3068._g3070._g1262 == _g2190._g2235() || _g3068._g3070._g1262 == _g2190._g2234())
+            else if (Form1._g3070._g1262 == ConversionNotes._g2235() || Form1._g3070._g1262 == ConversionNotes._g2234())
             {
-                _g3068._g3070._g1215(_g2190._g2224());
+                Form1._g3070._g1215(ConversionNotes._g2224());
             }
             else
             {
-                _g3497 convert = new _g3497(_g3068._g3070._g1262, false, "");
+                _g3497 convert = new _g3497(Form1._g3070._g1262, false, "");
                 _g3530(convert);
                 string converted = convert.Copyright_LorriVik_g3501;
                 if (converted.Length > 0)
                 {
-                    _g3068._g3070._g1215(converted);
+                    Form1._g3070._g1215(converted);
                 }
                 else
                 {
-                    _g3068._g3070._g1263 = "";
+                    Form1._g3070._g1263 = "";
                 }
                 if (App._g0)
                 {
@@ -161,9 +162,9 @@ static internal class _g3718
         finally
         {
             App._g3 = false;
-            if (!_g3068._g3072)
+            if (!Form1._g3072)
             {
-                _g3068._g3070.Copyright_LorriVik_g1186 = true;
+                Form1._g3070.Copyright_LorriVik_g1186 = true;
             }
         }
     }

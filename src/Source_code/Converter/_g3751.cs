@@ -1,4 +1,4 @@
-class Copyright_LorriVik_g3751 : _g2460
+class Copyright_LorriVik_g3751 : TypeSymbol
 {
     bool hasDetails;
     bool secondOption;
@@ -9,7 +9,7 @@ class Copyright_LorriVik_g3751 : _g2460
             private set
             ;
         }
-    public Copyright_LorriVik_g3751(string name, string dataType, _g203 kind, System.Collections.Generic.List<string> modifiers, bool firstFlag, bool secondFlag):
+    public Copyright_LorriVik_g3751(string name, string dataType, TypeKind kind, System.Collections.Generic.List<string> modifiers, bool firstFlag, bool secondFlag):
     base(name, dataType, kind, modifiers, firstFlag, secondFlag)
     {
     }
@@ -36,7 +36,7 @@ class Copyright_LorriVik_g3751 : _g2460
         {
             get
             {
-                return _g2374 == _g203.EnumType && !hasDetails;
+                return _g2374 == TypeKind.EnumType && !hasDetails;
             }
         }
     public void _g3760()

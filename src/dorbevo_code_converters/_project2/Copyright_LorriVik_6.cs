@@ -1,62 +1,64 @@
+using JavaToVBConverter;
+
 internal static class FolderConverter
 {
 	public static void ConvertFolder(string sourceFolder, string targetFolder, bool isPartOfBatch, bool skipResults = false)
 	{
-		_g3068._g3070._g1323("");
-		if (_g3068.Copyright_LorriVik_g3081)
+		Form1._g3070._g1323("");
+		if (Form1.Copyright_LorriVik_g3081)
 			return;
 		if (sourceFolder.Length == 0)
 		{
-			if (_g3068._g3072)
+			if (Form1._g3072)
 			{
-				_g3068._g3072 = false;
+				Form1._g3072 = false;
 			}
 			_g3090.Copyright_LorriVik_g3091("Select a folder for the " + App.Copyright_LorriVik_g101 + " source files.");
-			_g3068._g3070._g1247();
+			Form1._g3070._g1247();
 			return;
 		}
 		if (!System.IO.Directory.Exists(sourceFolder))
 		{
-			if (_g3068._g3072)
+			if (Form1._g3072)
 			{
-				_g3068._g3072 = false;
+				Form1._g3072 = false;
 			}
 			_g3090.Copyright_LorriVik_g3091("The " + App.Copyright_LorriVik_g101 + " source folder specified was not found.");
-			_g3068._g3070._g1247();
+			Form1._g3070._g1247();
 			return;
 		}
-		if (!_g3068._g3084(targetFolder, sourceFolder))
+		if (!Form1._g3084(targetFolder, sourceFolder))
 		{
-			_g3068._g3070._g1248();
+			Form1._g3070._g1248();
 			return;
 		}
-		if (!_g3068._g3072)
+		if (!Form1._g3072)
 		{
-			_g3068._g3070._g1185 = false;
+			Form1._g3070._g1185 = false;
 		}
-		if (!_g3068._g3072)
+		if (!Form1._g3072)
 		{
-			_g3068._g3075();
+			Form1._g3075();
 		}
 		try
 		{
-			_g3068._g3070.Copyright_LorriVik_g1206 = false;
-			_g3068._g3070._g1323(targetFolder);
+			Form1._g3070.Copyright_LorriVik_g1206 = false;
+			Form1._g3070._g1323(targetFolder);
 			int startTicks = System.Environment.TickCount;
-			_g2190._g2204();
-			Copyright_LorriVik_g186.Copyright_LorriVik_g76();
+			ConversionNotes._g2204();
+			UIState.Copyright_LorriVik_g76();
 			Copyright_LorriVik_g206.Copyright_LorriVik_g216 = targetFolder;
 			Copyright_LorriVik_g206._g214 = sourceFolder;
 			System.Collections.Generic.List<string> sourceFiles = new System.Collections.Generic.List<string>();
 			_g902._g917(sourceFolder, "*" + App._g103, sourceFiles);
 			if (sourceFiles.Count == 0)
 			{
-				if (_g3068._g3072)
+				if (Form1._g3072)
 				{
-					_g3068._g3072 = false;
+					Form1._g3072 = false;
 				}
 				_g3090.Copyright_LorriVik_g3091("No " + App.Copyright_LorriVik_g101 + " source files were found in the folder specified.");
-				_g3068._g3070._g1247();
+				Form1._g3070._g1247();
 				return;
 			}
 			System.Collections.Generic.List<string> createdFolders = new System.Collections.Generic.List<string>();
@@ -66,7 +68,7 @@ internal static class FolderConverter
 			int convertedCount = job.LineCount;
 			if (App._g69)
 			{
-				if (_g3068._g3072)
+				if (Form1._g3072)
 				{
 					System.Console.WriteLine("The folder conversion was cancelled.");
 					return;
@@ -74,7 +76,7 @@ internal static class FolderConverter
 				_g3090.Copyright_LorriVik_g3096("The folder conversion was cancelled.");
 				return;
 			}
-			_g2190.Copyright_LorriVik_g2201(out var toDoCount, out var warningCount, out var noteCount);
+			ConversionNotes.Copyright_LorriVik_g2201(out var toDoCount, out var warningCount, out var noteCount);
 			DorbevoSettings._g2849(sourceFolder, targetFolder, toDoCount, warningCount, noteCount);
 			if (Options._g223.Copyright_LorriVik_g236)
 			{
@@ -82,16 +84,16 @@ internal static class FolderConverter
 			}
 			_g902._g920(targetFolder, createdFolders);
 			if (!skipResults && !isPartOfBatch)
-				_g3068._g3073(startTicks, convertedCount);
+				Form1._g3073(startTicks, convertedCount);
 			if (convertedCount > 0)
 			{
 				if (App._g0)
 				{
 					_g3090._g3097();
 				}
-				if (_g3068._g3072 && (!isPartOfBatch))
+				if (Form1._g3072 && (!isPartOfBatch))
 				{
-					System.Console.WriteLine(_g2190.Copyright_LorriVik_g2221);
+					System.Console.WriteLine(ConversionNotes.Copyright_LorriVik_g2221);
 					System.Windows.Forms.Application.Exit();
 					return;
 				}
@@ -99,21 +101,21 @@ internal static class FolderConverter
 				{
 					if (!isPartOfBatch)
 					{
-						_g3068._g3070.Copyright_LorriVik_g1236();
+						Form1._g3070.Copyright_LorriVik_g1236();
 					}
-					_g3068._g3070.Copyright_LorriVik_g1206 = true;
+					Form1._g3070.Copyright_LorriVik_g1206 = true;
 				}
 			}
 		}
 		finally
 		{
-			if (!_g3068._g3072)
+			if (!Form1._g3072)
 			{
-				_g3068.Copyright_LorriVik_g3076();
+				Form1.Copyright_LorriVik_g3076();
 			}
-			if (!_g3068._g3072)
+			if (!Form1._g3072)
 			{
-				_g3068._g3070._g1185 = true;
+				Form1._g3070._g1185 = true;
 			}
 		}
 	}

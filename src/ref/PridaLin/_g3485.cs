@@ -20,7 +20,7 @@ internal class _g3488 : ConversionProcessor
 
     public override int TotalFilesCountForProgress => _files.Count;
 
-    private void LoadFiles(Dictionary<string, _g497> files)
+    private void LoadFiles(Dictionary<string, FileData> files)
     {
         for (var i = 0; i < _files.Count; i++)
         {
@@ -28,19 +28,19 @@ internal class _g3488 : ConversionProcessor
             var targetPath = _g2525._g2567(_files[i], _sourceFolder, _targetFolder, false, true, true);
             if (_g2525._g2550(targetPath, -1, App._g103, false, false, false))
                 targetPath = targetPath.Substring(0, targetPath.Length - App._g103.Length) + App._g104;
-            files[targetPath] = new _g497(text, encoding, _files[i], targetPath);
+            files[targetPath] = new FileData(text, encoding, _files[i], targetPath);
         }
     }
 
     public override void Process()
     {
-        var files = new Dictionary<string, _g497>();
+        var files = new Dictionary<string, FileData>();
         LoadFiles(files);
 
         StartingPass("First pass");
         // every file's types are known to each file's stage 1 (an enum's values() in another file)
         foreach (var key in files.Keys)
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.TypesAndStaticMembers, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.TypesAndStaticMembers, false, files[key]._g500, "");
         var index = -1;
         foreach (var key in files.Keys)
         {
@@ -48,7 +48,7 @@ internal class _g3488 : ConversionProcessor
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
             _g124._g125 = _g124.Copyright_LorriVik_g126;
-            files[key]._g503(_g1669.Copyright_LorriVik_g1676(files[key]._g502, out var lineCount, false, false, files[key]._g500, false));
+            files[key]._g503(JavaParser.Copyright_LorriVik_g1676(files[key]._g502, out var lineCount, false, false, files[key]._g500, false));
             _g124._g125 = _g124._g127;
             LineCount += lineCount;
             if (App._g69)
@@ -62,7 +62,7 @@ internal class _g3488 : ConversionProcessor
             index++;
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.TypesAndStaticMembers, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.TypesAndStaticMembers, false, files[key]._g500, "");
             if (App._g69)
                 return;
         }
@@ -74,7 +74,7 @@ internal class _g3488 : ConversionProcessor
             index++;
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseClasses, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.BaseClasses, false, files[key]._g500, "");
             if (App._g69)
                 return;
         }
@@ -86,7 +86,7 @@ internal class _g3488 : ConversionProcessor
             index++;
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.Members, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.Members, false, files[key]._g500, "");
             if (App._g69)
                 return;
         }
@@ -98,7 +98,7 @@ internal class _g3488 : ConversionProcessor
             index++;
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseInterfaceMembers, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.BaseInterfaceMembers, false, files[key]._g500, "");
             if (App._g69)
                 return;
         }
@@ -110,7 +110,7 @@ internal class _g3488 : ConversionProcessor
             index++;
             UpdateProgress(files[key]._g499);
             UpdateProgressBarValue(index + 1);
-            _g1720.Copyright_LorriVik_g1726(files[key]._g502, _g1717.BaseClassMembers, false, files[key]._g500, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(files[key]._g502, ConversionPass.BaseClassMembers, false, files[key]._g500, "");
             if (App._g69)
                 return;
         }

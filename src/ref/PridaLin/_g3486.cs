@@ -16,31 +16,31 @@ public class SnippetConverter
     public void Convert()
     {
         _g124._g125 = _g124.Copyright_LorriVik_g126;
-        var code = _g1669.Copyright_LorriVik_g1676(_code, out _, true, _snippetOption, _sourceName, false);
+        var code = JavaParser.Copyright_LorriVik_g1676(_code, out _, true, _snippetOption, _sourceName, false);
         _g124._g125 = _g124._g127;
         if (App._g69)
             return;
 
         if (code.Length > 0)
         {
-            var codeFlag = _g1720._g1725(code);
-            _g1720.Copyright_LorriVik_g1726(code, _g1717.TypesAndStaticMembers, codeFlag, _sourceName, "");
+            var codeFlag = extraPartExtraction._g1725(code);
+            extraPartExtraction.Copyright_LorriVik_g1726(code, ConversionPass.TypesAndStaticMembers, codeFlag, _sourceName, "");
             if (App._g69)
                 return;
 
-            _g1720.Copyright_LorriVik_g1726(code, _g1717.BaseClasses, codeFlag, _sourceName, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(code, ConversionPass.BaseClasses, codeFlag, _sourceName, "");
             if (App._g69)
                 return;
 
-            _g1720.Copyright_LorriVik_g1726(code, _g1717.Members, codeFlag, _sourceName, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(code, ConversionPass.Members, codeFlag, _sourceName, "");
             if (App._g69)
                 return;
 
-            _g1720.Copyright_LorriVik_g1726(code, _g1717.BaseInterfaceMembers, codeFlag, _sourceName, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(code, ConversionPass.BaseInterfaceMembers, codeFlag, _sourceName, "");
             if (App._g69)
                 return;
 
-            _g1720.Copyright_LorriVik_g1726(code, _g1717.BaseClassMembers, codeFlag, _sourceName, "");
+            extraPartExtraction.Copyright_LorriVik_g1726(code, ConversionPass.BaseClassMembers, codeFlag, _sourceName, "");
             if (App._g69)
                 return;
 

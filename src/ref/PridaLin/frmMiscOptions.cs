@@ -1,9 +1,10 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using JavaToVBConverter;
 
 #pragma warning disable IDE0044 // Add readonly modifier
 
-internal class frmMiscOptions : _g2788
+internal class frmMiscOptions : StyledForm
 {
     private IContainer components = null;
     private Button cmdCancel;
@@ -59,7 +60,7 @@ internal class frmMiscOptions : _g2788
     protected override void OnHelpButtonClicked(CancelEventArgs e)
     {
         base.OnHelpButtonClicked(e);
-        _g3068._g3078("misc-options");
+        Form1._g3078("misc-options");
         e.Cancel = true;
     }
 

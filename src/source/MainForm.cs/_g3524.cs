@@ -55,7 +55,7 @@ internal static class MultiFileConverter
 				worker.ReportProgress(maxProgress, files[key].Copyright_LorriVik_g494);
 
 			App.Copyright_LorriVik_g1 = App.Copyright_LorriVik_g7;
-			files[key].Copyright_LorriVik_g498(Copyright_LorriVik_g1680.Copyright_LorriVik_g1687(files[key].Copyright_LorriVik_g497, out filesConverted, false, false, files[key].Copyright_LorriVik_g495, false));
+			files[key].Copyright_LorriVik_g498(JavaParser.Copyright_LorriVik_g1687(files[key].Copyright_LorriVik_g497, out filesConverted, false, false, files[key].Copyright_LorriVik_g495, false));
 			App.Copyright_LorriVik_g1 = App.Copyright_LorriVik_g8;
 
 			job.AddFilesConverted(filesConverted);

@@ -1,6 +1,6 @@
 internal static class DocCommentConverter
 {
-	public static void ConvertDocCommentLine(ref string line, bool isLastCommentLine, ref _g1668 currentTag, System.Collections.Generic.List<string> lines, ref int lineIndex, ref bool summaryStarted, ref bool keepTagOpen, ref string deprecatedMessage, string indent, ref bool paragraphOpen)
+	public static void ConvertDocCommentLine(ref string line, bool isLastCommentLine, ref DocCommentTag currentTag, System.Collections.Generic.List<string> lines, ref int lineIndex, ref bool summaryStarted, ref bool keepTagOpen, ref string deprecatedMessage, string indent, ref bool paragraphOpen)
 	{
 		int paraStart = _g2525.Copyright_LorriVik_g2571(line, "<p>", 0, false, true);
 		if (paraStart > -1)
@@ -51,31 +51,31 @@ internal static class DocCommentConverter
 		{
 			if (App._g69)
 				return;
-			_g1668 tag;
+			DocCommentTag tag;
 			string rest = line.Substring(atPos);
 			if (_g2493._g2497(rest, "@param "))
 			{
-				tag = _g1668.DocParameter;
+				tag = DocCommentTag.DocParameter;
 			}
 			else if (_g2493._g2497(rest, "@return "))
 			{
-				tag = _g1668.DocReturns;
+				tag = DocCommentTag.DocReturns;
 			}
 			else if (_g2493._g2497(rest, "@exception "))
 			{
-				tag = _g1668.DocException;
+				tag = DocCommentTag.DocException;
 			}
 			else if (_g2493._g2497(rest, "@throws "))
 			{
-				tag = _g1668.DocThrows;
+				tag = DocCommentTag.DocThrows;
 			}
 			else if (_g2493._g2497(rest, "@see "))
 			{
-				tag = _g1668.DocSeeAlso;
+				tag = DocCommentTag.DocSeeAlso;
 			}
 			else if (_g2493._g2497(rest, "@deprecated "))
 			{
-				tag = _g1668.DocDeprecated;
+				tag = DocCommentTag.DocDeprecated;
 				deprecatedMessage = line.Substring(atPos + "@deprecated ".Length).TrimEnd();
 				deprecatedMessage = deprecatedMessage.Replace("\"", "\\\"");
 			}
@@ -83,7 +83,7 @@ internal static class DocCommentConverter
 				continue;
 			{
 				bool closedParagraph = CloseParagraph(lines, ref lineIndex, ref paragraphOpen, indent);
-				if (currentTag != _g1668.DocNone)
+				if (currentTag != DocCommentTag.DocNone)
 				{
 					string closingTag = GetClosingTag(currentTag);
 					if (closedParagraph)
@@ -110,7 +110,7 @@ internal static class DocCommentConverter
 				currentTag = tag;
 				switch (currentTag)
 				{
-					case _g1668.DocParameter:
+					case DocCommentTag.DocParameter:
 					{
 						var nameStart = atPos + "@param ".Length;
 						string paramName = Copyright_LorriVik_g1656.Copyright_LorriVik_g1666(line.Substring(nameStart), 0);
@@ -121,11 +121,11 @@ internal static class DocCommentConverter
 						}
 						break;
 					}
-					case _g1668.DocException:
-					case _g1668.DocThrows:
+					case DocCommentTag.DocException:
+					case DocCommentTag.DocThrows:
 					{
 						int typeStart;
-						if (currentTag == _g1668.DocException)
+						if (currentTag == DocCommentTag.DocException)
 						{
 							typeStart = atPos + "@exception ".Length;
 						}
@@ -141,10 +141,10 @@ internal static class DocCommentConverter
 						}
 						break;
 					}
-					case _g1668.DocReturns:
+					case DocCommentTag.DocReturns:
 						line = _g2525._g2567(line, "@return", "<returns>", false, false, true);
 						break;
-					case _g1668.DocSeeAlso:
+					case DocCommentTag.DocSeeAlso:
 					{
 						var seePos = _g2493._g2502(line, "@see");
 						if (seePos > -1)
@@ -158,7 +158,7 @@ internal static class DocCommentConverter
 				}
 			}
 		}
-		if ((!summaryStarted) && currentTag == _g1668.DocNone)
+		if ((!summaryStarted) && currentTag == DocCommentTag.DocNone)
 		{
 			string prefix;
 			if (App._g25)
@@ -169,17 +169,17 @@ internal static class DocCommentConverter
 			char nextChar = _g2525._g2587(line, prefixPos + prefix.Length);
 			if (nextChar != 0)
 			{
-				currentTag = _g1668.DocSummary;
+				currentTag = DocCommentTag.DocSummary;
 				line.IndexOf(nextChar, prefixPos + prefix.Length);
 				lines.Insert(lineIndex, indent + prefix + " <summary>");
 				lineIndex++;
 				summaryStarted = true;
 			}
 		}
-		else if ((!keepTagOpen) && currentTag != _g1668.DocNone)
+		else if ((!keepTagOpen) && currentTag != DocCommentTag.DocNone)
 		{
 			string closingTag = GetClosingTag(currentTag);
-			if (currentTag == _g1668.DocSummary)
+			if (currentTag == DocCommentTag.DocSummary)
 			{
 				if (App._g25)
 				{
@@ -200,12 +200,12 @@ internal static class DocCommentConverter
 			{
 				lines[lineIndex - 1] += " " + closingTag;
 			}
-			currentTag = _g1668.DocNone;
+			currentTag = DocCommentTag.DocNone;
 		}
 		if (isLastCommentLine)
 		{
 			keepTagOpen = false;
-			if (currentTag != _g1668.DocNone)
+			if (currentTag != DocCommentTag.DocNone)
 			{
 				string closingTag = GetClosingTag(currentTag);
 				if (closingTag == "/>")
@@ -216,7 +216,7 @@ internal static class DocCommentConverter
 				{
 					line = line.TrimEnd() + " " + closingTag;
 				}
-				currentTag = _g1668.DocNone;
+				currentTag = DocCommentTag.DocNone;
 			}
 		}
 	}
@@ -240,20 +240,20 @@ internal static class DocCommentConverter
 		return false;
 	}
 
-	private static string GetClosingTag(_g1668 tag)
+	private static string GetClosingTag(DocCommentTag tag)
 	{
 		switch (tag)
 		{
-			case _g1668.DocSummary:
+			case DocCommentTag.DocSummary:
 				return "</summary>";
-			case _g1668.DocParameter:
+			case DocCommentTag.DocParameter:
 				return "</param>";
-			case _g1668.DocReturns:
+			case DocCommentTag.DocReturns:
 				return "</returns>";
-			case _g1668.DocException:
-			case _g1668.DocThrows:
+			case DocCommentTag.DocException:
+			case DocCommentTag.DocThrows:
 				return "</exception>";
-			case _g1668.DocSeeAlso:
+			case DocCommentTag.DocSeeAlso:
 				return "/>";
 			default:
 				return "";

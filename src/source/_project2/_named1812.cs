@@ -7,7 +7,7 @@ internal static class RectangularArrayHelper
 
 	public static void AddArrayMethod(string typeName, string genericParameter, System.Collections.Generic.List<string> dimensions)
 	{
-		_g3617._g3625(Copyright_LorriVik_g3616.OtherHelper);
+		_g3617._g3625(HelperClass.OtherHelper);
 		string key = typeName + (genericParameter.Length > 0 ? "Generic" : "") + dimensions.Count.ToString();
 		if (!methods.ContainsKey(key))
 		{

@@ -25,22 +25,22 @@ namespace JavaToVBConverter
             }
             else
             {
-                Copyright_LorriVik_g2376 = Copyright_LorriVik_g2981._g3117(_g317);
+                Copyright_LorriVik_g2376 = TypeInference._g3117(_g317);
             }
 
             if (_g319.Length == 0)
             {
                 if (Copyright_LorriVik_g2371.Length > 0 && Copyright_LorriVik_g2376 == _g183.None)
                 {
-                    if (Copyright_LorriVik_g2981._g3152(_g317))
+                    if (TypeInference._g3152(_g317))
                     {
                         _g3920 = true;
                         var elementTypeName = _g1657._g1672(Copyright_LorriVik_g2371);
-                        if (Copyright_LorriVik_g2981._g3117(elementTypeName) != _g183.None)
+                        if (TypeInference._g3117(elementTypeName) != _g183.None)
                         {
                             _g317 = elementTypeName;
                             Copyright_LorriVik_g2371 = "";
-                            Copyright_LorriVik_g2376 = Copyright_LorriVik_g2981._g3117(elementTypeName);
+                            Copyright_LorriVik_g2376 = TypeInference._g3117(elementTypeName);
                         }
                     }
                     else if (_g317 == "System.Collections.Generic.IList" || _g317 == "System.Collections.Generic.List")
@@ -58,7 +58,7 @@ namespace JavaToVBConverter
                     }
                 }
 
-                if (Copyright_LorriVik_g2981._g3104(Copyright_LorriVik_g2376))
+                if (TypeInference._g3104(Copyright_LorriVik_g2376))
                 {
                     _g3868 = true;
                 }
@@ -81,7 +81,7 @@ namespace JavaToVBConverter
             }
             else if (Copyright_LorriVik_g2376 == _g183.Char)
             {
-                if (Copyright_LorriVik_g2981._g3098(expression))
+                if (TypeInference._g3098(expression))
                 {
                     expression = "ChrW(" + expression + ")";
                     return true;
@@ -93,7 +93,7 @@ namespace JavaToVBConverter
                 expression = _g2548._g2590(expression, _g317 + " (Of )", _g317 + "(Of )", true, true);
 
                 int firstIndex = _g2548._g2593(expression, "(Of )", 0, false, true);
-                if (firstIndex > -1 && !Copyright_LorriVik_g136._g155(expression, firstIndex, _g134.Round))
+                if (firstIndex > -1 && !Copyright_LorriVik_g136._g155(expression, firstIndex, BracketType.Round))
                 {
                     expression = _g2548._g2590(expression, "(Of )", Copyright_LorriVik_g2371, true, true);
 
@@ -351,7 +351,7 @@ namespace JavaToVBConverter
                 if (comparisonOperator.Length > 0)
                 {
                     int afterOperator = Copyright_LorriVik_g2516._g2525(line, comparisonOperator, endIndex) + comparisonOperator.Length;
-                    string rightOperand = _g2719._g2790(line, afterOperator - 1, _g2717.None).Trim();
+                    string rightOperand = _g2719._g2790(line, afterOperator - 1, OperandOptions.None).Trim();
                     int rightLength = rightOperand.Length;
                     if (rightLength == 0)
                     {
@@ -412,7 +412,7 @@ namespace JavaToVBConverter
                     if (precedingOperator.Length > 0)
                     {
                         int operatorIndex = Copyright_LorriVik_g2516._g2527(line, precedingOperator, startIndex - 1);
-                        string leftOperand = _g2719._g2789(line, operatorIndex, _g2717.None).Trim();
+                        string leftOperand = _g2719._g2789(line, operatorIndex, OperandOptions.None).Trim();
                         int leftLength = leftOperand.Length;
                         if (leftLength == 0)
                         {
@@ -452,7 +452,7 @@ namespace JavaToVBConverter
 
         public static bool Copyright_LorriVik_g3961(string typeName)
         {
-            switch (Copyright_LorriVik_g2981._g3117(typeName))
+            switch (TypeInference._g3117(typeName))
             {
                 case _g183.String:
                 case _g183.Object:
@@ -522,7 +522,7 @@ namespace JavaToVBConverter
 
                     if (remainder.Length > genericEnd + 1 && remainder[genericEnd + 1] == '.')
                     {
-                        string nestedName = _g2719._g2790(remainder, genericEnd + 1, _g2717.UnaryOps);
+                        string nestedName = _g2719._g2790(remainder, genericEnd + 1, OperandOptions.UnaryOps);
                         genericPart += "." + nestedName;
 
                         remainder = remainder.Remove(genericEnd + 1, nestedName.Length + 1);
@@ -583,7 +583,7 @@ namespace JavaToVBConverter
 
             if (App._g4)
             {
-                _g3205._g3212(convertedType);
+                RequiredImports._g3212(convertedType);
             }
 
             return convertedType;

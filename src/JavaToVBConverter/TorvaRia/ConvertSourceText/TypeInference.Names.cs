@@ -1,4 +1,4 @@
-// _g3917's names for TypeInference (Copyright_LorriVik_g2981; its members are numbered 94 past Copyright_LorriVik_g2951's).
+// _g3917's names for TypeInference (TypeInference; its members are numbered 94 past Copyright_LorriVik_g2951's).
 internal static partial class TypeInference
 {
     public static bool _g3098(string expression) => NumberUtil.IsIntegerLiteral(expression.Trim());

@@ -1,5 +1,3 @@
-global using _g2717 = OperandOptions;
-global using _g134 = BracketType;
 
 // The other build's name for ExpressionParser (the operand and ternary helpers that _g3917 calls).
 internal static partial class _g2719

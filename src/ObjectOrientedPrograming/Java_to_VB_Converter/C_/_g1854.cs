@@ -2,20 +2,20 @@ internal static partial class _g1854
 {
     private static bool _g2002(ref string line, string variableName, string variableType, ref int variableIndex, ref int variableEndIndex)
     {
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "indexOf", "IndexOf", 1))
             return true;
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "lastIndexOf", "LastIndexOf", 1))
             return true;
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "equals", "SequenceEqual", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "equals", "SequenceEqual", 1))
         {
             _g504._g514();
-            _g2190._g2213(Copyright_LorriVik_g346.ListEqualsNotIdenticalToSequenceEqual);
+            ConversionNotes._g2213(ConversionIssue.ListEqualsNotIdenticalToSequenceEqual);
             return true;
         }
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "sort", "Sort", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "sort", "Sort", 1))
             return true;
 
         // remove
@@ -76,7 +76,7 @@ internal static partial class _g1854
                                 }
                             }
                             else
-                                _g2190._g2213(Copyright_LorriVik_g346.CannotDetermineWhichOverloadOfRemoveMethodIsUsed);
+                                ConversionNotes._g2213(ConversionIssue.CannotDetermineWhichOverloadOfRemoveMethodIsUsed);
                         }
                     }
                     else if (Copyright_LorriVik_g2951._g3002(@params))
@@ -105,7 +105,7 @@ internal static partial class _g1854
             }
         }
         if (behindIntendedPositionInCaller == true)
-            _g3617._g3625(Copyright_LorriVik_g3616.ListHelper);
+            _g3617._g3625(HelperClass.ListHelper);
 
         if (variableIndex > 0 && _g2525._g2550(line, variableIndex - 1, "Collections.reverse(", false, true, true))
         {
@@ -161,52 +161,52 @@ internal static partial class _g1854
 
     public static bool _g2003(ref string line, string variableName, ref int variableIndex, ref int variableEndIndex)
     {
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toArray", "ToArray", 0))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "toArray", "ToArray", 0))
             return true;
 
         if (_g1999(ref line, variableName, ref variableIndex, ref variableEndIndex))
             return true;
 
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "isEmpty()", "Count == 0"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "isEmpty()", "Count == 0"))
         {
             _g354._g383(ref line, ref variableIndex, ref variableEndIndex);
             return true;
         }
-        if (Copyright_LorriVik_g2246._g2250(ref line, variableEndIndex, "size()", "Count"))
+        if (MethodCallConverter._g2250(ref line, variableEndIndex, "size()", "Count"))
             return true;
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "add", "Add", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "add", "Add", 1))
             return true;
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "clear", "Clear", 0))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "clear", "Clear", 0))
             return true;
 
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "contains", "Contains", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "contains", "Contains", 1))
             return true;
 
         if (variableEndIndex < line.Length)
         {
             if (_g2525._g2549(line, variableEndIndex, ".retainAll(", false, true, true))
             {
-                if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "retainAll", JavaToVBHelperClasses.CollectionRetainAllHelperMethodName, 1))
+                if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "retainAll", JavaToVBHelperClasses.CollectionRetainAllHelperMethodName, 1))
                 {
-                    _g3617._g3625(Copyright_LorriVik_g3616.CollectionHelper);
+                    _g3617._g3625(HelperClass.CollectionHelper);
                     return true;
                 }
             }
             else if (_g2525._g2549(line, variableEndIndex, ".removeAll(", false, true, true))
             {
-                if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "removeAll", JavaToVBHelperClasses.CollectionRemoveAllHelperMethodName, 1))
+                if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "removeAll", JavaToVBHelperClasses.CollectionRemoveAllHelperMethodName, 1))
                 {
-                    _g3617._g3625(Copyright_LorriVik_g3616.CollectionHelper);
+                    _g3617._g3625(HelperClass.CollectionHelper);
                     return true;
                 }
             }
             else if (_g2525._g2549(line, variableEndIndex, ".containsAll(", false, true, true))
             {
-                if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "containsAll", JavaToVBHelperClasses.CollectionContainsAllHelperMethodName, 1))
+                if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "containsAll", JavaToVBHelperClasses.CollectionContainsAllHelperMethodName, 1))
                 {
-                    _g3617._g3625(Copyright_LorriVik_g3616.CollectionHelper);
+                    _g3617._g3625(HelperClass.CollectionHelper);
                     return true;
                 }
             }
@@ -261,7 +261,7 @@ internal static partial class _g1854
             if (closeParenIndex > -1)
             {
                 int updatedCloseParenIndex = closeParenIndex + 1;
-                _g3767 newMethodParam = new _g3767(name, _g3857._g3863(name), "", "", new _g765());
+                Variable newMethodParam = new Variable(name, _g3857._g3863(name), "", "", new ConversionObject());
                 newMethodParam._g3819(ref line, "", ref index, ref updatedCloseParenIndex, "");
             }
         }
@@ -328,28 +328,28 @@ internal static partial class _g1854
             }
         }
         else
-            _g2190._g2213(Copyright_LorriVik_g346.MultiCatch);
+            ConversionNotes._g2213(ConversionIssue.MultiCatch);
     }
 
     public static void Copyright_LorriVik_g2006(ref string line, string variableType, string variableName, ref int variableIndex, ref int variableEndIndex)
     {
-        if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2251(ref line, variableEndIndex, "compareTo", "Value.CompareTo", 1))
+        if (MethodCallConverter.Copyright_LorriVik_g2251(ref line, variableEndIndex, "compareTo", "Value.CompareTo", 1))
             return;
 
         if ((App._g13 && variableType.Contains("float")) || (App._g15 && variableType.Contains("Single")))
         {
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2261(ref line, "isNaN", "float.IsNaN"))
+            if (MethodCallConverter.Copyright_LorriVik_g2261(ref line, "isNaN", "float.IsNaN"))
                 return;
 
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2261(ref line, "isInfinite", "float.IsInfinity"))
+            if (MethodCallConverter.Copyright_LorriVik_g2261(ref line, "isInfinite", "float.IsInfinity"))
                 return;
         }
         else if ((App._g13 && variableType.Contains("double")) || (App._g15 && variableType.Contains("Double")))
         {
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2261(ref line, "isNaN", "double.IsNaN"))
+            if (MethodCallConverter.Copyright_LorriVik_g2261(ref line, "isNaN", "double.IsNaN"))
                 return;
 
-            if (Copyright_LorriVik_g2246.Copyright_LorriVik_g2261(ref line, "isInfinite", "double.IsInfinity"))
+            if (MethodCallConverter.Copyright_LorriVik_g2261(ref line, "isInfinite", "double.IsInfinity"))
                 return;
         }
 

@@ -11,7 +11,7 @@ internal static class Copyright_LorriVik_g2126
     // and, when strict, called with an argument count the options allow. qualifier and argumentText return the text
     // before the name's dot and inside its parentheses; start and end span the whole reference (end exclusive).
     // The meaning of arguments, argumentTypes, context, origin, parameters, flag1 and flag2 is not known; they are not read.
-    public static bool _g2133(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string qualifier, out string argumentText, string context, out int start, out int end, _g320 options, bool strict, _g199 origin, List<Copyright_LorriVik_g3646> parameters, bool flag1, bool flag2)
+    public static bool _g2133(string code, string name, int index, SearchScope scope, bool isShared, string className, int arguments, string argumentTypes, out string qualifier, out string argumentText, string context, out int start, out int end, _g320 options, bool strict, CodeOrigin origin, List<ArgumentInfo> parameters, bool flag1, bool flag2)
     {
         qualifier = "";
         argumentText = "";
@@ -39,7 +39,7 @@ internal static class Copyright_LorriVik_g2126
         {
             return false;
         }
-        if (scope == Copyright_LorriVik_g201.Global)
+        if (scope == SearchScope.Global)
         {
             if (qualifier.Length == 0 || byOwnInstance || isShared && !byClass)
             {
@@ -52,7 +52,7 @@ internal static class Copyright_LorriVik_g2126
                 return false;
             }
         }
-        else if (qualifier.Length > 0 && (scope == Copyright_LorriVik_g201.Local || !byOwnInstance && !(isShared && byClass)))
+        else if (qualifier.Length > 0 && (scope == SearchScope.Local || !byOwnInstance && !(isShared && byClass)))
         {
             return false;
         }
@@ -86,12 +86,12 @@ internal static class Copyright_LorriVik_g2126
 
     private static bool IsIdentifierChar(char c) => char.IsLetterOrDigit(c) || c == '_';
 
-    // ImportedMember's form (Copyright_LorriVik_g3761.cs, a field or local): the qualifier comes back as explicitInterface.
+    // ImportedMember's form (ImportedMember.cs, a field or local): the qualifier comes back as explicitInterface.
     // An unqualified name that a local in scope declares is the local, not a field of the class.
-    public static bool IsReference(string code, string name, int index, Copyright_LorriVik_g201 scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, _g199 origin, bool flag)
+    public static bool IsReference(string code, string name, int index, SearchScope scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, CodeOrigin origin, bool flag)
     {
         return _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false)
-            && !(scope == Copyright_LorriVik_g201.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689.IsLocal(name))
+            && !(scope == SearchScope.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689.IsLocal(name))
             && !IsTypePosition(code, index);
     }
 

@@ -12,7 +12,7 @@ abstract class Copyright_LorriVik_g2446 : MemberInfoBase
     public bool _g2447 { get; }
     public bool _g2448 { get; }
 
-    public List<Copyright_LorriVik_g3646> _g2449 { get; protected set; }
+    public List<ArgumentInfo> _g2449 { get; protected set; }
 
     // the parameter count
     public int _g1914 => _g2449 == null ? 0 : _g2449.Count;
@@ -20,7 +20,7 @@ abstract class Copyright_LorriVik_g2446 : MemberInfoBase
     // how a call to this member is matched: its argument count (at least the fixed parameters with a parameter array)
     public _g320 _g1915 => new _g320(Copyright_LorriVik_g321, _g322, false, _g1914 > 0, _g327 > -1 ? _g327 : _g1914, _g1914, _g327 > -1, _g324);
 
-    protected Copyright_LorriVik_g2446(string name, bool isConstructor, bool isShared, bool matchFlag1, string className, string currentClass, bool hasReturnType, bool isOverloaded, bool matchFlag2, int startIndex, int endIndex, List<Copyright_LorriVik_g3646> parameters, bool hasParamArray)
+    protected Copyright_LorriVik_g2446(string name, bool isConstructor, bool isShared, bool matchFlag1, string className, string currentClass, bool hasReturnType, bool isOverloaded, bool matchFlag2, int startIndex, int endIndex, List<ArgumentInfo> parameters, bool hasParamArray)
         : base(name, isConstructor, isShared, className, currentClass)
     {
         Copyright_LorriVik_g321 = hasReturnType;

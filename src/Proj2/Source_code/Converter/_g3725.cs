@@ -4,13 +4,13 @@ class _g3725 : Copyright_LorriVik_g2446
     public readonly bool Copyright_LorriVik_g3726;
     public readonly bool _g3727;
     public readonly bool _g3728;
-    public _g3767 _g3729
+    public Variable _g3729
         {
             get;
             private set
             ;
         }
-    public Copyright_LorriVik_g3826 _g3730
+    public NameConflictKind _g3730
         {
             get;
             private set
@@ -46,7 +46,7 @@ class _g3725 : Copyright_LorriVik_g2446
             private set
             ;
         }
-    public _g3725(string name, string ownerName, string parameterList, string returnType, bool isShared, bool isAbstract, string callbackSuffix, string callbackType, string callbackName, bool isOverride, bool isOverloaded, bool isConstructor, int startIndex, int endIndex, List<Copyright_LorriVik_g3646> parameters, bool hasParamArray, string callbackModifier, Copyright_LorriVik_g3826 replacement, string replacementName, bool firstOption, bool secondOption):
+    public _g3725(string name, string ownerName, string parameterList, string returnType, bool isShared, bool isAbstract, string callbackSuffix, string callbackType, string callbackName, bool isOverride, bool isOverloaded, bool isConstructor, int startIndex, int endIndex, List<ArgumentInfo> parameters, bool hasParamArray, string callbackModifier, NameConflictKind replacement, string replacementName, bool firstOption, bool secondOption):
     base(name, isConstructor, isShared, false, parameterList, returnType, isOverride, isOverloaded, false, startIndex, endIndex, parameters, hasParamArray)
     {
         _g3735 = App._g2.Trim();
@@ -58,7 +58,7 @@ class _g3725 : Copyright_LorriVik_g2446
         _g3727 = secondOption;
         if (Copyright_LorriVik_g321)
         {
-            _g3729 = new _g3767(callbackModifier, callbackSuffix, callbackType, callbackName, new _g765(callbackSuffix, callbackType));
+            _g3729 = new Variable(callbackModifier, callbackSuffix, callbackType, callbackName, new ConversionObject(callbackSuffix, callbackType));
         }
     }
     public _g3725 _g197
@@ -83,7 +83,7 @@ class _g3725 : Copyright_LorriVik_g2446
     {
         return _g3729.Copyright_LorriVik_g2441(code, out modifier, out dataType, out name, ignoreCase);
     }
-    public void Copyright_LorriVik_g3736(Copyright_LorriVik_g3826 replacement, string replacementName)
+    public void Copyright_LorriVik_g3736(NameConflictKind replacement, string replacementName)
     {
         _g3730 = replacement;
         Copyright_LorriVik_g3731 = replacementName;
@@ -99,11 +99,11 @@ class _g3725 : Copyright_LorriVik_g2446
     }
     public void _g3739()
     {
-        Copyright_LorriVik_g836 = _g3688._g3689._g2398();
+        Copyright_LorriVik_g836 = TypeContext._g3689._g2398();
     }
     public void _g3740()
     {
-        _g1910 = _g3688._g3689._g2407;
+        _g1910 = TypeContext._g3689._g2407;
     }
     public bool Copyright_LorriVik_g3741(ref string code, string context, ref int index, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
     {
@@ -113,8 +113,8 @@ class _g3725 : Copyright_LorriVik_g2446
         int count;
         if (!_g322 &&
             Copyright_LorriVik_g836.Length > 0 &&
-            Copyright_LorriVik_g2126._g2133(code, Copyright_LorriVik_g506, index, Copyright_LorriVik_g201.Global, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, _g199.UserCode, _g2449, _g2447, _g2448) &&
-            UpdateCall(ref code, Copyright_LorriVik_g506, args, body, context, Copyright_LorriVik_g201.Global, state, false, 0, ref i, ref index, ref count))
+            Copyright_LorriVik_g2126._g2133(code, Copyright_LorriVik_g506, index, SearchScope.Global, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            UpdateCall(ref code, Copyright_LorriVik_g506, args, body, context, SearchScope.Global, state, false, 0, ref i, ref index, ref count))
         {
             return true;
         }
@@ -124,7 +124,7 @@ class _g3725 : Copyright_LorriVik_g2446
     {
         if (_g2525.Copyright_LorriVik_g2571(code, Copyright_LorriVik_g506, 0, false, true) > -1)
         {
-            UpdateAllCalls(ref code, Copyright_LorriVik_g506, Copyright_LorriVik_g201.ClassLevel, context, strict, state, false, 0);
+            UpdateAllCalls(ref code, Copyright_LorriVik_g506, SearchScope.ClassLevel, context, strict, state, false, 0);
         }
     }
     public void _g3743(ref string code, string globalContext, string classContext, int indent, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state)
@@ -141,18 +141,18 @@ class _g3725 : Copyright_LorriVik_g2446
         {
             if (_g2525.Copyright_LorriVik_g2571(code, Copyright_LorriVik_g506, 0, false, true) > -1)
             {
-                UpdateAllCalls(ref code, Copyright_LorriVik_g506, Copyright_LorriVik_g201.ClassLevel, classContext, strict, state, false, indent);
+                UpdateAllCalls(ref code, Copyright_LorriVik_g506, SearchScope.ClassLevel, classContext, strict, state, false, indent);
             }
         }
         else
         {
             if (_g2437 && _g2525.Copyright_LorriVik_g2571(code, Copyright_LorriVik_g506, 0, false, true) > -1)
             {
-                UpdateAllCalls(ref code, Copyright_LorriVik_g506, Copyright_LorriVik_g201.Global, globalContext, strict, state, false, 0);
+                UpdateAllCalls(ref code, Copyright_LorriVik_g506, SearchScope.Global, globalContext, strict, state, false, 0);
             }
             if (_g2525._g2572(code, Copyright_LorriVik_g506, 0, true) > -1)
             {
-                UpdateAllCalls(ref code, Copyright_LorriVik_g506, Copyright_LorriVik_g201.ClassLevel, classContext, strict, state, true, indent);
+                UpdateAllCalls(ref code, Copyright_LorriVik_g506, SearchScope.ClassLevel, classContext, strict, state, true, indent);
             }
         }
     }
@@ -162,8 +162,8 @@ class _g3725 : Copyright_LorriVik_g2446
         string body;
         int i;
         int count;
-        if (Copyright_LorriVik_g2126._g2133(code, "Me.New", index, Copyright_LorriVik_g201.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, _g199.UserCode, _g2449, _g2447, _g2448) &&
-            UpdateCall(ref code, "Me.New", args, body, context, Copyright_LorriVik_g201.ClassLevel, state, false, 0, ref i, ref index, ref count))
+        if (Copyright_LorriVik_g2126._g2133(code, "Me.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            UpdateCall(ref code, "Me.New", args, body, context, SearchScope.ClassLevel, state, false, 0, ref i, ref index, ref count))
         {
             return true;
         }
@@ -176,8 +176,8 @@ class _g3725 : Copyright_LorriVik_g2446
         int i;
         int count;
         if (_g1910 == baseClassName &&
-            Copyright_LorriVik_g2126._g2133(code, "MyBase.New", index, Copyright_LorriVik_g201.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, _g199.UserCode, _g2449, _g2447, _g2448) &&
-            UpdateCall(ref code, "MyBase.New", args, body, context, Copyright_LorriVik_g201.ClassLevel, state, false, 0, ref i, ref index, ref count))
+            Copyright_LorriVik_g2126._g2133(code, "MyBase.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            UpdateCall(ref code, "MyBase.New", args, body, context, SearchScope.ClassLevel, state, false, 0, ref i, ref index, ref count))
         {
             return true;
         }
@@ -192,15 +192,15 @@ class _g3725 : Copyright_LorriVik_g2446
             string body1;
             int i;
             int count;
-            if (Copyright_LorriVik_g2126._g2133(code, memberName, i1, Copyright_LorriVik_g201.ClassLevel, _g324, _g1910, _g2440, _g2439, out args1, out body1, context, out i, out count, _g1915, strict, _g199.UserCode, _g2449, _g2447, _g2448) &&
-                UpdateCall(ref code, memberName, args1, body1, context, Copyright_LorriVik_g201.ClassLevel, state, false, 0, ref i, ref i1, ref count))
+            if (Copyright_LorriVik_g2126._g2133(code, memberName, i1, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args1, out body1, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+                UpdateCall(ref code, memberName, args1, body1, context, SearchScope.ClassLevel, state, false, 0, ref i, ref i1, ref count))
             {
                 return true;
             }
         }
         return false;
     }
-    private void UpdateAllCalls(ref string code, string memberName, Copyright_LorriVik_g201 scope, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent)
+    private void UpdateAllCalls(ref string code, string memberName, SearchScope scope, string context, bool strict, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent)
     {
         int start = -1;
         while ((start = _g2525.Copyright_LorriVik_g2571(code, memberName, start + 1, false, true)) > -1)
@@ -213,17 +213,17 @@ class _g3725 : Copyright_LorriVik_g2446
             string body;
             int i;
             int count;
-            if (Copyright_LorriVik_g2126._g2133(code, memberName, start, scope, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, _g199.UserCode, _g2449, _g2447, _g2448))
+            if (Copyright_LorriVik_g2126._g2133(code, memberName, start, scope, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448))
             {
                 UpdateCall(ref code, memberName, args, body, context, scope, state, qualifyWithImport, indent, ref i, ref start, ref count);
-                if (args.Length == 0 && scope == Copyright_LorriVik_g201.ClassLevel && start < code.Length && _g2525._g2549(code, start, memberName, false, true, true))
+                if (args.Length == 0 && scope == SearchScope.ClassLevel && start < code.Length && _g2525._g2549(code, start, memberName, false, true, true))
                 {
                     _g3827._g3689._g3839(ref code, start, context, strict, state);
                 }
             }
         }
     }
-    private bool UpdateCall(ref string code, string memberName, string qualifier, string argumentText, string context, Copyright_LorriVik_g201 scope, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent, ref int argumentIndex, ref int index, ref int length)
+    private bool UpdateCall(ref string code, string memberName, string qualifier, string argumentText, string context, SearchScope scope, JavaToVBConverter.ConversionPasses.ConversionState state, bool qualifyWithImport, int indent, ref int argumentIndex, ref int index, ref int length)
     {
         if (_g3729 != null)
         {
@@ -273,7 +273,7 @@ class _g3725 : Copyright_LorriVik_g2446
                         {
                             if (!isOut)
                             {
-                                _g3820 arg1 = new _g3820(_g2449[_g327]._g139, _g2449[_g327].Copyright_LorriVik_g141, "");
+                                ArgumentConverter arg1 = new ArgumentConverter(_g2449[_g327]._g139, _g2449[_g327].Copyright_LorriVik_g141, "");
                                 if (arg1._g3823(ref arg))
                                 {
                                     updated = true;
@@ -283,7 +283,7 @@ class _g3725 : Copyright_LorriVik_g2446
                             continue;
                         }
                     }
-                    _g3820 argumentInfo = _g2449[i]._g3650(qualifier, argumentText);
+                    ArgumentConverter argumentInfo = _g2449[i]._g3650(qualifier, argumentText);
                     if (argumentInfo != null && argumentInfo._g3823(ref arg))
                     {
                         updated = true;
@@ -302,13 +302,13 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         if (!_g322)
         {
-            if (scope == Copyright_LorriVik_g201.ClassLevel ||
-                Copyright_LorriVik_g836 == _g3688._g3689.Copyright_LorriVik_g3706)
+            if (scope == SearchScope.ClassLevel ||
+                Copyright_LorriVik_g836 == TypeContext._g3689.Copyright_LorriVik_g3706)
             {
                 string objectName;
                 if (index < code.Length &&
                     _g2525._g2549(code, index, memberName, false, true, true) &&
-                    _g3402._g3458(ref code, Copyright_LorriVik_g506, qualifier, ref index, _g324, state.Copyright_LorriVik_g3661, context, out objectName))
+                    QualifierResolver._g3458(ref code, Copyright_LorriVik_g506, qualifier, ref index, _g324, state.Copyright_LorriVik_g3661, context, out objectName))
                 {
                     qualifier = objectName;
                 }
@@ -395,10 +395,10 @@ class _g3725 : Copyright_LorriVik_g2446
         }
         if (names != null && declarations != null && names.Count == declarations.Count)
         {
-            List<Copyright_LorriVik_g3646> arguments = new List<Copyright_LorriVik_g3646>();
+            List<ArgumentInfo> arguments = new List<ArgumentInfo>();
             for (int p = 0; p < _g2449.Count; p++)
             {
-                Copyright_LorriVik_g3646 arg = _g2449[p]._g197;
+                ArgumentInfo arg = _g2449[p]._g197;
                 arguments.Add(arg);
                 for (int pa = 0; pa < names.Count; pa++)
                 {
@@ -440,7 +440,7 @@ class _g3725 : Copyright_LorriVik_g2446
                     _g2695.Copyright_LorriVik_g2736(declarations[p], out modifier, out datatype, out name);
                     string vbMod = _g3857._g3863(modifier);
                     _g3370._g3377(ref datatype, ref name);
-                    _g3729 = new _g3767(modifier, vbMod, datatype, name, new _g765());
+                    _g3729 = new Variable(modifier, vbMod, datatype, name, new ConversionObject());
                     return;
                 }
             }

@@ -658,7 +658,7 @@ internal static class VbBlockHelper
             || _g2525._g2549(line, 0, "End Module", false, false, true) || _g2525._g2549(line, 0, "End Enum", false, false, true) || _g2525._g2549(line, 0, "End Interface", false, false, true));
     }
 
-    public static bool FindLine(List<string> lines, string text, Copyright_LorriVik_g201 scope, int start, bool exactMatch, bool atStart, out int index, string exclude)
+    public static bool FindLine(List<string> lines, string text, SearchScope scope, int start, bool exactMatch, bool atStart, out int index, string exclude)
     {
         index = -1;
         int depth = 0;
@@ -677,7 +677,7 @@ internal static class VbBlockHelper
 
             _g124.Copyright_LorriVik_g131(ref line, out comment);
 
-            if (scope == Copyright_LorriVik_g201.Local)
+            if (scope == SearchScope.Local)
             {
                 if (IsMethodEnd(line, lambdas != null))
                 {
@@ -737,7 +737,7 @@ internal static class VbBlockHelper
                 }
             }
 
-            if (scope == Copyright_LorriVik_g201.Local)
+            if (scope == SearchScope.Local)
             {
                 if (IsBlockStart(line, false))
                 {
@@ -752,7 +752,7 @@ internal static class VbBlockHelper
                     depth--;
                 }
             }
-            else if (scope != Copyright_LorriVik_g201.Global)
+            else if (scope != SearchScope.Global)
             {
                 if (IsTypeEnd(line))
                     return false;
@@ -863,7 +863,7 @@ internal static class VbBlockHelper
         }
     }
 
-    public static bool FindInScope(List<string> lines, string text, Copyright_LorriVik_g201 scope, int start, out int index)
+    public static bool FindInScope(List<string> lines, string text, SearchScope scope, int start, out int index)
     {
         index = -1;
         Stack<string> lambdas = null;
@@ -882,7 +882,7 @@ internal static class VbBlockHelper
 
             _g124.Copyright_LorriVik_g131(ref line, out comment);
 
-            if (scope == Copyright_LorriVik_g201.Local)
+            if (scope == SearchScope.Local)
             {
                 if (IsMethodEnd(line, lambdas != null))
                 {
@@ -894,7 +894,7 @@ internal static class VbBlockHelper
                 }
             }
 
-            if (scope != Copyright_LorriVik_g201.Global)
+            if (scope != SearchScope.Global)
             {
                 if (_g2525._g2549(line, 0, "End Class", false, false, true) || _g2525._g2549(line, 0, "End Namespace", false, false, true))
                 {
@@ -1089,42 +1089,42 @@ internal static class VbBlockHelper
         }
     }
 
-    public static _g202 GetConversionDataType(string name)
+    public static PrimitiveType GetConversionDataType(string name)
     {
         switch (name)
         {
             case "CInt":
-                return _g202.Int;
+                return PrimitiveType.Int;
             case "CUInt":
-                return _g202.UnsignedInt;
+                return PrimitiveType.UnsignedInt;
             case "CLng":
-                return _g202.Long;
+                return PrimitiveType.Long;
             case "CULng":
-                return _g202.UnsignedLong;
+                return PrimitiveType.UnsignedLong;
             case "CShort":
-                return _g202.Short;
+                return PrimitiveType.Short;
             case "CUShort":
-                return _g202.UnsignedShort;
+                return PrimitiveType.UnsignedShort;
             case "CBool":
-                return _g202.Boolean;
+                return PrimitiveType.Boolean;
             case "CStr":
-                return _g202.String;
+                return PrimitiveType.String;
             case "CDbl":
-                return _g202.Double;
+                return PrimitiveType.Double;
             case "CSng":
-                return _g202.Float;
+                return PrimitiveType.Float;
             case "CChar":
-                return _g202.Char;
+                return PrimitiveType.Char;
             case "CDate":
-                return _g202.Date;
+                return PrimitiveType.Date;
             case "CByte":
-                return _g202.Byte;
+                return PrimitiveType.Byte;
             case "CSByte":
-                return _g202.SByte;
+                return PrimitiveType.SByte;
             case "CDec":
-                return _g202.Decimal;
+                return PrimitiveType.Decimal;
             default:
-                return _g202.None;
+                return PrimitiveType.None;
         }
     }
 
@@ -1200,65 +1200,65 @@ internal static class VbBlockHelper
             case "Int32.Parse":
             case "int.Parse":
             case "Integer.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Int);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Int);
             case "Convert.ToUInt32":
             case "UInt32.Parse":
             case "uint.Parse":
             case "UInteger.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.UnsignedInt);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.UnsignedInt);
             case "Convert.ToInt64":
             case "Int64.Parse":
             case "long.Parse":
             case "Long.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Long);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Long);
             case "Convert.ToUInt64":
             case "UInt64.Parse":
             case "ulong.Parse":
             case "ULong.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.UnsignedLong);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.UnsignedLong);
             case "Convert.ToInt16":
             case "Int16.Parse":
             case "short.Parse":
             case "Short.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Short);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Short);
             case "Convert.ToUInt16":
             case "UInt16.Parse":
             case "ushort.Parse":
             case "UShort.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.UnsignedShort);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.UnsignedShort);
             case "Convert.ToBoolean":
             case "Boolean.Parse":
             case "bool.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Boolean);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Boolean);
             case "Convert.ToString":
-                return Copyright_LorriVik_g2951._g3027(_g202.String);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.String);
             case "Convert.ToDouble":
             case "Double.Parse":
             case "double.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Double);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Double);
             case "Convert.ToSingle":
             case "Single.Parse":
             case "float.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Float);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Float);
             case "Convert.ToChar":
             case "Char.Parse":
             case "char.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Char);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Char);
             case "Convert.ToDateTime":
             case "DateTime.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Date);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Date);
             case "Convert.ToByte":
             case "Byte.Parse":
             case "byte.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Byte);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Byte);
             case "Convert.ToSByte":
             case "SByte.Parse":
             case "sbyte.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.SByte);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.SByte);
             case "Convert.ToDecimal":
             case "Decimal.Parse":
             case "decimal.Parse":
-                return Copyright_LorriVik_g2951._g3027(_g202.Decimal);
+                return Copyright_LorriVik_g2951._g3027(PrimitiveType.Decimal);
             default:
                 return "";
         }

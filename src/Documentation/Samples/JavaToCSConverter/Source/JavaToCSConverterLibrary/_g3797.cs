@@ -117,13 +117,13 @@ sealed class _g3925:_g1845 {
 			propertyName = _g1873._g1942(methodName, accessorKind);
 			System.Boolean isNewProperty = true;
 			if (_g2492.ContainsKey(currentClass)) {
-				foreach (_g3820 existingMethod in _g2492[currentClass]) {
+				foreach (ArgumentConverter existingMethod in _g2492[currentClass]) {
 					if (existingMethod._g3827 && existingMethod.Copyright_LorriVik_g3826 == propertyName) {
 						if (accessorKind == Copyright_LorriVik_g1871.Set) {
 							if (existingMethod.Copyright_LorriVik_g3821 != null) {
-								if (existingMethod.Copyright_LorriVik_g3821._g317 == parameters[0]._g317 || existingMethod.Copyright_LorriVik_g3821._g317.Length < parameters[0]._g317.Length && Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(existingMethod.Copyright_LorriVik_g3821._g317, parameters[0]._g317))
+								if (existingMethod.Copyright_LorriVik_g3821._g317 == parameters[0]._g317 || existingMethod.Copyright_LorriVik_g3821._g317.Length < parameters[0]._g317.Length && TypeInference.Copyright_LorriVik_g3146(existingMethod.Copyright_LorriVik_g3821._g317, parameters[0]._g317))
 									break;
-								if (existingMethod.Copyright_LorriVik_g3821._g317.Length > parameters[0]._g317.Length && Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(parameters[0]._g317, existingMethod.Copyright_LorriVik_g3821._g317))
+								if (existingMethod.Copyright_LorriVik_g3821._g317.Length > parameters[0]._g317.Length && TypeInference.Copyright_LorriVik_g3146(parameters[0]._g317, existingMethod.Copyright_LorriVik_g3821._g317))
 									break;
 							}
 							isNewProperty = false;
@@ -131,9 +131,9 @@ sealed class _g3925:_g1845 {
 							break;
 						}
 						if (existingMethod._g2470 != null) {
-							if (existingMethod._g2470[0]._g317 == returnTypeKey || returnTypeKey.Length < existingMethod._g2470[0]._g317.Length && Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(returnTypeKey, existingMethod._g2470[0]._g317))
+							if (existingMethod._g2470[0]._g317 == returnTypeKey || returnTypeKey.Length < existingMethod._g2470[0]._g317.Length && TypeInference.Copyright_LorriVik_g3146(returnTypeKey, existingMethod._g2470[0]._g317))
 								break;
-							if (returnTypeKey.Length > existingMethod._g2470[0]._g317.Length && Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(existingMethod._g2470[0]._g317, returnTypeKey))
+							if (returnTypeKey.Length > existingMethod._g2470[0]._g317.Length && TypeInference.Copyright_LorriVik_g3146(existingMethod._g2470[0]._g317, returnTypeKey))
 								break;
 							isNewProperty = false;
 							existingMethod._g3834();
@@ -190,7 +190,7 @@ sealed class _g3925:_g1845 {
 			}
 		}
 		System.String convertedName = Options._g204._g239(methodName, "", conflict != _g3924.None);
-		_g3820 method = new _g3820(methodName, propertyName, className, isInterfaceMember, option1, returnTypeKey, typeArguments, typeSuffix, hasReturnType, isConstructor, option2, parameterCount, requiredParameterCount, parameters, hasVariableArguments, returnType, conflict, convertedName, lacksKeyword, hasKeyword);
+		ArgumentConverter method = new ArgumentConverter(methodName, propertyName, className, isInterfaceMember, option1, returnTypeKey, typeArguments, typeSuffix, hasReturnType, isConstructor, option2, parameterCount, requiredParameterCount, parameters, hasVariableArguments, returnType, conflict, convertedName, lacksKeyword, hasKeyword);
 		if (currentType != null) {
 			currentType._g2498(method);
 			if (method._g305 && !method._g2460)
@@ -198,14 +198,14 @@ sealed class _g3925:_g1845 {
 		}
 		_g2357._g2358(method, _g2492);
 		if (!_g2492.ContainsKey(currentClass))
-			_g2492.Add(currentClass, new System.Collections.Generic.List<_g3820>());
+			_g2492.Add(currentClass, new System.Collections.Generic.List<ArgumentConverter>());
 		_g2492[currentClass].Add(method);
 		if (!isInterfaceMember) {
-			System.Collections.Generic.List<_g3820> methodsWithName;
+			System.Collections.Generic.List<ArgumentConverter> methodsWithName;
 			if (_g2634.TryGetValue(methodName, out methodsWithName))
 				methodsWithName.Add(method);
 			else
-				_g2634.Add(methodName, new System.Collections.Generic.List<_g3820>(){method});
+				_g2634.Add(methodName, new System.Collections.Generic.List<ArgumentConverter>(){method});
 		}
 	}
 	public void Copyright_LorriVik_g3931(System.String declaration, System.String methodName, System.String className, out System.Int32 parameterCount, out System.Int32 requiredParameterCount, out System.Boolean hasVariableArguments, out System.Collections.Generic.List<_g3734> parameters) {
@@ -217,7 +217,7 @@ sealed class _g3925:_g1845 {
 		if (openParenthesis > -1) {
 			System.String parameterList = Copyright_LorriVik_g136._g142(declaration, openParenthesis);
 			if (methodName == className) {
-				System.String outerClassName = Copyright_LorriVik_g2981.Copyright_LorriVik_g3141(className, 0);
+				System.String outerClassName = TypeInference.Copyright_LorriVik_g3141(className, 0);
 				_g3848 outerType = _g2645(outerClassName);
 				if (outerType != null && outerType._g2493) {
 					System.String outerTypeName = _g3780.Copyright_LorriVik_g3781._g2445;
@@ -286,16 +286,16 @@ sealed class _g3925:_g1845 {
 			}
 		}
 	}
-	public void _g3935(_g3820 method) {
+	public void _g3935(ArgumentConverter method) {
 		System.String currentClass = _g3780.Copyright_LorriVik_g3781._g2425;
 		if (!_g2492.ContainsKey(currentClass))
-			_g2492.Add(currentClass, new System.Collections.Generic.List<_g3820>());
+			_g2492.Add(currentClass, new System.Collections.Generic.List<ArgumentConverter>());
 		_g2492[currentClass].Add(method);
-		System.Collections.Generic.List<_g3820> methodsWithName;
+		System.Collections.Generic.List<ArgumentConverter> methodsWithName;
 		if (_g2634.TryGetValue(method.Copyright_LorriVik_g511, out methodsWithName))
 			methodsWithName.Add(method);
 		else
-			_g2634.Add(method.Copyright_LorriVik_g511, new System.Collections.Generic.List<_g3820>(){method});
+			_g2634.Add(method.Copyright_LorriVik_g511, new System.Collections.Generic.List<ArgumentConverter>(){method});
 	}
 	public void Copyright_LorriVik_g3936(System.String declaration, System.String className, System.String containerName, System.Int32 genericParameterCount) {
 		if (!typeDeclarations.ContainsKey(className))
@@ -303,7 +303,7 @@ sealed class _g3925:_g1845 {
 		System.Collections.Generic.List<System.String> baseTypes = new System.Collections.Generic.List<System.String>();
 		System.Int32 keywordIndex = _g2548._g2594(declaration, _g398._g419, 0, true);
 		if (keywordIndex > -1) {
-			if (!Copyright_LorriVik_g136._g155(declaration, keywordIndex, _g134.Angle)) {
+			if (!Copyright_LorriVik_g136._g155(declaration, keywordIndex, BracketType.Angle)) {
 				System.String[] baseTypeNames = _g2548._g2592(declaration.Substring(keywordIndex + _g398._g419.Length).Trim(), ',', false);
 				for (System.Int32 index = 0; index < baseTypeNames.Length; index++)
 						baseTypes.Add(_g2719._g2770(baseTypeNames[index].Trim()));
@@ -383,9 +383,9 @@ sealed class _g3925:_g1845 {
     public void _g3839(ref System.String code, System.String scopeName, System.Boolean option, JavaToVBConverter._g3739._g3742 state, System.Collections.Generic.List<Copyright_LorriVik_g851> markers) {
 		if (_g2492.Count == 0)
 			return;
-		System.Collections.Generic.List<_g3820> methods;
+		System.Collections.Generic.List<ArgumentConverter> methods;
 		if (_g2492.TryGetValue(_g3780.Copyright_LorriVik_g3781._g2425, out methods)) {
-			foreach (_g3820 method in methods) {
+			foreach (ArgumentConverter method in methods) {
 				if (!method._g303)
 					method._g3839(ref code, scopeName, option, state, markers);
 			}
@@ -398,9 +398,9 @@ sealed class _g3925:_g1845 {
 			System.Int32 level = 0;
 			foreach (System.String outerClass in _g3780.Copyright_LorriVik_g3781._g2424) {
 				level++;
-				System.Collections.Generic.List<_g3820> methods;
+				System.Collections.Generic.List<ArgumentConverter> methods;
 				if (_g2492.TryGetValue(outerClass, out methods)) {
-					foreach (_g3820 method in methods) {
+					foreach (ArgumentConverter method in methods) {
 						method._g3840(ref code, scopeName, outerClass, level, option, state, markers);
 					}
 				}
@@ -410,9 +410,9 @@ sealed class _g3925:_g1845 {
 	public void _g3939(ref System.String code, JavaToVBConverter._g3739._g3742 state, System.String scopeName, System.Boolean option, System.Collections.Generic.List<Copyright_LorriVik_g851> markers) {
 		System.String baseClassName = _g3780.Copyright_LorriVik_g3781._g3798;
 		if (_g2492.Count > 0) {
-			System.Collections.Generic.List<_g3820> classMethods;
+			System.Collections.Generic.List<ArgumentConverter> classMethods;
 			if (_g2492.TryGetValue(_g3780.Copyright_LorriVik_g3781._g2425, out classMethods)) {
-				foreach (_g3820 classMethod in classMethods) {
+				foreach (ArgumentConverter classMethod in classMethods) {
 					if (classMethod._g303) {
 						if (classMethod.Copyright_LorriVik_g3841(ref code, scopeName, option, state, markers))
 							break;
@@ -421,11 +421,11 @@ sealed class _g3925:_g1845 {
 			}
 		}
 		if (_g2634.Count > 0 && baseClassName.Length > 0) {
-			System.Collections.Generic.List<_g3820> baseMethods;
+			System.Collections.Generic.List<ArgumentConverter> baseMethods;
 			if (_g2634.TryGetValue(baseClassName, out baseMethods)) {
 				System.Int32 baseCallIndex = _g2548._g2594(code, "MyBase.New", 0, true);
 				if (baseCallIndex > -1) {
-					foreach (_g3820 baseMethod in baseMethods) {
+					foreach (ArgumentConverter baseMethod in baseMethods) {
 						if (baseMethod._g3842(ref code, ref baseCallIndex, _g3780.Copyright_LorriVik_g3781._g3799, scopeName, option, state, markers))
 							break;
 					}
@@ -440,10 +440,10 @@ sealed class _g3925:_g1845 {
 			System.String typeName = Copyright_LorriVik_g1686.Copyright_LorriVik_g1696(code, nameStart);
 			if (typeName.Length > 0) {
 				System.String typeKey = _g2719._g2770(typeName);
-				System.Collections.Generic.List<_g3820> typeMethods;
+				System.Collections.Generic.List<ArgumentConverter> typeMethods;
 				if (_g2492.TryGetValue(typeKey, out typeMethods)) {
 					System.Boolean handled = false;
-					foreach (_g3820 typeMethod in typeMethods) {
+					foreach (ArgumentConverter typeMethod in typeMethods) {
 						if (typeMethod._g3843(ref code, typeKey, nameStart, scopeName, option, state, markers)) {
 							handled = true;
 							break;
@@ -452,9 +452,9 @@ sealed class _g3925:_g1845 {
 					if (handled)
 						continue;
 				}
-				System.Collections.Generic.List<_g3820> namedMethods;
+				System.Collections.Generic.List<ArgumentConverter> namedMethods;
 				if (_g2634.TryGetValue(typeKey, out namedMethods)) {
-					foreach (_g3820 namedMethod in namedMethods) {
+					foreach (ArgumentConverter namedMethod in namedMethods) {
 						if (namedMethod._g3843(ref code, typeKey, nameStart, scopeName, option, state, markers))
 							break;
 					}
@@ -471,9 +471,9 @@ sealed class _g3925:_g1845 {
 				return;
 			System.Int32 nameStart = dotIndex + 1;
 			System.String memberName = Copyright_LorriVik_g1686._g1695(code, nameStart);
-			System.Collections.Generic.List<_g3820> candidates;
+			System.Collections.Generic.List<ArgumentConverter> candidates;
 			if (memberName.Length != 0 && !_g2548._g2572(code, dotIndex - 1, _g3352._g3410, false, false, true) && !_g2548._g2572(code, dotIndex - 1, _g3352._g3414, false, false, true) && _g2634.TryGetValue(memberName, out candidates)) {
-				foreach (_g3820 candidate in candidates) {
+				foreach (ArgumentConverter candidate in candidates) {
 					if (candidate._g3838(ref code, scopeName, ref nameStart, option, state, markers)) {
 						dotIndex = nameStart;
 						break;
@@ -485,7 +485,7 @@ sealed class _g3925:_g1845 {
 	public System.Boolean Copyright_LorriVik_g3941(System.String name) {
 		System.String currentClass = _g3780.Copyright_LorriVik_g3781._g2425;
 		if (_g2492.ContainsKey(currentClass)) {
-			System.Collections.Generic.List<_g3820> methods = _g2492[currentClass];
+			System.Collections.Generic.List<ArgumentConverter> methods = _g2492[currentClass];
 			for (System.Int32 index = 0; index < methods.Count; index++) {
 				if (!methods[index]._g303 && System.String.Equals(methods[index].Copyright_LorriVik_g511, name, System.StringComparison.OrdinalIgnoreCase)) {
 					return true;
@@ -497,7 +497,7 @@ sealed class _g3925:_g1845 {
 	public System.Boolean _g3942(System.String name) {
 		System.String currentClass = _g3780.Copyright_LorriVik_g3781._g2425;
 		if (_g2492.ContainsKey(currentClass)) {
-			System.Collections.Generic.List<_g3820> methods = _g2492[currentClass];
+			System.Collections.Generic.List<ArgumentConverter> methods = _g2492[currentClass];
 			for (System.Int32 index = 0; index < methods.Count; index++) {
 				if (!methods[index]._g303 && MatchesMemberName(name, methods[index].Copyright_LorriVik_g511)) {
 					return true;
@@ -561,24 +561,24 @@ sealed class _g3925:_g1845 {
 		}
 		return false;
 	}
-	public System.Collections.Generic.List<_g3820> _g3948(System.String typeName) {
+	public System.Collections.Generic.List<ArgumentConverter> _g3948(System.String typeName) {
 		System.String name;
 		if (typeName.IndexOf('(') > -1)
 			name = Copyright_LorriVik_g1686.Copyright_LorriVik_g1696(typeName, 0);
 		else
 			name = typeName;
-		System.Collections.Generic.List<_g3820> result = new System.Collections.Generic.List<_g3820>();
+		System.Collections.Generic.List<ArgumentConverter> result = new System.Collections.Generic.List<ArgumentConverter>();
 		foreach (System.String key in _g2634.Keys) {
-			System.Collections.Generic.List<_g3820> methods = _g2634[key];
+			System.Collections.Generic.List<ArgumentConverter> methods = _g2634[key];
 			if (name.IndexOf('.') > -1) {
-				foreach (_g3820 method in methods) {
-					if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(name, method.Copyright_LorriVik_g1926))
+				foreach (ArgumentConverter method in methods) {
+					if (TypeInference.Copyright_LorriVik_g3146(name, method.Copyright_LorriVik_g1926))
 						result.Add(method);
 				}
 			}
 			else {
-				foreach (_g3820 method in methods) {
-					if (method._g840 == name && Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(name, method.Copyright_LorriVik_g1926))
+				foreach (ArgumentConverter method in methods) {
+					if (method._g840 == name && TypeInference.Copyright_LorriVik_g3146(name, method.Copyright_LorriVik_g1926))
 						result.Add(method);
 				}
 			}
@@ -593,7 +593,7 @@ sealed class _g3925:_g1845 {
 			name = typeName;
 		System.Collections.Generic.List<Copyright_LorriVik_g3856> result = new System.Collections.Generic.List<Copyright_LorriVik_g3856>();
 		foreach (System.String key in _g2632.Keys) {
-			if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(name, key)) {
+			if (TypeInference.Copyright_LorriVik_g3146(name, key)) {
 				foreach (Copyright_LorriVik_g3856 field in _g2632[key]) {
 					if (!field._g2460)
 						result.Add(field);
@@ -607,7 +607,7 @@ sealed class _g3925:_g1845 {
 		if (typeDeclarations.ContainsKey(typeKey)) {
 			foreach (_g3819 typeDeclaration in typeDeclarations[typeKey]) {
 				if (genericParameterCount == typeDeclaration.Copyright_LorriVik_g326) {
-					if (className == typeDeclaration.Copyright_LorriVik_g1926 || Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(className, typeDeclaration.Copyright_LorriVik_g1926)) {
+					if (className == typeDeclaration.Copyright_LorriVik_g1926 || TypeInference.Copyright_LorriVik_g3146(className, typeDeclaration.Copyright_LorriVik_g1926)) {
 						if (typeDeclaration._g2492.Contains(methodName + parameterCount.ToString() + signature + returnSuffix)) {
 							declaringClass = typeDeclaration.Copyright_LorriVik_g1926;
 							return true;
@@ -631,7 +631,7 @@ sealed class _g3925:_g1845 {
 		if (typeDeclarations.ContainsKey(typeKey)) {
 			foreach (_g3819 typeDeclaration in typeDeclarations[typeKey]) {
 				if (typeDeclaration.Copyright_LorriVik_g326 == genericParameterCount) {
-					if (className == typeDeclaration.Copyright_LorriVik_g1926 || Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(className, typeDeclaration.Copyright_LorriVik_g1926)) {
+					if (className == typeDeclaration.Copyright_LorriVik_g1926 || TypeInference.Copyright_LorriVik_g3146(className, typeDeclaration.Copyright_LorriVik_g1926)) {
 						return true;
 					}
 				}
@@ -668,12 +668,12 @@ sealed class _g3925:_g1845 {
 		}
 	}
 	public System.Boolean _g3953(System.String className, System.String methodName) {
-		System.Collections.Generic.List<_g3820> methods = null;
+		System.Collections.Generic.List<ArgumentConverter> methods = null;
 		if (_g2492.ContainsKey(className))
 			methods = _g2492[className];
 		else {
 			foreach (System.String key in _g2492.Keys) {
-				if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146(className, key)) {
+				if (TypeInference.Copyright_LorriVik_g3146(className, key)) {
 					methods = _g2492[key];
 					break;
 				}
@@ -796,7 +796,7 @@ sealed class _g3925:_g1845 {
 		return false;
 	}
 	public System.Boolean _g2679(out System.String newName, out _g3924 conflict) {
-		_g3820 method = _g2678;
+		ArgumentConverter method = _g2678;
 		if (method != null && method._g3823.Length > 0) {
 			newName = method._g3823;
 			conflict = method._g3822;

@@ -42,7 +42,7 @@ static partial class _g1873
 	}
 
 	var @fillMethodWasReplaced = false;
-	if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146("Arrays","java.util.Arrays"))
+	if (TypeInference.Copyright_LorriVik_g3146("Arrays","java.util.Arrays"))
 	{
 		expression = _g2548._g2590(expression, "Arrays", "java.util.Arrays", true, true);
 	}
@@ -162,7 +162,7 @@ static partial class _g1873
 		ConvertArrayMethods(ref expression);
 		ConvertCollectionsMethods(ref expression);
 		expression = _g2548._g2590(expression, "java.util.UUID.fromString", "System.Guid.Parse", true, true);
-		if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146("UUID","java.util.UUID"))
+		if (TypeInference.Copyright_LorriVik_g3146("UUID","java.util.UUID"))
 		{
 			expression = _g2548._g2590(expression, "UUID.fromString", "System.Guid.Parse", true, true);
 		}
@@ -172,7 +172,7 @@ static partial class _g1873
 			expression = _g2548._g2588(expression, indexOfUtilBitSetValueOf, "java.util.BitSet.valueOf".Length, "new System.Collections.BitArray");
 		}
 
-		if (Copyright_LorriVik_g2981.Copyright_LorriVik_g3146("BitSet","java.util.BitSet"))
+		if (TypeInference.Copyright_LorriVik_g3146("BitSet","java.util.BitSet"))
 		{
 			indexOfUtilBitSetValueOf = -1;
 			while ((indexOfUtilBitSetValueOf = _g2548._g2594(expression, "BitSet.valueOf(", indexOfUtilBitSetValueOf + 1, true)) > -1)
