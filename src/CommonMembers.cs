@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 
-// Variable's (Utility.cs) conversions of the members every Java object has (toString, equals, hashCode: _g1854's table),
+// Variable's (Utility.cs) conversions of the members every Java object has (toString, equals, hashCode: JavaLibraryConversion's table),
 // and of those members on a String and on a char.
 internal static class CommonMembers
 {
 	// prefix: a member access put before the .NET member ("Value." for a Nullable)
 	public static void ReplaceObjectMembers(ref string line, string expression, string prefix, ref int start, ref int end)
 	{
-		foreach (KeyValuePair<string, string> member in _g1854.Copyright_LorriVik_g1926)
+		foreach (KeyValuePair<string, string> member in JavaLibraryConversion.Copyright_LorriVik_g1926)
 		{
 			if (MethodCallConverter.ReplaceMethodName(ref line, end, member.Key, prefix + member.Value, member.Key == "equals" ? 1 : 0))
 			{

@@ -1,6 +1,6 @@
 global using VBNamespaceImports = RequiredImports;
 
-// The names FilesIOConverter (another build's slice of _g1854) uses for helpers the build has under other names.
+// The names FilesIOConverter (another build's slice of JavaLibraryConversion) uses for helpers the build has under other names.
 internal static class CSToVBConverter
 {
 	public static int GetClosingParen(string text, int openIndex) => Brackets.FindClosing(text, openIndex);

@@ -8,7 +8,7 @@ using System.Text;
 namespace LorriVik_VB
 {
 #endif
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
 	public static void ConvertIO(ref string text)
 	{

@@ -1,12 +1,12 @@
-global using MiscLibraryConversion = _g1854;
-global using FilesIOConverter = _g1854;
-global using CoreClassMethodConverter = _g1854;
-global using KnownMethod = _g1854._g1909;
+global using MiscLibraryConversion = JavaLibraryConversion;
+global using FilesIOConverter = JavaLibraryConversion;
+global using CoreClassMethodConverter = JavaLibraryConversion;
+global using KnownMethod = JavaLibraryConversion._g1909;
 using System.Collections.Generic;
 
 // The Java-to-.NET library layer is one class over several files; these are the names that its
 // obfuscated members call for tables and methods that its readable slices hold.
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
 	// the tables KnownClasses (Language/KnownClasses.cs) holds
 	internal static Dictionary<string, string> Copyright_LorriVik_g1926 => KnownClasses.objectMethods;
@@ -40,7 +40,7 @@ internal static partial class _g1854
 	public static string _g1925(string name, PropertyAccessorPrefix kind) => Java_to_CSharp.JavaLanguage.GetPropertyName(name, kind);
 	public static bool _g1930(string name) => Java_to_CSharp.JavaLanguage.IsExcludedMethod(name);
 	private static string _g1948(string encoding) => ConvertEncodingArg(encoding);
-	private static void Copyright_LorriVik_g1951(ref string code, _g892 staticImports) => ConvertMath(ref code, staticImports);
+	private static void Copyright_LorriVik_g1951(ref string code, MathSymbols staticImports) => ConvertMath(ref code, staticImports);
 	private static void _g1952(ref string code) => ConvertBigInteger(ref code);
 	private static bool ConvertCommonCollectionMethods(ref string code, string variableName, ref int variableIndex, ref int variableEndIndex) => _g2003(ref code, variableName, ref variableIndex, ref variableEndIndex);
 	private static bool ConvertCommonListMethods(ref string code, string variableName, string typeArgument, ref int variableIndex, ref int variableEndIndex) => _g2002(ref code, variableName, typeArgument, ref variableIndex, ref variableEndIndex);

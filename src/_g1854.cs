@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     public static void Copyright_LorriVik_g1931(ref string code, bool isSignature)
     {
@@ -47,13 +47,13 @@ internal static partial class _g1854
 
                     if (Copyright_LorriVik_g1656._g1664(code, position)) {
                         string qualifier = _g2695._g2785(code, position);
-                        if (!_g3827._g3689._g2622(qualifier)) {
+                        if (!SymbolTable._g3689._g2622(qualifier)) {
                             code = _g2525.Copyright_LorriVik_g2566(code, position, e.Length, Copyright_LorriVik_g1926[e]);
                         }
                     }
                     else {
                         string call = code.Substring(position, 1 + y - position);
-                        _g3725 method = _g3827._g3689._g2690(call);
+                        _g3725 method = SymbolTable._g3689._g2690(call);
                         if (method != null) {
                             if (!method._g324) { // InsertedDotNetMethodHeader
                                 code = _g2525.Copyright_LorriVik_g2566(code, position, e.Length, Copyright_LorriVik_g1926[e]);
@@ -91,7 +91,7 @@ internal static partial class _g1854
                                 }
                             }
                         }
-                        else if (!_g3827._g3689._g2622(qualifier)) {
+                        else if (!SymbolTable._g3689._g2622(qualifier)) {
                             code = _g2525.Copyright_LorriVik_g2566(code, memberStart, member.Length, _g1927[member]);
                         }
                     }
@@ -254,7 +254,7 @@ internal static partial class _g1854
     }
     public static void _g1937(ref string code)
     {
-        if (_g2493._g2502(code, "clone") > -1 && !_g3827._g3689._g2658("clone")) {
+        if (_g2493._g2502(code, "clone") > -1 && !SymbolTable._g3689._g2658("clone")) {
             code = _g2525._g2568(code, "clone()", "MemberwiseClone()", true, true);
             if (App._g15) {
                 code = _g2525._g2568(code, "Me.clone()", "Me.MemberwiseClone()", true, true);
@@ -440,7 +440,7 @@ internal static partial class _g1854
             }
         }
     }
-    private static void _g1945(ref string code, _g892 options)
+    private static void _g1945(ref string code, MathSymbols options)
     {
         if (_g2525._g2572(code, "Character.", 0, true) > -1 || options._g899) { // if C#->VB, need to convert it regardless because 'Character' won't be in source code
             if (options._g899) {

@@ -1,8 +1,7 @@
-global using MathSymbols = _g892;
 
 // The Java static imports of a file that the library conversions must know about
 // (their members are then used without the class name).
-internal class _g892
+internal class MathSymbols
 {
 	public bool _g893;  // java.lang.System.*
 	public bool _g894;  // System.in

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     public static void _g1989(ref string line, string variableName, ref int variableStartIndex, ref int variableEndIndex)
     {

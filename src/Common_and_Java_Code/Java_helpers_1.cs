@@ -1,4 +1,4 @@
-internal static partial class _g1854 {
+internal static partial class JavaLibraryConversion {
     public static void _g2023(System.Collections.Generic.List<string> lines) {
         _g354._g359(lines);
         bool inDocComment = false;
@@ -450,7 +450,7 @@ internal static partial class _g1854 {
                 if (App._g69) {
                     return;
                 }
-                if (Copyright_LorriVik_g2126._g2133(line, searchText, num, SearchScope.Global, isStatic, context, 0, null, out string text, out string text2, containerName, out int start, out int end, options, strict, CodeOrigin.UserCode, null, false, false)) {
+                if (ReferenceFinder._g2133(line, searchText, num, SearchScope.Global, isStatic, context, 0, null, out string text, out string text2, containerName, out int start, out int end, options, strict, CodeOrigin.UserCode, null, false, false)) {
                     string text3 = _g3857._g3863(targetName);
                     Variable converter = new Variable(targetName, text3, replacementName, replacementFormat, new ConversionObject());
                     converter._g3819(ref line, text, ref start, ref end, "");

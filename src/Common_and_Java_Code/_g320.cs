@@ -1,5 +1,5 @@
 // How a call to a known member is matched (what _g1909 and the method record _g3725 hand to the call matcher
-// Copyright_LorriVik_g2126._g2133, which is not written yet). Only _g328 is read today; the other names are read from
+// ReferenceFinder._g2133, which is not written yet). Only _g328 is read today; the other names are read from
 // _g1909's use (a library method: returns a value, not a constructor, exactly its argument count). The third flag's meaning is unknown.
 internal class _g320 {
     public readonly bool HasReturnType;

@@ -1,4 +1,4 @@
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
 	private static void _g1953 (ref string code)
 	{
@@ -284,7 +284,7 @@ internal static partial class _g1854
 			if (Copyright_LorriVik_g1656._g1664(code, i))
 			{
 				string enumName = Copyright_LorriVik_g1656._g1663(code, i - 2);
-				if (enumName.Length > 0 && _g3827._g3689._g2635(enumName))
+				if (enumName.Length > 0 && SymbolTable._g3689._g2635(enumName))
 				{
 					int indexOfValues = i + "values()".Length;
 					if (indexOfValues < code.Length && _g2525._g2549(code, indexOfValues, ".length", false, false, true))
@@ -292,7 +292,7 @@ internal static partial class _g1854
 						code = _g2525.Copyright_LorriVik_g2566(code, indexOfValues, ".length".Length, ".Length");
 					}
 					
-					if (!Options._g2038._g2064 || !_g3827._g3689.Copyright_LorriVik_g3856(enumName))
+					if (!Options._g2038._g2064 || !SymbolTable._g3689.Copyright_LorriVik_g3856(enumName))
 					{
 						int indexOfEnum = _g2493._g2504(code, enumName, i);
 						int indexOfCloseParentheses = code.IndexOf(')', i);
@@ -328,9 +328,9 @@ internal static partial class _g1854
 				if (_g2525._g2549(code, parenthesesClose + 1, ".name()", false, true, true))
 				{
 					string enumName = Copyright_LorriVik_g1656._g1663(code, i - 2);
-					if (enumName.Length > 0 && _g3827._g3689._g2635(enumName))
+					if (enumName.Length > 0 && SymbolTable._g3689._g2635(enumName))
 					{
-						if (!Options._g2038._g2064 || !_g3827._g3689.Copyright_LorriVik_g3856(enumName))
+						if (!Options._g2038._g2064 || !SymbolTable._g3689.Copyright_LorriVik_g3856(enumName))
 						{
 							string argument = _g153._g159(code, parenthesesOpen, parenthesesClose);
 							if (argument.Length > 0 && _g2525._g2570(argument, ',', false).Length == 1)
@@ -358,9 +358,9 @@ internal static partial class _g1854
 			if (Copyright_LorriVik_g1656._g1664(code, i))
 			{
 				string enumName = Copyright_LorriVik_g1656._g1663(code, i - 2);
-				if (enumName.Length > 0 && _g3827._g3689._g2635(enumName))
+				if (enumName.Length > 0 && SymbolTable._g3689._g2635(enumName))
 				{
-					if (!Options._g2038._g2064 || !_g3827._g3689.Copyright_LorriVik_g3856(enumName))
+					if (!Options._g2038._g2064 || !SymbolTable._g3689.Copyright_LorriVik_g3856(enumName))
 					{
 						int indexOfEnum = _g2493._g2504(code, enumName, i);
 						int indexOfOpenParentheses = code.IndexOf('(', i);
@@ -451,7 +451,7 @@ internal static partial class _g1854
 		}
 	}
 	
-	private static void _g1962(ref string code, _g892 context)
+	private static void _g1962(ref string code, MathSymbols context)
 	{
 		if (code.IndexOf('.') == -1)
 			return;

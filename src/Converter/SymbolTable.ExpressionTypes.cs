@@ -1,5 +1,5 @@
 // TypeInference's questions to the symbol table: the declared type of a local or a field of the current class.
-internal sealed partial class _g3827
+internal sealed partial class SymbolTable
 {
 	public bool TryGetExpressionType(string expression, out string typeName, out string genericArguments, out string arraySuffix)
 	{

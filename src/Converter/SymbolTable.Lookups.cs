@@ -4,15 +4,14 @@ global using FieldUsageTracker = Copyright_LorriVik_g3751;
 // the local or field record FindIdentifier gives (ImportedMember = ImportedMember)
 global using DeclaredIdentifier = ImportedMember;
 // ImportedMember's (ImportedMember.cs) names for the table and the type context
-global using CodeConverter = _g3827;
+global using CodeConverter = SymbolTable;
 global using ConversionSettings = TypeContext;
-global using QualifierHelper = _g3370;
 
 using System;
 using System.Collections.Generic;
 
 // The symbol table's questions about the locals, fields and methods in scope, and the per-line name fixes of stage 2.
-internal sealed partial class _g3827
+internal sealed partial class SymbolTable
 {
     public FieldUsageTracker FieldUsage => _g2619;
 
@@ -275,7 +274,7 @@ internal static partial class _g1628
         for (int i = 0; i < parameters.Count && i < arguments.Length; i++)
         {
             string typeName = parameters[i].TypeName;
-            if (typeParameters.Contains(typeName) || !Identifiers.IsIdentifier(typeName) || _g3827._g3689.IsKnownType(typeName) || typeName.Length > 2 || !char.IsUpper(typeName[0]))
+            if (typeParameters.Contains(typeName) || !Identifiers.IsIdentifier(typeName) || SymbolTable._g3689.IsKnownType(typeName) || typeName.Length > 2 || !char.IsUpper(typeName[0]))
                 continue;
             if (!TypeInference.TryInfer(arguments[i], out string argumentType, out string argumentTypeArguments, out string arraySuffix, false, true))
                 return "";
@@ -287,7 +286,7 @@ internal static partial class _g1628
 }
 
 // the records' (_g3725.cs, ImportedMember) names for CastTypes.Normalize (type arguments and array suffix of a renamed type)
-internal static class _g3370
+internal static class QualifierHelper
 {
     public static void _g3377(ref string typeArguments, ref string arraySuffix) => CastTypes.Normalize(ref typeArguments, ref arraySuffix);
 

@@ -1,20 +1,18 @@
-global using SymbolTable = _g3827;
-global using Symbols = _g3827;
-global using SymbolTables = _g3827;
-global using TypeResolver = _g3827;
+global using Symbols = SymbolTable;
+global using SymbolTables = SymbolTable;
+global using TypeResolver = SymbolTable;
 // the name of the table in the build of ConversionPasses (its copy there stays out)
-global using _g3925 = _g3827;
 
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 // The user types and their members, filled by the symbol passes (extraPartExtraction) and asked by stage 2.
-internal sealed partial class _g3827
+internal sealed partial class SymbolTable
 {
-    public static _g3827 Current { get; } = new _g3827();
+    public static SymbolTable Current { get; } = new SymbolTable();
 
-    public static _g3827 Copyright_LorriVik_g3781
+    public static SymbolTable Copyright_LorriVik_g3781
     {
         get { return Current; }
     }

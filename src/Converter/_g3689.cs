@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed partial class _g3827 : _g1824
+internal sealed partial class SymbolTable : _g1824
 {
     private readonly Dictionary<string, List<_g3724>> externalTypes = new Dictionary<string, List<_g3724>>();
 
-    private _g3827()
+    private SymbolTable()
     {
     }
 
@@ -170,9 +170,9 @@ internal sealed partial class _g3827 : _g1824
 
         string accessorName = "";
         PropertyAccessorPrefix accessorKind;
-        if (_g1854._g1922(line, name, out accessorKind))
+        if (JavaLibraryConversion._g1922(line, name, out accessorKind))
         {
-            accessorName = _g1854._g1925(name, accessorKind);
+            accessorName = JavaLibraryConversion._g1925(name, accessorKind);
 
             bool isAccessorPair = true;
             if (_g2470.ContainsKey(currentClass))
@@ -249,7 +249,7 @@ internal sealed partial class _g3827 : _g1824
             List<ImportedMember> classFields = _g2607[currentClass];
             for (int i = 0; i < classFields.Count; i++)
             {
-                if (_g1854._g1930(classFields[i].Copyright_LorriVik_g506))
+                if (JavaLibraryConversion._g1930(classFields[i].Copyright_LorriVik_g506))
                     continue;
 
                 if (classFields[i].Copyright_LorriVik_g3731.Length > 0)
@@ -751,7 +751,7 @@ internal sealed partial class _g3827 : _g1824
         if (_g2525._g2547(name, memberName))
             return true;
 
-        if (_g1854._g1922("", memberName, out PropertyAccessorPrefix accessorKind))
+        if (JavaLibraryConversion._g1922("", memberName, out PropertyAccessorPrefix accessorKind))
         {
             if (accessorKind == PropertyAccessorPrefix.Is)
             {
@@ -983,7 +983,7 @@ internal sealed partial class _g3827 : _g1824
     {
         reason = NameConflictKind.None;
 
-        if (_g1854._g1930(name))
+        if (JavaLibraryConversion._g1930(name))
             return;
 
         if (checkConflicts)
@@ -1086,5 +1086,5 @@ internal sealed partial class _g3827 : _g1824
         return false;
     }
 
-    public static _g3827 _g3689 => Current;
+    public static SymbolTable _g3689 => Current;
 }

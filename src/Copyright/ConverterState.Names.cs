@@ -30,7 +30,7 @@ internal static class _g879
     public static void Copyright_LorriVik_g86() => ImportResolver.Reset();
 }
 
-// _g890: holds the static-import record _g892 (_g893-_g900): the static imports and the types they bring.
+// _g890: holds the static-import record MathSymbols (_g893-_g900): the static imports and the types they bring.
 internal static class _g890
 {
     public static void Copyright_LorriVik_g86() => TypeDependencies.ClearData();

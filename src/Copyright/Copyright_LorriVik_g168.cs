@@ -7,7 +7,7 @@ internal static class ConverterState
 	{
 		App.Copyright_LorriVik_g86();
 		ConversionLog.DeleteProcessFile();
-		_g3925.Copyright_LorriVik_g3781.Copyright_LorriVik_g86();
+		SymbolTable.Copyright_LorriVik_g3781.Copyright_LorriVik_g86();
 		RequiredImports._g3207();
 		_g780.Copyright_LorriVik_g86();
 		JavaToVBConverter._g3705.Copyright_LorriVik_g3716();
@@ -33,7 +33,7 @@ internal static class ConverterState
 
 	public static void PrepareConversion()
 	{
-		_g3925.Copyright_LorriVik_g3781._g170();
+		SymbolTable.Copyright_LorriVik_g3781._g170();
 	}
 
 	public static void ClearCaches()
@@ -41,7 +41,7 @@ internal static class ConverterState
 		_g2719.Copyright_LorriVik_g171();
 		_g2137.Copyright_LorriVik_g171();
 		TypeInference.Copyright_LorriVik_g171();
-		_g3925.Copyright_LorriVik_g3781.Copyright_LorriVik_g171();
+		SymbolTable.Copyright_LorriVik_g3781.Copyright_LorriVik_g171();
 	}
 
 	public static void BeginParse(System.Text.StringBuilder code, int lineNumber = -1)
@@ -67,6 +67,6 @@ internal static class ConverterState
 	public static void Finish()
 	{
 		_g3324._g3342();
-		_g3925.Copyright_LorriVik_g3781._g3933();
+		SymbolTable.Copyright_LorriVik_g3781._g3933();
 	}
 }

@@ -2691,7 +2691,7 @@ internal static class ConversionPasses
 
 	private static void AddOverrideModifiers(ref string line, ConversionState state, string methodName, bool isAbstract)
 	{
-		// stage 1 has given the methods that override System.Object's their .NET names (_g1854.Copyright_LorriVik_g1931)
+		// stage 1 has given the methods that override System.Object's their .NET names (JavaLibraryConversion.Copyright_LorriVik_g1931)
 		methodName = System.Linq.Enumerable.FirstOrDefault(KnownClasses.objectMethods, method => method.Value == methodName).Key ?? methodName;
 		var parametersText = LineAnalysis.GetParameterText(App.CurrentLine);
 

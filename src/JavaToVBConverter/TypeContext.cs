@@ -113,7 +113,7 @@ internal partial class TypeContext
 
 	private void AddCollectionInterfaces(string name, string genericSuffix, bool isExplicit)
 	{
-		foreach (var collectionInterface in _g1854._g1939(name))
+		foreach (var collectionInterface in JavaLibraryConversion._g1939(name))
 		{
 			Top.ImplementedCollections.Add(collectionInterface);
 			if (isExplicit)

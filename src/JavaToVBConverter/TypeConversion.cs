@@ -15,10 +15,10 @@ internal static class TypeConversion
 	}
 
 	/// <summary>A declaration initialized from a map's keySet()/values() (or an enumerator) takes the .NET collection view type.</summary>
-	public static void AdjustArrayInitializer(ref string type, ref string typeArguments, ref string initializer) => _g1854.AdjustEnumeratedCollectionType(ref type, ref typeArguments, ref initializer);
+	public static void AdjustArrayInitializer(ref string type, ref string typeArguments, ref string initializer) => JavaLibraryConversion.AdjustEnumeratedCollectionType(ref type, ref typeArguments, ref initializer);
 
 	/// <summary>catch (A | B e) -> Catch e As Exception When TypeOf e Is A OrElse TypeOf e Is B.</summary>
-	public static void ConvertMultiCatch(ref string line, string catchParameters) => _g1854._g2005(ref line, catchParameters);
+	public static void ConvertMultiCatch(ref string line, string catchParameters) => JavaLibraryConversion._g2005(ref line, catchParameters);
 
 	public static string PropertyNameFromAccessor(string accessorName, AccessorPrefix prefix) => SpecialConversions.GetPropertyName(accessorName, (PropertyAccessorPrefix)prefix);
 

@@ -1,4 +1,4 @@
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
 	public static bool _g2009(ref string code, PrimitiveType argType, string argName, int argStartIndex, int argEndIndex)
 	{

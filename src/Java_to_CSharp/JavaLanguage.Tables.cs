@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 namespace Java_to_CSharp
 {
-	// JavaLanguage is the _g1899-_g1930 slice of _g1854; these are the fields its code uses by their _g1854 names.
+	// JavaLanguage is the _g1899-_g1930 slice of JavaLibraryConversion; these are the fields its code uses by their JavaLibraryConversion names.
 	internal static partial class JavaLanguage
 	{
-		private static Dictionary<string, string> Copyright_LorriVik_g1926 => global::_g1854.Copyright_LorriVik_g1926;
-		private static Dictionary<string, string> _g1927 => global::_g1854._g1927;
-		private const string _g1867 = global::_g1854._g1867, _g1868 = global::_g1854._g1868, _g1869 = global::_g1854._g1869;
-		private const string _g1870 = global::_g1854._g1870, Copyright_LorriVik_g1871 = global::_g1854.Copyright_LorriVik_g1871, _g1872 = global::_g1854._g1872;
+		private static Dictionary<string, string> Copyright_LorriVik_g1926 => global::JavaLibraryConversion.Copyright_LorriVik_g1926;
+		private static Dictionary<string, string> _g1927 => global::JavaLibraryConversion._g1927;
+		private const string _g1867 = global::JavaLibraryConversion._g1867, _g1868 = global::JavaLibraryConversion._g1868, _g1869 = global::JavaLibraryConversion._g1869;
+		private const string _g1870 = global::JavaLibraryConversion._g1870, Copyright_LorriVik_g1871 = global::JavaLibraryConversion.Copyright_LorriVik_g1871, _g1872 = global::JavaLibraryConversion._g1872;
 
 		// .NET collection types that take one type argument, which a raw Java use leaves out
 		private static readonly string[] _g1904 = { "System.Collections.Generic.List", "System.Collections.Generic.IList", "System.Collections.Generic.ICollection", "System.Collections.Generic.IComparer", "System.Collections.Generic.IEnumerable", "System.Collections.Generic.IEnumerator", "System.Collections.Generic.Stack" };

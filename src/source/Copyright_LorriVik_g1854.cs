@@ -2,7 +2,7 @@ using MapType = JavaToVBConverter._g3958;
 /// <summary>
 /// This class is used to convert calls to some miscellaneous Java library methods.
 /// </summary>
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     /// <summary>
     /// Converts references to the <c>System.arraycopy</c>, <c>java.lang.reflect.Array</c> and <c>java.util.Arrays</c> methods from the Java source code.
@@ -161,7 +161,7 @@ internal static partial class _g1854
     /// <param name="code">The code to convert.</param>
     /// <param name="staticImports">The static imports in effect.</param>
     /// <param name="flag">A value passed on to the first conversion step.</param>
-    public static void ConvertMiscellaneousCalls(ref string code, _g892 staticImports, bool flag)
+    public static void ConvertMiscellaneousCalls(ref string code, MathSymbols staticImports, bool flag)
     {
         _g1960(ref code, flag);
         
@@ -463,7 +463,7 @@ internal static partial class _g1854
     /// <summary>
     /// Converts usages of <c>System.out</c> and <c>System.err</c>.
     /// </summary>
-    private static void ConvertSystemOut(ref string code, _g892 staticImports)
+    private static void ConvertSystemOut(ref string code, MathSymbols staticImports)
     {
         if (staticImports._g893 || staticImports._g895)
         {
@@ -500,7 +500,7 @@ internal static partial class _g1854
     /// <summary>
     /// Converts usages of <c>System.in</c>.
     /// </summary>
-    private static void ConvertSystemIn(ref string code, _g892 staticImports)
+    private static void ConvertSystemIn(ref string code, MathSymbols staticImports)
     {
         if (staticImports._g893 || staticImports._g894)
         {
@@ -517,7 +517,7 @@ internal static partial class _g1854
     /// </summary>
     /// <param name="resultString">The result of the conversion process.</param>
     /// <returns><code>true</code> if the call was converted; otherwise <code>false</code>.</returns>
-    private static bool ConvertPrintf(ref string resultString, _g892 staticImports)
+    private static bool ConvertPrintf(ref string resultString, MathSymbols staticImports)
     {
         // Replace any variation of System.out.format with System.out.printf so the below logic only has to be concerned with one method name.
         resultString = _g2525._g2568(resultString, "System.out.format", "System.out.printf", false, true);

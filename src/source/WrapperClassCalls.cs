@@ -1,7 +1,7 @@
 /// <summary>
 /// Converts calls to the static methods of the numeric wrapper classes (Integer, Long, ...) of the Java source code.
 /// </summary>
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     // "Integer.compare(a, b)" --> "a.CompareTo(b)"; "Integer.parseInt(s)" and "Integer.valueOf(s)" with a String --> "int.Parse(s)" (VB: "Integer.Parse(s)")
     public static void ConvertWrapperClassCalls(ref string code)

@@ -13,7 +13,7 @@ public class Stage2Tests : IDisposable
 		App.CurrentConversion = App.JavaToVBConversion;
 	}
 
-	public void Dispose() => _g3827.Current.Reset();
+	public void Dispose() => SymbolTable.Current.Reset();
 
 	// the VB lines, without their indentation
 	private static string[] Stage2(string intermediate)

@@ -1,4 +1,3 @@
-using SymbolTable = _g3827;
 using UnsupportedCommentsPass = ConversionPass;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using Xunit;
 
 public class VariableMemberTests : System.IDisposable
 {
-	public void Dispose() => _g3827.Current.Reset();
+	public void Dispose() => SymbolTable.Current.Reset();
 
 	[Fact]
 	public void TypeArgumentsAndCastSuffixesChangeForm()
@@ -42,7 +42,7 @@ public class VariableMemberTests : System.IDisposable
 		foreach (ConversionPass pass in new[] { ConversionPass.TypesAndStaticMembers, ConversionPass.BaseClasses, ConversionPass.Members })
 			extraPartExtraction.HandleUnsupportedComments(code, pass, false, "Box.java", "");
 
-		Assert.Equal(new[] { "K", "V" }, _g3827.Current.FindType("p.Box").TypeParameters);
+		Assert.Equal(new[] { "K", "V" }, SymbolTable.Current.FindType("p.Box").TypeParameters);
 		var related = new HashSet<BaseTypeReference>();
 		ConversionData.Classes.CollectRelatedTypes("Box", 2, related);
 		Assert.Equal(new[] { "Base", "Shape", "Comparable" }, new List<BaseTypeReference>(related).ConvertAll(type => type.Name));

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     public static void ConvertStreams(ref string line)
     {

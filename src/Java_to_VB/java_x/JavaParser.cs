@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-// Stage 1: walks a Java file and converts its library calls, types and Java-only constructs through the _g1854 layer,
+// Stage 1: walks a Java file and converts its library calls, types and Java-only constructs through the JavaLibraryConversion layer,
 // keeping Java's statement and declaration syntax (package, import, class headers, braces) for stage 2.
 internal static class JavaParser
 {
@@ -27,7 +27,7 @@ internal static class JavaParser
 	}
 
 	// The state of the file being converted; a nested call (a lambda body of it) keeps it.
-	private static _g892 staticImports = new _g892();
+	private static MathSymbols staticImports = new MathSymbols();
 	private static readonly Dictionary<string, DeclaredVariable> variables = new Dictionary<string, DeclaredVariable>();
 	private static readonly HashSet<string> namespaceImports = new HashSet<string>();
 	private static readonly List<TypeFrame> types = new List<TypeFrame>();
@@ -53,7 +53,7 @@ internal static class JavaParser
 		}
 
 		var lines = new List<string>(LineText.SplitLines(source));
-		_g1854._g2023(lines);
+		JavaLibraryConversion._g2023(lines);
 		JavaLineShape.Normalize(lines);
 		if (!isNested)
 		{
@@ -97,13 +97,13 @@ internal static class JavaParser
 
 	private static void ResetFile()
 	{
-		staticImports = new _g892();
+		staticImports = new MathSymbols();
 		variables.Clear();
 		namespaceImports.Clear();
 		types.Clear();
 		declaredTypeNames.Clear();
 		braceDepth = 0;
-		_g1854._g1873.Clear();
+		JavaLibraryConversion._g1873.Clear();
 		ImportResolver.Reset();
 		TypeContext.Current.Reset();
 		_g2028.Copyright_LorriVik_g76();
@@ -164,21 +164,21 @@ internal static class JavaParser
 		ConvertInstanceMethodReferences(ref line, lines);
 		Search.ConvertMultiDimensionalArrayCreation(ref line);
 		Search.ConvertEnumNameCalls(ref line);
-		_g1854.ConvertStreams(ref line);
+		JavaLibraryConversion.ConvertStreams(ref line);
 
 		EscapeKeywordClassNames(ref line);
 		// types: the functional interfaces first, since they write primitive type arguments
-		_g1854._g2010(ref line);
-		_g1854._g2008(ref line);
+		JavaLibraryConversion._g2010(ref line);
+		JavaLibraryConversion._g2008(ref line);
 
 		// library calls
 		TypeFrame type = types.Count > 0 ? types[types.Count - 1] : null;
 		staticImports.QualifyMathMembers(ref line);
 		MiscLibraryConversion.ConvertMiscellaneousCalls(ref line, staticImports, type != null && type.Kind == TypeKind.EnumType);
 		MiscLibraryConversion.ConvertWrapperClassCalls(ref line);
-		_g1854._g1934(ref line);
-		_g1854._g1935(ref line);
-		_g1854._g1937(ref line);
+		JavaLibraryConversion._g1934(ref line);
+		JavaLibraryConversion._g1935(ref line);
+		JavaLibraryConversion._g1937(ref line);
 		FilesIOConverter.ConvertIO(ref line);
 		// the Java class names the library conversions leave (they read the Java names) become .NET names
 		foreach (TypeConversionSet conversion in JavaToVBConverter.TypeConverter.ClassConversions)
@@ -195,7 +195,7 @@ internal static class JavaParser
 		if (App._g15)
 			ConcatenateAfterStringLiterals(ref line);
 		// after the typed variables' members, whose conversions (String's with StringComparison.Ordinal) read the Java names it renames
-		_g1854.Copyright_LorriVik_g1931(ref line, isSignature);
+		JavaLibraryConversion.Copyright_LorriVik_g1931(ref line, isSignature);
 
 		EscapeKeywordNames(ref line);
 
@@ -203,7 +203,7 @@ internal static class JavaParser
 		foreach (string kept in AddNamespaces(line))
 			line = LineText.ReplaceWord(line, kept + ".", kept.Replace('.', KeptNamespaceDot) + ".", true, true);
 		var imports = new HashSet<string>();
-		_g1854._g2007(ref line, imports);
+		JavaLibraryConversion._g2007(ref line, imports);
 		line = line.Replace(KeptNamespaceDot, '.');
 		namespaceImports.UnionWith(imports);
 	}
@@ -559,7 +559,7 @@ internal static class JavaParser
 					if (bypassTypeConversion.Shortens(name.Substring(0, dot), typeName))
 						kept.Add(name.Substring(0, dot));
 					else
-						Search.InsertNameIntoSortedStringList(_g1854._g1873, name.Substring(0, dot));
+						Search.InsertNameIntoSortedStringList(JavaLibraryConversion._g1873, name.Substring(0, dot));
 					break;
 				}
 			}

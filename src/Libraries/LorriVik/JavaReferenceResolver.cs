@@ -16,7 +16,7 @@ internal static class JavaReferenceResolver
     }
 }
 
-internal sealed partial class _g3827
+internal sealed partial class SymbolTable
 {
     public IEnumerable<TypeSymbol> UserTypes
     {

@@ -238,7 +238,7 @@ internal class TypeRegistry
 	}
 }
 
-internal sealed partial class _g3827
+internal sealed partial class SymbolTable
 {
 	// the locals and parameters in scope, innermost last
 	public List<ImportedMember> LocalsInScope => Copyright_LorriVik_g2606;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 
-static partial class _g1854
+static partial class JavaLibraryConversion
 {
 	public static void ConvertSortedSetMethods(ref string matching_text, string variable_name, ref int variable_index, ref int index)
 	{

@@ -118,7 +118,7 @@ namespace JavaToVBConverter
             }
             else if (isComparerType)
             {
-                if (_g1854.ConvertComparatorLambda(ref expression, _g317, Copyright_LorriVik_g2371))
+                if (JavaLibraryConversion.ConvertComparatorLambda(ref expression, _g317, Copyright_LorriVik_g2371))
                 {
                     return true;
                 }
@@ -458,7 +458,7 @@ namespace JavaToVBConverter
                 case _g183.Object:
                     return false;
                 case _g183.None:
-                    if (_g3925.Copyright_LorriVik_g3781._g2660(typeName))
+                    if (SymbolTable.Copyright_LorriVik_g3781._g2660(typeName))
                     {
                         return true;
                     }
@@ -552,7 +552,7 @@ namespace JavaToVBConverter
 
             if (Options._g2057._g2085 && !hasGenericPart)
             {
-                if (_g3925.Copyright_LorriVik_g3781._g1862(typeName) || (!Options._g2057._g2083 && _g3925.Copyright_LorriVik_g3781._g3957(typeName)))
+                if (SymbolTable.Copyright_LorriVik_g3781._g1862(typeName) || (!Options._g2057._g2083 && SymbolTable.Copyright_LorriVik_g3781._g3957(typeName)))
                 {
                     genericPart = "(Of " + typeName + ")";
                     typeName = "System.Nullable";

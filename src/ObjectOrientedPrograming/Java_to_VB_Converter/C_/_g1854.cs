@@ -1,4 +1,4 @@
-internal static partial class _g1854
+internal static partial class JavaLibraryConversion
 {
     private static bool _g2002(ref string line, string variableName, string variableType, ref int variableIndex, ref int variableEndIndex)
     {

@@ -1,10 +1,9 @@
-global using ReferenceFinder = Copyright_LorriVik_g2126;
 
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 // The call matcher (CallMatcher.TryMatch, ReferenceFinder.TryResolveReference in the readable copies).
-internal static class Copyright_LorriVik_g2126
+internal static class ReferenceFinder
 {
     // Does the name at index in code refer to this member? It must be a whole word, qualified as the scope allows
     // (local: unqualified; class level: unqualified, Me/MyBase/MyClass or the class; global: qualified, a shared member by its class),
@@ -46,8 +45,8 @@ internal static class Copyright_LorriVik_g2126
                 return false;
             }
             // a member of one of the source's classes: an instance of a known type is the class's only if the type is the class or derives from it
-            if (!byClass && _g3827.Current.FindType(simpleClassName) is TypeSymbol memberClass && TypeInference.TryGetExpressionType(qualifier, out string qualifierType, out _, out string arraySuffix) &&
-                (arraySuffix.Length > 0 || !_g3827.Current.InheritsFrom(LineParsing.StripGenerics(qualifierType), -1, simpleClassName, memberClass.Arity)))
+            if (!byClass && SymbolTable.Current.FindType(simpleClassName) is TypeSymbol memberClass && TypeInference.TryGetExpressionType(qualifier, out string qualifierType, out _, out string arraySuffix) &&
+                (arraySuffix.Length > 0 || !SymbolTable.Current.InheritsFrom(LineParsing.StripGenerics(qualifierType), -1, simpleClassName, memberClass.Arity)))
             {
                 return false;
             }
@@ -91,7 +90,7 @@ internal static class Copyright_LorriVik_g2126
     public static bool IsReference(string code, string name, int index, SearchScope scope, bool isShared, string className, int arguments, string argumentTypes, out string explicitInterface, string context, out int start, out int end, bool strict, CodeOrigin origin, bool flag)
     {
         return _g2133(code, name, index, scope, isShared, className, arguments, argumentTypes, out explicitInterface, out _, context, out start, out end, null, strict, origin, null, flag, false)
-            && !(scope == SearchScope.ClassLevel && explicitInterface.Length == 0 && _g3827._g3689.IsLocal(name))
+            && !(scope == SearchScope.ClassLevel && explicitInterface.Length == 0 && SymbolTable._g3689.IsLocal(name))
             && !IsTypePosition(code, index);
     }
 

@@ -8,7 +8,7 @@ abstract class Copyright_LorriVik_g2446 : MemberInfoBase
     // the index of the trailing parameter array, -1 without one
     public readonly int _g327;
 
-    // passed on to the call matcher (Copyright_LorriVik_g2126._g2133 flag1, flag2)
+    // passed on to the call matcher (ReferenceFinder._g2133 flag1, flag2)
     public bool _g2447 { get; }
     public bool _g2448 { get; }
 

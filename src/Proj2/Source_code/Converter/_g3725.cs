@@ -113,7 +113,7 @@ class _g3725 : Copyright_LorriVik_g2446
         int count;
         if (!_g322 &&
             Copyright_LorriVik_g836.Length > 0 &&
-            Copyright_LorriVik_g2126._g2133(code, Copyright_LorriVik_g506, index, SearchScope.Global, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            ReferenceFinder._g2133(code, Copyright_LorriVik_g506, index, SearchScope.Global, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
             UpdateCall(ref code, Copyright_LorriVik_g506, args, body, context, SearchScope.Global, state, false, 0, ref i, ref index, ref count))
         {
             return true;
@@ -133,7 +133,7 @@ class _g3725 : Copyright_LorriVik_g2446
         {
             return;
         }
-        if (_g3827._g3689._g2658(Copyright_LorriVik_g506))
+        if (SymbolTable._g3689._g2658(Copyright_LorriVik_g506))
         {
             return;
         }
@@ -162,7 +162,7 @@ class _g3725 : Copyright_LorriVik_g2446
         string body;
         int i;
         int count;
-        if (Copyright_LorriVik_g2126._g2133(code, "Me.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+        if (ReferenceFinder._g2133(code, "Me.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
             UpdateCall(ref code, "Me.New", args, body, context, SearchScope.ClassLevel, state, false, 0, ref i, ref index, ref count))
         {
             return true;
@@ -176,7 +176,7 @@ class _g3725 : Copyright_LorriVik_g2446
         int i;
         int count;
         if (_g1910 == baseClassName &&
-            Copyright_LorriVik_g2126._g2133(code, "MyBase.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            ReferenceFinder._g2133(code, "MyBase.New", index, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
             UpdateCall(ref code, "MyBase.New", args, body, context, SearchScope.ClassLevel, state, false, 0, ref i, ref index, ref count))
         {
             return true;
@@ -192,7 +192,7 @@ class _g3725 : Copyright_LorriVik_g2446
             string body1;
             int i;
             int count;
-            if (Copyright_LorriVik_g2126._g2133(code, memberName, i1, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args1, out body1, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
+            if (ReferenceFinder._g2133(code, memberName, i1, SearchScope.ClassLevel, _g324, _g1910, _g2440, _g2439, out args1, out body1, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448) &&
                 UpdateCall(ref code, memberName, args1, body1, context, SearchScope.ClassLevel, state, false, 0, ref i, ref i1, ref count))
             {
                 return true;
@@ -213,12 +213,12 @@ class _g3725 : Copyright_LorriVik_g2446
             string body;
             int i;
             int count;
-            if (Copyright_LorriVik_g2126._g2133(code, memberName, start, scope, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448))
+            if (ReferenceFinder._g2133(code, memberName, start, scope, _g324, _g1910, _g2440, _g2439, out args, out body, context, out i, out count, _g1915, strict, CodeOrigin.UserCode, _g2449, _g2447, _g2448))
             {
                 UpdateCall(ref code, memberName, args, body, context, scope, state, qualifyWithImport, indent, ref i, ref start, ref count);
                 if (args.Length == 0 && scope == SearchScope.ClassLevel && start < code.Length && _g2525._g2549(code, start, memberName, false, true, true))
                 {
-                    _g3827._g3689._g3839(ref code, start, context, strict, state);
+                    SymbolTable._g3689._g3839(ref code, start, context, strict, state);
                 }
             }
         }
@@ -329,8 +329,8 @@ class _g3725 : Copyright_LorriVik_g2446
             {
                 if (qualifier.Length == 0)
                 {
-                    if (_g3827._g3689._g2643(Copyright_LorriVik_g3731) ||
-                        _g3827._g3689._g2645(Copyright_LorriVik_g506, Copyright_LorriVik_g3731))
+                    if (SymbolTable._g3689._g2643(Copyright_LorriVik_g3731) ||
+                        SymbolTable._g3689._g2645(Copyright_LorriVik_g506, Copyright_LorriVik_g3731))
                     {
                         if (_g324)
                         {
@@ -346,13 +346,13 @@ class _g3725 : Copyright_LorriVik_g2446
             }
             else if (qualifier.Length == 0)
             {
-                if (_g3827._g3689._g2642(Copyright_LorriVik_g506) ||
-                    _g3827._g3689._g2644(Copyright_LorriVik_g506) ||
+                if (SymbolTable._g3689._g2642(Copyright_LorriVik_g506) ||
+                    SymbolTable._g3689._g2644(Copyright_LorriVik_g506) ||
                     (_g3733 &&
-                        (_g3827._g3689._g2642(_g3732) ||
-                        _g3827._g3689._g3847(_g3732) ||
-                        _g3827._g3689._g2644(_g3732) ||
-                        _g3827._g3689._g3848(_g3732))))
+                        (SymbolTable._g3689._g2642(_g3732) ||
+                        SymbolTable._g3689._g3847(_g3732) ||
+                        SymbolTable._g3689._g2644(_g3732) ||
+                        SymbolTable._g3689._g3848(_g3732))))
                 {
                     if (_g324)
                     {
@@ -374,15 +374,15 @@ class _g3725 : Copyright_LorriVik_g2446
         {
             if (_g2493._g2497(memberName, _g415._g437))
             {
-                _g1854._g1899(ref code, index);
+                JavaLibraryConversion._g1899(ref code, index);
             }
             else if (_g2493._g2497(memberName, "is"))
             {
-                _g1854._g1900(ref code, index);
+                JavaLibraryConversion._g1900(ref code, index);
             }
             else if (_g2493._g2497(memberName, _g415._g458))
             {
-                _g1854.Copyright_LorriVik_g1901(ref code, index, qualifier);
+                JavaLibraryConversion.Copyright_LorriVik_g1901(ref code, index, qualifier);
             }
         }
         return true;
@@ -439,7 +439,7 @@ class _g3725 : Copyright_LorriVik_g2446
                     string name;
                     _g2695.Copyright_LorriVik_g2736(declarations[p], out modifier, out datatype, out name);
                     string vbMod = _g3857._g3863(modifier);
-                    _g3370._g3377(ref datatype, ref name);
+                    QualifierHelper._g3377(ref datatype, ref name);
                     _g3729 = new Variable(modifier, vbMod, datatype, name, new ConversionObject());
                     return;
                 }

@@ -17,7 +17,7 @@ namespace JavaToVBConverter
 			public static bool isMathOperator(string text) => ExpressionParser.NeedsParentheses(text);
 		}
 
-		// the _g1854 step that converts the members called on a call's result as a variable of the given type
-		private static void convertGenericCollectionUpdateMethods(ref string line, string typeName, ref int index, int searchStart) => _g1854._g2004(ref line, typeName, ref index, searchStart);
+		// the JavaLibraryConversion step that converts the members called on a call's result as a variable of the given type
+		private static void convertGenericCollectionUpdateMethods(ref string line, string typeName, ref int index, int searchStart) => JavaLibraryConversion._g2004(ref line, typeName, ref index, searchStart);
 	}
 }
