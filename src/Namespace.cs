@@ -17,7 +17,7 @@ internal abstract class Namespace
 	public bool IsEnum { get; protected set; }
 	public bool IsGenericContainer { get; protected set; }
 	public bool IsIndexable { get; protected set; }
-	// the enumerator conversion's (Copyright_LorriVik_g3636.cs) names: the .NET type, and whether the declaration named one ("var" does not)
+	// the enumerator conversion's (EnumeratorMethodConverter.cs) names: the .NET type, and whether the declaration named one ("var" does not)
 	public string TypeName => Type;
 	public bool IsResolved => Type.Length > 0 && JavaType != "var";
 

@@ -1,4 +1,4 @@
-// Variable's (Utility.cs) and TypeInference's (g2981.cs) names for the type-name lookups.
+// Variable's (Utility.cs) and TypeInference's (TypeInference.cs) names for the type-name lookups.
 internal static partial class TypeNames
 {
 	public static string ToNetType(string javaType) => JavaToVBConverter.TypeConverter.ConvertTypeName(javaType);

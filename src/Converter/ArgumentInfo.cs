@@ -17,7 +17,7 @@ internal sealed partial class ArgumentInfo
         IsParamArray = isParamArray;
     }
 
-    // the symbol table's header records (_g3689.cs) also keep the parameter's type as a conversion object
+    // the symbol table's header records (SymbolTable.Members.cs) also keep the parameter's type as a conversion object
     public ConversionObject TypeReference { get; }
 
     public ArgumentInfo(string name, string typeName, string genericArguments, string arraySuffix, ConversionObject typeReference, bool isParamArray)

@@ -1,4 +1,4 @@
-// _g3689.cs's name for the member kinds the renamer takes (Options._g223._g252)
+// SymbolTable.Members.cs's name for the member kinds the renamer takes (Options._g223._g252)
 // Util's name for the current type record, which counts the static fields a conversion meets
 global using FieldUsageTracker = Copyright_LorriVik_g3751;
 // the local or field record FindIdentifier gives (ImportedMember = ImportedMember)
@@ -237,7 +237,7 @@ internal sealed partial class SymbolTable
     }
 }
 
-// _g3689.cs's calls on the current type record for what the table registers while converting.
+// SymbolTable.Members.cs's calls on the current type record for what the table registers while converting.
 internal static class TypeRecordMembers
 {
     // a method or constructor header: the type knows it as a member (once per name and parameter count)

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using JavaToVBConverter;
 
-// Stage 2's names for the members of the symbol table that _g3689.cs holds (it compiles with that file).
+// Stage 2's names for the members of the symbol table that SymbolTable.Members.cs holds (it compiles with that file).
 internal sealed partial class SymbolTable
 {
-    // _g3689.cs's names for the type half (SymbolTable.cs; DeclareType makes every type a Copyright_LorriVik_g3751)
+    // SymbolTable.Members.cs's names for the type half (SymbolTable.cs; DeclareType makes every type a Copyright_LorriVik_g3751)
     public Copyright_LorriVik_g3751 _g2619 => (Copyright_LorriVik_g3751)CurrentTypeInfo;
 
     public Copyright_LorriVik_g3751 _g2620(string name, int arity = -1) => (Copyright_LorriVik_g3751)FindType(name, arity);

@@ -4,7 +4,7 @@ internal partial class Variable
 	// the Java type name, as the renamed-type lists hold it
 	public string Name => JavaType;
 
-	// the .NET type name, as a method record's parameter (ArgumentInfo._g139 from _g3689.cs's _g3833) holds it: a getter's
+	// the .NET type name, as a method record's parameter (ArgumentInfo._g139 from SymbolTable.Members.cs's _g3833) holds it: a getter's
 	// result and its setter's parameter make a property when they are of one type
 	public string _g139 => Type;
 

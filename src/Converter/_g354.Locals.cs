@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// The symbol table's local-variable list (_g3689.cs): Copyright_LorriVik_g2481 is the block depth a local was declared at.
+// The symbol table's local-variable list (SymbolTable.Members.cs): Copyright_LorriVik_g2481 is the block depth a local was declared at.
 internal static partial class _g354
 {
     // the block at depth ends: its locals and those of the blocks inside it go out of scope

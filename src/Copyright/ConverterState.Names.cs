@@ -1,5 +1,5 @@
 
-// The reset names ConverterState (Copyright_LorriVik_g168.cs) calls on TypeInference (Lib/Copyright_LorriVik/g2981.cs).
+// The reset names ConverterState (ConverterState.cs) calls on TypeInference (Lib/Copyright_LorriVik/TypeInference.cs).
 internal static partial class TypeInference
 {
     public static void Copyright_LorriVik_g171() => ClearCaches();

@@ -1,4 +1,4 @@
-// UserSettings (Copyright_LorriVik_g187.cs) under its obfuscated names; members are numbered in its property order.
+// UserSettings (UserSettings.cs) under its obfuscated names; members are numbered in its property order.
 internal static class Copyright_LorriVik_g206
 {
 	public static string _g208 { get => UserSettings.LastSaveSnippetFolder; set => UserSettings.LastSaveSnippetFolder = value; }

@@ -1,4 +1,4 @@
-// StringInterpolationTracker's end test (Copyright_LorriVik_g126.cs): a token that closes an interpolation hole ("}" or
+// StringInterpolationTracker's end test (StringInterpolationTracker.cs): a token that closes an interpolation hole ("}" or
 // "}...\"") ends it; one that opens the next hole as well ("}...{") does not.
 internal static class _g383
 {

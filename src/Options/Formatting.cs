@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Options
 {
-	// The names the conversion code reads VBTargetOptions (_g3571.cs) and the other output options by; one key per option.
+	// The names the conversion code reads VBTargetOptions (VBTargetOptions.cs) and the other output options by; one key per option.
 	internal static class Formatting
 	{
 		public static bool UseImplicitLineContinuation => VBTargetOptions.ImplicitLineContinuations;

@@ -1,6 +1,6 @@
 namespace Options
 {
-	// The names the conversion code reads DotNetTargetOptions (_g2057.cs) by; one key per option.
+	// The names the conversion code reads DotNetTargetOptions (DotNetTargetOptions.cs) by; one key per option.
 	internal static class General
 	{
 		public static string DefaultNamespace => DotNetTargetOptions.DefaultNamespaceIfPackageMissing;

@@ -1,6 +1,6 @@
 namespace Options
 {
-	// DotNetTargetOptions (_g2057.cs) under its obfuscated names; members are numbered in its declaration order.
+	// DotNetTargetOptions (DotNetTargetOptions.cs) under its obfuscated names; members are numbered in its declaration order.
 	internal static class _g2038
 	{
 		public static bool _g2040 { get => DotNetTargetOptions.PromoteTypesToPublic; set => DotNetTargetOptions.PromoteTypesToPublic = value; }

@@ -3,7 +3,7 @@ global using VariableInfo = ImportedMember;
 
 using JavaToVBConverter;
 
-// The symbol table's (_g3689.cs) names for ImportedMember's members.
+// The symbol table's (SymbolTable.Members.cs) names for ImportedMember's members.
 partial class ImportedMember
 {
     // the name the field or local is renamed to ("" when it keeps its name)
@@ -22,10 +22,10 @@ partial class ImportedMember
     // the new name of a local renamed at its declaration ("" when it keeps its name)
     public string RenamedName => Alias;
 
-    // the declared type, as the enumerator conversion (Copyright_LorriVik_g3636.cs) asks it
+    // the declared type, as the enumerator conversion (EnumeratorMethodConverter.cs) asks it
     public Variable TypeInfo => Mapping;
 
-    // A statically imported member (ImportedType, _g839.cs): its unqualified uses get the type it comes from.
+    // A statically imported member (ImportedType, ImportedType.cs): its unqualified uses get the type it comes from.
     public void Qualify(ref string code, string typeName, string typeSuffix, bool memberOption)
     {
         string qualifier = typeName + typeSuffix + ".";

@@ -1,5 +1,5 @@
 // What the symbol table's records share: ImportedMember (= ImportedMember, a field or a local) and
-// Copyright_LorriVik_g2446 (the base of the method record _g3725). The obfuscated names are those _g3689.cs and _g3725.cs use.
+// Copyright_LorriVik_g2446 (the base of the method record _g3725). The obfuscated names are those SymbolTable.Members.cs and _g3725.cs use.
 internal abstract class MemberInfoBase
 {
     public string Name { get; }

@@ -1,4 +1,4 @@
-// The obfuscated callers' names for TypeInference (g2981.cs).
+// The obfuscated callers' names for TypeInference (TypeInference.cs).
 internal static class Copyright_LorriVik_g2951
 {
     public static bool _g2638(string expression, out string typeName, out string genericArguments, out string arraySuffix, bool deepSearch, bool useTargetLanguage) => TypeInference.TryGetExpressionType(expression, out typeName, out genericArguments, out arraySuffix, deepSearch, useTargetLanguage);

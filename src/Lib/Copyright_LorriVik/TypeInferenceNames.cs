@@ -1,4 +1,4 @@
-// TypeInference's (g2981.cs) names for the expression and type-argument helpers, and its callers' names for it.
+// TypeInference's (TypeInference.cs) names for the expression and type-argument helpers, and its callers' names for it.
 internal static partial class TypeInference
 {
     public static bool TryInfer(string expression, out string typeName, out string genericArguments, out string arraySuffix, bool deepSearch, bool useTargetLanguage) => TryGetExpressionType(expression, out typeName, out genericArguments, out arraySuffix, deepSearch, useTargetLanguage);

@@ -1,4 +1,4 @@
-// The names VbBlockHelper.AdjustLineParts (Copyright_LorriVik.cs) uses for a line split into its code and its trailing comment.
+// The names VbBlockHelper.AdjustLineParts (VbBlockHelper.cs) uses for a line split into its code and its trailing comment.
 internal static partial class _g1628
 {
     // every generic argument list in the code: "<...>" -> "(Of ...)" (_g1642 formats a single one)

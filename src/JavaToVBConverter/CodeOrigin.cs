@@ -1,4 +1,4 @@
-// the symbol table's name for the origin of a member (_g3689.cs)
+// the symbol table's name for the origin of a member (SymbolTable.Members.cs)
 
 internal enum CodeOrigin
 {
