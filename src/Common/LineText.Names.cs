@@ -106,7 +106,6 @@ internal static partial class LineText
 	public static string GetLeadingWhitespace(string line) => GetIndentation(line);
 	public static string GetLineIndent(string line) => GetIndentation(line);
 	public static string leadingWhitespace(string line) => GetIndentation(line);
-	public static string trimEnd(string line) => line.TrimEnd();
 	public static void TidySpaces(ref string line) => NormalizeSpaces(ref line);
 	public static void RemoveDoubleSpaces(ref string line) => NormalizeSpaces(ref line);
 	public static bool EndsWith(string s, char c) => StringUtil.EndsWith(s, c);
