@@ -548,8 +548,9 @@ namespace JavaToVBConverter
 					return;
 				}
 
-				if (DotNetToJavaStringHelper.ReplaceSetterWithProperty(ref FinishedLine, CsharpVarName, "setSize", "Capacity"))
+				if (DotNetToJavaStringHelper.ReplaceMethodName(ref FinishedLine, ParseLen, "setSize", "SetSize"))
 				{
+					ProgramFilesToBeAddedOrUpdated.AddProgram(VBconversionHelperProgramFile.ListHelper);
 					return;
 				}
 

@@ -493,8 +493,11 @@ static partial class JavaLibraryConversion
 			return;
 		if (MethodCallConverter.ReplaceMethodName(ref matching_text, index, "removeElementAt", "RemoveAt", 1))
 			return;
-		if (MethodCallConverter.ConvertSetterToProperty(ref matching_text, variable_name, "setSize", "Capacity"))
+		if (MethodCallConverter.ReplaceMethodName(ref matching_text, index, "setSize", JavaToVBHelperClasses.ListSetSizeHelperMethodName, 1))
+		{
+			HelperClassManager.SetRequired(HelperClass.ListHelper);
 			return;
+		}
 
 		if (index < matching_text.Length && StringFunctions.MatchesAt(matching_text, index, ".insertElementAt(", false, true, true))
 		{

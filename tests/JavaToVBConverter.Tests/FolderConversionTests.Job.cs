@@ -56,6 +56,12 @@ public partial class FolderConversionTests
 			Assert.Equal("No Java source files were found in the folder specified.", MessageText(box));
 			box.Close();
 		});
+		// a target box the system rejects as a path (only spaces) gets the target message too
+		Run(window => FolderConverter.ConvertFolder(Path.Combine(_folder, "text"), "  ", true), box =>
+		{
+			Assert.StartsWith("The target folder could not be created: ", MessageText(box));
+			box.Close();
+		});
 	}
 
 	[Fact]

@@ -69,6 +69,18 @@ public class LibraryCallTests : IDisposable
 	}
 
 	[Fact]
+	public void VectorSetSizeAndDateTimeInMillisecondsKeepJavasMeaning()
+	{
+		string vb = ConvertMethod("Vector<String> v, Date d, long ms", "v.setSize(2);\r\n\t\td.setTime(ms);\r\n\t\treturn \"\" + d.getTime() + (d.getYear() + 1900);", "import java.util.*;\r\n");
+
+		Assert.Contains("v.SetSize(2)", vb); // not Capacity, which keeps the elements
+		Assert.Contains("list.RemoveRange(newSize, list.Count - newSize)", vb);
+		Assert.Contains("d = New DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(ms).ToLocalTime()", vb);
+		Assert.Contains("d.ToUniversalTime().Subtract(New DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds", vb); // not Ticks
+		Assert.Contains("(d.Year - 1900 + 1900)", vb);
+	}
+
+	[Fact]
 	public void HexBigIntegerAndMapOfBecomeValuesThatDotNetReadsAlike()
 	{
 		string vb = ConvertMethod("", "BigInteger a = new BigInteger(\"FF\", 16);\r\n\t\tMap<String, Integer> m = Map.of(\"a\", 1);\r\n\t\treturn a.toString() + m.size();", "import java.math.BigInteger;\r\nimport java.util.*;\r\n");

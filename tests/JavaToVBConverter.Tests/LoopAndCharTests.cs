@@ -19,6 +19,11 @@ public class LoopAndCharTests : IDisposable
 		Assert.Contains("        line = r.ReadLine()\r\n", vb);
 		Assert.Contains("        Do While (line) IsNot Nothing\r\n            If line.Length = 0 Then\r\n                line = r.ReadLine()\r\n                Continue Do\r\n            End If\r\n" +
 			"            g(line)\r\n            line = r.ReadLine()\r\n        Loop\r\n", vb);
+
+		// a labelled continue reaches the loop's update code
+		vb = Convert("class R\n{\n    void f(int[] a)\n    {\n        outer:\n        for (int i = 0; i < a.length && i < 9; i++)\n        {\n            for (int j = 0; j < i; j++)\n" +
+			"                if (a[j] == 0) continue outer;\n        }\n    }\n}");
+		Assert.Contains("        outer_continue:\r\n            i += 1\r\n        Loop\r\n", vb);
 	}
 
 	[Fact]

@@ -93,13 +93,14 @@ namespace JavaToVBConverter
 			string message = null;
 			if (targetFolder.Length == 0)
 				message = "Select a folder for the converted " + App.TargetLanguageString + " files.";
-			else if (string.Equals(Path.GetFullPath(targetFolder).TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(sourceFolder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
-				message = "The target folder must differ from the source folder.";
 			else
 			{
 				try
 				{
-					Directory.CreateDirectory(targetFolder);
+					if (string.Equals(Path.GetFullPath(targetFolder).TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(sourceFolder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase))
+						message = "The target folder must differ from the source folder.";
+					else
+						Directory.CreateDirectory(targetFolder);
 				}
 				catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
 				{

@@ -45,6 +45,11 @@ static class JavaToVBHelperClasses
         get { return "RemoveAndReturn"; }
     }
 
+    public static string ListSetSizeHelperMethodName
+    {
+        get { return "SetSize"; }
+    }
+
     public static string HashMapHelperClassName
     {
         get { return "HashMapHelper"; }
@@ -253,6 +258,16 @@ static class JavaToVBHelperClasses
                 "\t\tlist.RemoveAt(index)\r\n" +
                 "\t\tReturn foundItem\r\n" +
                 "\tEnd Function\r\n" +
+                "\r\n" +
+                "\t<Extension> _\r\n" +
+                "\tPublic Sub " + ListSetSizeHelperMethodName + "(Of T)(ByVal list As List(Of T), ByVal newSize As Integer)\r\n" +
+                "\t\tIf newSize < list.Count Then\r\n" +
+                "\t\t\tlist.RemoveRange(newSize, list.Count - newSize)\r\n" +
+                "\t\tEnd If\r\n" +
+                "\t\tDo While list.Count < newSize\r\n" +
+                "\t\t\tlist.Add(Nothing)\r\n" +
+                "\t\tLoop\r\n" +
+                "\tEnd Sub\r\n" +
                 "End Module";
         }
     }

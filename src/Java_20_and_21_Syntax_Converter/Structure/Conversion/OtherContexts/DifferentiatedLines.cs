@@ -218,11 +218,11 @@ internal static class OtherContextMisc
 
         public void AppendTo( StringBuilder p_DifferentiatedLines )
         {
-            if (LoopUpdateCode.Length > 0)
-                p_DifferentiatedLines.Append(LoopUpdateCode);
-
             if (IsLoop(Kind) && Label.Length > 0)
                 p_DifferentiatedLines.Append("\r\n" + LineMarkers.LabelLead + Label + LineAnalysis.ContinueLabelSuffix + ":");
+
+            if (LoopUpdateCode.Length > 0)
+                p_DifferentiatedLines.Append(LoopUpdateCode);
 
             if (EmitBlockEnd && EndText.Length > 0)
             {

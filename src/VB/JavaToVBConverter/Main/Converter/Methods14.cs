@@ -710,7 +710,7 @@ namespace JavaToVBConverter
 			int methodIndex;
 			if (i < @output.Length && @output[i] == '.')
 			{
-				if (Options.Current.NullableDates && !extStr.wordAt(@output, i, ".Value", false, false, true))
+				if (Options.Current.NullableDates && !extStr.wordAt(@output, i, ".Value", false, false, true) && !extStr.wordAt(@output, i, ".setTime(", false, true, true))
 				{
 					@output = @output.Insert(i, ".Value");
 					methodIndex = i + ".Value".Length;
@@ -743,7 +743,7 @@ namespace JavaToVBConverter
 			}
 			if (extStr.wordAt(@output, methodIndex, ".getTime()", false, true, true))
 			{
-				@output = extStr.stringInsert(@output, methodIndex, ".getTime()".Length, ".Ticks");
+				@output = extStr.stringInsert(@output, methodIndex, ".getTime()".Length, ".ToUniversalTime().Subtract(New DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds");
 				return;
 			}
 			if (extStr.wordAt(@output, methodIndex, ".setTime(", false, true, true))
@@ -755,13 +755,14 @@ namespace JavaToVBConverter
 					string arg = ParenUtility.getArguments(@output, openParenIndex, closeParenIndex);
 					if (arg.Length > 0 && extStr.split(arg, ',', false).Length == 1)
 					{
-						@output = extStr.stringInsert(@output, methodIndex, ".setTime".Length, " = new DateTime");
+						@output = extStr.stringInsert(@output, closeParenIndex + 1, 0, ".ToLocalTime()");
+						@output = extStr.stringInsert(@output, methodIndex, ".setTime".Length, " = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds");
 					}
 				}
 				return;
 			}
 
-			if (MethodConversion.tryConvertMethod(ref @output, methodIndex, "getYear()", "Year"))
+			if (MethodConversion.tryConvertMethod(ref @output, methodIndex, "getYear()", "Year - 1900"))
 			{
 				return;
 			}
