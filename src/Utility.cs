@@ -176,7 +176,7 @@ internal partial class Variable : Namespace
 		}
 		else if (Type == "System.DateTime" || Type == "System.DateTime?" || (Type == "System.Nullable" && TypeArguments == "(Of Date)"))
 		{
-			if (JavaType.Replace("@", "") == "java.util.Date" || JavaType.Replace("@", "") == "Date")
+			if (JavaType.Replace("@", "") is "java.util.Date" or "Date")
 			{
 				_isJavaUtilDate = true;
 			}

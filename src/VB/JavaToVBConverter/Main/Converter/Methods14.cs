@@ -705,6 +705,9 @@ namespace JavaToVBConverter
 			}
 		}
 
+		// java.util.Date's times count milliseconds from this moment
+		private const string UnixEpoch = "New DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)";
+
 		public static void dateClassMethodsToVB(ref string @output, int i)
 		{
 			int methodIndex;
@@ -743,7 +746,7 @@ namespace JavaToVBConverter
 			}
 			if (extStr.wordAt(@output, methodIndex, ".getTime()", false, true, true))
 			{
-				@output = extStr.stringInsert(@output, methodIndex, ".getTime()".Length, ".ToUniversalTime().Subtract(New DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds");
+				@output = extStr.stringInsert(@output, methodIndex, ".getTime()".Length, ".ToUniversalTime().Subtract(" + UnixEpoch + ").TotalMilliseconds");
 				return;
 			}
 			if (extStr.wordAt(@output, methodIndex, ".setTime(", false, true, true))
@@ -756,7 +759,7 @@ namespace JavaToVBConverter
 					if (arg.Length > 0 && extStr.split(arg, ',', false).Length == 1)
 					{
 						@output = extStr.stringInsert(@output, closeParenIndex + 1, 0, ".ToLocalTime()");
-						@output = extStr.stringInsert(@output, methodIndex, ".setTime".Length, " = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds");
+						@output = extStr.stringInsert(@output, methodIndex, ".setTime".Length, " = " + UnixEpoch + ".AddMilliseconds");
 					}
 				}
 				return;
